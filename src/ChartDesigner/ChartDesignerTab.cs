@@ -1,0 +1,7 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner {
+	public enum ChartDesignerTab {
+		Options,
+		Properties,
+		Data,
+	}
+}

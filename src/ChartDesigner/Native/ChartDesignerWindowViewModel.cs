@@ -1,0 +1,20 @@
+using DevExpress.Utils;
+using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
+
+namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner.Native
+{
+    public class ChartDesignerWindowViewModel : ImmutableObject
+    {
+        readonly XtraReportDiagramItem reportModel;
+        readonly XRChartDiagramItem xrChartDiagramItem;
+
+        public ChartDesignerWindowViewModel(XtraReportDiagramItem reportModel, XRChartDiagramItem xrChartDiagramItem)
+        {
+            this.reportModel = reportModel;
+            this.xrChartDiagramItem = xrChartDiagramItem;
+        }
+
+        public XtraReportDiagramItem ReportModel { get { return reportModel; } }
+        public XRChartDiagramItem XRChartDiagramItem { get { return xrChartDiagramItem; } }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner.Native {
+	enum ChartElementNodeData {
+		None,
+		DataSource,
+		Points,
+	}
+}

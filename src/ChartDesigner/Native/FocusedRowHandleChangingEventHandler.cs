@@ -1,0 +1,3 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner.Native {
+	public delegate void FocusedRowHandleChangingEventHandler(object sender, FocusedRowHandleChangingEventArgs e);
+}

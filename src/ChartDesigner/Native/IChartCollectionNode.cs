@@ -1,0 +1,5 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner.Native {
+	interface IChartCollectionNode {
+		object GetEditableCollection();
+	}
+}

@@ -1,0 +1,6 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.Editors {
+	public enum FormatType {
+		Standard,
+		Custom
+	}
+}

@@ -1,0 +1,7 @@
+using System.Windows;
+
+namespace DevExpress.Xpf.Reports.UserDesigner.FieldList.Native {
+	public interface IDragDropHelper {
+		void DoDragDrop(ContentElement dragSource, object data, DragDropEffects allowedEffects, QueryContinueDragEventHandler queryContinueDragEventHandler, GiveFeedbackEventHandler giveFeedbackEventHandler);
+	}
+}

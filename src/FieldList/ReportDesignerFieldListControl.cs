@@ -1,0 +1,35 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.FieldList {
+	using System.Collections.Generic;
+	using System.Windows;
+	using System.Windows.Controls;
+	using DevExpress.Mvvm.UI.Native;
+	using DevExpress.Xpf.Core;
+
+	public class ReportDesignerFieldListControl : Control {
+		public static readonly DependencyProperty ShowBorderProperty;
+		public static readonly DependencyProperty SelectedItemProperty;
+		public static readonly DependencyProperty NodesProperty;
+		static ReportDesignerFieldListControl() {
+			var dProp = DependencyPropertyRegistrator<ReportDesignerFieldListControl>.New();
+			dProp.Register(d => d.ShowBorder, out ShowBorderProperty, false);
+			dProp.Register(d => d.SelectedItem, out SelectedItemProperty, null, d => d.OnSelectedItemChanged());
+			dProp.Register(d => d.Nodes, out NodesProperty, null).OverrideDefaultStyleKey();
+		}
+
+		public bool ShowBorder {
+			get { return (bool)GetValue(ShowBorderProperty); }
+			set { SetValue(ShowBorderProperty, value); }
+		}
+		public FieldListNodeBase SelectedItem {
+			get { return (FieldListNodeBase)GetValue(SelectedItemProperty); }
+			set { SetValue(SelectedItemProperty, value); }
+		}
+		public IEnumerable<FieldListNodeBase> Nodes {
+			get { return (IEnumerable<FieldListNodeBase>)GetValue(NodesProperty); }
+			set { SetValue(NodesProperty, value); }
+		}
+
+		protected virtual void OnSelectedItemChanged() {
+		}
+	}
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Linq;
+using DevExpress.Internal;
+using DevExpress.Xpf.Reports.UserDesigner.ReportExplorer;
+using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
+using Action = System.Action;
+
+namespace DevExpress.Xpf.Reports.UserDesigner.Helpers
+{
+	internal class FieldListComponentTracker
+	{
+		readonly ObservableCollection<IReportExplorerItem> fieldListComponents;
+		readonly Action updateAction;
+
+		public FieldListComponentTracker(ObservableCollection<IReportExplorerItem> fieldListComponents, Action updateAction)
+		{
+			this.fieldListComponents = fieldListComponents;
+			this.updateAction = updateAction;
+			updateAction();
+
+			fieldListComponents.OfType<XRComponentDiagramItemBase>()
+				.ForEach(x => x.PropertyChanged += OnCalculatedFieldPropertyChagned);
+			this.fieldListComponents.CollectionChanged += OnCalculatedFieldsCollectionChanged;
+		}
+		void OnCalculatedFieldsCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+		{
+			if (e.Action == NotifyCollectionChangedAction.Remove)
+				foreach (XRComponentDiagramItemBase oldItem in e.OldItems)
+					oldItem.PropertyChanged -= OnCalculatedFieldPropertyChagned;
+			else if (e.Action == NotifyCollectionChangedAction.Add)
+				foreach (XRComponentDiagramItemBase newItem in e.NewItems)
+					newItem.PropertyChanged += OnCalculatedFieldPropertyChagned;
+			updateAction();
+		}
+		void OnCalculatedFieldPropertyChagned(object sender, PropertyChangedEventArgs e)
+		{
+			updateAction();
+		}
+	}
+}

@@ -1,0 +1,5 @@
+namespace DevExpress.Xpf.Reports.UserDesigner {
+    public interface IReportDesignerDocumentEventArgs {
+        ReportDesignerDocument Document { get; }
+    }
+}

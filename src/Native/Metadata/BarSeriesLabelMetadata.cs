@@ -1,0 +1,24 @@
+#pragma warning disable 1591
+
+namespace DevExpress.Xpf.Reports.UserDesigner.Native.Metadata {
+	using System.Linq.Expressions;
+	using DevExpress.XtraCharts;
+	using DevExpress.XtraReports.UI;
+	using DevExpress.Mvvm.DataAnnotations;
+	using DevExpress.Utils;
+	using DevExpress.Xpf.Diagram;
+	using DevExpress.Xpf.Diagram.Native;
+	using DevExpress.Xpf.Data.Native;
+	using DevExpress.XtraPrinting;
+	using DevExpress.Xpf.Reports.UserDesigner.ChartDesigner.Native;
+	using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
+	using DevExpress.Xpf.Reports.UserDesigner.Native;
+	using DevExpress.Xpf.Reports.UserDesigner.Themes;
+
+	public class BarSeriesLabelMetadata : IMetadataProvider<BarSeriesLabel> {
+		public void BuildMetadata(MetadataBuilder<BarSeriesLabel> builder) {
+			builder.Property(x => x.Indent).PropertyGridEditor(new PropertyGridEditorThemeKeyExtension("DevExpress_Xpf_Reports_UserDesigner_PropertyGrid_PropertyDefinitions_ChartDesignerBorderThickness_PropertyGridEditor"));
+			builder.Property(x => x.ShowForZeroValues).PropertyGridKey(PropertyGridKey.HideInChartDesignerOptionsTab);
+		}
+	}
+}

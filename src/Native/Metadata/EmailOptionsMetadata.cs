@@ -1,0 +1,11 @@
+using DevExpress.Mvvm.DataAnnotations;
+using DevExpress.Xpf.Reports.UserDesigner.Themes;
+using DevExpress.XtraPrinting;
+
+namespace DevExpress.Xpf.Reports.UserDesigner.Native.Metadata {
+    public class EmailOptionsMetadata : IMetadataProvider<EmailOptions> {
+        public void BuildMetadata(MetadataBuilder<EmailOptions> builder) {
+            builder.PropertyGridEditor(new PropertyGridEditorThemeKeyExtension("DevExpress_Xpf_Reports_UserDesigner_PropertyGrid_PropertyDefinitions_UseTypeConverterToStringConversion_PropertyGridEditor"));
+        }
+    }
+}

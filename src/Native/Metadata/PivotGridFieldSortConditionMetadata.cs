@@ -1,0 +1,11 @@
+using DevExpress.XtraPivotGrid;
+using DevExpress.Mvvm.DataAnnotations;
+using DevExpress.Xpf.Reports.UserDesigner.Themes;
+namespace DevExpress.Xpf.Reports.UserDesigner.Native.Metadata {
+    public class PivotGridFieldSortConditionMetadata : IMetadataProvider<PivotGridFieldSortCondition> {
+        public void BuildMetadata(MetadataBuilder<PivotGridFieldSortCondition> builder) {
+            builder.Property(x => x.Field)
+                .PropertyGridEditor(new PropertyGridEditorThemeKeyExtension("DevExpress_Xpf_Reports_UserDesigner_PropertyGrid_PropertyDefinitions_PivotGridFieldSortConditionField_PropertyGridEditor"));
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using DevExpress.Mvvm;
+using DevExpress.Mvvm.DataAnnotations;
+using DevExpress.Utils;
+using DevExpress.Utils.Design;
+using DevExpress.Utils.Design.CodedUISupport;
+using System.Linq.Expressions;
+using DevExpress.XtraEditors;
+using DevExpress.Xpf.PropertyGrid;
+using DevExpress.Xpf.PropertyGrid.Internal;
+using DevExpress.Xpf.Reports.UserDesigner.Themes;
+using DevExpress.Xpf.Reports.UserDesigner.Native.Metadata;
+
+namespace DevExpress.Xpf.Reports.UserDesigner.Native.Metadata {
+    public class RangeControlRangeMetadata : IMetadataProvider<RangeControlRange> {
+        public void BuildMetadata(MetadataBuilder<RangeControlRange> builder) {
+            builder.Property(x => x.Minimum)
+                .PropertyGridEditor(new PropertyGridEditorThemeKeyExtension("DevExpress_Xpf_Reports_UserDesigner_PropertyGrid_PropertyDefinitions_UseTypeConverterToStringConversion_PropertyGridEditor"));
+            builder.Property(x => x.Maximum)
+                .PropertyGridEditor(new PropertyGridEditorThemeKeyExtension("DevExpress_Xpf_Reports_UserDesigner_PropertyGrid_PropertyDefinitions_UseTypeConverterToStringConversion_PropertyGridEditor"));
+        }
+    }
+}

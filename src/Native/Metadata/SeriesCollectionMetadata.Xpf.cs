@@ -1,0 +1,22 @@
+using DevExpress.Mvvm;
+using DevExpress.Mvvm.DataAnnotations;
+using DevExpress.Utils;
+using DevExpress.Utils.Design;
+using DevExpress.Utils.Design.CodedUISupport;
+using System.Linq.Expressions;
+using DevExpress.XtraCharts;
+using DevExpress.Xpf.PropertyGrid;
+using DevExpress.Xpf.PropertyGrid.Internal;
+using DevExpress.Xpf.Diagram.Native;
+using DevExpress.Xpf.Charts.Native;
+using DevExpress.Xpf.Reports.UserDesigner.Themes;
+using DevExpress.Xpf.Reports.UserDesigner.Native.Metadata;
+
+namespace DevExpress.Xpf.Reports.UserDesigner.Native.Metadata {
+    public class SeriesCollectionMetadata : IMetadataProvider<SeriesCollection> {
+        public void BuildMetadata(MetadataBuilder<SeriesCollection> builder) {
+			builder.UseCollectionEditor();
+            builder.PropertyGridEditor(new PropertyGridEditorThemeKeyExtension("DevExpress_Xpf_Reports_UserDesigner_PropertyGrid_PropertyDefinitions_SeriesCollection_PropertyGridEditor"));
+        }
+    }
+}

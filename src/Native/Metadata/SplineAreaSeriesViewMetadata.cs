@@ -1,0 +1,10 @@
+using DevExpress.Mvvm.DataAnnotations;
+using DevExpress.Xpf.Reports.UserDesigner.Themes;
+
+namespace DevExpress.Xpf.Reports.UserDesigner.Native.Metadata {
+    public class SplineAreaSeriesViewMetadata : IMetadataProvider<DevExpress.XtraCharts.SplineAreaSeriesView> {
+        public void BuildMetadata(MetadataBuilder<DevExpress.XtraCharts.SplineAreaSeriesView> builder) {
+            builder.Property(x => x.LineTensionPercent).PropertyGridEditor(new PropertyGridEditorThemeKeyExtension("DevExpress_Xpf_Reports_UserDesigner_PropertyGrid_PropertyDefinitions_Percent_PropertyGridEditor"));
+        }
+    }
+}

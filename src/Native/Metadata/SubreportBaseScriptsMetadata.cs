@@ -1,0 +1,12 @@
+using DevExpress.Mvvm.DataAnnotations;
+using DevExpress.Xpf.Printing;
+using DevExpress.Xpf.Reports.UserDesigner.Themes;
+using DevExpress.XtraReports.UI;
+
+namespace DevExpress.Xpf.Reports.UserDesigner.Native.Metadata {
+    public class SubreportBaseScriptsMetadata : IMetadataProvider<SubreportBaseScripts> {
+        public void BuildMetadata(MetadataBuilder<SubreportBaseScripts> builder) {
+                builder.PropertyGridEditor(new PropertyGridEditorThemeKeyExtension("DevExpress_Xpf_Reports_UserDesigner_PropertyGrid_PropertyDefinitions_UseTypeConverterToStringConversion_PropertyGridEditor"));
+        }
+    }
+}

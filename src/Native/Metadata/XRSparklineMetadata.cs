@@ -1,0 +1,15 @@
+using DevExpress.Mvvm.DataAnnotations;
+using DevExpress.Sparkline;
+using DevExpress.Xpf.Reports.UserDesigner.Themes;
+using DevExpress.XtraReports.UI;
+
+namespace DevExpress.Xpf.Reports.UserDesigner.Native.Metadata {
+    public class XRSparklineMetadata : IMetadataProvider<XRSparkline> {
+        public void BuildMetadata(MetadataBuilder<XRSparkline> builder) {
+            builder.Property(x => x.DataSource).PropertyGridEditor(new PropertyGridEditorThemeKeyExtension("DevExpress_Xpf_Reports_UserDesigner_PropertyGrid_PropertyDefinitions_DataSource_PropertyGridEditor"));
+            builder.Property(x => x.DataMember).PropertyGridEditor(new PropertyGridEditorThemeKeyExtension("DevExpress_Xpf_Reports_UserDesigner_PropertyGrid_PropertyDefinitions_DataMember_PropertyGridEditor"));
+            builder.Property(x => x.DataAdapter).PropertyGridEditor(new PropertyGridEditorThemeKeyExtension("DevExpress_Xpf_Reports_UserDesigner_PropertyGrid_PropertyDefinitions_UseTypeConverterToStringConversion_PropertyGridEditor"));
+            builder.Property(x => x.View).PropertyGridEditor(new PropertyGridEditorThemeKeyExtension("DevExpress_Xpf_Reports_UserDesigner_PropertyGrid_PropertyDefinitions_SparklineView_PropertyGridEditor"));
+        }
+    }
+}

@@ -1,0 +1,27 @@
+#pragma warning disable 1591
+
+namespace DevExpress.Xpf.Reports.UserDesigner.Native.Metadata {
+	using System.Linq.Expressions;
+	using DevExpress.XtraCharts;
+	using DevExpress.XtraReports.UI;
+	using DevExpress.Mvvm.DataAnnotations;
+	using DevExpress.Utils;
+	using DevExpress.Xpf.Diagram;
+	using DevExpress.Xpf.Diagram.Native;
+	using DevExpress.Xpf.Data.Native;
+	using DevExpress.XtraPrinting;
+	using DevExpress.Xpf.Reports.UserDesigner.ChartDesigner.Native;
+	using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
+	using DevExpress.Xpf.Reports.UserDesigner.Native;
+	using DevExpress.Xpf.Reports.UserDesigner.Themes;
+
+	public class XYDiagram2DMetadata : IMetadataProvider<XYDiagram2D> {
+		public void BuildMetadata(MetadataBuilder<XYDiagram2D> builder) {
+			builder.Property(x => x.DefaultPane).PropertyGridEditor(new PropertyGridEditorThemeKeyExtension("DevExpress_Xpf_Reports_UserDesigner_PropertyGrid_PropertyDefinitions_UseTypeConverterToStringConversion_PropertyGridEditor"));
+			builder.Property(x => x.PaneDistance).PropertyGridKey(PropertyGridKey.HideInChartDesignerOptionsTab);
+			builder.Property(x => x.Margins).PropertyGridKey(PropertyGridKey.HideInChartDesignerOptionsTab);
+			builder.Property(x => x.Panes).PropertyGridKey(PropertyGridKey.HideInChartDesignerOptionsTab);
+			builder.Property(x => x.DefaultPane).PropertyGridKey(PropertyGridKey.HideInChartDesignerOptionsTab);
+		}
+	}
+}

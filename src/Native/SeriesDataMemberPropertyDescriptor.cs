@@ -1,0 +1,13 @@
+using System;
+namespace DevExpress.Xpf.Reports.UserDesigner.Native {
+	class SeriesDataMemberPropertyDescriptor : ChartDataPropertyDescriptor {
+		readonly IXRPropertyConverter converter;
+		public override Type PropertyType { get { return converter.VirtualPropertyType; } }
+		protected override object Convert(object component, object value) {
+			return converter.Convert(value, component);
+		}
+		protected override object ConvertBack(object component, object value) {
+			return converter.ConvertBack(value, component);
+		}
+	}
+}

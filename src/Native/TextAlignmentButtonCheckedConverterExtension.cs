@@ -1,0 +1,13 @@
+using System;
+using System.Windows.Markup;
+using DevExpress.XtraPrinting;
+
+namespace DevExpress.Xpf.Reports.UserDesigner.Native {
+    public class TextAlignmentButtonCheckedConverterExtension : MarkupExtension {
+        public TextAlignment TextAlignment { get; set; }
+
+        public override object ProvideValue(IServiceProvider serviceProvider) {
+            return new TextAlignmentButtonCheckedConverter() { TextAlignment = TextAlignment };
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DevExpress.Xpf.Reports.UserDesigner {
+	public enum ReportDesignerDocumentViewKind {
+		Designer,
+		ScriptEditor,
+		Preview
+	}
+}

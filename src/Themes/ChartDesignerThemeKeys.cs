@@ -1,0 +1,7 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.Themes {
+	public enum ChartDesignerThemeKeys {
+		PopupAddAnnotationTemplate,
+		PopupAddIndicatorTemplate,
+		PopupAddSeriesTemplate
+	}
+}

@@ -1,0 +1,7 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
+	public enum BandHeaderMouseState {
+		Normal,
+		Hover,
+		Focused,
+	}
+}

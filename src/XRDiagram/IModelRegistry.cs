@@ -1,0 +1,5 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
+	public interface IModelRegistry<TModelFactory> : IModelRegistry {
+		void Register(TModelFactory factory);
+	}
+}

@@ -1,0 +1,6 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
+	public enum RowInsertPosition {
+		Above,
+		Below
+	}
+}

@@ -1,0 +1,6 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
+    public abstract class SimpleXRChartElementDiagramItem : XRChartElementDiagramItem {
+        protected SimpleXRChartElementDiagramItem() {
+        }
+    }
+}
