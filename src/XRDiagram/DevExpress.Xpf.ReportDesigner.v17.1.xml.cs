@@ -11,6 +11,7 @@ using Font = System.Drawing.Font;
 using TextAlignment = DevExpress.XtraPrinting.TextAlignment;
 using BorderSide = DevExpress.XtraPrinting.BorderSide;
 using Locker = DevExpress.Xpf.Core.Locker;
+using ReportExtensions = DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
     public abstract class XRControlDiagramItem : XRComponentDiagramItemBase {

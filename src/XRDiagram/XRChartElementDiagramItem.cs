@@ -52,3 +52,92 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		}
 	}
 }
+
+/*
+ * Declares a design-surface item type for each chart element, such as series views, radar axes,
+ * constant lines, strips, scale breaks, labels, indicators, legends and titles. Each type is a
+ * thin subclass of XRChartElementDiagramContainer, SimpleXRChartElementDiagramItem or
+ * XRChartElementDiagramItem, and all behaviour comes from that base. Some types narrow XRObject to
+ * the chart class they wrap, so callers get typed access without casting.
+ */
+namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
+	using System.Runtime.CompilerServices;
+	using System.Windows;
+	using DevExpress.Diagram.Core;
+	using DevExpress.Mvvm.UI.Native;
+	using DevExpress.Xpf.Diagram;
+	using DevExpress.XtraCharts;
+    public class SeriesViewBaseDiagramItem : XRChartElementDiagramContainer {
+        public SeriesViewBaseDiagramItem()
+            : base() { }
+    }
+
+    public class ChartConstantLineDiagramItem : SimpleXRChartElementDiagramItem {
+        public ChartConstantLineDiagramItem()
+            : base() {
+        }
+    }
+    public class ChartScaleBreakDiagramItem : SimpleXRChartElementDiagramItem {
+        public ChartScaleBreakDiagramItem()
+            : base() {
+        }
+    }
+    public class ChartStripDiagramItem : SimpleXRChartElementDiagramItem {
+        public ChartStripDiagramItem()
+            : base() {
+        }
+    }
+    public class ChartCustomAxisLabelDiagramItem : SimpleXRChartElementDiagramItem {
+        public ChartCustomAxisLabelDiagramItem()
+            : base() {
+        }
+    }
+    public class IndicatorDiagramItem : SimpleXRChartElementDiagramItem {
+        /// <summary>
+        /// Casts the base object each time. If this item wraps anything other than an Indicator,
+        /// reading it throws InvalidCastException.
+        /// </summary>
+        public new Indicator XRObject { get { return (Indicator)base.XRObject; } }
+        public IndicatorDiagramItem()
+            : base() {
+        }
+    }
+    public class RadarAxisXDiagramItem : XRChartElementDiagramContainer {
+        /// <summary>
+        /// Typed access to the wrapped radar X axis. The cast throws if the object is not a
+        /// RadarAxisX.
+        /// </summary>
+        public new RadarAxisX XRObject { get { return (RadarAxisX)base.XRObject; } }
+        public RadarAxisXDiagramItem()
+            : base() { }
+    }
+    public class RadarAxisYDiagramItem : XRChartElementDiagramContainer {
+        /// <summary>
+        /// Typed access to the wrapped radar Y axis. The cast throws if the object is not a
+        /// RadarAxisY.
+        /// </summary>
+        public new RadarAxisY XRObject { get { return (RadarAxisY)base.XRObject; } }
+        public RadarAxisYDiagramItem()
+            : base() { }
+    }
+    public class ChartSeriesLabelBaseDiagramItem : SimpleXRChartElementDiagramItem {
+        public ChartSeriesLabelBaseDiagramItem()
+            : base() {
+        }
+    }
+    public class ChartDiagramDiagramItem : XRChartElementDiagramItem {
+        public ChartDiagramDiagramItem()
+            : base() {
+        }
+    }
+    public class ChartLegendDiagramItem : SimpleXRChartElementDiagramItem {
+        public ChartLegendDiagramItem()
+            : base() {
+        }
+    }
+    public class ChartChartTitleDiagramItem : SimpleXRChartElementDiagramItem {
+        public ChartChartTitleDiagramItem()
+            : base() {
+        }
+    }
+}

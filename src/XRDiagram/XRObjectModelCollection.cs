@@ -29,6 +29,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		}
 	}
 	public sealed class XRControlModelFactory : ModelFactory<System.ComponentModel.IComponent, XRDiagramItem> {
+		public XRControlModelFactory(XtraReportDiagramItem reportItem) : base(x => Containers.ContainerDiagramItem.GetEditActions(x, reportItem.Site, reportItem.ReportModelOwner), (item, component) => item.Initialize(component, reportItem)) { ReportItem = reportItem; }
 		public XtraReportDiagramItem ReportItem { get; private set; }
 	}
 }

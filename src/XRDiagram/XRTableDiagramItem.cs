@@ -107,6 +107,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		}
 		protected internal class TableDiagramItemInputElement : DiagramItemInputElement {
 			private readonly XRTableDiagramItem item;
+			public TableDiagramItemInputElement(XRTableDiagramItem item, ItemInputElementKind kind) : base(() => item, kind) { this.item = item; }
 		}
 	}
 }

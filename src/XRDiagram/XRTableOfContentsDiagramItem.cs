@@ -208,6 +208,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
         }
         protected internal class XRTableOfContentsDiagramItemInputElement : DiagramItemInputElement {
             readonly XRTableOfContentsDiagramItem item;
+            public XRTableOfContentsDiagramItemInputElement(XRTableOfContentsDiagramItem item, ItemInputElementKind kind) : base(() => item, kind) { this.item = item; }
         }
     }
 }

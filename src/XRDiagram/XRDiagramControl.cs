@@ -1,0 +1,102 @@
+/*
+ * The design surface of the report designer: a diagram control whose root item shows an XtraReport
+ * (XtraReportDiagramItem) with its bands and controls. It creates the report items of new report
+ * objects (ItemFactory), keeps the selected item of the report model, uses the designer's selection
+ * adorners, builds the context menu of the selected item from its template and the designer's
+ * customizations, keeps the stack of the collection editors opened from the property grid, and
+ * tells the items in which property-grid mode (PropertyGridKey) their properties are shown.
+ */
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows;
+using DevExpress.Diagram.Core;
+using DevExpress.Mvvm.UI.Native;
+using DevExpress.Xpf.Bars;
+using DevExpress.Xpf.Diagram;
+using DevExpress.Xpf.Diagram.Native;
+using DevExpress.Xpf.Reports.UserDesigner.Native;
+
+namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
+	public class XRDiagramControl : DiagramControlEx {
+		public static readonly DependencyProperty PropertyGridKeyProperty = DependencyProperty.Register("PropertyGridKey", typeof(PropertyGridKey), typeof(XRDiagramControl),
+			new PropertyMetadata(PropertyGridKey.Common));
+		/// <summary>
+		/// The width, in diagram units, of the rulers beside the page.
+		/// </summary>
+		public static readonly DependencyProperty RulerWidthProperty = DependencyProperty.Register("RulerWidth", typeof(double), typeof(XRDiagramControl),
+			new PropertyMetadata(24d));
+		static XRDiagramControl() {
+			DependencyPropertyRegistrator<XRDiagramControl>.New().OverrideDefaultStyleKey();
+		}
+		readonly Stack<ICollectionEditorController> openedCollectionEditors = new Stack<ICollectionEditorController>();
+		public XRDiagramControl() {
+		}
+		public new XtraReportDiagramItem RootItem {
+			get { return (XtraReportDiagramItem)base.RootItem; }
+		}
+		public PropertyGridKey PropertyGridKey {
+			get { return (PropertyGridKey)GetValue(PropertyGridKeyProperty); }
+			set { SetValue(PropertyGridKeyProperty, value); }
+		}
+		public double RulerWidth {
+			get { return (double)GetValue(RulerWidthProperty); }
+			set { SetValue(RulerWidthProperty, value); }
+		}
+		/// <summary>
+		/// The collection editors opened one inside another from the property grid, the innermost
+		/// on top.
+		/// </summary>
+		public Stack<ICollectionEditorController> OpenedCollectionEditors {
+			get { return openedCollectionEditors; }
+		}
+		/// <summary>
+		/// The item of a report object the designer has just created: the object is marked as new,
+		/// so its item sets it up, for example a new table gets its first row of cells.
+		/// </summary>
+		public DiagramItem ItemFactory(IComponent component) {
+			var factory = RootItem.Factory;
+			factory.MarkAsNew(component);
+			return factory.GetModel(component);
+		}
+		protected override DiagramRoot CreateRootItem() {
+			return new XtraReportDiagramItem(this);
+		}
+		protected override DiagramControllerEx CreateControllerEx() {
+			return new XRDiagramController(this);
+		}
+		internal override IAdornerFactory CreateAdornerFactory() {
+			return new XRAdornerFactory(this);
+		}
+		protected override void OnSelectionChanged(DiagramSelectionChangedEventArgs e) {
+			base.OnSelectionChanged(e);
+			var rootItem = RootItem;
+			if(rootItem != null)
+				rootItem.UpdateSelectedModel();
+		}
+		/// <summary>
+		/// The menu of the selected item: the actions of its context-menu template, followed by
+		/// the designer's customization actions for that menu.
+		/// </summary>
+		protected internal override IEnumerable<IBarManagerControllerAction> CreateContextMenu() {
+			var item = PrimarySelection as DiagramItem;
+			var popupMenu = item != null ? ContextMenuBehavior.GetPopupMenu(item) : null;
+			if(popupMenu == null)
+				return null;
+			var actions = popupMenu.Items.Cast<IBarManagerControllerAction>().ToList();
+			popupMenu.Items.Clear();
+			var dataContext = new XRDiagramContextMenuItemsData(this);
+			var result = actions.Concat(ContextMenuCustomizationHelper.GetCustomizationActions(this, popupMenu.Name)).ToList();
+			foreach(var element in result.OfType<FrameworkContentElement>())
+				element.DataContext = dataContext;
+			return result;
+		}
+
+		protected class XRDiagramController : DiagramControllerEx {
+			public XRDiagramController(XRDiagramControl diagram)
+				: base(diagram) {
+			}
+		}
+	}
+}

@@ -1,0 +1,177 @@
+// Plain stand-in for the framework's data source wizard services, models and helpers, written from the library's calls.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DevExpress.Data;
+using DevExpress.DataAccess.Sql;
+
+namespace DevExpress.DataAccess.Wizard.Services {
+    public interface IParameterService {
+        bool CanCreateParameters { get; }
+        string AddParameterString { get; }
+        string CreateParameterString { get; }
+        IEnumerable<IParameter> Parameters { get; }
+        IParameter CreateParameter(Type type);
+        void AddParameter(IParameter parameter);
+    }
+    public interface IExceptionHandler { }
+    public interface IWaitFormActivator { }
+    public interface IConnectionProviderService { }
+    public class CustomQueryValidator { }
+    public interface IConnectionStorageService { void SaveConnection(string connectionName, SqlDataConnection connection); }
+}
+
+namespace DevExpress.DataAccess.Native.Sql {
+    using DevExpress.DataAccess.ConnectionParameters;
+    public interface IDataConnectionParametersService { }
+    public static class DBSchemaProviderExFactory {
+        public static IDBSchemaProviderEx GetIDBSchemaProviderEx(DBSchemaProvider provider, IDBSchemaProviderEx providerEx) { return providerEx; }
+    }
+    public static class ExternalParameterHelper {
+        public static string GenerateParameterName(Func<string, bool> isNameUsed) {
+            for(int i = 1; ; i++) { string name = "parameter" + i; if(!isNameUsed(name)) return name; }
+        }
+    }
+    public static class SqlQueryHelper {
+        public static object LoadPreviewData(Wizard.Native.PreviewContext context) { return null; }
+    }
+    public static class ParametersEvaluator {
+        public static IEnumerable<IParameter> EvaluateParameters(IEnumerable<IParameter> sourceParameters, IEnumerable<IParameter> parameters) { return parameters; }
+    }
+}
+
+namespace DevExpress.DataAccess.Native.Sql.QueryBuilder {
+    using DevExpress.Xpo.DB;
+    public class FilterModel {
+        public FilterModel(string filterString, IEnumerable<QueryParameter> parameters) { FilterString = filterString; Parameters = parameters; }
+        public string FilterString { get; set; }
+        public IEnumerable<QueryParameter> Parameters { get; private set; }
+    }
+    public class FilterPresenter<TModel, TView> {
+        public FilterPresenter(TModel model, TView view, SelectQuery query, IDictionary<string, DBTable> tables) { Model = model; View = view; Query = query; Tables = tables; }
+        public TModel Model { get; private set; }
+        public TView View { get; private set; }
+        public SelectQuery Query { get; private set; }
+        public IDictionary<string, DBTable> Tables { get; private set; }
+        public virtual void InitView() { }
+    }
+    public class ParameterCreatedEventArgs : EventArgs {
+        public ParameterCreatedEventArgs(QueryParameter parameter) { Parameter = parameter; }
+        public QueryParameter Parameter { get; private set; }
+    }
+    public static class GroupFilterPatcher {
+        public static string PrependTableNames(string filterString, SelectQuery query) { return filterString; }
+        public static string CutOffTableNames(string filterString, SelectQuery query) { return filterString; }
+        public static IEnumerable<DBTable> GetVirtualSchema(SelectQuery query, DBSchema schema, IEnumerable<IParameter> parameters) {
+            if(schema == null) return Enumerable.Empty<DBTable>();
+            var names = new HashSet<string>(query.Tables.Select(x => x.Name));
+            return schema.Tables.Concat(schema.Views).Where(x => names.Contains(x.Name));
+        }
+    }
+}
+
+namespace DevExpress.DataAccess.Native {
+    public class PrefixNameGenerator {
+        readonly string prefix, separator; readonly int start;
+        public PrefixNameGenerator(string prefix, string separator, int start) { this.prefix = prefix; this.separator = separator; this.start = start; }
+        public string GenerateName(Func<string, bool> isNameUsed) {
+            for(int i = start; ; i++) { string name = prefix + separator + i; if(!isNameUsed(name)) return name; }
+        }
+    }
+}
+
+namespace DevExpress.DataAccess.Native.EntityFramework {
+    using DevExpress.DataAccess.EntityFramework;
+    using DevExpress.DataAccess.Wizard.Services;
+    public static class EFPreviewHelper {
+        public static object GetPreviewData(EFConnection connection, EFStoredProcedureInfo storedProcedure, IEnumerable<IParameter> parameters, IExceptionHandler exceptionHandler, IWaitFormActivator waitFormActivator) { return null; }
+    }
+}
+
+namespace DevExpress.DataAccess.Wizard {
+    using DevExpress.DataAccess.Wizard.Services;
+    public class UIDataLoader {
+        public UIDataLoader(IWaitFormActivator waitFormActivator, IExceptionHandler exceptionHandler) { WaitFormActivator = waitFormActivator; ExceptionHandler = exceptionHandler; }
+        public IWaitFormActivator WaitFormActivator { get; private set; }
+        public IExceptionHandler ExceptionHandler { get; private set; }
+        public DBSchema LoadSchema(IDBSchemaProviderEx schemaProvider, SqlDataConnection connection, string[] tables) { return new DBSchema(); }
+    }
+    public class DataComponentCreator {
+        public static void SaveConnectionIfShould(DevExpress.DataAccess.Wizard.Model.IDataComponentModelWithConnection model, IConnectionStorageService connectionStorageService) {
+            if(model != null && connectionStorageService != null && model.DataConnection != null) connectionStorageService.SaveConnection(model.ConnectionName, model.DataConnection);
+        }
+        public virtual IDataComponent CreateDataComponent(DevExpress.DataAccess.Wizard.Model.IDataSourceModel model) {
+            var sqlModel = model as DevExpress.DataAccess.Wizard.Model.ISqlDataSourceModel;
+            if(sqlModel == null) return null;
+            var dataSource = new SqlDataSource(sqlModel.ConnectionName) { Connection = sqlModel.DataConnection };
+            if(sqlModel.Query != null) dataSource.Queries.Add(sqlModel.Query);
+            return dataSource;
+        }
+    }
+}
+
+namespace DevExpress.DataAccess.Wizard.Native {
+    using DevExpress.DataAccess.Native.Sql;
+    using DevExpress.DataAccess.Wizard.Services;
+    public static class ConnectionHelper {
+        public static bool OpenConnection(object connection, IExceptionHandler exceptionHandler, IWaitFormActivator waitFormActivator) { return OpenConnection(connection, exceptionHandler, waitFormActivator, null); }
+        public static bool OpenConnection(object connection, IExceptionHandler exceptionHandler, IWaitFormActivator waitFormActivator, IDataConnectionParametersService connectionParametersService) {
+            return connection != null;
+        }
+    }
+    public class PreviewContext {
+        public PreviewContext(SqlQuery query, SqlDataConnection connection, IEnumerable<IParameter> parameters, IDataConnectionParametersService connectionParametersService, IDBSchemaProviderEx schemaProvider,
+            CustomQueryValidator customQueryValidator, IWaitFormActivator waitFormActivator, IExceptionHandler exceptionHandler, IExceptionHandler connectionExceptionHandler, IExceptionHandler loaderExceptionHandler) {
+            Query = query; Connection = connection; Parameters = parameters; ConnectionParametersService = connectionParametersService; SchemaProvider = schemaProvider;
+            CustomQueryValidator = customQueryValidator; WaitFormActivator = waitFormActivator; ExceptionHandler = exceptionHandler; ConnectionExceptionHandler = connectionExceptionHandler; LoaderExceptionHandler = loaderExceptionHandler;
+        }
+        public SqlQuery Query { get; private set; }
+        public SqlDataConnection Connection { get; private set; }
+        public IEnumerable<IParameter> Parameters { get; private set; }
+        public IDataConnectionParametersService ConnectionParametersService { get; private set; }
+        public IDBSchemaProviderEx SchemaProvider { get; private set; }
+        public CustomQueryValidator CustomQueryValidator { get; private set; }
+        public IWaitFormActivator WaitFormActivator { get; private set; }
+        public IExceptionHandler ExceptionHandler { get; private set; }
+        public IExceptionHandler ConnectionExceptionHandler { get; private set; }
+        public IExceptionHandler LoaderExceptionHandler { get; private set; }
+    }
+}
+
+namespace DevExpress.DataAccess.Wizard.Model {
+    public interface IDataComponentModel { object DataSchema { get; set; } }
+    public interface IDataComponentModelWithConnection : IDataComponentModel { string ConnectionName { get; set; } SqlDataConnection DataConnection { get; set; } }
+    public interface ISqlDataSourceModel : IDataComponentModelWithConnection { SqlQuery Query { get; set; } }
+    public interface IDataSourceModel : ISqlDataSourceModel { }
+    public class DataSourceModel : IDataSourceModel {
+        public object DataSchema { get; set; }
+        public string ConnectionName { get; set; }
+        public SqlDataConnection DataConnection { get; set; }
+        public SqlQuery Query { get; set; }
+    }
+}
+
+namespace DevExpress.DataAccess.Wizard.Presenters {
+    public class ConfigureQueryPage<TModel> where TModel : DevExpress.DataAccess.Wizard.Model.IDataSourceModel { }
+}
+
+namespace DevExpress.DataAccess.UI.Wizard {
+    [Flags] public enum SqlDataProviders { None = 0, MsSqlServer = 1, Others = 2, All = 3 }
+    public class SqlWizardSettings { public bool EnableCustomSql { get; set; } public SqlDataProviders AvailableDataProviders { get; set; } = SqlDataProviders.All; }
+    public class DataSourceWizardSettings { public SqlWizardSettings SqlWizardSettings { get; } = new SqlWizardSettings(); }
+}
+
+namespace DevExpress.DataAccess.UI.Localization {
+    public enum DataAccessUIStringId { PreviewDataWindowCaption, PreviewResultTitle }
+    public static class DataAccessUILocalizer { public static string GetString(DataAccessUIStringId id) { return id.ToString(); } }
+}
+
+namespace DevExpress.DataAccess.Native.Data {
+    using System.ComponentModel;
+    public class SelectStatementResultRow { }
+    public class DataView {
+        public DataView(SelectStatementResultRow[] rows) { Rows = rows; }
+        public SelectStatementResultRow[] Rows { get; private set; }
+        public List<PropertyDescriptor> ColumnDescriptors { get; } = new List<PropertyDescriptor>();
+    }
+}

@@ -1,0 +1,52 @@
+// Plain stand-in for the framework's collection editors (DevExpress.Xpf.Diagram.Native), written from the library's calls.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using DevExpress.Diagram.Core;
+using DevExpress.Diagram.Core.Native;
+using DevExpress.Utils;
+
+namespace DevExpress.Xpf.Diagram.Native {
+    public interface ICollectionEditorController {
+        DiagramItem GetCollectionOwner();
+        ITransaction GetEditorTransaction();
+        IEnumerable<IMultiModel> GetCollectionEditorItems();
+        void Add(object item);
+        void Insert(int index, object item);
+        void RemoveAt(int index);
+        void DoWithEditorItems(Action<int> action, Func<IMultiModel, bool> predicate, bool reverse, bool singleItem);
+        int GeNextEditorItemIndex(int index, bool moveDown);
+    }
+    public abstract class CollectionEditorBase : Control {
+        public static readonly DependencyProperty EditValueProperty = DependencyProperty.Register("EditValue", typeof(IMultiModel), typeof(CollectionEditorBase), new PropertyMetadata(null, (d, e) => ((CollectionEditorBase)d).OnEditValueChanged()));
+        public static readonly DependencyProperty SelectedItemProperty = DependencyProperty.Register("SelectedItem", typeof(IMultiModel), typeof(CollectionEditorBase), new PropertyMetadata(null, (d, e) => ((CollectionEditorBase)d).OnSelectedItemChanged()));
+        protected ICollectionEditorController controller;
+        public IMultiModel EditValue { get { return (IMultiModel)GetValue(EditValueProperty); } set { SetValue(EditValueProperty, value); } }
+        public IMultiModel SelectedItem { get { return (IMultiModel)GetValue(SelectedItemProperty); } set { SetValue(SelectedItemProperty, value); } }
+        public object EditableCollectionModel { get; protected set; }
+        public virtual Predicate<IMultiModel> IsEditorItem { get { return x => true; } }
+        public virtual IAddRemoveActions AddRemoveActions { get { return null; } }
+        public virtual object CreateItem() { return null; }
+        protected virtual void AddItem(object item) { if(controller != null) controller.Add(item); }
+        protected virtual void RemoveItem() {
+            if(controller == null || SelectedItem == null) return;
+            var index = controller.GetCollectionEditorItems().ToList().IndexOf(SelectedItem);
+            if(index >= 0) controller.RemoveAt(index);
+        }
+        protected virtual void MoveItems(bool moveDown) { }
+        protected virtual void SetSelected(object item) { SelectedItem = item as IMultiModel; }
+        protected virtual bool ItemIsSelected(object item) { return ReferenceEquals(item, SelectedItem); }
+        protected virtual void OnSelectedItemChanged() { }
+        protected virtual void OnEditValueChanged() { }
+        protected virtual bool CanExecuteRemoveItemCommand() { return SelectedItem != null; }
+        protected virtual bool CanExecuteMoveUpCommand() { return SelectedItem != null; }
+        protected virtual bool CanExecuteMoveDownCommand() { return SelectedItem != null; }
+        protected virtual bool Validate() { return true; }
+        internal virtual void OnBeginEditCollection() { }
+        internal virtual void OnEndEditCollection() { }
+        internal virtual void BeforeCommitAction() { }
+        internal virtual void BeforeRollBackAction() { }
+    }
+}

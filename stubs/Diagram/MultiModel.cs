@@ -1,0 +1,126 @@
+// Plain stand-in for the framework's multi-object property models (DevExpress.Diagram.Core.Native), written from the library's calls.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Linq;
+using System.Linq.Expressions;
+
+namespace DevExpress.Diagram.Core.Native {
+    public interface IPropertiesProvider {
+        PropertyDescriptorCollection Properties { get; }
+        void UpdateProperties();
+        void ExecuteTransactionAction(Action<DevExpress.Utils.ITransaction> action);
+    }
+    public interface IMultiModel {
+        IPropertiesProvider PropertiesProvider { get; }
+    }
+    public sealed class ComponentContext<TRoot, T> {
+        readonly Func<TRoot, T> getComponent;
+        public ComponentContext(Func<TRoot, T> getComponent) { this.getComponent = getComponent; }
+        public T GetComponent(TRoot root) { return getComponent(root); }
+        public ComponentContext<TRoot, TNew> ChangeType<TNew>(Func<T, TNew> convert) { return new ComponentContext<TRoot, TNew>(x => convert(getComponent(x))); }
+    }
+    public sealed class PropertiesProvider<TRoot, T> : IPropertiesProvider {
+        public PropertiesProvider(TRoot mainComponent, IEnumerable<TRoot> components, ComponentContext<TRoot, T> context) { MainComponent = mainComponent; Components = components.ToArray(); Context = context; }
+        public TRoot MainComponent { get; private set; }
+        public IEnumerable<TRoot> Components { get; private set; }
+        public ComponentContext<TRoot, T> Context { get; private set; }
+        public PropertyDescriptorCollection Properties { get { var main = Context.GetComponent(MainComponent); return main == null ? PropertyDescriptorCollection.Empty : TypeDescriptor.GetProperties(main); } }
+        public event EventHandler PropertiesUpdated;
+        public void UpdateProperties() { if(PropertiesUpdated != null) PropertiesUpdated(this, EventArgs.Empty); }
+        public void ExecuteTransactionAction(Action<DevExpress.Utils.ITransaction> action) {
+            var item = MainComponent as IDiagramItem;
+            var diagram = item != null ? item.Diagram : null;
+            if(diagram != null) diagram.UndoManager.Execute(action);
+        }
+    }
+    public static class MultiPropertyHelper {
+        public static IMultiModel CreateMultimodel<TRoot, T>(TRoot mainComponent, IEnumerable<TRoot> components, ComponentContext<TRoot, T> context) {
+            return new SelectionModel<T>(new PropertiesProvider<TRoot, T>(mainComponent, components, context));
+        }
+    }
+    public class CollectionModel<TOwner, TCollection, TItem> : ObservableCollection<IMultiModel> where TCollection : IList<TItem> {
+        readonly Func<TItem, IMultiModel> createModel;
+        public CollectionModel(TOwner owner, TCollection collection, Func<TItem, IMultiModel> createModel) {
+            Owner = owner; Collection = collection; this.createModel = createModel;
+            foreach(var item in collection) base.InsertItem(Count, createModel(item));
+        }
+        public TOwner Owner { get; private set; }
+        public TCollection Collection { get; private set; }
+        public void Add(TItem item) { Insert(Collection.Count, item); }
+        public void Insert(int index, TItem item) { Collection.Insert(index, item); base.InsertItem(index, createModel(item)); }
+        public new TItem RemoveAt(int index) { var item = Collection[index]; Collection.RemoveAt(index); base.RemoveItem(index); return item; }
+        public IMultiModel ElementAt(int index) { return this[index]; }
+        public DiagramCollectionEditor<TCollection, TItem> BeginEdit(object editorContext = null) {
+            var model = this as CollectionModel<IDiagramItem, TCollection, TItem>;
+            return new DiagramCollectionEditor<TCollection, TItem>(model);
+        }
+    }
+    public static class EditCollectionHelper {
+        public class StandaloneCollectionModel<TOwner, TCollection, TItem> : CollectionModel<TOwner, TCollection, TItem> where TCollection : IList<TItem> {
+            public StandaloneCollectionModel(TOwner owner, TCollection collection, Func<TItem, IMultiModel> createModel) : base(owner, collection, createModel) { }
+        }
+    }
+    public sealed class DiagramCollectionEditor<TCollection, TItem> where TCollection : IList<TItem> {
+        readonly List<TItem> original;
+        public DiagramCollectionEditor(CollectionModel<IDiagramItem, TCollection, TItem> model) { Model = model; original = model.Collection.ToList(); }
+        public CollectionModel<IDiagramItem, TCollection, TItem> Model { get; private set; }
+        public void Commit() { original.Clear(); original.AddRange(Model.Collection); }
+        public void Rollback() { while(Model.Collection.Count > 0) Model.RemoveAt(Model.Collection.Count - 1); foreach(var item in original) Model.Add(item); }
+    }
+    public static class DiagramCollectionEditorHelper {
+        public static DiagramCollectionEditor<TCollection, TItem> BeginEdit<TCollection, TItem>(CollectionModel<IDiagramItem, TCollection, TItem> collection) where TCollection : IList<TItem> { return collection.BeginEdit(); }
+    }
+}
+namespace DevExpress.Diagram.Core {
+    using DevExpress.Diagram.Core.Native;
+    public class SelectionModel<T> : IRaisePropertyChangedMultiModel, INotifyPropertyChanged {
+        readonly IPropertiesProvider propertiesProvider;
+        readonly Func<IEnumerable<T>> getComponents;
+        public SelectionModel(IPropertiesProvider propertiesProvider) {
+            this.propertiesProvider = propertiesProvider;
+            getComponents = () => Enumerable.Empty<T>();
+            var typed = propertiesProvider as PropertiesProvider<IDiagramItem, T>;
+            if(typed != null) getComponents = () => typed.Components.Select(typed.Context.GetComponent);
+        }
+        public SelectionModel(IEnumerable<T> components) {
+            var items = components.ToArray();
+            getComponents = () => items;
+        }
+        public IPropertiesProvider PropertiesProvider { get { return propertiesProvider; } }
+        public IEnumerable<T> SelectedItems { get { return getComponents(); } }
+        public event PropertyChangedEventHandler PropertyChanged;
+        public TProperty GetPropertyValueEx<TProperty>(Expression<Func<T, TProperty>> property) {
+            TProperty value;
+            return TryGetPropertyValue(property, out value) ? value : default(TProperty);
+        }
+        public bool TryGetPropertyValue<TProperty>(Expression<Func<T, TProperty>> property, out TProperty value) {
+            var values = getComponents().Select(property.Compile()).Distinct().Take(2).ToArray();
+            value = values.Length == 1 ? values[0] : default(TProperty);
+            return values.Length == 1;
+        }
+        public object GetPropertyValueCore<TProperty>(Expression<Func<T, TProperty>> property) { return GetPropertyValueEx(property); }
+        public object GetPropertyValueCore<TComponent, TProperty>(Expression<Func<TComponent, TProperty>> property) {
+            var values = getComponents().Select(RealComponent).OfType<TComponent>().Select(property.Compile()).Distinct().Take(2).ToArray();
+            return values.Length == 1 ? (object)values[0] : null;
+        }
+        public void SetPropertyValueCore<TProperty>(Expression<Func<T, TProperty>> property, object value) { SetPropertyValueCore<T, TProperty>(property, value); }
+        public void SetPropertyValueCore<TComponent, TProperty>(Expression<Func<TComponent, TProperty>> property, object value) {
+            var descriptor = PropertyDescriptorHelper.GetProperty(property);
+            foreach(var component in getComponents().Select(RealComponent).OfType<TComponent>()) descriptor.SetValue(component, value);
+            RaisePropertyChanged(descriptor.Name);
+        }
+        static object RealComponent(T component) {
+            var property = component == null ? null : TypeDescriptor.GetProperties(component)["XRObject"];
+            return property != null ? property.GetValue(component) : component;
+        }
+        public void RaisePropertyChanged(string propertyName) { if(PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs(propertyName)); }
+        public void SetPropertyValue<TProperty>(Expression<Func<T, TProperty>> property, TProperty value) {
+            var descriptor = PropertyDescriptorHelper.GetProperty(property);
+            foreach(var component in getComponents()) descriptor.SetValue(component, value);
+            RaisePropertyChanged(descriptor.Name);
+        }
+    }
+}

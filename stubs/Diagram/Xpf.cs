@@ -1,0 +1,337 @@
+// Plain stand-in for the framework's WPF diagram control (DevExpress.Xpf.Diagram), written from the library's calls.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using DevExpress.Diagram.Core;
+using DevExpress.Diagram.Core.Native;
+using DevExpress.Diagram.Core.InteractiveLayout;
+using DevExpress.Utils;
+
+namespace DevExpress.Xpf.Diagram {
+    public class DiagramItem : Control, IDiagramItem {
+        public static readonly DependencyProperty CanSelectProperty = DependencyProperty.Register("CanSelect", typeof(bool), typeof(DiagramItem), new PropertyMetadata(true));
+        public static readonly DependencyProperty CanMoveProperty = DependencyProperty.Register("CanMove", typeof(bool), typeof(DiagramItem), new PropertyMetadata(true));
+        public static readonly DependencyProperty CanResizeProperty = DependencyProperty.Register("CanResize", typeof(bool), typeof(DiagramItem), new PropertyMetadata(true));
+        public static readonly DependencyProperty CanRotateProperty = DependencyProperty.Register("CanRotate", typeof(bool), typeof(DiagramItem), new PropertyMetadata(true));
+        public static readonly DependencyProperty CanCopyProperty = DependencyProperty.Register("CanCopy", typeof(bool), typeof(DiagramItem), new PropertyMetadata(true));
+        public static readonly DependencyProperty CanDeleteProperty = DependencyProperty.Register("CanDelete", typeof(bool), typeof(DiagramItem), new PropertyMetadata(true));
+        public static readonly DependencyProperty SelectionLayerProperty = DependencyProperty.Register("SelectionLayer", typeof(ISelectionLayer), typeof(DiagramItem), new PropertyMetadata(null));
+        public static readonly DependencyProperty PositionProperty = DependencyProperty.Register("Position", typeof(Point), typeof(DiagramItem), new PropertyMetadata(default(Point)));
+        public static readonly DependencyProperty AngleProperty = DependencyProperty.Register("Angle", typeof(double), typeof(DiagramItem), new PropertyMetadata(0d));
+        public static readonly DependencyProperty TextAlignmentProperty = DependencyProperty.Register("TextAlignment", typeof(TextAlignment), typeof(DiagramItem), new PropertyMetadata(TextAlignment.Left));
+        public static readonly DependencyProperty IsSelectedProperty = DependencyProperty.Register("IsSelected", typeof(bool), typeof(DiagramItem), new PropertyMetadata(false));
+        public static readonly DependencyProperty WeightProperty = DependencyProperty.Register("Weight", typeof(double), typeof(DiagramItem), new PropertyMetadata(1d));
+        public static readonly DependencyProperty TextDecorationsProperty = DependencyProperty.Register("TextDecorations", typeof(TextDecorationCollection), typeof(DiagramItem), new PropertyMetadata(null));
+        DiagramItemController controller;
+        public bool CanSelect { get { return (bool)GetValue(CanSelectProperty); } set { SetValue(CanSelectProperty, value); } }
+        public bool CanMove { get { return (bool)GetValue(CanMoveProperty); } set { SetValue(CanMoveProperty, value); } }
+        public bool CanResize { get { return (bool)GetValue(CanResizeProperty); } set { SetValue(CanResizeProperty, value); } }
+        public bool CanRotate { get { return (bool)GetValue(CanRotateProperty); } set { SetValue(CanRotateProperty, value); } }
+        public bool CanCopy { get { return (bool)GetValue(CanCopyProperty); } set { SetValue(CanCopyProperty, value); } }
+        public bool CanDelete { get { return (bool)GetValue(CanDeleteProperty); } set { SetValue(CanDeleteProperty, value); } }
+        public ISelectionLayer SelectionLayer { get { return (ISelectionLayer)GetValue(SelectionLayerProperty); } set { SetValue(SelectionLayerProperty, value); } }
+        public Point Position { get { return (Point)GetValue(PositionProperty); } set { SetValue(PositionProperty, value); } }
+        public double Weight { get { return (double)GetValue(WeightProperty); } set { SetValue(WeightProperty, value); } }
+        public TextDecorationCollection TextDecorations { get { return (TextDecorationCollection)GetValue(TextDecorationsProperty); } set { SetValue(TextDecorationsProperty, value); } }
+        public TextAlignment TextAlignment { get { return (TextAlignment)GetValue(TextAlignmentProperty); } set { SetValue(TextAlignmentProperty, value); } }
+        public static readonly DependencyProperty AnchorsProperty = DependencyProperty.Register("Anchors", typeof(Sides), typeof(DiagramItem), new PropertyMetadata(Sides.Left | Sides.Top));
+        public Sides Anchors { get { return (Sides)GetValue(AnchorsProperty); } set { SetValue(AnchorsProperty, value); } }
+        public double Angle { get { return (double)GetValue(AngleProperty); } set { SetValue(AngleProperty, value); } }
+        public bool IsSelected { get { return (bool)GetValue(IsSelectedProperty); } internal set { SetValue(IsSelectedProperty, value); } }
+        public DiagramItem Owner { get; internal set; }
+        protected internal virtual IList<DiagramItem> NestedItems { get { return EmptyItems; } }
+        static readonly IList<DiagramItem> EmptyItems = new DiagramItem[0];
+        public DiagramItemController Controller { get { return controller ?? (controller = CreateController()); } }
+        protected virtual DiagramItemController CreateController() { return new DefaultDiagramItemController(this); }
+        protected DiagramItemCollection CreateDiagramItemCollection() { return new DiagramItemCollection(this); }
+        IDiagramItem IDiagramItem.Owner { get { return Owner; } }
+        IList<IDiagramItem> IDiagramItem.NestedItems { get { return new ItemsView(NestedItems); } }
+        IDiagramControl IDiagramItem.Diagram { get { return GetDiagramControl(); } }
+        internal DiagramControl GetDiagramControl() {
+            DiagramItem item = this;
+            while(item.Owner != null) item = item.Owner;
+            var root = item as DiagramRoot;
+            return root != null ? root.diagramCore : null;
+        }
+        sealed class DefaultDiagramItemController : DiagramItemController { public DefaultDiagramItemController(IDiagramItem item) : base(item) { } }
+        sealed class ItemsView : Collection<IDiagramItem> {
+            readonly IList<DiagramItem> items;
+            public ItemsView(IList<DiagramItem> items) : base(items.Cast<IDiagramItem>().ToList()) { this.items = items; }
+            protected override void InsertItem(int index, IDiagramItem item) { base.InsertItem(index, item); items.Insert(index, (DiagramItem)item); }
+            protected override void RemoveItem(int index) { base.RemoveItem(index); items.RemoveAt(index); }
+            protected override void SetItem(int index, IDiagramItem item) { base.SetItem(index, item); items[index] = (DiagramItem)item; }
+            protected override void ClearItems() { base.ClearItems(); items.Clear(); }
+        }
+    }
+    public interface ISelectionLayer { }
+    public static class DiagramInput {
+        public static readonly DependencyProperty InputElementFactoryProperty = DependencyProperty.RegisterAttached("InputElementFactory", typeof(Func<DevExpress.Diagram.Core.Native.IInputElement>), typeof(DiagramInput), new PropertyMetadata(null));
+        public static Func<DevExpress.Diagram.Core.Native.IInputElement> GetInputElementFactory(DependencyObject d) { return (Func<DevExpress.Diagram.Core.Native.IInputElement>)d.GetValue(InputElementFactoryProperty); }
+        public static void SetInputElementFactory(DependencyObject d, Func<DevExpress.Diagram.Core.Native.IInputElement> value) { d.SetValue(InputElementFactoryProperty, value); }
+    }
+    public class EmptySelectionLayer : ISelectionLayer { public static readonly EmptySelectionLayer Instance = new EmptySelectionLayer(); }
+    public class DiagramItemCollection : ObservableCollection<DiagramItem> {
+        readonly DiagramItem owner;
+        Panel host;
+        public DiagramItemCollection(DiagramItem owner) { this.owner = owner; }
+        public DiagramItem OwnerItem { get { return owner; } }
+        public void SetHost(Panel host) {
+            if(this.host != null) this.host.Children.Clear();
+            this.host = host;
+            if(host != null) foreach(var item in this) host.Children.Add(item);
+        }
+        protected override void InsertItem(int index, DiagramItem item) {
+            item.Owner = owner;
+            base.InsertItem(index, item);
+            if(host != null) host.Children.Add(item);
+        }
+        protected override void RemoveItem(int index) {
+            var item = this[index];
+            base.RemoveItem(index);
+            Detach(item);
+        }
+        protected override void SetItem(int index, DiagramItem item) {
+            var old = this[index];
+            item.Owner = owner;
+            base.SetItem(index, item);
+            Detach(old);
+            if(host != null) host.Children.Add(item);
+        }
+        protected override void ClearItems() {
+            var old = this.ToArray();
+            base.ClearItems();
+            foreach(var item in old) Detach(item);
+        }
+        void Detach(DiagramItem item) {
+            if(host != null) host.Children.Remove(item);
+            if(item.Owner == owner) item.Owner = null;
+        }
+    }
+    public class DiagramContainerBase : DiagramItem, IDiagramContainerBase {
+        readonly DiagramItemCollection items;
+        public DiagramContainerBase() { items = CreateDiagramItemCollection(); }
+        public DiagramItemCollection Items { get { return items; } }
+        protected internal override IList<DiagramItem> NestedItems { get { return items; } }
+        public AdjustBoundaryBehavior AdjustBoundsBehavior { get; set; }
+        public bool IsSnapScope { get; set; }
+    }
+    public class DiagramRoot : DiagramContainerBase, IDiagramRoot {
+        protected internal readonly DiagramControl diagramCore;
+        public DiagramRoot(DiagramControl diagram) { diagramCore = diagram; }
+        protected sealed override DiagramItemController CreateController() { return CreateRootController(); }
+        protected virtual DiagramRootController CreateRootController() { return new DiagramRootController(this); }
+    }
+    public class DiagramSelectionChangedEventArgs : EventArgs { }
+    public class DiagramControlWithRenderLayer : Control {
+        public static readonly DependencyProperty LeftPaddingProperty = DependencyProperty.Register("LeftPadding", typeof(double), typeof(DiagramControlWithRenderLayer), new PropertyMetadata(0d));
+        public static readonly DependencyProperty RightPaddingProperty = DependencyProperty.Register("RightPadding", typeof(double), typeof(DiagramControlWithRenderLayer), new PropertyMetadata(0d));
+        readonly List<FrameworkElement> renderLayerElements = new List<FrameworkElement>();
+        public double LeftPadding { get { return (double)GetValue(LeftPaddingProperty); } set { SetValue(LeftPaddingProperty, value); } }
+        public double RightPadding { get { return (double)GetValue(RightPaddingProperty); } set { SetValue(RightPaddingProperty, value); } }
+        public void BindRenderLayerRootAdornerElement(FrameworkElement element) { if(!renderLayerElements.Contains(element)) renderLayerElements.Add(element); }
+        public void InvalidateRenderLayer() { InvalidateVisual(); foreach(var element in renderLayerElements) element.InvalidateVisual(); }
+    }
+    public class DiagramControl : DiagramControlWithRenderLayer, IDiagramControl {
+        public static readonly DependencyProperty ZoomFactorProperty = DependencyProperty.Register("ZoomFactor", typeof(double), typeof(DiagramControl), new PropertyMetadata(1d));
+        public static readonly DependencyProperty PageSizeProperty = DependencyProperty.Register("PageSize", typeof(Size), typeof(DiagramControl), new PropertyMetadata(new Size(800, 600)));
+        public static readonly DependencyProperty MeasureUnitProperty = DependencyProperty.Register("MeasureUnit", typeof(MeasureUnit), typeof(DiagramControl), new PropertyMetadata(MeasureUnits.Pixels));
+        public static readonly DependencyProperty ScrollMarginProperty = DependencyProperty.Register("ScrollMargin", typeof(ThicknessInfo), typeof(DiagramControl), new PropertyMetadata(default(ThicknessInfo)));
+        public static readonly DependencyProperty SnapToGridProperty = DependencyProperty.Register("SnapToGrid", typeof(bool), typeof(DiagramControl), new PropertyMetadata(true));
+        readonly UndoManager undoManager = new UndoManager();
+        readonly List<IAdorner> adorners = new List<IAdorner>();
+        DiagramRoot rootItem;
+        IAdornerFactory adornerFactory;
+        DiagramCommands commands;
+        readonly List<IDiagramItem> selectedItems = new List<IDiagramItem>();
+        DiagramController controller;
+        public double ZoomFactor { get { return (double)GetValue(ZoomFactorProperty); } set { SetValue(ZoomFactorProperty, value); } }
+        public Size PageSize { get { return (Size)GetValue(PageSizeProperty); } set { SetValue(PageSizeProperty, value); } }
+        public MeasureUnit MeasureUnit { get { return (MeasureUnit)GetValue(MeasureUnitProperty); } set { SetValue(MeasureUnitProperty, value); } }
+        public UndoManager UndoManager { get { return undoManager; } }
+        public bool CanUndo { get { return undoManager.CanUndo; } }
+        public bool CanRedo { get { return undoManager.CanRedo; } }
+        public bool Immediate { get; set; }
+        public DiagramController Controller { get { return controller ?? (controller = CreateController()); } }
+        IDiagramController IDiagramControl.Controller { get { return Controller; } }
+        public static readonly DependencyProperty GridSizeProperty = DependencyProperty.Register("GridSize", typeof(Size?), typeof(DiagramControl), new PropertyMetadata(null));
+        public Size? GridSize { get { return (Size?)GetValue(GridSizeProperty); } set { SetValue(GridSizeProperty, value); } }
+        public static readonly DependencyProperty SnapToItemsProperty = DependencyProperty.Register("SnapToItems", typeof(bool), typeof(DiagramControl), new PropertyMetadata(true));
+        public bool SnapToItems { get { return (bool)GetValue(SnapToItemsProperty); } set { SetValue(SnapToItemsProperty, value); } }
+        public void ExecuteWithSelectionRestore(Action<ITransaction> action, RestoreSelectionInfo restoreSelection = null, bool allowMerge = false) { SelectionActions.ExecuteWithSelectionRestore(this, action, restoreSelection, allowMerge); }
+        public void ExecuteWithDisabledLiveLayoutAndSelectionRestore(Action<ITransaction> action, RestoreSelectionInfo restoreSelection = null) { SelectionActions.ExecuteWithDisabledLiveLayoutAndSelectionRestore(this, action, restoreSelection); }
+        public void ExecuteWithDisabledLiveLayoutAndBeginEndUpdateAndSelectionRestore(Action<ITransaction> action, RestoreSelectionInfo restoreSelection = null) { SelectionActions.ExecuteWithDisabledLiveLayoutAndBeginEndUpdateAndSelectionRestore(this, action, restoreSelection); }
+        protected virtual DiagramController CreateController() { return new DiagramController(this); }
+        public ThicknessInfo ScrollMargin { get { return (ThicknessInfo)GetValue(ScrollMarginProperty); } set { SetValue(ScrollMarginProperty, value); } }
+        public bool SnapToGrid { get { return (bool)GetValue(SnapToGridProperty); } set { SetValue(SnapToGridProperty, value); } }
+        public double MinDragDistance { get { return SystemParameters.MinimumHorizontalDragDistance; } }
+        public DiagramRoot RootItem { get { return rootItem ?? (rootItem = CreateRootItem()); } }
+        protected virtual DiagramRoot CreateRootItem() { return new DiagramRoot(this); }
+        public IAdornerFactory AdornerFactoryInstance { get { return adornerFactory ?? (adornerFactory = CreateAdornerFactory()); } }
+        internal virtual IAdornerFactory CreateAdornerFactory() { return new AdornerFactory(this); }
+        public DiagramCommands Commands { get { return commands ?? (commands = new DiagramCommands(this)); } }
+        protected internal virtual IEnumerable<DevExpress.Xpf.Bars.IBarManagerControllerAction> CreateContextMenu() { return null; }
+        public IEnumerable<IAdorner> Adorners { get { return adorners; } }
+        public IAdorner<T> CreateAdorner<T>(T element) where T : FrameworkElement { var adorner = new ElementAdorner<T>(element, adorners.Remove); adorners.Add(adorner); return adorner; }
+        public IAdorner<TModel> CreateAdornerEx<TElement, TModel>(TElement element) where TElement : FrameworkElement, TModel { var adorner = new ElementAdorner<TElement, TModel>(element, adorners.Remove); adorners.Add(adorner); return adorner; }
+        public IAdorner<T> CreateHRulerAdorner<T>(T element) where T : FrameworkElement { return CreateAdorner(element); }
+        public IAdorner<T> CreateVRulerAdorner<T>(T element) where T : FrameworkElement { return CreateAdorner(element); }
+        IDiagramRoot IDiagramControl.RootItem { get { return RootItem; } }
+        public IEnumerable<DiagramItem> SelectedItems { get { return selectedItems.OfType<DiagramItem>(); } }
+        IEnumerable<IDiagramItem> IDiagramControl.SelectedItems { get { return selectedItems; } }
+        public DiagramItem PrimarySelection { get { return selectedItems.OfType<DiagramItem>().FirstOrDefault(); } }
+        IDiagramItem IDiagramControl.PrimarySelection { get { return selectedItems.FirstOrDefault(); } }
+        public SelectionModel<IDiagramItem> SelectionModel { get { return new SelectionModel<IDiagramItem>(selectedItems); } }
+        public event EventHandler<DiagramSelectionChangedEventArgs> SelectionChanged;
+        public void SelectItems(IEnumerable<IDiagramItem> items, ModifySelectionMode mode = ModifySelectionMode.ReplaceSelection) {
+            var list = items.ToList();
+            switch(mode) {
+                case ModifySelectionMode.ReplaceSelection: selectedItems.Clear(); selectedItems.AddRange(list); break;
+                case ModifySelectionMode.AddToSelection: selectedItems.AddRange(list.Except(selectedItems).ToList()); break;
+                case ModifySelectionMode.ExcludeFromSelection: selectedItems.RemoveAll(list.Contains); break;
+                case ModifySelectionMode.InvertSelection: foreach(var x in list) { if(!selectedItems.Remove(x)) selectedItems.Add(x); } break;
+            }
+            foreach(var item in RootItemAndNested(RootItem)) item.IsSelected = selectedItems.Contains(item);
+            OnSelectionChanged(new DiagramSelectionChangedEventArgs());
+        }
+        static IEnumerable<DiagramItem> RootItemAndNested(DiagramItem item) { yield return item; foreach(var nested in item.NestedItems) foreach(var x in RootItemAndNested(nested)) yield return x; }
+        protected virtual void OnSelectionChanged(DiagramSelectionChangedEventArgs e) { if(SelectionChanged != null) SelectionChanged(this, e); }
+        public void SelectItem(IDiagramItem item, ModifySelectionMode mode = ModifySelectionMode.ReplaceSelection) { SelectItems(item == null ? new IDiagramItem[0] : new[] { item }, mode); }
+        public void ClearSelection() { SelectItems(new IDiagramItem[0]); }
+        public class AdornerFactory : IAdornerFactory {
+            readonly DiagramControl diagram;
+            public AdornerFactory(DiagramControl diagram) { this.diagram = diagram; }
+            protected DiagramControl Diagram { get { return diagram; } }
+            internal virtual IAdorner<ISelectionAdorner> CreateSelectionAdorner(DefaultSelectionLayerHandler handler, double? multipleSelectionMargin) { return null; }
+            IAdorner<ISelectionAdorner> IAdornerFactory.CreateSelectionAdorner(DefaultSelectionLayerHandler handler, double? multipleSelectionMargin) { return CreateSelectionAdorner(handler, multipleSelectionMargin); }
+        }
+    }
+    public class DiagramController : IDiagramController {
+        public DiagramController(DiagramControl diagram) { Diagram = diagram; }
+        public DiagramControl Diagram { get; private set; }
+        public virtual void UpdateItemCustomStyle(IDiagramItem item) { }
+        public virtual IDiagramItem CoerceInsertTarget(IDiagramItem target, IEnumerable<IDiagramItem> items) { return target; }
+        public void DoCoercedInsertTargetAction(IDiagramItem target, IEnumerable<IDiagramItem> items, Action<IDiagramItem> action) { var owner = CoerceInsertTarget(target, items); if(owner != null) action(owner); }
+        internal virtual double ModifyZoomFactor(int delta) { return delta > 0 ? 1.1 : delta < 0 ? 1 / 1.1 : 1; }
+        public DevExpress.Diagram.Core.Native.Serialization.StringSerializer CloneSerializer {
+            get {
+                return new DevExpress.Diagram.Core.Native.Serialization.StringSerializer(
+                    items => System.Windows.Markup.XamlWriter.Save(items.Cast<object>().ToArray()),
+                    (text, context) => Either<DevExpress.Diagram.Core.Native.Serialization.UnknownItemKindException, IList<IDiagramItem>>.Right(((System.Collections.IEnumerable)System.Windows.Markup.XamlReader.Parse(text)).Cast<IDiagramItem>().ToList()));
+            }
+        }
+    }
+    public class ElementAdorner<TElement, TModel> : IAdorner<TModel> where TElement : FrameworkElement, TModel {
+        readonly Func<IAdorner, bool> remove;
+        public ElementAdorner(TElement element, Func<IAdorner, bool> remove) { Element = element; this.remove = remove; }
+        public TElement Element { get; private set; }
+        public TModel Model { get { return Element; } }
+        public Rect Bounds { get; set; }
+        public bool IsTopmost { get; set; }
+        public void Destroy() { remove(this); }
+    }
+    public sealed class ElementAdorner<T> : ElementAdorner<T, T> where T : FrameworkElement {
+        public ElementAdorner(T element, Func<IAdorner, bool> remove) : base(element, remove) { }
+    }
+    public static class AdornerExtensions {
+        public static IAdorner MakeTopmostEx(this IAdorner adorner) { adorner.IsTopmost = true; return adorner; }
+    }
+    public class DiagramCommands {
+        readonly DiagramControl diagram;
+        readonly Dictionary<DiagramCommandBase, Action<object>> handlers = new Dictionary<DiagramCommandBase, Action<object>>();
+        public DiagramCommands(DiagramControl diagram) {
+            this.diagram = diagram;
+            Register(DiagramCommandsBase.UndoCommand, _ => diagram.UndoManager.Undo());
+            Register(DiagramCommandsBase.RedoCommand, _ => diagram.UndoManager.Redo());
+            Register(DiagramCommandsBase.CancelCommand, _ => diagram.ClearSelection());
+            Cancel = new Command(this, DiagramCommandsBase.CancelCommand);
+            Undo = new Command(this, DiagramCommandsBase.UndoCommand);
+            Redo = new Command(this, DiagramCommandsBase.RedoCommand);
+            MoveSelection = new Command(this, DiagramCommandsBase.MoveSelectionCommand);
+            MoveSelectionNoSnap = new Command(this, DiagramCommandsBase.MoveSelectionNoSnapCommand);
+        }
+        public System.Windows.Input.ICommand Cancel { get; private set; }
+        public System.Windows.Input.ICommand Undo { get; private set; }
+        public System.Windows.Input.ICommand Redo { get; private set; }
+        public System.Windows.Input.ICommand MoveSelection { get; private set; }
+        public System.Windows.Input.ICommand MoveSelectionNoSnap { get; private set; }
+        public void Register(DiagramCommandBase command, Action<object> handler) { handlers[command] = handler; }
+        public bool CanExecute(DiagramCommandBase command, object parameter = null) { return handlers.ContainsKey(command); }
+        public void Execute(DiagramCommandBase command, object parameter) { Action<object> handler; if(handlers.TryGetValue(command, out handler)) handler(parameter); }
+        sealed class Command : System.Windows.Input.ICommand {
+            readonly DiagramCommands owner; readonly DiagramCommandBase command;
+            public Command(DiagramCommands owner, DiagramCommandBase command) { this.owner = owner; this.command = command; }
+            public event EventHandler CanExecuteChanged { add { } remove { } }
+            public bool CanExecute(object parameter) { return owner.CanExecute(command, parameter); }
+            public void Execute(object parameter) { owner.Execute(command, parameter); }
+        }
+    }
+    public class AdornerLayer {
+        public static readonly DependencyProperty ForceBoundsRoundingProperty = DependencyProperty.RegisterAttached("ForceBoundsRounding", typeof(bool), typeof(AdornerLayer), new PropertyMetadata(false));
+        public static readonly DependencyProperty AdornerMarginProperty = DependencyProperty.RegisterAttached("AdornerMargin", typeof(Thickness), typeof(AdornerLayer), new PropertyMetadata(default(Thickness)));
+        public static bool GetForceBoundsRounding(DependencyObject d) { return (bool)d.GetValue(ForceBoundsRoundingProperty); }
+        public static void SetForceBoundsRounding(DependencyObject d, bool value) { d.SetValue(ForceBoundsRoundingProperty, value); }
+        public static Thickness GetAdornerMargin(DependencyObject d) { return (Thickness)d.GetValue(AdornerMarginProperty); }
+        public static void SetAdornerMargin(DependencyObject d, Thickness value) { d.SetValue(AdornerMarginProperty, value); }
+        public class Adorner {
+            public Adorner(FrameworkElement adornerElement) { AdornerElement = adornerElement; }
+            public FrameworkElement AdornerElement { get; private set; }
+            public Rect Bounds { get; set; }
+        }
+    }
+    public class SelectionAdorner : Control, ISelectionAdorner {
+        public SelectionAdorner(DefaultSelectionLayerHandler selectionHandler, double? multipleSelectionMargin) { SelectionHandler = selectionHandler; MultipleSelectionMargin = multipleSelectionMargin; }
+        public DefaultSelectionLayerHandler SelectionHandler { get; private set; }
+        public double? MultipleSelectionMargin { get; private set; }
+    }
+    public abstract class RulerScaleBase : Control {
+        protected RulerScaleBase(Orientation orientation, DiagramControl diagram) { Orientation = orientation; Diagram = diagram; }
+        public Orientation Orientation { get; private set; }
+        protected DiagramControl Diagram { get; private set; }
+        internal virtual double GetNearPadding() { return 0; }
+        protected void UpdatePadding() { InvalidateVisual(); }
+    }
+    public abstract class RulerBase {
+        protected readonly DiagramControl diagram;
+        protected RulerBase(DiagramControl diagram) { this.diagram = diagram; }
+        protected Rect GetBoundsDefault(AdornerLayer.Adorner adorner) { return adorner.Bounds; }
+        internal virtual Rect GetBounds(AdornerLayer.Adorner adorner) { return GetBoundsDefault(adorner); }
+    }
+    public class HorizontalRuler : RulerBase { public HorizontalRuler(DiagramControl diagram) : base(diagram) { } }
+    public class VerticalRuler : RulerBase { public VerticalRuler(DiagramControl diagram) : base(diagram) { } }
+    public class Control<T> : Control where T : Control<T> {
+        static Control() { DefaultStyleKeyProperty.OverrideMetadata(typeof(T), new FrameworkPropertyMetadata(typeof(T))); }
+    }
+}
+namespace DevExpress.Xpf.Diagram.Native {
+    public static class PlatformConversions {
+        public static FontWeight ToCoreFontWeight(this FontWeight value) { return value; }
+        public static FontWeight ToPlatformFontWeight(this FontWeight value) { return value; }
+        public static FontStyle ToCoreFontStyle(this FontStyle value) { return value; }
+        public static FontStyle ToPlatformFontStyle(this FontStyle value) { return value; }
+        public static TextDecorationCollection ToCoreTextDecoration(this TextDecorationCollection value) { return value; }
+        public static TextDecorationCollection ToPlatformTextDecoration(this TextDecorationCollection value) { return value; }
+    }
+    public class LayersHost : Control, ILayersHost {
+        public IDiagramControl Diagram { get; set; }
+        LayersHostController controller;
+        public LayersHostController Controller { get { return controller ?? (controller = CreateController()); } }
+        protected virtual LayersHostController CreateController() { return new LayersHostController(this); }
+    }
+    public class LayersHostController {
+        public LayersHostController(ILayersHost layersHost) { LayersHost = layersHost; }
+        public ILayersHost LayersHost { get; private set; }
+        protected DiagramControl Diagram { get { return (DiagramControl)LayersHost.Diagram; } }
+        protected virtual double ViewportScale { get { return 1d; } }
+        protected virtual ThicknessInfo GetScrollMargin() { return default(ThicknessInfo); }
+        protected virtual Point GetDisplayOffset() { return default(Point); }
+    }
+}
+namespace DevExpress.Xpf.Diagram.Localization { class _Ns { } }
+namespace DevExpress.Xpf.Diagram.DataAccess.Native.Base { class _Ns { } }

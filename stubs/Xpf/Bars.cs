@@ -1,0 +1,92 @@
+// Plain stand-in for the framework's types (DevExpress.Xpf.Bars, DevExpress.Xpf.Ribbon), written from the library's calls.
+using System;
+using System.Collections.ObjectModel;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Input;
+using System.Windows.Media;
+
+namespace DevExpress.Xpf.Bars {
+    public interface IBarManagerControllerAction { }
+    public class BarItemLinkCollection : ObservableCollection<object> { }
+    public class BarItemCollection : ObservableCollection<IBarManagerControllerAction> { }
+    public interface ILinksHolder { BarItemCollection Items { get; } BarItemLinkCollection ItemLinks { get; } }
+    public class BarItem : FrameworkContentElement, IBarManagerControllerAction {
+        public static readonly DependencyProperty ContentProperty = DependencyProperty.Register("Content", typeof(object), typeof(BarItem), new PropertyMetadata(null));
+        public static readonly DependencyProperty GlyphProperty = DependencyProperty.Register("Glyph", typeof(ImageSource), typeof(BarItem), new PropertyMetadata(null));
+        public static readonly DependencyProperty LargeGlyphProperty = DependencyProperty.Register("LargeGlyph", typeof(ImageSource), typeof(BarItem), new PropertyMetadata(null));
+        public static readonly DependencyProperty CommandProperty = DependencyProperty.Register("Command", typeof(ICommand), typeof(BarItem), new PropertyMetadata(null));
+        public static readonly DependencyProperty CommandParameterProperty = DependencyProperty.Register("CommandParameter", typeof(object), typeof(BarItem), new PropertyMetadata(null));
+        public object Content { get { return GetValue(ContentProperty); } set { SetValue(ContentProperty, value); } }
+        public ImageSource Glyph { get { return (ImageSource)GetValue(GlyphProperty); } set { SetValue(GlyphProperty, value); } }
+        public ImageSource LargeGlyph { get { return (ImageSource)GetValue(LargeGlyphProperty); } set { SetValue(LargeGlyphProperty, value); } }
+        public ICommand Command { get { return (ICommand)GetValue(CommandProperty); } set { SetValue(CommandProperty, value); } }
+        public object CommandParameter { get { return GetValue(CommandParameterProperty); } set { SetValue(CommandParameterProperty, value); } }
+    }
+    public class BarButtonItem : BarItem { }
+    public class BarItemSeparator : BarItem { }
+    public class BarSubItem : BarItem, ILinksHolder {
+        public BarItemCollection Items { get; } = new BarItemCollection();
+        public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
+    }
+    public class BarSplitButtonItem : BarButtonItem {
+        public static readonly DependencyProperty PopupControlProperty = DependencyProperty.Register("PopupControl", typeof(object), typeof(BarSplitButtonItem), new PropertyMetadata(null));
+        public object PopupControl { get { return GetValue(PopupControlProperty); } set { SetValue(PopupControlProperty, value); } }
+    }
+    public class BarPopupBase : Popup { }
+    public class BarPopupExpandable : BarPopupBase { }
+    public class PopupMenuBase : BarPopupBase, ILinksHolder {
+        public BarItemCollection Items { get; } = new BarItemCollection();
+        public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
+        public void ShowPopup(UIElement control) { PlacementTarget = control; IsOpen = true; }
+        public void ClosePopup() { IsOpen = false; }
+    }
+    public class PopupMenu : PopupMenuBase { }
+    public class PopupControlContainer : BarPopupBase {
+        public void ClosePopup() { IsOpen = false; }
+    }
+    public static class PopupMenuManager { public static void ClosePopupBranch(BarPopupBase popup) { if(popup != null) popup.IsOpen = false; } }
+    public static class BarNameScope {
+        public static readonly DependencyProperty IsScopeOwnerProperty = DependencyProperty.RegisterAttached("IsScopeOwner", typeof(bool), typeof(BarNameScope), new PropertyMetadata(false));
+        public static bool GetIsScopeOwner(DependencyObject d) { return (bool)d.GetValue(IsScopeOwnerProperty); }
+        public static void SetIsScopeOwner(DependencyObject d, bool value) { d.SetValue(IsScopeOwnerProperty, value); }
+    }
+    public class GalleryItem : DependencyObject {
+        public object Caption { get; set; }
+        public object Description { get; set; }
+        public ImageSource Glyph { get; set; }
+        public ICommand Command { get; set; }
+        public object CommandParameter { get; set; }
+    }
+    public class GalleryItemGroup : DependencyObject {
+        public object Caption { get; set; }
+        public ObservableCollection<GalleryItem> Items { get; } = new ObservableCollection<GalleryItem>();
+    }
+    public class Gallery : DependencyObject {
+        public ObservableCollection<GalleryItemGroup> Groups { get; } = new ObservableCollection<GalleryItemGroup>();
+        public ICommand ItemClickCommand { get; set; }
+    }
+}
+namespace DevExpress.Xpf.Ribbon {
+    public class RibbonControl : Control { }
+    public class DXRibbonWindow : DevExpress.Xpf.Core.DXWindow { }
+}
+namespace DevExpress.Xpf.WindowsUI.Internal.Flyout {
+    public class MenuFlyoutItem : ContentControl { public ICommand Command { get; set; } }
+}
+namespace DevExpress.Xpf.WindowsUI {
+    using DevExpress.Xpf.WindowsUI.Internal.Flyout;
+    public class FlyoutBase : ContentControl { }
+    public class MenuFlyout : FlyoutBase {
+        public bool ShowIndicator { get; set; }
+        public ObservableCollection<MenuFlyoutItem> Items { get; } = new ObservableCollection<MenuFlyoutItem>();
+    }
+    public class AppBarButton : Button {
+        public static readonly DependencyProperty FlyoutProperty = DependencyProperty.Register("Flyout", typeof(FlyoutBase), typeof(AppBarButton), new PropertyMetadata(null));
+        public FlyoutBase Flyout { get { return (FlyoutBase)GetValue(FlyoutProperty); } set { SetValue(FlyoutProperty, value); } }
+    }
+}
+namespace DevExpress.Xpf.LayoutControl {
+    public class LayoutItem : ContentControl { }
+}

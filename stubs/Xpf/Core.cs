@@ -1,0 +1,118 @@
+// Plain stand-in for the framework's types (DevExpress.Xpf.Core), written from the library's calls.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Globalization;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using DevExpress.Mvvm;
+
+namespace DevExpress.Xpf.Core {
+    public class Locker {
+        int lockCount;
+        public bool IsLocked { get { return lockCount > 0; } }
+        public void Lock() { lockCount++; }
+        public void Unlock() { lockCount--; }
+        public void DoLockedAction(Action action) { Lock(); try { action(); } finally { Unlock(); } }
+        public void DoIfNotLocked(Action action) { if(!IsLocked) action(); }
+        public void DoLockedActionIfNotLocked(Action action) { if(!IsLocked) DoLockedAction(action); }
+        public static implicit operator bool(Locker locker) { return locker.IsLocked; }
+    }
+    public class DXWindow : Window {
+        public static readonly DependencyProperty ShowTitleProperty = DependencyProperty.Register("ShowTitle", typeof(bool), typeof(DXWindow), new PropertyMetadata(true));
+        public static readonly DependencyProperty ShowIconProperty = DependencyProperty.Register("ShowIcon", typeof(bool), typeof(DXWindow), new PropertyMetadata(true));
+        public bool ShowTitle { get { return (bool)GetValue(ShowTitleProperty); } set { SetValue(ShowTitleProperty, value); } }
+        public bool ShowIcon { get { return (bool)GetValue(ShowIconProperty); } set { SetValue(ShowIconProperty, value); } }
+    }
+    public class DXDialogWindow : DXWindow {
+        public IEnumerable<UICommand> CommandsSource { get; set; }
+        public UICommand DialogResultCommand { get; set; }
+        public UICommand ShowDialogWindow() { ShowDialog(); return DialogResultCommand; }
+    }
+    public class DXMessageBoxService : IMessageBoxService {
+        public MessageResult Show(string messageBoxText, string caption, MessageButton button, MessageIcon icon, MessageResult defaultResult) { return defaultResult; }
+    }
+    public class ThemeTreeWalker { public string ThemeName { get; set; } }
+    public static class ThemeManager {
+        public static readonly DependencyProperty TreeWalkerProperty = DependencyProperty.RegisterAttached("TreeWalker", typeof(ThemeTreeWalker), typeof(ThemeManager), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.Inherits));
+        public static ThemeTreeWalker GetTreeWalker(DependencyObject d) { return (ThemeTreeWalker)d.GetValue(TreeWalkerProperty); }
+        public static void SetTreeWalker(DependencyObject d, ThemeTreeWalker value) { d.SetValue(TreeWalkerProperty, value); }
+    }
+    public class DXImageInfo {
+        public DXImageInfo(string name) { Name = name; }
+        public string Name { get; private set; }
+        public Uri MakeUri() { return new Uri(Name, UriKind.RelativeOrAbsolute); }
+    }
+    public class DXImageConverter : TypeConverter {
+        public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType) { return sourceType == typeof(string); }
+        public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value) { return value is string ? new DXImageInfo((string)value) : null; }
+    }
+    public static class DXImageHelper {
+        public static ImageSource GetImageSource(string id, DevExpress.Utils.Design.ImageSize size, DevExpress.Utils.Design.ImageType type = DevExpress.Utils.Design.ImageType.Colored) { return null; }
+    }
+    public static class XamlTemplateHelper {
+        public static DataTemplate CreateDataTemplate(Type type) { return new DataTemplate() { VisualTree = new FrameworkElementFactory(type) }; }
+        public static T CreateObjectFromTemplate<T>(DataTemplate template) where T : class { return template == null ? null : template.LoadContent() as T; }
+    }
+    public class SuperTipControl : ContentControl { }
+    public class DXTabbedWindow : DXWindow { }
+    public interface ILogicalOwner {
+        void AddChild(object child);
+        void RemoveChild(object child);
+        bool IsLoaded { get; }
+        double ActualWidth { get; }
+        double ActualHeight { get; }
+        event RoutedEventHandler Loaded;
+    }
+    public interface ICustomDialogService { bool ShowDialog(string title, object viewModel); }
+    public enum TabControlDragDropMode { None, Document, Full }
+    public enum NewButtonShowMode { NoWhere, InHeaderArea, InTabPanel, InHeaderAreaAndTabPanel }
+}
+namespace DevExpress.Xpf.Core.Native {
+    using System.IO;
+    using System.Linq;
+    using System.Windows.Input;
+    using System.Windows.Media.Imaging;
+    public static class ImageSourceHelper {
+        public static ImageSource GetImageSource(Stream stream) { if(stream == null) return null; var image = new BitmapImage(); image.BeginInit(); image.StreamSource = stream; image.CacheOption = BitmapCacheOption.OnLoad; image.EndInit(); return image; }
+        public static ImageSource GetImageSource(Uri uri) { return uri == null ? null : new BitmapImage(uri); }
+    }
+    public static class LayoutHelper {
+        public static DependencyObject GetParent(DependencyObject element, bool useLogicalTree = false) {
+            if(element == null) return null;
+            DependencyObject parent = element is Visual || element is System.Windows.Media.Media3D.Visual3D ? VisualTreeHelper.GetParent(element) : null;
+            if(parent == null || useLogicalTree) parent = LogicalTreeHelper.GetParent(element) ?? parent;
+            return parent;
+        }
+        public static DependencyObject FindLayoutOrVisualParentObject(DependencyObject child, Predicate<DependencyObject> predicate, bool useLogicalTree = false, DependencyObject stopSearchNode = null) {
+            for(var current = child; current != null && current != stopSearchNode; current = GetParent(current, useLogicalTree))
+                if(predicate(current)) return current;
+            return null;
+        }
+        public static T FindParentObject<T>(DependencyObject child) where T : class { return FindLayoutOrVisualParentObject(child, x => x is T) as T; }
+    }
+    public static class LayoutTreeHelper {
+        public static IEnumerable<DependencyObject> GetVisualChildren(DependencyObject parent) {
+            for(int i = 0; i < VisualTreeHelper.GetChildrenCount(parent); i++) {
+                var child = VisualTreeHelper.GetChild(parent, i);
+                yield return child;
+                foreach(var nested in GetVisualChildren(child)) yield return nested;
+            }
+        }
+    }
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Field, AllowMultiple = true)]
+    public sealed class IgnoreDependencyPropertiesConsistencyCheckerAttribute : Attribute { }
+    public static class ModifierKeysHelper { public static ModifierKeys GetKeyboardModifiers() { return Keyboard.Modifiers; } }
+    public static class TemplateHelper { public static T LoadFromTemplate<T>(FrameworkTemplate template) where T : class { return (template as DataTemplate)?.LoadContent() as T; } }
+}
+namespace DevExpress.Xpf.Core.Internal {
+    using System.Reflection;
+    public class ReflectionHelper {
+        public object GetPropertyValue(object obj, string propertyName, BindingFlags flags) {
+            if(obj == null || string.IsNullOrEmpty(propertyName)) return null;
+            var property = obj.GetType().GetProperty(propertyName, flags);
+            return property == null ? null : property.GetValue(obj, null);
+        }
+    }
+}

@@ -1,0 +1,144 @@
+// Plain stand-in for the framework's types (DevExpress.Xpf.Editors and its sub-namespaces), written from the library's calls.
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using DevExpress.Xpf.Editors.Native;
+using DevExpress.Xpf.Editors.Settings;
+
+namespace DevExpress.Xpf.Editors {
+    public delegate void EditValueChangedEventHandler(object sender, EditValueChangedEventArgs e);
+    public class EditValueChangedEventArgs : RoutedEventArgs {
+        public EditValueChangedEventArgs(object oldValue, object newValue) { OldValue = oldValue; NewValue = newValue; }
+        public object OldValue { get; private set; }
+        public object NewValue { get; private set; }
+    }
+    public class ValidationEventArgs : RoutedEventArgs {
+        public ValidationEventArgs(object value) { Value = value; IsValid = true; }
+        public object Value { get; private set; }
+        public bool IsValid { get; set; }
+        public object ErrorContent { get; set; }
+    }
+    public delegate void ValidationEventHandler(object sender, ValidationEventArgs e);
+    public class BaseEditStyleSettings : DependencyObject { }
+    public class BaseEdit : Control {
+        public static readonly DependencyProperty EditValueProperty = DependencyProperty.Register("EditValue", typeof(object), typeof(BaseEdit), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((BaseEdit)d).OnEditValueChanged(e.OldValue, e.NewValue)));
+        public static readonly DependencyProperty OwnerEditProperty = DependencyProperty.RegisterAttached("OwnerEdit", typeof(BaseEdit), typeof(BaseEdit), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.Inherits));
+        public static readonly DependencyProperty ValidationErrorProperty = DependencyProperty.RegisterAttached("ValidationError", typeof(object), typeof(BaseEdit), new PropertyMetadata(null));
+        public static readonly DependencyProperty EditModeProperty = DependencyProperty.Register("EditMode", typeof(EditMode), typeof(BaseEdit), new PropertyMetadata(EditMode.Standalone));
+        public static BaseEdit GetOwnerEdit(DependencyObject d) { return (BaseEdit)d.GetValue(OwnerEditProperty); }
+        public static void SetOwnerEdit(DependencyObject d, BaseEdit value) { d.SetValue(OwnerEditProperty, value); }
+        public BaseEdit() { SetOwnerEdit(this, this); }
+        EditStrategyBase editStrategy;
+        internal EditStrategyBase EditStrategyCore { get { return editStrategy ?? (editStrategy = CreateEditStrategy()); } }
+        public object EditValue { get { return GetValue(EditValueProperty); } set { SetValue(EditValueProperty, value); } }
+        public object ValidationError { get { return GetValue(ValidationErrorProperty); } set { SetValue(ValidationErrorProperty, value); } }
+        public EditMode EditMode { get { return (EditMode)GetValue(EditModeProperty); } set { SetValue(EditModeProperty, value); } }
+        public event EditValueChangedEventHandler EditValueChanged;
+        public event ValidationEventHandler Validate;
+        protected virtual EditStrategyBase CreateEditStrategy() { return new EditStrategyBase(this); }
+        void OnEditValueChanged(object oldValue, object newValue) {
+            EditStrategyCore.EditValueChanged(oldValue, newValue);
+            EditStrategyCore.RaiseValueChangedEvents(oldValue, newValue);
+        }
+        internal void RaiseEditValueChanged(object oldValue, object newValue) { EditValueChanged?.Invoke(this, new EditValueChangedEventArgs(oldValue, newValue)); }
+        public bool DoValidate() {
+            var args = new ValidationEventArgs(EditValue);
+            Validate?.Invoke(this, args);
+            ValidationError = args.IsValid ? null : args.ErrorContent;
+            return args.IsValid;
+        }
+    }
+    public enum EditMode { Standalone, InplaceActive, InplaceInactive }
+    public class TextEditBase : BaseEdit { }
+    public class TextEdit : TextEditBase {
+        public static readonly DependencyProperty TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(TextEdit), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public string Text { get { return (string)GetValue(TextProperty); } set { SetValue(TextProperty, value); } }
+    }
+    public class ButtonEdit : TextEdit { }
+    public class PopupBaseEdit : ButtonEdit {
+        public static readonly DependencyProperty IsPopupOpenProperty = DependencyProperty.Register("IsPopupOpen", typeof(bool), typeof(PopupBaseEdit), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public bool IsPopupOpen { get { return (bool)GetValue(IsPopupOpenProperty); } set { SetValue(IsPopupOpenProperty, value); } }
+        public void ShowPopup() { IsPopupOpen = true; }
+        public void ClosePopup() { IsPopupOpen = false; }
+        public void CancelPopup() { IsPopupOpen = false; }
+    }
+    public enum PopupFooterButtons { None, OkCancel, Close }
+    public class ButtonEditStyleSettings : BaseEditStyleSettings {
+        public virtual bool GetIsTextEditable(ButtonEdit editor) { return true; }
+    }
+    public class PopupBaseEditStyleSettings : ButtonEditStyleSettings {
+        protected virtual bool ShouldFocusPopup { get { return false; } }
+        public virtual PopupFooterButtons GetPopupFooterButtons(PopupBaseEdit editor) { return PopupFooterButtons.None; }
+        protected virtual bool GetShowSizeGrip(PopupBaseEdit editor) { return false; }
+    }
+    public class ListBoxEditItem : ListBoxItem { }
+    public class ListBoxEdit : BaseEdit {
+        public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register("ItemsSource", typeof(System.Collections.IEnumerable), typeof(ListBoxEdit), new PropertyMetadata(null));
+        public System.Collections.IEnumerable ItemsSource { get { return (System.Collections.IEnumerable)GetValue(ItemsSourceProperty); } set { SetValue(ItemsSourceProperty, value); } }
+    }
+    public class SearchControl : Control {
+        public static readonly DependencyProperty SearchTextProperty = DependencyProperty.Register("SearchText", typeof(string), typeof(SearchControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public static readonly DependencyProperty FilterCriteriaProperty = DependencyProperty.Register("FilterCriteria", typeof(DevExpress.Data.Filtering.CriteriaOperator), typeof(SearchControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public string SearchText { get { return (string)GetValue(SearchTextProperty); } set { SetValue(SearchTextProperty, value); } }
+        public DevExpress.Data.Filtering.CriteriaOperator FilterCriteria { get { return (DevExpress.Data.Filtering.CriteriaOperator)GetValue(FilterCriteriaProperty); } set { SetValue(FilterCriteriaProperty, value); } }
+    }
+    public class ImmediateActionsManager {
+        readonly Queue<Action> actions = new Queue<Action>();
+        public ImmediateActionsManager(FrameworkElement owner = null) { }
+        public int Count { get { return actions.Count; } }
+        public void EnqueueAction(Action action) { actions.Enqueue(action); }
+        public void ExecuteActions() { while(actions.Count > 0) actions.Dequeue()(); }
+    }
+}
+namespace DevExpress.Xpf.Editors.Native {
+    public enum UpdateEditorSource { DoValidate, ValueChanging, TextInput, EditValueChanged }
+    public class EditorValueContainer {
+        readonly BaseEdit editor;
+        public EditorValueContainer(BaseEdit editor) { this.editor = editor; }
+        public object EditValue { get { return editor.EditValue; } }
+        public void SetEditValue(object value, UpdateEditorSource source) { editor.EditValue = value; }
+    }
+    public class PropertyCoercionHandler {
+        public PropertyCoercionHandler(Func<object, object> coerce, Func<object, object> convert) { Coerce = coerce; Convert = convert; }
+        public Func<object, object> Coerce { get; private set; }
+        public Func<object, object> Convert { get; private set; }
+    }
+    public class EditorPropertyUpdater {
+        readonly Dictionary<DependencyProperty, PropertyCoercionHandler> handlers = new Dictionary<DependencyProperty, PropertyCoercionHandler>();
+        public void Register(DependencyProperty property, Func<object, object> coerce, Func<object, object> convert) { handlers[property] = new PropertyCoercionHandler(coerce, convert); }
+        public PropertyCoercionHandler GetHandler(DependencyProperty property) { PropertyCoercionHandler h; return handlers.TryGetValue(property, out h) ? h : null; }
+    }
+    public class EditStrategyBase {
+        int updateLock, eventsLock;
+        bool callbacksRegistered;
+        readonly EditorPropertyUpdater propertyUpdater = new EditorPropertyUpdater();
+        public EditStrategyBase(BaseEdit editor) { Editor = editor; ValueContainer = new EditorValueContainer(editor); }
+        protected BaseEdit Editor { get; private set; }
+        protected EditorValueContainer ValueContainer { get; private set; }
+        protected EditorPropertyUpdater PropertyUpdater { get { if(!callbacksRegistered) { callbacksRegistered = true; RegisterUpdateCallbacks(); } return propertyUpdater; } }
+        protected bool ShouldLockUpdate { get { return updateLock > 0; } }
+        protected bool ShouldLockRaiseEvents { get { return eventsLock > 0; } }
+        protected virtual void RegisterUpdateCallbacks() { }
+        protected void SyncWithValue(DependencyProperty property, object oldValue, object newValue) {
+            var handler = PropertyUpdater.GetHandler(property);
+            var value = handler != null ? handler.Convert(newValue) : newValue;
+            updateLock++;
+            try { ValueContainer.SetEditValue(value, UpdateEditorSource.ValueChanging); } finally { updateLock--; }
+        }
+        public virtual void EditValueChanged(object oldValue, object newValue) { }
+        public virtual void RaiseValueChangedEvents(object oldValue, object newValue) {
+            if(ShouldLockRaiseEvents) return;
+            eventsLock++;
+            try { Editor.RaiseEditValueChanged(oldValue, newValue); } finally { eventsLock--; }
+        }
+    }
+}
+namespace DevExpress.Xpf.Editors.Settings {
+    public class BaseEditSettings : DependencyObject { }
+    public class TextEditSettings : BaseEditSettings { }
+    public class ButtonEditSettings : TextEditSettings { }
+    public class PopupBaseEditSettings : ButtonEditSettings { }
+    public class DateEditSettings : PopupBaseEditSettings { }
+    public class PopupColorEditSettings : PopupBaseEditSettings { }
+}

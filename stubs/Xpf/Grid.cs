@@ -1,0 +1,163 @@
+// Plain stand-in for the framework's types (DevExpress.Xpf.Grid and its sub-namespaces), written from the library's calls.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using DevExpress.Xpf.Editors.Settings;
+
+namespace DevExpress.Xpf.Grid {
+    public interface IChildNodesSelector { IEnumerable SelectChildren(object item); }
+    public enum ExceptionMode { DisplayError, ThrowException, NoAction, Ignore }
+    public class ColumnBase : FrameworkContentElement {
+        public static readonly DependencyProperty FieldNameProperty = DependencyProperty.Register("FieldName", typeof(string), typeof(ColumnBase), new PropertyMetadata(null));
+        public static readonly DependencyProperty EditSettingsProperty = DependencyProperty.Register("EditSettings", typeof(BaseEditSettings), typeof(ColumnBase), new PropertyMetadata(null));
+        public string FieldName { get { return (string)GetValue(FieldNameProperty); } set { SetValue(FieldNameProperty, value); } }
+        public BaseEditSettings EditSettings { get { return (BaseEditSettings)GetValue(EditSettingsProperty); } set { SetValue(EditSettingsProperty, value); } }
+        public object Header { get; set; }
+        public DevExpress.Data.UnboundColumnType UnboundType { get; set; }
+        public bool IsUnbound { get { return UnboundType != DevExpress.Data.UnboundColumnType.Bound; } }
+        public bool ReadOnly { get; set; }
+        public bool AllowEditing { get; set; }
+        public double Width { get; set; }
+    }
+    public class GridColumn : ColumnBase { }
+    public class GridColumnCollection : ObservableCollection<GridColumn> {
+        public GridColumn GetColumnByName(string name) { return this.FirstOrDefault(x => x.Name == name); }
+    }
+    public class RowEventArgs : RoutedEventArgs {
+        public RowEventArgs(int rowHandle, object row) { RowHandle = rowHandle; Row = row; }
+        public int RowHandle { get; private set; }
+        public object Row { get; private set; }
+    }
+    public delegate void RowEventHandler(object sender, RowEventArgs e);
+    public class CellValueChangedEventArgs : RowEventArgs {
+        public CellValueChangedEventArgs(int rowHandle, object row, GridColumn column, object value, object oldValue) : base(rowHandle, row) { Column = column; Value = value; OldValue = oldValue; }
+        public GridColumn Column { get; private set; }
+        public object Value { get; private set; }
+        public object OldValue { get; private set; }
+    }
+    public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
+    public class GridRowValidationEventArgs : RowEventArgs {
+        public GridRowValidationEventArgs(int rowHandle, object row, object value = null) : base(rowHandle, row) { Value = value; IsValid = true; }
+        public object Value { get; private set; }
+        public bool IsValid { get; set; }
+        public object ErrorContent { get; set; }
+        public void SetError(object errorContent) { IsValid = false; ErrorContent = errorContent; }
+    }
+    public delegate void GridRowValidationEventHandler(object sender, GridRowValidationEventArgs e);
+    public class GridCellValidationEventArgs : GridRowValidationEventArgs {
+        public GridCellValidationEventArgs(int rowHandle, object row, GridColumn column, object value) : base(rowHandle, row, value) { Column = column; }
+        public GridColumn Column { get; private set; }
+    }
+    public class InvalidRowExceptionEventArgs : RowEventArgs {
+        public InvalidRowExceptionEventArgs(int rowHandle, object row, string errorText, Exception exception) : base(rowHandle, row) { ErrorText = errorText; Exception = exception; }
+        public string ErrorText { get; set; }
+        public Exception Exception { get; private set; }
+        public ExceptionMode ExceptionMode { get; set; }
+    }
+    public delegate void InvalidRowExceptionEventHandler(object sender, InvalidRowExceptionEventArgs e);
+    public class GridColumnDataEventArgs : EventArgs {
+        public GridColumnDataEventArgs(GridColumn column, int listSourceRowIndex, bool isGetData, object value) { Column = column; ListSourceRowIndex = listSourceRowIndex; IsGetData = isGetData; Value = value; }
+        public GridColumn Column { get; private set; }
+        public int ListSourceRowIndex { get; private set; }
+        public bool IsGetData { get; private set; }
+        public bool IsSetData { get { return !IsGetData; } }
+        public object Value { get; set; }
+    }
+    public delegate void GridColumnDataEventHandler(object sender, GridColumnDataEventArgs e);
+    public class FocusedRowHandleChangingEventArgs : RoutedEventArgs {
+        public FocusedRowHandleChangingEventArgs(int handle) { Handle = handle; }
+        public int Handle { get; private set; }
+        public bool Cancel { get; set; }
+    }
+    public delegate void FocusedRowHandleChangingEventHandler(object sender, FocusedRowHandleChangingEventArgs e);
+    public class RowHandle { public RowHandle(int value) { Value = value; } public int Value { get; private set; } }
+    public class RowData : DependencyObject {
+        public object Row { get; set; }
+        public RowHandle RowHandle { get; set; }
+    }
+    public class EditGridCellData : DependencyObject { public RowData RowData { get; set; } }
+    public class RowControl : Control { }
+    public class TableViewHitInfo { public bool InRowCell { get; set; } public int RowHandle { get; set; } }
+    public class SelectionStrategyBase { public virtual void OnNavigationCanceled() { } }
+    public class DataProviderBase { public virtual void MakeRowVisible(int rowHandle) { } }
+    public class BaseGridController { public bool KeepFocusedRowOnUpdate { get; set; } }
+    public abstract class DataControlBase : Control {
+        public const int InvalidRowHandle = int.MinValue;
+        public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register("ItemsSource", typeof(object), typeof(DataControlBase), new PropertyMetadata(null));
+        public static readonly DependencyProperty SelectedItemProperty = DependencyProperty.Register("SelectedItem", typeof(object), typeof(DataControlBase), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public object ItemsSource { get { return GetValue(ItemsSourceProperty); } set { SetValue(ItemsSourceProperty, value); } }
+        public object SelectedItem { get { return GetValue(SelectedItemProperty); } set { SetValue(SelectedItemProperty, value); } }
+        public BaseGridController DataController { get; } = new BaseGridController();
+        public virtual int FindRow(object value) { var list = ItemsSource as IList; return list != null && list.Contains(value) ? list.IndexOf(value) : InvalidRowHandle; }
+        public virtual object GetRowByListIndex(int listSourceRowIndex) { var list = ItemsSource as IList; return list != null && listSourceRowIndex >= 0 && listSourceRowIndex < list.Count ? list[listSourceRowIndex] : null; }
+    }
+    public class GridControl : DataControlBase {
+        public const int NewItemRowHandle = -2147483647;
+        public static readonly DependencyProperty ViewProperty = DependencyProperty.Register("View", typeof(DataViewBase), typeof(GridControl), new PropertyMetadata(null));
+        public DataViewBase View { get { return (DataViewBase)GetValue(ViewProperty); } set { SetValue(ViewProperty, value); } }
+        public GridColumnCollection Columns { get; } = new GridColumnCollection();
+        public event GridColumnDataEventHandler CustomUnboundColumnData;
+    }
+    public abstract class DataViewBase : Control {
+        public static readonly DependencyProperty AllowEditingProperty = DependencyProperty.Register("AllowEditing", typeof(bool), typeof(DataViewBase), new PropertyMetadata(true));
+        public static readonly DependencyProperty FocusedRowHandleProperty = DependencyProperty.Register("FocusedRowHandle", typeof(int), typeof(DataViewBase), new FrameworkPropertyMetadata(DataControlBase.InvalidRowHandle, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public bool AllowEditing { get { return (bool)GetValue(AllowEditingProperty); } set { SetValue(AllowEditingProperty, value); } }
+        public int FocusedRowHandle { get { return (int)GetValue(FocusedRowHandleProperty); } set { SetValue(FocusedRowHandleProperty, value); } }
+        public DataControlBase DataControl { get; set; }
+        public DataViewBase FocusedView { get { return this; } }
+        protected internal SelectionStrategyBase SelectionStrategy { get; } = new SelectionStrategyBase();
+        protected internal DataProviderBase DataProviderBase { get; } = new DataProviderBase();
+        public virtual bool CommitEditing() { return true; }
+        protected virtual int CoerceFocusedRowHandle(int value) { return value; }
+        public virtual RowData GetRowData(int rowHandle) { return null; }
+        public event RowEventHandler RowUpdated;
+        public event CellValueChangedEventHandler CellValueChanged;
+    }
+    public abstract class GridDataViewBase : DataViewBase {
+        public GridColumnCollection Columns { get; } = new GridColumnCollection();
+        public virtual void BestFitColumn(GridColumn column) { }
+        public event GridRowValidationEventHandler ValidateRow;
+        public event InvalidRowExceptionEventHandler InvalidRowException;
+    }
+    public class TableView : GridDataViewBase { }
+    public class TreeListNode : DevExpress.Data.TreeList.TreeListNodeBase {
+        public TreeListNode() { Nodes = new List<TreeListNode>(); }
+        public TreeListNode(object content) : this() { Content = content; }
+        public TreeListNode ParentNode { get; internal set; }
+        public List<TreeListNode> Nodes { get; private set; }
+        public bool IsExpanded { get; set; }
+        public bool? IsChecked { get; set; }
+        public void ExpandAll() { IsExpanded = true; foreach(var node in Nodes) node.ExpandAll(); }
+    }
+    public class TreeListNodeChangedEventArgs : EventArgs {
+        public TreeListNodeChangedEventArgs(TreeListNode node, DevExpress.Data.TreeList.NodeChangeType changeType) { Node = node; ChangeType = changeType; }
+        public TreeListNode Node { get; private set; }
+        public DevExpress.Data.TreeList.NodeChangeType ChangeType { get; private set; }
+    }
+    public delegate void TreeListNodeChangedEventHandler(object sender, TreeListNodeChangedEventArgs e);
+    public class TreeListViewHitInfo : TableViewHitInfo { }
+    public class TreeListView : GridDataViewBase {
+        public List<TreeListNode> Nodes { get; } = new List<TreeListNode>();
+        public TreeListViewHitInfo CalcHitInfo(Point point) { return new TreeListViewHitInfo(); }
+        public TreeListNode GetNodeByRowHandle(int rowHandle) { return null; }
+        public void UpdateRows() { }
+        public event TreeListNodeChangedEventHandler NodeChanged;
+        public event DevExpress.Xpf.Grid.TreeList.TreeListNodeEventHandler NodeCheckStateChanged;
+    }
+}
+namespace DevExpress.Xpf.Grid.TreeList {
+    public class TreeListNodeEventArgs : RoutedEventArgs {
+        public TreeListNodeEventArgs(TreeListNode node) { Node = node; }
+        public TreeListNode Node { get; private set; }
+        public object Row { get { return Node == null ? null : Node.Content; } }
+    }
+    public delegate void TreeListNodeEventHandler(object sender, TreeListNodeEventArgs e);
+}
+namespace DevExpress.Xpf.Grid.Printing {
+    public class ColumnWrapper { }
+    public class RowBaseWrapper { }
+}

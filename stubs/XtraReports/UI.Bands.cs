@@ -1,0 +1,204 @@
+// Plain stand-in for the framework's report bands and reports (DevExpress.XtraReports.UI), written from the library's calls.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using DevExpress.XtraReports.Parameters;
+
+namespace DevExpress.XtraReports.UI {
+	[Flags] public enum BandKind { None = 0, TopMargin = 1, ReportHeader = 2, PageHeader = 4, GroupHeader = 8, Detail = 16, DetailReport = 32, GroupFooter = 64, ReportFooter = 128, PageFooter = 256, BottomMargin = 512, SubBand = 1024 }
+
+	public class BandCollection : XRControlCollectionBase<Band> {
+		public BandCollection(XtraReportBase owner) : base(owner) { }
+		public Band this[BandKind kind] { get { return GetBandByType(kind); } }
+		public Band GetBandByType(BandKind kind) { return this.FirstOrDefault(x => x.BandKind == kind); }
+		public Band GetBandByType(Type type) { return this.FirstOrDefault(x => type.IsInstanceOfType(x)); }
+	}
+
+	public class SubBandCollection : Collection<SubBand> {
+		public SubBandCollection(Band owner) { Owner = owner; }
+		public Band Owner { get; private set; }
+		public void AddRange(SubBand[] bands) { foreach(var b in bands) Add(b); }
+		protected override void InsertItem(int index, SubBand item) { base.InsertItem(index, item); item.Parent = Owner; }
+		protected override void RemoveItem(int index) { var item = this[index]; base.RemoveItem(index); if(item.Parent == Owner) item.Parent = null; }
+		protected override void SetItem(int index, SubBand item) { this[index].Parent = null; base.SetItem(index, item); item.Parent = Owner; }
+		protected override void ClearItems() { foreach(var b in this) b.Parent = null; base.ClearItems(); }
+	}
+
+	public abstract class Band : XRControl {
+		SubBandCollection subBands;
+		protected Band() { subBands = new SubBandCollection(this); HeightF = 100f; }
+		public abstract BandKind BandKind { get; }
+		public SubBandCollection SubBands { get { return subBands; } }
+		internal override void RemoveFromParentCollection(XRControl child) { if(child is SubBand && SubBands.Contains((SubBand)child)) SubBands.Remove((SubBand)child); else base.RemoveFromParentCollection(child); }
+		public virtual int LevelInternal { get; set; }
+		public void SetLevelCore(int level) { LevelInternal = level; }
+		GroupFieldCollection sortFieldsInternal;
+		public virtual GroupFieldCollection SortFieldsInternal { get { return sortFieldsInternal ?? (sortFieldsInternal = new GroupFieldCollection(this)); } }
+		public virtual bool CanChangeBandHeight(float height) { return height >= 0; }
+		public virtual bool CanAddControl(Type controlType, XRControl control) { return true; }
+		public RectangleF GetClientRectangle() { return new RectangleF(0, 0, WidthF, HeightF); }
+		public int GetWeightingFactor() { int k = 0; for(int v = (int)BandKind; v > 1; v >>= 1) k++; return k * 100000 + (BandKind == BandKind.GroupHeader ? -LevelInternal : LevelInternal); }
+		public bool PageBreak { get; set; }
+		public virtual bool CanHaveSubBands { get { return true; } }
+		public new BandScripts Scripts { get { return (BandScripts)base.Scripts; } }
+		protected override XRControlScripts CreateScripts() { return new BandScripts(this); }
+		public override bool CanHaveChildren { get { return true; } }
+		public override float WidthF { get { var r = Report; return r != null ? r.WidthF : base.WidthF; } set { base.WidthF = value; } }
+	}
+
+	public class DetailBand : Band {
+		public override BandKind BandKind { get { return BandKind.Detail; } }
+		GroupFieldCollection sortFields;
+		public GroupFieldCollection SortFields { get { return sortFields ?? (sortFields = new GroupFieldCollection(this)); } }
+		public override GroupFieldCollection SortFieldsInternal { get { return SortFields; } }
+		public bool KeepTogetherWithDetailReports { get; set; }
+		public MultiColumn MultiColumn { get; } = new MultiColumn();
+	}
+
+	public class SubBand : Band {
+		public override BandKind BandKind { get { return BandKind.SubBand; } }
+		public override bool CanHaveSubBands { get { return false; } }
+	}
+
+	public class TopMarginBand : Band { public override BandKind BandKind { get { return BandKind.TopMargin; } } public override bool CanHaveSubBands { get { return false; } } }
+	public class BottomMarginBand : Band { public override BandKind BandKind { get { return BandKind.BottomMargin; } } public override bool CanHaveSubBands { get { return false; } } }
+	public class PageBand : Band { public override BandKind BandKind { get { return BandKind.PageHeader; } } }
+	public class PageHeaderBand : PageBand { public override BandKind BandKind { get { return BandKind.PageHeader; } } }
+	public class PageFooterBand : PageBand { public override BandKind BandKind { get { return BandKind.PageFooter; } } }
+	public class ReportHeaderBand : Band { public override BandKind BandKind { get { return BandKind.ReportHeader; } } }
+	public class ReportFooterBand : Band { public override BandKind BandKind { get { return BandKind.ReportFooter; } } public bool PrintAtBottom { get; set; } }
+
+
+	public abstract class GroupBand : Band {
+		public int Level { get { return LevelInternal; } set { LevelInternal = value; } }
+		public bool RepeatEveryPage { get; set; }
+		public new GroupBandScripts Scripts { get { return (GroupBandScripts)base.Scripts; } }
+		protected override XRControlScripts CreateScripts() { return new GroupBandScripts(this); }
+	}
+
+	public class GroupHeaderBand : GroupBand {
+		public override BandKind BandKind { get { return BandKind.GroupHeader; } }
+		GroupFieldCollection groupFields;
+		public GroupFieldCollection GroupFields { get { return groupFields ?? (groupFields = new GroupFieldCollection(this)); } }
+		XRGroupSortingSummary sortingSummary;
+		public XRGroupSortingSummary SortingSummary { get { return sortingSummary ?? (sortingSummary = new XRGroupSortingSummary(this)); } }
+		public override GroupFieldCollection SortFieldsInternal { get { return GroupFields; } }
+		public new GroupHeaderBandScripts Scripts { get { return (GroupHeaderBandScripts)base.Scripts; } }
+		protected override XRControlScripts CreateScripts() { return new GroupHeaderBandScripts(this); }
+	}
+
+	public class GroupFooterBand : GroupBand {
+		public override BandKind BandKind { get { return BandKind.GroupFooter; } }
+	}
+
+	public abstract class XtraReportBase : Band, DevExpress.XtraReports.Native.IDataContainer {
+		BandCollection bands;
+		protected XtraReportBase() { bands = new BandCollection(this); }
+		public BandCollection Bands { get { return bands; } }
+		internal override void RemoveFromParentCollection(XRControl child) { if(child is Band && Bands.Contains((Band)child)) Bands.Remove((Band)child); else base.RemoveFromParentCollection(child); }
+		public XRGroupCollection Groups { get { return new XRGroupCollection(this); } }
+		public virtual object DataSource { get; set; }
+		public virtual string DataMember { get; set; }
+		public virtual object DataAdapter { get; set; }
+		public string FilterString { get; set; }
+		public ReportPrintOptions ReportPrintOptions { get; } = new ReportPrintOptions();
+		public new XtraReportBaseScripts Scripts { get { return (XtraReportBaseScripts)base.Scripts; } }
+		protected override XRControlScripts CreateScripts() { return new XtraReportBaseScripts(this); }
+		public override bool CanHaveSubBands { get { return false; } }
+		public IEnumerable<Band> OrderedBands { get { return Bands.OrderBy(x => x.GetWeightingFactor()); } }
+		public IList<Band> AllBands { get { var result = new List<Band>(); foreach(var b in OrderedBands) { result.Add(b); foreach(SubBand sb in b.SubBands) result.Add(sb); var r = b as DetailReportBand; if(r != null) result.AddRange(r.AllBands); } return result; } }
+		public IList<DetailReportBand> DetailReportBands { get { return Bands.OfType<DetailReportBand>().ToList(); } }
+		public static Band CreateBand(BandKind kind) {
+			switch(kind) {
+				case BandKind.TopMargin: return new TopMarginBand();
+				case BandKind.BottomMargin: return new BottomMarginBand();
+				case BandKind.ReportHeader: return new ReportHeaderBand();
+				case BandKind.ReportFooter: return new ReportFooterBand();
+				case BandKind.PageHeader: return new PageHeaderBand();
+				case BandKind.PageFooter: return new PageFooterBand();
+				case BandKind.GroupHeader: return new GroupHeaderBand();
+				case BandKind.GroupFooter: return new GroupFooterBand();
+				case BandKind.Detail: return new DetailBand();
+				case BandKind.DetailReport: return new DetailReportBand();
+				case BandKind.SubBand: return new SubBand();
+			}
+			return null;
+		}
+	}
+
+	public class DetailReportBand : XtraReportBase {
+		public override BandKind BandKind { get { return BandKind.DetailReport; } }
+		public int Level { get { return LevelInternal; } set { LevelInternal = value; } }
+	}
+
+	public class XtraReport : XtraReportBase {
+		float dpi = 100f;
+		XRCrossBandControlCollection crossBandControls;
+		public XRCrossBandControlCollection CrossBandControls { get { return crossBandControls ?? (crossBandControls = new XRCrossBandControlCollection(this)); } }
+		internal override void RemoveFromParentCollection(XRControl child) { if(child is XRCrossBandControl && CrossBandControls.Contains(child)) ((IList)CrossBandControls).Remove(child); else base.RemoveFromParentCollection(child); }
+		public XtraReport() { Margins = new System.Drawing.Printing.Margins(100, 100, 100, 100); PageWidth = 850; PageHeight = 1100; }
+		public static readonly Size DefaultPageSize = new Size(850, 1100);
+		public override BandKind BandKind { get { return BandKind.DetailReport; } }
+		public override float Dpi { get { return dpi; } set { dpi = value; } }
+		public override float WidthF { get { return PageWidth - Margins.Left - Margins.Right; } set { } }
+		public ParameterCollection Parameters { get; } = new ParameterCollection();
+		CalculatedFieldCollection calculatedFields;
+		public CalculatedFieldCollection CalculatedFields { get { return calculatedFields ?? (calculatedFields = new CalculatedFieldCollection(this)); } }
+		public XRControlStyleSheet StyleSheet { get; } = new XRControlStyleSheet();
+		FormattingRuleSheet formattingRuleSheet;
+		public FormattingRuleSheet FormattingRuleSheet { get { return formattingRuleSheet ?? (formattingRuleSheet = new FormattingRuleSheet(this)); } }
+		public ComponentCollection ComponentStorage { get; } = new ComponentCollection();
+		public System.Drawing.Printing.PaperKind PaperKind { get; set; } = System.Drawing.Printing.PaperKind.Letter;
+		public string PaperName { get; set; }
+		public int PageWidth { get; set; }
+		public int PageHeight { get; set; }
+		public Size PageSize { get { return new Size(PageWidth, PageHeight); } set { PageWidth = value.Width; PageHeight = value.Height; } }
+		public System.Drawing.Printing.Margins Margins { get; set; }
+		public bool Landscape { get; set; }
+		public ReportUnit ReportUnit { get; set; }
+		public SizeF GridSizeF { get; set; } = new SizeF(12.5f, 12.5f);
+		public SnappingMode SnappingMode { get; set; } = SnappingMode.SnapLines;
+		public float SnapGridSize { get; set; } = 12.5f;
+		public bool DrawGrid { get; set; } = true;
+		public string ScriptsSource { get; set; }
+		public string[] ScriptReferences { get; set; } = new string[0];
+		public string SourceUrl { get; set; }
+		public bool RollPaper { get; set; }
+		public string PrinterName { get; set; }
+		public string DataSourceSchema { get; set; }
+		public string StyleSheetPath { get; set; }
+		public object ParametersDataSource { get { return Parameters; } }
+		DevExpress.XtraPrinting.PrintingSystemBase printingSystem;
+		public DevExpress.XtraPrinting.PrintingSystemBase PrintingSystem { get { return printingSystem ?? (printingSystem = new DevExpress.XtraPrinting.PrintingSystemBase()); } }
+		public bool IsAttachedStyle(XRControlStyle style) { return style != null && StyleSheet.Contains(style); }
+		public System.CodeDom.Compiler.CompilerErrorCollection ValidateScripts() { return new System.CodeDom.Compiler.CompilerErrorCollection(); }
+		public string ScriptReferencesString { get; set; }
+		public ScriptLanguage ScriptLanguage { get; set; }
+		public string DisplayName { get; set; }
+		public string Version { get; set; }
+		public bool ReportIsLoading { get; private set; }
+		public bool RequestParameters { get; set; } = true;
+		public XtraReport MasterReport { get; set; }
+		public XRWatermark Watermark { get; } = new XRWatermark();
+		public DesignerOptions DesignerOptions { get; } = new DesignerOptions();
+		public new XtraReportScripts Scripts { get { return (XtraReportScripts)base.Scripts; } }
+		protected override XRControlScripts CreateScripts() { return new XtraReportScripts(this); }
+		public IDictionary<string, string> Extensions { get; } = new Dictionary<string, string>();
+		public ObjectStorageCollection ObjectStorage { get; } = new ObjectStorageCollection();
+		public override void BeginInit() { ReportIsLoading = true; }
+		public override void EndInit() { ReportIsLoading = false; }
+		public static XtraReport GetDefaultReport() { var report = new XtraReport(); report.Bands.Add(new TopMarginBand()); report.Bands.Add(new DetailBand()); report.Bands.Add(new BottomMarginBand()); return report; }
+		public static new Band CreateBand(BandKind kind) { return XtraReportBase.CreateBand(kind); }
+	}
+
+	public class ComponentCollection : Collection<IComponent> { public void AddRange(IComponent[] items) { foreach(var x in items) Add(x); } }
+	public class ObjectStorageCollection : Collection<object> { }
+	public enum ReportUnit { HundredthsOfAnInch, TenthsOfAMillimeter, Pixels }
+	public static class ReportUnitExtensions { public static float ToDpi(this ReportUnit unit) { return unit == ReportUnit.TenthsOfAMillimeter ? 254f : unit == ReportUnit.Pixels ? 96f : 100f; } }
+	[Flags] public enum SnappingMode { None = 0, SnapLines = 1, SnapToGrid = 2, SnapToGridAndSnapLines = 3 }
+}
