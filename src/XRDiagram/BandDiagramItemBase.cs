@@ -13,12 +13,13 @@ using System.Windows;
 using System.Windows.Media;
 using DevExpress.Diagram.Core;
 using DevExpress.Diagram.Core.Native;
+using DevExpress.Diagram.Core.InteractiveLayout;
 using DevExpress.Xpf.Diagram;
 using DevExpress.Xpf.Reports.UserDesigner.XRDiagram.Layout;
 using DevExpress.XtraReports.UI;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
-	public abstract class BandDiagramItemBase : XRControlDiagramContainerBase, IXRDiagramContainer {
+	public abstract class BandDiagramItemBase : XRControlDiagramContainerBase, IXRDiagramContainer, IDiagramContainerBase {
 		static readonly DependencyPropertyKey BandKindPropertyKey = DependencyProperty.RegisterReadOnly("BandKind", typeof(BandKind), typeof(BandDiagramItemBase), new PropertyMetadata(default(BandKind)));
 		public static readonly DependencyProperty BandKindProperty = BandKindPropertyKey.DependencyProperty;
 		public readonly BandLayoutProperties LayoutProperties;
@@ -32,6 +33,18 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		}
 		protected void SetBandKind(BandKind bandKind) {
 			SetValue(BandKindPropertyKey, bandKind);
+		}
+		/// <summary>
+		/// Controls moved or resized past the band's bottom make the band grow; the band is no
+		/// snapping scope of its own.
+		/// </summary>
+		AdjustBoundaryBehavior IDiagramContainerBase.AdjustBoundsBehavior {
+			get { return AdjustBoundaryBehavior.AutoAdjust; }
+			set { }
+		}
+		bool IDiagramContainerBase.IsSnapScope {
+			get { return false; }
+			set { }
 		}
 		public new Band XRObject {
 			get { return (Band)base.XRObject; }
@@ -72,12 +85,12 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 				return false;
 			}
 			protected internal override IEnumerable<IAdorner> CreateAdorners() {
-				var adorners = base.CreateAdorners().Concat(new[] {
+				var adorners = base.CreateAdorners().Concat(new IAdorner[] {
 					Diagram.CreateAdorner(new BandBorderAdorner(Item)),
 					Diagram.CreateAdorner(new BandMarginAdorner(Item)),
 				});
 				if(NeedToCreateHeaderAdorner())
-					adorners = adorners.Concat(Diagram.CreateVRulerAdorner(new BandHeaderAdorner(Item)).Yield());
+					adorners = adorners.Concat(new IAdorner[] { Diagram.CreateAdorner(new BandHeaderAdorner(Item)) });
 				return adorners.ToList();
 			}
 		}

@@ -144,7 +144,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 				chart.ObjectSelected -= handler;
 			}
 
-			return !IsChartElement(selectedObject) ? this : Factory.GetModel(selectedObject);
+			return !IsChartElement(selectedObject) ? (DiagramItem)this : Factory.GetModel(selectedObject);
 		}
 
 		Option<System.Windows.Input.Cursor> HighlightObjectAt(System.Windows.Point point) {

@@ -11,12 +11,17 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
+using System.Windows.Input;
 using DevExpress.Diagram.Core;
+using DevExpress.Diagram.Core.Native;
+using DevExpress.Mvvm;
 using DevExpress.Mvvm.UI.Native;
 using DevExpress.Xpf.Bars;
 using DevExpress.Xpf.Diagram;
 using DevExpress.Xpf.Diagram.Native;
 using DevExpress.Xpf.Reports.UserDesigner.Native;
+using DevExpress.Xpf.Reports.UserDesigner.Helpers;
+using DevExpress.XtraReports.UI;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 	public class XRDiagramControl : DiagramControlEx {
@@ -32,7 +37,12 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		}
 		readonly Stack<ICollectionEditorController> openedCollectionEditors = new Stack<ICollectionEditorController>();
 		public XRDiagramControl() {
+			XRCommands = new XRDiagramControlCommands(this);
 		}
+		/// <summary>
+		/// The surface's own commands that menus bind to.
+		/// </summary>
+		public XRDiagramControlCommands XRCommands { get; private set; }
 		public new XtraReportDiagramItem RootItem {
 			get { return (XtraReportDiagramItem)base.RootItem; }
 		}
@@ -91,6 +101,39 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 			foreach(var element in result.OfType<FrameworkContentElement>())
 				element.DataContext = dataContext;
 			return result;
+		}
+
+		/// <summary>
+		/// Inserts a detail report band into the report of the selected element, bound to the data
+		/// relation named by the parameter (or unbound without one), as one undoable step.
+		/// </summary>
+		internal void InsertDetailReport(string relationName) {
+			var report = GetSelectedReportItem();
+			if(report == null)
+				return;
+			var reportBase = (XtraReportBase)((IXRDiagramItem)report).XRObject;
+			var band = new DetailReportBand();
+			if(!string.IsNullOrEmpty(relationName))
+				band.DataMember = relationName;
+			var bandItem = ItemFactory(band);
+			int index = reportBase.GetOrderedBandIndex(band);
+			this.ExecuteWithUpdateBandLevelsAndSelectionRestore(transaction => AddRemoveDiagramItemActions.AddItem(transaction, bandItem, report, index));
+		}
+		internal bool CanInsertDetailReport() {
+			return GetSelectedReportItem() != null;
+		}
+		IXRDiagramContainer GetSelectedReportItem() {
+			var control = PrimarySelection as XRControlDiagramItem;
+			if(control != null)
+				return control.GetReport();
+			return RootItem != null && RootItem.XRObject != null ? RootItem : null;
+		}
+
+		public class XRDiagramControlCommands {
+			public XRDiagramControlCommands(XRDiagramControl diagram) {
+				InsertDetailReport = new DelegateCommand<string>(diagram.InsertDetailReport, _ => diagram.CanInsertDetailReport());
+			}
+			public ICommand InsertDetailReport { get; private set; }
 		}
 
 		protected class XRDiagramController : DiagramControllerEx {

@@ -19,6 +19,7 @@ using System.Windows.Data;
 using DevExpress.Diagram.Core;
 using DevExpress.Diagram.Core.Native;
 using DevExpress.Xpf.Diagram;
+using DevExpress.Xpf.Reports.UserDesigner.Native;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 	public abstract class XRDiagramItem : XRDiagramItemBase, IXRDiagramItem {

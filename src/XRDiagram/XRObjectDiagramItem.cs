@@ -35,7 +35,15 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		/// the diagram items are not written back to the models.
 		/// </summary>
 		public static void BindDiagramItems<T>(ObservableCollection<T> models, DiagramItemCollection items, bool reverse = false, bool readOnlyItems = false) where T : DiagramItem {
-			new DiagramItemsBinder<T>(models, items, reverse, readOnlyItems).Bind();
+			new DiagramItemsBinder<T>(models, items, reverse, readOnlyItems, () => 0, x => x is T).Bind();
+		}
+		/// <summary>
+		/// Binds the models to a part of the diagram items that starts at the given offset and
+		/// holds the items the filter accepts, so one collection can show several model lists
+		/// one after another.
+		/// </summary>
+		internal static void BindDiagramItems<T>(ObservableCollection<T> models, DiagramItemCollection items, Func<int> offset, Func<DiagramItem, bool> accepts) where T : DiagramItem {
+			new DiagramItemsBinder<T>(models, items, false, false, offset, x => x is T && accepts(x)).Bind();
 		}
 
 		sealed class DiagramItemsBinder<T> where T : DiagramItem {
@@ -43,12 +51,16 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 			readonly DiagramItemCollection items;
 			readonly bool reverse;
 			readonly bool readOnlyItems;
+			readonly Func<int> offset;
+			readonly Func<DiagramItem, bool> accepts;
 			bool updating;
-			public DiagramItemsBinder(ObservableCollection<T> models, DiagramItemCollection items, bool reverse, bool readOnlyItems) {
+			public DiagramItemsBinder(ObservableCollection<T> models, DiagramItemCollection items, bool reverse, bool readOnlyItems, Func<int> offset, Func<DiagramItem, bool> accepts) {
 				this.models = models;
 				this.items = items;
 				this.reverse = reverse;
 				this.readOnlyItems = readOnlyItems;
+				this.offset = offset;
+				this.accepts = accepts;
 			}
 			public void Bind() {
 				Update(Reset);
@@ -67,25 +79,35 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 				}
 			}
 			void Reset() {
-				items.Clear();
+				foreach(var item in items.Where(accepts).ToList())
+					items.Remove(item);
+				int index = offset();
 				foreach(var model in reverse ? models.Reverse() : models)
-					items.Add(model);
+					items.Insert(Math.Min(index++, items.Count), model);
 			}
 			/// <summary>
-			/// In reversed order, position p of one list is position count - 1 - p of the other;
-			/// an insert at p goes before count - p.
+			/// Converts a model position to a position among the diagram items, and back. In
+			/// reversed order position p of one list is position count - 1 - p of the other; an
+			/// insert at p goes before count - p.
 			/// </summary>
-			int ToOther(int index, int otherCount, bool insert) {
-				if(!reverse)
-					return index;
-				return insert ? otherCount - index : otherCount - 1 - index;
+			int ToItemIndex(int modelIndex, bool insert) {
+				int count = models.Count - (insert ? 1 : 0);
+				int index = !reverse ? modelIndex : insert ? count - modelIndex : count - 1 - modelIndex;
+				return Math.Max(0, Math.Min(offset() + index, items.Count - (insert ? 0 : 1)));
+			}
+			int ToModelIndex(int itemIndex, bool insert) {
+				int index = itemIndex - offset();
+				int count = models.Count;
+				if(reverse)
+					index = insert ? count - index : count - 1 - index;
+				return Math.Max(0, Math.Min(index, insert ? count : count - 1));
 			}
 			void OnModelsChanged(object sender, NotifyCollectionChangedEventArgs e) {
 				Update(() => {
 					switch(e.Action) {
 						case NotifyCollectionChangedAction.Add:
 							for(int i = 0; i < e.NewItems.Count; i++)
-								items.Insert(ToOther(e.NewStartingIndex + i, items.Count, true), (T)e.NewItems[i]);
+								items.Insert(ToItemIndex(e.NewStartingIndex + i, true), (T)e.NewItems[i]);
 							break;
 						case NotifyCollectionChangedAction.Remove:
 							foreach(T model in e.OldItems)
@@ -96,7 +118,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 								items[items.IndexOf((T)e.OldItems[i])] = (T)e.NewItems[i];
 							break;
 						case NotifyCollectionChangedAction.Move:
-							items.Move(items.IndexOf((T)e.OldItems[0]), ToOther(e.NewStartingIndex, items.Count, false));
+							items.Move(items.IndexOf((T)e.OldItems[0]), ToItemIndex(e.NewStartingIndex, false));
 							break;
 						default:
 							Reset();
@@ -110,8 +132,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 						case NotifyCollectionChangedAction.Add:
 							for(int i = 0; i < e.NewItems.Count; i++) {
 								var model = e.NewItems[i] as T;
-								if(model != null && !models.Contains(model))
-									models.Insert(ToOther(e.NewStartingIndex + i, models.Count, true), model);
+								if(model != null && accepts(model) && !models.Contains(model))
+									models.Insert(ToModelIndex(e.NewStartingIndex + i, true), model);
 							}
 							break;
 						case NotifyCollectionChangedAction.Remove:
@@ -122,17 +144,17 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 							for(int i = 0; i < e.NewItems.Count; i++) {
 								int index = models.IndexOf(e.OldItems[i] as T);
 								var model = e.NewItems[i] as T;
-								if(index >= 0 && model != null)
+								if(index >= 0 && model != null && accepts(model))
 									models[index] = model;
 							}
 							break;
 						case NotifyCollectionChangedAction.Move:
 							var moved = e.OldItems[0] as T;
 							if(moved != null && models.Contains(moved))
-								models.Move(models.IndexOf(moved), ToOther(e.NewStartingIndex, models.Count, false));
+								models.Move(models.IndexOf(moved), ToModelIndex(e.NewStartingIndex, false));
 							break;
 						default:
-							var current = (reverse ? items.Reverse() : items).OfType<T>().ToList();
+							var current = items.Where(accepts).Cast<T>().ToList();
 							foreach(var model in models.Except(current).ToList())
 								models.Remove(model);
 							break;

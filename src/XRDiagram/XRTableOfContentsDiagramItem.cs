@@ -70,7 +70,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
             base.InitializeCore();
             IList<XRTableOfContentsLevel> levels = ListAdapter<XRTableOfContentsLevel>
                 .FromTwoLists<XRTableOfContentsLevel, XRTableOfContentsLevel>(
-                    new XRTableOfContentsLevelCollection(this.XRObject.Levels),
+                    new Native.XRTableOfContentsLevelCollection(this.XRObject.Levels),
                     ListAdapter<XRTableOfContentsLevel>.FromObject(() => this.XRObject.LevelDefault, x => { throw new InvalidOperationException(); }), null);
             this.InnerElements = ListAdapter<XRTableOfContentsLevelBase>
                 .FromTwoLists<XRTableOfContentsTitle, XRTableOfContentsLevel>(

@@ -22,9 +22,11 @@ using System.Windows.Data;
 using System.Windows.Media;
 using DevExpress.Mvvm.Native;
 using DevExpress.Utils;
+using DevExpress.Xpf.DataAccess.Native;
 using DevExpress.Xpf.Diagram;
 using DevExpress.Xpf.Reports.UserDesigner.FieldList;
 using DevExpress.Xpf.Reports.UserDesigner.Native;
+using DevExpress.Xpf.Reports.UserDesigner.Helpers;
 using DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions;
 using DevExpress.Xpf.Reports.UserDesigner.ReportExplorer;
 using DevExpress.Xpf.Reports.UserDesigner.ReportExplorer.Native;
@@ -50,6 +52,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		public static XtraReportDiagramItem GetReportModel(DependencyObject d) { return (XtraReportDiagramItem)d.GetValue(ReportModelProperty); }
 		public static void SetReportModel(DependencyObject d, XtraReportDiagramItem value) { d.SetValue(ReportModelProperty, value); }
 
+		IDataSourceWizardExtensions dataSourceWizardExtensions;
 		ComponentGroup<XRControlStyle> styles;
 		ComponentGroup<FormattingRule> formattingRules;
 		public XtraReportDiagramItem(XRDiagramControl diagram)
@@ -68,7 +71,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		/// </summary>
 		public ObservableCollection<XRControlDiagramItem> Bands { get; private set; }
 		/// <summary>
-		/// The items of the report's non-visual components.
+		/// The items of the report's non-visual components. They follow the bands among the
+		/// root's items, where they stay hidden; adding one there adds its component to the report.
 		/// </summary>
 		public ObservableCollection<XRComponentDiagramItemBase> Components { get; private set; }
 		public string DisplayName {
@@ -100,6 +104,14 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		public IEnumerable<FieldListNodeBase> DataSources {
 			get { return (IEnumerable<FieldListNodeBase>)GetValue(DataSourcesProperty); }
 		}
+		/// <summary>
+		/// What the data source wizard does with a data source it creates for the object the
+		/// property grid shows: the source joins the report's components and becomes that
+		/// object's data source.
+		/// </summary>
+		public IDataSourceWizardExtensions DataSourceWizardExtensions {
+			get { return dataSourceWizardExtensions ?? (dataSourceWizardExtensions = new SelectionDataSourceWizardExtensions(this)); }
+		}
 		public IEnumerable<FieldListNodeBase> FieldListNodes { get { return DataSources ?? Enumerable.Empty<FieldListNodeBase>(); } }
 
 		public void Initialize(XtraReport report, IReportModelOwner owner) {
@@ -119,6 +131,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 			styles = new ComponentGroup<XRControlStyle>(this, ReportDesignerImageLoader.GetImageSource("ReportExplorer16x16/Style"), ReportDesignerLocalizer.GetString(ReportDesignerStringId.ReportExplorer_Styles), ListAdapter<XRControlStyle>.FromObjectList(XRObject.StyleSheet));
 			formattingRules = new ComponentGroup<FormattingRule>(this, ReportDesignerImageLoader.GetImageSource("ReportExplorer16x16/FormattingRule"), ReportDesignerLocalizer.GetString(ReportDesignerStringId.ReportExplorer_FormattingRules), ListAdapter<FormattingRule>.FromObjectList(XRObject.FormattingRuleSheet));
 			InitializeBands();
+			XRObjectDiagramItem.BindDiagramItems(Components, Items, () => Bands != null ? Bands.Count : 0, x => !(x is XRControlDiagramItem));
 			UpdateDataSources();
 			UpdateSelectedModel();
 		}
@@ -207,7 +220,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		#region IReportExplorerContainerItem
 		public ImageSource Icon { get { return ReportDesignerImageLoader.GetImageSource("ReportExplorer16x16/XtraReport"); } }
 		string IReportExplorerItem.ControlName { get { return XRObject != null ? XRObject.Name : null; } }
-		string IReportExplorerItem.TypeString { get { return XRObject != null ? XRObject.GetDisplayName() : null; } }
+		string IReportExplorerItem.TypeString { get { return XRObject != null ? XRObject.GetType().Name : null; } }
 		bool IReportExplorerItem.HasDataBindings { get { return false; } }
 		void IReportExplorerItem.Delete() { }
 		/// <summary>
@@ -217,7 +230,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 			get {
 				if(XRObject == null)
 					return Enumerable.Empty<IReportExplorerItem>();
-				return Bands.OfType<BandDiagramItemBase>().Cast<IReportExplorerItem>()
+				var bands = Bands != null ? Bands.OfType<BandDiagramItemBase>() : Enumerable.Empty<BandDiagramItemBase>();
+				return bands.Cast<IReportExplorerItem>()
 					.Concat(new IReportExplorerItem[] { styles, formattingRules })
 					.Concat(Components.Where(x => !(x.XRObject is XRControlStyle) && !(x.XRObject is FormattingRule)))
 					.ToList();
@@ -225,6 +239,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		}
 		#endregion
 
+		sealed class SelectionDataSourceWizardExtensions : DataSourceWizardExtensionsBase {
+			public SelectionDataSourceWizardExtensions(XtraReportDiagramItem report) : base(report) { }
+			protected override object SelectedObject { get { return ReportModel.Diagram.SelectionModel; } }
+		}
 		/// <summary>
 		/// Keeps the component models and the report's collections in step: each component lives
 		/// in the collection of its kind.

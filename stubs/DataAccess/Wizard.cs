@@ -157,8 +157,7 @@ namespace DevExpress.DataAccess.Wizard.Presenters {
 
 namespace DevExpress.DataAccess.UI.Wizard {
     [Flags] public enum SqlDataProviders { None = 0, MsSqlServer = 1, Others = 2, All = 3 }
-    public class SqlWizardSettings { public bool EnableCustomSql { get; set; } public SqlDataProviders AvailableDataProviders { get; set; } = SqlDataProviders.All; }
-    public class DataSourceWizardSettings { public SqlWizardSettings SqlWizardSettings { get; } = new SqlWizardSettings(); }
+    public class SqlWizardSettings { public bool EnableCustomSql { get; set; } public bool MultiQueryWizard { get; set; } public SqlDataProviders AvailableDataProviders { get; set; } = SqlDataProviders.All; }
 }
 
 namespace DevExpress.DataAccess.UI.Localization {

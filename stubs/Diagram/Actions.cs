@@ -30,7 +30,7 @@ namespace DevExpress.Diagram.Core.Native {
             var finder = getFinder(component);
             transaction.Execute(new PropertyState(new BoxFinder<T>(finder), property, property.GetValue(component)), state => { var old = Swap(state); property.ResetValue(finder.FindItem()); return old; }, Swap);
         }
-        public static void SetMultipleItemsPropertyValues<TRoot, T>(ITransaction transaction, IEnumerable<TRoot> items, PropertyDescriptor property, IEnumerable<object> values, Func<TRoot, IItemFinder<TRoot>> getFinder, Func<TRoot, T> getComponent) {
+        public static void SetMultipleItemsPropertyValues<TRoot, T>(ITransaction transaction, IEnumerable<TRoot> items, PropertyDescriptor property, IEnumerable<object> values, Func<TRoot, IItemFinder<TRoot>> getFinder, Func<TRoot, T> getComponent, object mergeInfo = null) {
             foreach(var pair in items.Zip(values, (item, value) => new { item, value }))
                 transaction.Execute(new PropertyState(new BoxFinder<T>(new ComponentFinder<TRoot, T>(getFinder(pair.item), getComponent)), property, pair.value), Swap, Swap);
         }
@@ -58,6 +58,14 @@ namespace DevExpress.Diagram.Core.Native {
             readonly IItemFinder<T> finder;
             public BoxFinder(IItemFinder<T> finder) { this.finder = finder; }
             public object FindItem() { return finder.FindItem(); }
+        }
+    }
+    public class AddRemoveActions : IAddRemoveActions {
+        public void RemoveItem<T>(ITransaction transaction, IItemFinder<IList<T>> owner, int index) {
+            transaction.Execute(new { Owner = owner, Index = index, Item = owner.FindItem()[index] }, state => { state.Owner.FindItem().RemoveAt(state.Index); return state; }, state => { state.Owner.FindItem().Insert(state.Index, state.Item); return state; });
+        }
+        public void InsertItem<T>(ITransaction transaction, IItemFinder<IList<T>> owner, T item, int index) {
+            transaction.Execute(new { Owner = owner, Index = index, Item = item }, state => { state.Owner.FindItem().Insert(state.Index, state.Item); return state; }, state => { state.Owner.FindItem().RemoveAt(state.Index); return state; });
         }
     }
     public static class DiagramPropertyActions {
@@ -124,13 +132,13 @@ namespace DevExpress.Diagram.Core.Native {
         public static void ExecuteInTransaction(IDiagramControl diagram, ITransaction rootTransaction, bool allowMerge, Action<ITransaction> action) {
             if(rootTransaction != null) action(rootTransaction); else diagram.UndoManager.Execute(action);
         }
-        public static void ExecuteWithSelectionRestore(IDiagramControl diagram, Action<ITransaction> action, RestoreSelectionInfo restoreSelection = null, bool allowMerge = false) {
+        public static void ExecuteWithSelectionRestore(IDiagramControl diagram, Action<ITransaction> action, RestoreSelectionInfo restoreSelection = null, bool allowMerge = false, object description = null) {
             var selection = diagram.SelectedItems.ToArray();
             diagram.UndoManager.Execute(action);
             diagram.SelectItems(restoreSelection != null ? restoreSelection.Items : selection, ModifySelectionMode.ReplaceSelection);
         }
-        public static void ExecuteWithDisabledLiveLayoutAndSelectionRestore(IDiagramControl diagram, Action<ITransaction> action, RestoreSelectionInfo restoreSelection = null) { ExecuteWithSelectionRestore(diagram, action, restoreSelection); }
-        public static void ExecuteWithDisabledLiveLayoutAndBeginEndUpdateAndSelectionRestore(IDiagramControl diagram, Action<ITransaction> action, RestoreSelectionInfo restoreSelection = null) { ExecuteWithSelectionRestore(diagram, action, restoreSelection); }
+        public static void ExecuteWithDisabledLiveLayoutAndSelectionRestore(IDiagramControl diagram, Action<ITransaction> action, RestoreSelectionInfo restoreSelection = null, bool allowMerge = false) { ExecuteWithSelectionRestore(diagram, action, restoreSelection, allowMerge); }
+        public static void ExecuteWithDisabledLiveLayoutAndBeginEndUpdateAndSelectionRestore(IDiagramControl diagram, Action<ITransaction> action, RestoreSelectionInfo restoreSelection = null, bool allowMerge = false) { ExecuteWithSelectionRestore(diagram, action, restoreSelection, allowMerge); }
         public static void ExecuteDoMoveItems(IDiagramControl diagram, ITransaction rootTransaction, bool allowMerge, ItemMoveInfo[] items, bool updateLayout) {
             ExecuteInTransaction(diagram, rootTransaction, allowMerge, transaction => MoveHelper.DoMoveItems(diagram, transaction, items, false, updateLayout));
         }

@@ -12,7 +12,6 @@ namespace DevExpress.Diagram.Core.Native {
     public sealed class DiagramItemFinderPath : IEquatable<DiagramItemFinderPath> {
         readonly int[] indices;
         DiagramItemFinderPath(int[] indices) { this.indices = indices; }
-        public IList<int> Indices { get { return indices; } }
         public static DiagramItemFinderPath Create(IDiagramItem item, Func<IDiagramItem, int?> getRootIndex) {
             var path = new List<int>();
             for(var current = item; current != null; current = current.Owner) {
@@ -132,6 +131,13 @@ namespace DevExpress.Diagram.Core.Native {
     public class CustomActionAttribute : Attribute {
         public CustomActionAttribute(Type actionType) { ActionType = actionType; }
         public Type ActionType { get; private set; }
+        ICustomAction CreateAction() { return (ICustomAction)Activator.CreateInstance(ActionType, true); }
+        public void SetPropertyValues<TRoot, T>(IDiagramControl diagram, ITransaction rootTransaction, bool allowMerge, IEnumerable<TRoot> components, PropertyDescriptor property, IEnumerable<object> values, Func<TRoot, IItemFinder<TRoot>> getFinder, Func<TRoot, T> getComponent) {
+            CreateAction().SetPropertyValues(diagram, rootTransaction, allowMerge, components, property, values, getFinder, getComponent);
+        }
+        public void ResetPropertyValues<TRoot, T>(IDiagramControl diagram, ITransaction rootTransaction, bool allowMerge, IEnumerable<TRoot> components, PropertyDescriptor property, Func<TRoot, IItemFinder<TRoot>> getFinder, Func<TRoot, T> getComponent) {
+            CreateAction().ResetPropertyValues(diagram, rootTransaction, allowMerge, components, property, getFinder, getComponent);
+        }
     }
     public static class MathHelper {
         public static bool IsDragGesture(Point position, Point startPosition, double minDragDistance) { return Math.Abs(position.X - startPosition.X) > minDragDistance || Math.Abs(position.Y - startPosition.Y) > minDragDistance; }

@@ -19,6 +19,30 @@ namespace DevExpress.Xpf.Diagram.Native {
         void DoWithEditorItems(Action<int> action, Func<IMultiModel, bool> predicate, bool reverse, bool singleItem);
         int GeNextEditorItemIndex(int index, bool moveDown);
     }
+    public sealed class CollectionEditorController : ICollectionEditorController {
+        readonly ICollectionModel model;
+        readonly WrappedExecuteHelper executeHelper;
+        public CollectionEditorController(ICollectionModel model) {
+            this.model = model;
+            var owner = GetCollectionOwner() as IDiagramItem;
+            executeHelper = owner != null && owner.Diagram != null ? ExecuteWithSelectionRestoreHelper.Create(owner.Diagram, false) : null;
+        }
+        public DiagramItem GetCollectionOwner() { return model.OwnerObject as DiagramItem; }
+        public ITransaction GetEditorTransaction() { return executeHelper != null ? executeHelper.Transaction : null; }
+        public IEnumerable<IMultiModel> GetCollectionEditorItems() { return model; }
+        public void Add(object item) { model.InsertItem(model.Count, item); }
+        public void Insert(int index, object item) { model.InsertItem(index, item); }
+        public void RemoveAt(int index) { model.RemoveItemAt(index); }
+        public void DoWithEditorItems(Action<int> action, Func<IMultiModel, bool> predicate, bool reverse, bool singleItem) {
+            var indices = Enumerable.Range(0, model.Count).Where(i => predicate(model[i]));
+            if(reverse) indices = indices.Reverse();
+            if(singleItem) indices = indices.Take(1);
+            foreach(var index in indices.ToArray()) action(index);
+        }
+        public int GeNextEditorItemIndex(int index, bool moveDown) { return Math.Max(0, Math.Min(model.Count - 1, moveDown ? index + 1 : index - 1)); }
+        public void Commit() { if(executeHelper != null) executeHelper.Commit(); }
+        public void Rollback() { if(executeHelper != null) executeHelper.Rollback(); }
+    }
     public abstract class CollectionEditorBase : Control {
         public static readonly DependencyProperty EditValueProperty = DependencyProperty.Register("EditValue", typeof(IMultiModel), typeof(CollectionEditorBase), new PropertyMetadata(null, (d, e) => ((CollectionEditorBase)d).OnEditValueChanged()));
         public static readonly DependencyProperty SelectedItemProperty = DependencyProperty.Register("SelectedItem", typeof(IMultiModel), typeof(CollectionEditorBase), new PropertyMetadata(null, (d, e) => ((CollectionEditorBase)d).OnSelectedItemChanged()));
@@ -36,10 +60,15 @@ namespace DevExpress.Xpf.Diagram.Native {
             if(index >= 0) controller.RemoveAt(index);
         }
         protected virtual void MoveItems(bool moveDown) { }
+        protected void RemoveAllItems() { if(controller == null) return; for(int i = controller.GetCollectionEditorItems().Count() - 1; i >= 0; i--) controller.RemoveAt(i); }
         protected virtual void SetSelected(object item) { SelectedItem = item as IMultiModel; }
         protected virtual bool ItemIsSelected(object item) { return ReferenceEquals(item, SelectedItem); }
         protected virtual void OnSelectedItemChanged() { }
-        protected virtual void OnEditValueChanged() { }
+        protected virtual void OnEditValueChanged() {
+            EditableCollectionModel = EditValue;
+            var model = EditValue as ICollectionModel;
+            controller = model != null ? new CollectionEditorController(model) : null;
+        }
         protected virtual bool CanExecuteRemoveItemCommand() { return SelectedItem != null; }
         protected virtual bool CanExecuteMoveUpCommand() { return SelectedItem != null; }
         protected virtual bool CanExecuteMoveDownCommand() { return SelectedItem != null; }

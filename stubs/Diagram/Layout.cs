@@ -42,24 +42,37 @@ namespace DevExpress.Diagram.Core.InteractiveLayout {
         public static ItemsAdjustment ToAdjustment(this IEnumerable<ItemAdjustmentInfo> items, IMeasuredDiagram measuredDiagram) { return new ItemsAdjustment(items); }
     }
     public interface IMeasureInfo { }
+    public sealed class Item_Height {
+        public Item_Height(Orientations stickyOrientations, IDiagramItem item, double height) { StickyOrientations = stickyOrientations; Item = item; Height = height; }
+        public Orientations StickyOrientations { get; private set; }
+        public IDiagramItem Item { get; private set; }
+        public double Height { get; private set; }
+    }
+    public sealed class Item_Bounds {
+        public Item_Bounds(Orientations stickyOrientations, IDiagramItem item, Rect bounds) { StickyOrientations = stickyOrientations; Item = item; Bounds = bounds; }
+        public Orientations StickyOrientations { get; private set; }
+        public IDiagramItem Item { get; private set; }
+        public Rect Bounds { get; private set; }
+    }
+    public static class StackLayoutBehaviorHelper {
+        public static IEnumerable<Item_Bounds> ConvertToBounds(IEnumerable<Item_Height> items, IDiagramItem owner, double width, Point location, IMeasuredDiagram measuredDiagram) {
+            double top = location.Y;
+            foreach(var item in items) {
+                yield return new Item_Bounds(item.StickyOrientations, item.Item, new Rect(location.X, top, width, item.Height));
+                top += item.Height;
+            }
+        }
+    }
     public interface IDesiredDiagram { }
     public interface IMeasuredDiagram : IDesiredDiagram { }
     public interface IActualPaddingInfo { }
     public sealed class LayoutTraits {
         readonly Func<Sides, IMeasuredDiagram, Size?> getMinResizingSize;
-        readonly Func<IDesiredDiagram, ItemBoundsInfo> measureBounds;
         readonly Action updateLayout;
-        LayoutTraits(IDiagramItem item, object behavior, Func<Sides, IMeasuredDiagram, Size?> getMinResizingSize, Func<IDesiredDiagram, ItemBoundsInfo> measureBounds, Action updateLayout) {
-            Item = item; Behavior = behavior; this.getMinResizingSize = getMinResizingSize; this.measureBounds = measureBounds; this.updateLayout = updateLayout;
-        }
-        public IDiagramItem Item { get; private set; }
-        public object Behavior { get; private set; }
+        LayoutTraits(Func<Sides, IMeasuredDiagram, Size?> getMinResizingSize, Action updateLayout) { this.getMinResizingSize = getMinResizingSize; this.updateLayout = updateLayout; }
         public Size? GetMinResizingSize(Sides sides, IMeasuredDiagram measuredDiagram) { return getMinResizingSize(sides, measuredDiagram); }
-        public ItemBoundsInfo MeasureBounds(IDesiredDiagram desiredDiagram) { return measureBounds(desiredDiagram); }
         public void UpdateLayout() { updateLayout(); }
-        public static LayoutTraits Create<T>(T item, ILayoutBehavior<T> behavior) where T : IDiagramItem {
-            return new LayoutTraits(item, behavior, (sides, measured) => behavior.GetMinResizingSize(item, sides, measured), desired => behavior.MeasureBounds(item, desired), () => behavior.UpdateLayout(item));
-        }
+        public static LayoutTraits Create<T>(T item, ILayoutBehavior<T> behavior) where T : IDiagramItem { return new LayoutTraits((sides, measured) => behavior.GetMinResizingSize(item, sides, measured), () => behavior.UpdateLayout(item)); }
     }
     public sealed class DefaultLayoutBehavior : ILayoutBehavior<IDiagramItem> {
         public static readonly DefaultLayoutBehavior Instance = new DefaultLayoutBehavior();
@@ -72,14 +85,11 @@ namespace DevExpress.Diagram.Core.InteractiveLayout {
     }
     public class DesiredDiagram : IMeasuredDiagram {
         public readonly IDiagramControl diagram;
-        readonly Dictionary<IDiagramItem, ItemBoundsInfo> boundsInfo = new Dictionary<IDiagramItem, ItemBoundsInfo>();
         public DesiredDiagram(IDiagramControl diagram) { this.diagram = diagram; }
-        public void SetBoundsInfo(ItemBoundsInfo info) { boundsInfo[info.Item] = info; }
-        public ItemBoundsInfo GetBoundsInfo(IDiagramItem item) { ItemBoundsInfo info; return boundsInfo.TryGetValue(item, out info) ? info : null; }
     }
     public static class DesiredDiagramExtensions {
         public static IEnumerable<IDiagramItem> DesiredNestedItems(this IDiagramItem item, IDesiredDiagram desiredDiagram) { return item.NestedItems; }
-        public static ItemBoundsInfo DesiredBoundsInfo(this IDiagramItem item, IDesiredDiagram desiredDiagram) { var desired = desiredDiagram as DesiredDiagram; return desired != null ? desired.GetBoundsInfo(item) : null; }
+        public static ItemBoundsInfo DesiredBoundsInfo(this IDiagramItem item, IDesiredDiagram desiredDiagram) { return null; }
         public static T DesiredBounds<T>(this IDiagramItem item, Func<Rect_Angle, T> getValue, Func<T> getDefault, IDesiredDiagram desiredDiagram) { var info = item.DesiredBoundsInfo(desiredDiagram); return info != null ? getValue(info.DiagramBounds) : getDefault(); }
         public static Thickness DesiredActualPadding(this IDiagramItem item, IDesiredDiagram desiredDiagram) { var control = item as System.Windows.Controls.Control; return control != null ? control.Padding : new Thickness(); }
     }

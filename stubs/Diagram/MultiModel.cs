@@ -8,6 +8,7 @@ using System.Linq;
 using System.Linq.Expressions;
 
 namespace DevExpress.Diagram.Core.Native {
+    using DevExpress.Diagram.Core;
     public interface IPropertiesProvider {
         PropertyDescriptorCollection Properties { get; }
         void UpdateProperties();
@@ -41,23 +42,6 @@ namespace DevExpress.Diagram.Core.Native {
             return new SelectionModel<T>(new PropertiesProvider<TRoot, T>(mainComponent, components, context));
         }
     }
-    public class CollectionModel<TOwner, TCollection, TItem> : ObservableCollection<IMultiModel> where TCollection : IList<TItem> {
-        readonly Func<TItem, IMultiModel> createModel;
-        public CollectionModel(TOwner owner, TCollection collection, Func<TItem, IMultiModel> createModel) {
-            Owner = owner; Collection = collection; this.createModel = createModel;
-            foreach(var item in collection) base.InsertItem(Count, createModel(item));
-        }
-        public TOwner Owner { get; private set; }
-        public TCollection Collection { get; private set; }
-        public void Add(TItem item) { Insert(Collection.Count, item); }
-        public void Insert(int index, TItem item) { Collection.Insert(index, item); base.InsertItem(index, createModel(item)); }
-        public new TItem RemoveAt(int index) { var item = Collection[index]; Collection.RemoveAt(index); base.RemoveItem(index); return item; }
-        public IMultiModel ElementAt(int index) { return this[index]; }
-        public DiagramCollectionEditor<TCollection, TItem> BeginEdit(object editorContext = null) {
-            var model = this as CollectionModel<IDiagramItem, TCollection, TItem>;
-            return new DiagramCollectionEditor<TCollection, TItem>(model);
-        }
-    }
     public static class EditCollectionHelper {
         public class StandaloneCollectionModel<TOwner, TCollection, TItem> : CollectionModel<TOwner, TCollection, TItem> where TCollection : IList<TItem> {
             public StandaloneCollectionModel(TOwner owner, TCollection collection, Func<TItem, IMultiModel> createModel) : base(owner, collection, createModel) { }
@@ -76,6 +60,33 @@ namespace DevExpress.Diagram.Core.Native {
 }
 namespace DevExpress.Diagram.Core {
     using DevExpress.Diagram.Core.Native;
+    public interface ICollectionModel : IList<IMultiModel>, IMultiModel {
+        object OwnerObject { get; }
+        void InsertItem(int index, object item);
+        void RemoveItemAt(int index);
+    }
+    public class CollectionModel<TOwner, TCollection, TItem> : ObservableCollection<IMultiModel>, ICollectionModel where TCollection : IList<TItem> {
+        readonly Func<TItem, IMultiModel> createModel;
+        public CollectionModel(TOwner owner, TCollection collection, Func<TItem, IMultiModel> createModel) {
+            Owner = owner; Collection = collection; this.createModel = createModel;
+            foreach(var item in collection) base.InsertItem(Count, createModel(item));
+        }
+        public TOwner Owner { get; private set; }
+        public TCollection Collection { get; private set; }
+        public IPropertiesProvider PropertiesProvider { get { return new PropertiesProvider<TOwner, TCollection>(Owner, new[] { Owner }, new ComponentContext<TOwner, TCollection>(x => Collection)); } }
+        public void Add(TItem item) { Insert(Collection.Count, item); }
+        public void Insert(int index, TItem item) { Collection.Insert(index, item); base.InsertItem(index, createModel(item)); }
+        public new TItem RemoveAt(int index) { var item = Collection[index]; Collection.RemoveAt(index); base.RemoveItem(index); return item; }
+        public IMultiModel ElementAt(int index) { return this[index]; }
+        object ICollectionModel.OwnerObject { get { return Owner; } }
+        void ICollectionModel.InsertItem(int index, object item) { Insert(index, (TItem)item); }
+        void ICollectionModel.RemoveItemAt(int index) { RemoveAt(index); }
+        public DiagramCollectionEditor<TCollection, TItem> BeginEdit(object editorContext = null) {
+            var model = this as CollectionModel<IDiagramItem, TCollection, TItem>;
+            return new DiagramCollectionEditor<TCollection, TItem>(model);
+        }
+    }
+
     public class SelectionModel<T> : IRaisePropertyChangedMultiModel, INotifyPropertyChanged {
         readonly IPropertiesProvider propertiesProvider;
         readonly Func<IEnumerable<T>> getComponents;
@@ -121,6 +132,18 @@ namespace DevExpress.Diagram.Core {
             var descriptor = PropertyDescriptorHelper.GetProperty(property);
             foreach(var component in getComponents()) descriptor.SetValue(component, value);
             RaisePropertyChanged(descriptor.Name);
+        }
+    }
+    public class SelectionToolsModel<T> : SelectionModel<T> {
+        readonly Func<T, IEnumerable<PropertyDescriptor>> getProperties;
+        public SelectionToolsModel(IEnumerable<T> components, Func<T, IEnumerable<PropertyDescriptor>> getProperties) : base(components) { this.getProperties = getProperties; }
+        public object this[string propertyName] {
+            get {
+                var main = SelectedItems.FirstOrDefault();
+                if(main == null) return null;
+                var property = getProperties(main).FirstOrDefault(x => x.Name == propertyName);
+                return property != null ? property.GetValue(main) : null;
+            }
         }
     }
 }

@@ -5,7 +5,7 @@ using System.Linq;
 using DevExpress.Diagram.Core.Native;
 
 namespace DevExpress.Diagram.Core.Native.Serialization {
-    public struct RootDeserializationContext { }
+    public class RootDeserializationContext { }
     public class UnknownItemKindException : Exception {
         public UnknownItemKindException(string itemKind) : base("Unknown item kind: " + itemKind) { ItemKind = itemKind; }
         public string ItemKind { get; private set; }

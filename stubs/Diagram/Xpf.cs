@@ -15,7 +15,7 @@ using DevExpress.Diagram.Core.InteractiveLayout;
 using DevExpress.Utils;
 
 namespace DevExpress.Xpf.Diagram {
-    public class DiagramItem : Control, IDiagramItem {
+    public class DiagramItem : Control, IDiagramItem, IDiagramItemBounds {
         public static readonly DependencyProperty CanSelectProperty = DependencyProperty.Register("CanSelect", typeof(bool), typeof(DiagramItem), new PropertyMetadata(true));
         public static readonly DependencyProperty CanMoveProperty = DependencyProperty.Register("CanMove", typeof(bool), typeof(DiagramItem), new PropertyMetadata(true));
         public static readonly DependencyProperty CanResizeProperty = DependencyProperty.Register("CanResize", typeof(bool), typeof(DiagramItem), new PropertyMetadata(true));
@@ -50,6 +50,7 @@ namespace DevExpress.Xpf.Diagram {
         static readonly IList<DiagramItem> EmptyItems = new DiagramItem[0];
         public DiagramItemController Controller { get { return controller ?? (controller = CreateController()); } }
         protected virtual DiagramItemController CreateController() { return new DefaultDiagramItemController(this); }
+        public void NotifyLayoutChanged() { Controller.NotifyLayoutChanged(); }
         protected DiagramItemCollection CreateDiagramItemCollection() { return new DiagramItemCollection(this); }
         IDiagramItem IDiagramItem.Owner { get { return Owner; } }
         IList<IDiagramItem> IDiagramItem.NestedItems { get { return new ItemsView(NestedItems); } }
@@ -147,7 +148,6 @@ namespace DevExpress.Xpf.Diagram {
         readonly UndoManager undoManager = new UndoManager();
         readonly List<IAdorner> adorners = new List<IAdorner>();
         DiagramRoot rootItem;
-        IAdornerFactory adornerFactory;
         DiagramCommands commands;
         readonly List<IDiagramItem> selectedItems = new List<IDiagramItem>();
         DiagramController controller;
@@ -164,16 +164,15 @@ namespace DevExpress.Xpf.Diagram {
         public Size? GridSize { get { return (Size?)GetValue(GridSizeProperty); } set { SetValue(GridSizeProperty, value); } }
         public static readonly DependencyProperty SnapToItemsProperty = DependencyProperty.Register("SnapToItems", typeof(bool), typeof(DiagramControl), new PropertyMetadata(true));
         public bool SnapToItems { get { return (bool)GetValue(SnapToItemsProperty); } set { SetValue(SnapToItemsProperty, value); } }
-        public void ExecuteWithSelectionRestore(Action<ITransaction> action, RestoreSelectionInfo restoreSelection = null, bool allowMerge = false) { SelectionActions.ExecuteWithSelectionRestore(this, action, restoreSelection, allowMerge); }
-        public void ExecuteWithDisabledLiveLayoutAndSelectionRestore(Action<ITransaction> action, RestoreSelectionInfo restoreSelection = null) { SelectionActions.ExecuteWithDisabledLiveLayoutAndSelectionRestore(this, action, restoreSelection); }
-        public void ExecuteWithDisabledLiveLayoutAndBeginEndUpdateAndSelectionRestore(Action<ITransaction> action, RestoreSelectionInfo restoreSelection = null) { SelectionActions.ExecuteWithDisabledLiveLayoutAndBeginEndUpdateAndSelectionRestore(this, action, restoreSelection); }
+        public void ExecuteWithSelectionRestore(Action<ITransaction> action, RestoreSelectionInfo restoreSelection = null, bool allowMerge = false, object description = null) { SelectionActions.ExecuteWithSelectionRestore(this, action, restoreSelection, allowMerge); }
+        public void ExecuteWithDisabledLiveLayoutAndSelectionRestore(Action<ITransaction> action, RestoreSelectionInfo restoreSelection = null, bool allowMerge = false) { SelectionActions.ExecuteWithDisabledLiveLayoutAndSelectionRestore(this, action, restoreSelection, allowMerge); }
+        public void ExecuteWithDisabledLiveLayoutAndBeginEndUpdateAndSelectionRestore(Action<ITransaction> action, RestoreSelectionInfo restoreSelection = null, bool allowMerge = false) { SelectionActions.ExecuteWithDisabledLiveLayoutAndBeginEndUpdateAndSelectionRestore(this, action, restoreSelection, allowMerge); }
         protected virtual DiagramController CreateController() { return new DiagramController(this); }
         public ThicknessInfo ScrollMargin { get { return (ThicknessInfo)GetValue(ScrollMarginProperty); } set { SetValue(ScrollMarginProperty, value); } }
         public bool SnapToGrid { get { return (bool)GetValue(SnapToGridProperty); } set { SetValue(SnapToGridProperty, value); } }
         public double MinDragDistance { get { return SystemParameters.MinimumHorizontalDragDistance; } }
         public DiagramRoot RootItem { get { return rootItem ?? (rootItem = CreateRootItem()); } }
         protected virtual DiagramRoot CreateRootItem() { return new DiagramRoot(this); }
-        public IAdornerFactory AdornerFactoryInstance { get { return adornerFactory ?? (adornerFactory = CreateAdornerFactory()); } }
         internal virtual IAdornerFactory CreateAdornerFactory() { return new AdornerFactory(this); }
         public DiagramCommands Commands { get { return commands ?? (commands = new DiagramCommands(this)); } }
         protected internal virtual IEnumerable<DevExpress.Xpf.Bars.IBarManagerControllerAction> CreateContextMenu() { return null; }
@@ -181,13 +180,18 @@ namespace DevExpress.Xpf.Diagram {
         public IAdorner<T> CreateAdorner<T>(T element) where T : FrameworkElement { var adorner = new ElementAdorner<T>(element, adorners.Remove); adorners.Add(adorner); return adorner; }
         public IAdorner<TModel> CreateAdornerEx<TElement, TModel>(TElement element) where TElement : FrameworkElement, TModel { var adorner = new ElementAdorner<TElement, TModel>(element, adorners.Remove); adorners.Add(adorner); return adorner; }
         public IAdorner<T> CreateHRulerAdorner<T>(T element) where T : FrameworkElement { return CreateAdorner(element); }
-        public IAdorner<T> CreateVRulerAdorner<T>(T element) where T : FrameworkElement { return CreateAdorner(element); }
         IDiagramRoot IDiagramControl.RootItem { get { return RootItem; } }
         public IEnumerable<DiagramItem> SelectedItems { get { return selectedItems.OfType<DiagramItem>(); } }
         IEnumerable<IDiagramItem> IDiagramControl.SelectedItems { get { return selectedItems; } }
         public DiagramItem PrimarySelection { get { return selectedItems.OfType<DiagramItem>().FirstOrDefault(); } }
         IDiagramItem IDiagramControl.PrimarySelection { get { return selectedItems.FirstOrDefault(); } }
-        public SelectionModel<IDiagramItem> SelectionModel { get { return new SelectionModel<IDiagramItem>(selectedItems); } }
+        SelectionModel<IDiagramItem> selectionModel;
+        public SelectionModel<IDiagramItem> SelectionModel { get { return selectionModel ?? (selectionModel = CreateSelectionModel()); } }
+        SelectionModel<IDiagramItem> CreateSelectionModel() {
+            var items = selectedItems.ToArray();
+            return new SelectionModel<IDiagramItem>(new PropertiesProvider<IDiagramItem, IDiagramItem>(items.FirstOrDefault(), items, new ComponentContext<IDiagramItem, IDiagramItem>(x => x)));
+        }
+        public SelectionToolsModel<IDiagramItem> SelectionToolsModel { get { return selectedItems.Count == 0 ? null : new SelectionToolsModel<IDiagramItem>(selectedItems, x => x.Controller.ToolProperties); } }
         public event EventHandler<DiagramSelectionChangedEventArgs> SelectionChanged;
         public void SelectItems(IEnumerable<IDiagramItem> items, ModifySelectionMode mode = ModifySelectionMode.ReplaceSelection) {
             var list = items.ToList();
@@ -197,6 +201,7 @@ namespace DevExpress.Xpf.Diagram {
                 case ModifySelectionMode.ExcludeFromSelection: selectedItems.RemoveAll(list.Contains); break;
                 case ModifySelectionMode.InvertSelection: foreach(var x in list) { if(!selectedItems.Remove(x)) selectedItems.Add(x); } break;
             }
+            selectionModel = null;
             foreach(var item in RootItemAndNested(RootItem)) item.IsSelected = selectedItems.Contains(item);
             OnSelectionChanged(new DiagramSelectionChangedEventArgs());
         }
@@ -218,6 +223,9 @@ namespace DevExpress.Xpf.Diagram {
         public virtual void UpdateItemCustomStyle(IDiagramItem item) { }
         public virtual IDiagramItem CoerceInsertTarget(IDiagramItem target, IEnumerable<IDiagramItem> items) { return target; }
         public void DoCoercedInsertTargetAction(IDiagramItem target, IEnumerable<IDiagramItem> items, Action<IDiagramItem> action) { var owner = CoerceInsertTarget(target, items); if(owner != null) action(owner); }
+        public IMultiModel CreateMultiModel(Type modelType, Type collectionModelType, bool allowMerge, IEnumerable<IDiagramItem> items, Func<DiagramItemController, IEnumerable<PropertyDescriptor>> getProperties) {
+            return new SelectionToolsModel<IDiagramItem>(items, x => getProperties(x.Controller));
+        }
         internal virtual double ModifyZoomFactor(int delta) { return delta > 0 ? 1.1 : delta < 0 ? 1 / 1.1 : 1; }
         public DevExpress.Diagram.Core.Native.Serialization.StringSerializer CloneSerializer {
             get {
@@ -262,6 +270,7 @@ namespace DevExpress.Xpf.Diagram {
         public System.Windows.Input.ICommand MoveSelection { get; private set; }
         public System.Windows.Input.ICommand MoveSelectionNoSnap { get; private set; }
         public void Register(DiagramCommandBase command, Action<object> handler) { handlers[command] = handler; }
+        public System.Windows.Input.ICommand FindCommand(DiagramCommandBase command) { return handlers.ContainsKey(command) ? new Command(this, command) : null; }
         public bool CanExecute(DiagramCommandBase command, object parameter = null) { return handlers.ContainsKey(command); }
         public void Execute(DiagramCommandBase command, object parameter) { Action<object> handler; if(handlers.TryGetValue(command, out handler)) handler(parameter); }
         sealed class Command : System.Windows.Input.ICommand {

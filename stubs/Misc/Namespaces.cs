@@ -5,3 +5,11 @@ namespace DevExpress.Office.Model { internal static class NamespaceAnchor { } }
 namespace DevExpress.Entity.ProjectModel { internal static class NamespaceAnchor { } }
 namespace DevExpress.CodeParser { internal static class NamespaceAnchor { } }
 namespace DevExpress.ExpressionEditor.Variables { internal static class NamespaceAnchor { } }
+namespace DevExpress.Internal {
+    using System;
+    using System.Linq.Expressions;
+    public static class ExpressionHelper {
+        public static string GetPropertyName<T, TProperty>(Expression<Func<T, TProperty>> expression) { return DevExpress.Mvvm.Native.ExpressionHelper.GetPropertyName(expression); }
+        public static System.ComponentModel.PropertyDescriptor GetProperty<T, TProperty>(Expression<Func<T, TProperty>> expression) { return DevExpress.Mvvm.Native.ExpressionHelper.GetProperty(expression); }
+    }
+}

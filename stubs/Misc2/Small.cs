@@ -31,9 +31,7 @@ namespace DevExpress.XtraEditors {
 }
 
 namespace DevExpress.XtraExport.Helpers {
-    public abstract class ColumnWrapper { }
-    public abstract class RowBaseWrapper { }
-    public interface IGridViewFactory<TCol, TRow> where TCol : ColumnWrapper where TRow : RowBaseWrapper {
+    public interface IGridViewFactory<TCol, TRow> {
         object GetDataSource();
         string GetDataMember();
     }

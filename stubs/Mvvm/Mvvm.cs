@@ -217,18 +217,4 @@ namespace DevExpress.Mvvm {
         void OnClose(CancelEventArgs e);
         void OnDestroy();
     }
-    public interface IDocument {
-        object Id { get; set; }
-        object Content { get; }
-        object Title { get; set; }
-        bool DestroyOnClose { get; set; }
-        void Show();
-        void Hide();
-        void Close(bool force = true);
-    }
-    public interface IViewLocator {
-        object ResolveView(string name);
-        Type ResolveViewType(string name);
-        string GetViewTypeName(Type type);
-    }
 }

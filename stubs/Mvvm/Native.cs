@@ -50,6 +50,7 @@ namespace DevExpress.Mvvm.Native {
         public static string GetPropertyName<T>(Expression<Func<T>> expression) { return GetPropertyName((LambdaExpression)expression); }
         public static string GetPropertyName<T, TProperty>(Expression<Func<T, TProperty>> expression) { return GetPropertyName((LambdaExpression)expression); }
         public static PropertyInfo GetArgumentPropertyStrict<T, TResult>(Expression<Func<T, TResult>> expression) { return (PropertyInfo)((MemberExpression)(expression.Body is UnaryExpression ? ((UnaryExpression)expression.Body).Operand : expression.Body)).Member; }
+        public static System.ComponentModel.PropertyDescriptor GetProperty<T, TProperty>(Expression<Func<T, TProperty>> expression) { return System.ComponentModel.TypeDescriptor.GetProperties(typeof(T))[GetPropertyName(expression)]; }
         public static MethodInfo GetMethod(LambdaExpression expression) { return ((MethodCallExpression)expression.Body).Method; }
     }
     public static class DelegateCommandFactory {
@@ -63,6 +64,93 @@ namespace DevExpress.Mvvm.Native {
         public static DelegateCommand<T> Create<T>(Action<T> execute, Func<T, bool> canExecute, bool useCommandManager) { return new DelegateCommand<T>(execute, canExecute, useCommandManager); }
     }
     public interface IMappedList : IList { }
+    public static class GuardHelper { public static void ArgumentNotNull(object value, string name) { if(value == null) throw new ArgumentNullException(name); } }
+    public static class EmptyArray<T> { public static readonly T[] Instance = new T[0]; }
+    public static class ListAdapter<T> {
+        public static IList<T> FromObjectList(IList list) { return new ObjectListAdapter(list); }
+        public static IList<T> FromObject(Func<T> getItem, Action<T> setItem) { return new ObjectListAdapter(new SingleItemList(() => getItem(), x => setItem((T)x))); }
+        public static IList<T> FromTwoLists<T1, T2>(IList<T1> first, IList<T2> second, Func<T, bool> belongsToFirst = null) where T1 : T where T2 : T {
+            return new ObjectListAdapter(new TwoLists(new ObjectListAdapter<T1>(first), new ObjectListAdapter<T2>(second), belongsToFirst == null ? (Func<object, bool>)(x => x is T1) : x => belongsToFirst((T)x)));
+        }
+        public static IList<T> FromUnsortedList(IList<T> list, Func<T, int> getIndex) { return new ObjectListAdapter(new SortedView(new ObjectListAdapter<T>(list), x => getIndex((T)x))); }
+        class ObjectListAdapter : ObjectListAdapter<T> { public ObjectListAdapter(IList list) : base(list) { } }
+    }
+    class ObjectListAdapter<T> : IList<T>, IList {
+        readonly IList inner;
+        public ObjectListAdapter(IList inner) { this.inner = inner; }
+        public ObjectListAdapter(IList<T> inner) { this.inner = inner as IList ?? new List<T>(inner); }
+        public T this[int index] { get { return (T)inner[index]; } set { inner[index] = value; } }
+        object IList.this[int index] { get { return inner[index]; } set { inner[index] = value; } }
+        public int Count { get { return inner.Count; } }
+        public bool IsReadOnly { get { return inner.IsReadOnly; } }
+        bool IList.IsFixedSize { get { return inner.IsFixedSize; } }
+        object ICollection.SyncRoot { get { return inner.SyncRoot; } }
+        bool ICollection.IsSynchronized { get { return false; } }
+        public void Add(T item) { inner.Add(item); }
+        int IList.Add(object value) { return inner.Add(value); }
+        public void Clear() { inner.Clear(); }
+        public bool Contains(T item) { return inner.Contains(item); }
+        bool IList.Contains(object value) { return inner.Contains(value); }
+        public void CopyTo(T[] array, int arrayIndex) { foreach(T item in this) array[arrayIndex++] = item; }
+        void ICollection.CopyTo(Array array, int index) { inner.CopyTo(array, index); }
+        public IEnumerator<T> GetEnumerator() { foreach(object item in inner) yield return (T)item; }
+        IEnumerator IEnumerable.GetEnumerator() { return inner.GetEnumerator(); }
+        public int IndexOf(T item) { return inner.IndexOf(item); }
+        int IList.IndexOf(object value) { return inner.IndexOf(value); }
+        public void Insert(int index, T item) { inner.Insert(index, item); }
+        void IList.Insert(int index, object value) { inner.Insert(index, value); }
+        public bool Remove(T item) { int i = inner.IndexOf(item); if(i < 0) return false; inner.RemoveAt(i); return true; }
+        void IList.Remove(object value) { inner.Remove(value); }
+        public void RemoveAt(int index) { inner.RemoveAt(index); }
+    }
+    abstract class ListBase : IList {
+        public abstract int Count { get; }
+        public abstract object this[int index] { get; set; }
+        public abstract void Insert(int index, object value);
+        public abstract void RemoveAt(int index);
+        public bool IsReadOnly { get { return false; } }
+        public bool IsFixedSize { get { return false; } }
+        public object SyncRoot { get { return this; } }
+        public bool IsSynchronized { get { return false; } }
+        public int Add(object value) { Insert(Count, value); return Count - 1; }
+        public void Clear() { while(Count > 0) RemoveAt(Count - 1); }
+        public bool Contains(object value) { return IndexOf(value) >= 0; }
+        public int IndexOf(object value) { for(int i = 0; i < Count; i++) if(Equals(this[i], value)) return i; return -1; }
+        public void Remove(object value) { int i = IndexOf(value); if(i >= 0) RemoveAt(i); }
+        public void CopyTo(Array array, int index) { for(int i = 0; i < Count; i++) array.SetValue(this[i], index + i); }
+        public IEnumerator GetEnumerator() { for(int i = 0; i < Count; i++) yield return this[i]; }
+    }
+    class SingleItemList : ListBase {
+        readonly Func<object> get; readonly Action<object> set;
+        public SingleItemList(Func<object> get, Action<object> set) { this.get = get; this.set = set; }
+        public override int Count { get { return get() == null ? 0 : 1; } }
+        public override object this[int index] { get { if(index != 0 || Count == 0) throw new ArgumentOutOfRangeException("index"); return get(); } set { set(value); } }
+        public override void Insert(int index, object value) { set(value); }
+        public override void RemoveAt(int index) { set(null); }
+    }
+    class TwoLists : ListBase {
+        readonly IList first, second; readonly Func<object, bool> belongsToFirst;
+        public TwoLists(IList first, IList second, Func<object, bool> belongsToFirst) { this.first = first; this.second = second; this.belongsToFirst = belongsToFirst; }
+        public override int Count { get { return first.Count + second.Count; } }
+        public override object this[int index] { get { return index < first.Count ? first[index] : second[index - first.Count]; } set { if(index < first.Count) first[index] = value; else second[index - first.Count] = value; } }
+        public override void Insert(int index, object value) { if(belongsToFirst(value)) first.Insert(Math.Min(index, first.Count), value); else second.Insert(Math.Max(0, Math.Min(index - first.Count, second.Count)), value); }
+        public override void RemoveAt(int index) { if(index < first.Count) first.RemoveAt(index); else second.RemoveAt(index - first.Count); }
+    }
+    class SortedView : ListBase {
+        readonly IList inner; readonly Func<object, int> getIndex;
+        public SortedView(IList inner, Func<object, int> getIndex) { this.inner = inner; this.getIndex = getIndex; }
+        List<object> Sorted { get { return inner.Cast<object>().Select((x, i) => new { x, i }).OrderBy(p => getIndex(p.x)).ThenBy(p => p.i).Select(p => p.x).ToList(); } }
+        public override int Count { get { return inner.Count; } }
+        public override object this[int index] { get { return Sorted[index]; } set { inner[inner.IndexOf(Sorted[index])] = value; } }
+        public override void Insert(int index, object value) { inner.Add(value); }
+        public override void RemoveAt(int index) { inner.Remove(Sorted[index]); }
+    }
+    public class Observable<T> {
+        T value;
+        public Observable(T value = default(T)) { this.value = value; }
+        public event Action ValueChanged;
+        public T Value { get { return value; } set { if(EqualityComparer<T>.Default.Equals(this.value, value)) return; this.value = value; ValueChanged?.Invoke(); } }
+    }
     public interface IAttributeBuilderInternal<TBuilder> {
         TBuilder AddOrReplaceAttribute<TAttribute>(TAttribute attribute) where TAttribute : Attribute;
         TBuilder AddOrModifyAttribute<TAttribute>(Action<TAttribute> setAttributeValue) where TAttribute : Attribute, new();

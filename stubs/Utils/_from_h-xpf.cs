@@ -1,6 +1,24 @@
-// Plain stand-in for the framework's types (DevExpress.Utils.Design), written from the library's calls.
-// Added by h-xpf for the image helper of DevExpress.Xpf.Core; the owner of DevExpress.Utils may fold it in.
+// Plain stand-in for the framework's types (DevExpress.Utils.Design, DevExpress.Utils.IoC), written from the library's calls.
+// Added by h-xpf for DevExpress.Xpf.Core and DevExpress.Xpf.DataAccess; the owner of DevExpress.Utils may fold it in.
 namespace DevExpress.Utils.Design {
     public enum ImageSize { Size16x16, Size32x32 }
     public enum ImageType { Colored, GrayScaled, Office2013 }
+}
+namespace DevExpress.Utils.IoC {
+    using System;
+    using System.Collections.Generic;
+    public class IntegrityContainer {
+        readonly Dictionary<Type, object> instances = new Dictionary<Type, object>();
+        readonly Dictionary<Type, Type> types = new Dictionary<Type, Type>();
+        public void RegisterInstance<T>(T instance) { instances[typeof(T)] = instance; }
+        public void RegisterType<TService, TImplementation>() where TImplementation : TService { types[typeof(TService)] = typeof(TImplementation); }
+        public bool IsRegistered(Type type) { return instances.ContainsKey(type) || types.ContainsKey(type); }
+        public object Resolve(Type type) {
+            object instance;
+            if(instances.TryGetValue(type, out instance)) return instance;
+            Type implementation;
+            return Activator.CreateInstance(types.TryGetValue(type, out implementation) ? implementation : type);
+        }
+        public T Resolve<T>() { return (T)Resolve(typeof(T)); }
+    }
 }

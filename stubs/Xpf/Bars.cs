@@ -9,7 +9,8 @@ using System.Windows.Media;
 
 namespace DevExpress.Xpf.Bars {
     public interface IBarManagerControllerAction { }
-    public class BarItemLinkCollection : ObservableCollection<object> { }
+    public class BarItemLink : FrameworkContentElement { }
+    public class BarItemLinkCollection : ObservableCollection<BarItemLink> { }
     public class BarItemCollection : ObservableCollection<IBarManagerControllerAction> { }
     public interface ILinksHolder { BarItemCollection Items { get; } BarItemLinkCollection ItemLinks { get; } }
     public class BarItem : FrameworkContentElement, IBarManagerControllerAction {

@@ -50,6 +50,7 @@ namespace DevExpress.Xpf.Core {
     }
     public static class DXImageHelper {
         public static ImageSource GetImageSource(string id, DevExpress.Utils.Design.ImageSize size, DevExpress.Utils.Design.ImageType type = DevExpress.Utils.Design.ImageType.Colored) { return null; }
+        public static ImageSource GetImageSource(string path) { return null; }
     }
     public static class XamlTemplateHelper {
         public static DataTemplate CreateDataTemplate(Type type) { return new DataTemplate() { VisualTree = new FrameworkElementFactory(type) }; }
@@ -64,6 +65,22 @@ namespace DevExpress.Xpf.Core {
         double ActualWidth { get; }
         double ActualHeight { get; }
         event RoutedEventHandler Loaded;
+    }
+    public class DialogService : DevExpress.Mvvm.UI.ServiceBase, IDialogService {
+        public DataTemplate ViewTemplate { get; set; }
+        public Style DialogStyle { get; set; }
+        public WindowStartupLocation DialogWindowStartupLocation { get; set; } = WindowStartupLocation.CenterOwner;
+        public UICommand ShowDialog(IEnumerable<UICommand> dialogCommands, string title, string documentType, object viewModel, object parameter, object parentViewModel) {
+            var window = new DXDialogWindow { CommandsSource = dialogCommands, Title = title, Style = DialogStyle, WindowStartupLocation = DialogWindowStartupLocation };
+            var view = ViewTemplate != null ? ViewTemplate.LoadContent() : null;
+            var element = view as FrameworkElement;
+            if(element != null) element.DataContext = viewModel;
+            window.Content = view ?? viewModel;
+            window.Owner = AssociatedObject != null ? Window.GetWindow(AssociatedObject) : null;
+            window.Closed += OnDialogWindowClosed;
+            return window.ShowDialogWindow();
+        }
+        protected virtual void OnDialogWindowClosed(object sender, EventArgs e) { ((Window)sender).Closed -= OnDialogWindowClosed; }
     }
     public interface ICustomDialogService { bool ShowDialog(string title, object viewModel); }
     public enum TabControlDragDropMode { None, Document, Full }
@@ -91,15 +108,6 @@ namespace DevExpress.Xpf.Core.Native {
             return null;
         }
         public static T FindParentObject<T>(DependencyObject child) where T : class { return FindLayoutOrVisualParentObject(child, x => x is T) as T; }
-    }
-    public static class LayoutTreeHelper {
-        public static IEnumerable<DependencyObject> GetVisualChildren(DependencyObject parent) {
-            for(int i = 0; i < VisualTreeHelper.GetChildrenCount(parent); i++) {
-                var child = VisualTreeHelper.GetChild(parent, i);
-                yield return child;
-                foreach(var nested in GetVisualChildren(child)) yield return nested;
-            }
-        }
     }
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Field, AllowMultiple = true)]
     public sealed class IgnoreDependencyPropertiesConsistencyCheckerAttribute : Attribute { }

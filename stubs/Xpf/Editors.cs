@@ -34,6 +34,7 @@ namespace DevExpress.Xpf.Editors {
         public object EditValue { get { return GetValue(EditValueProperty); } set { SetValue(EditValueProperty, value); } }
         public object ValidationError { get { return GetValue(ValidationErrorProperty); } set { SetValue(ValidationErrorProperty, value); } }
         public EditMode EditMode { get { return (EditMode)GetValue(EditModeProperty); } set { SetValue(EditModeProperty, value); } }
+        public Type EditValueType { get; set; }
         public event EditValueChangedEventHandler EditValueChanged;
         public event ValidationEventHandler Validate;
         protected virtual EditStrategyBase CreateEditStrategy() { return new EditStrategyBase(this); }
@@ -82,6 +83,12 @@ namespace DevExpress.Xpf.Editors {
         public static readonly DependencyProperty FilterCriteriaProperty = DependencyProperty.Register("FilterCriteria", typeof(DevExpress.Data.Filtering.CriteriaOperator), typeof(SearchControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
         public string SearchText { get { return (string)GetValue(SearchTextProperty); } set { SetValue(SearchTextProperty, value); } }
         public DevExpress.Data.Filtering.CriteriaOperator FilterCriteria { get { return (DevExpress.Data.Filtering.CriteriaOperator)GetValue(FilterCriteriaProperty); } set { SetValue(FilterCriteriaProperty, value); } }
+    }
+    public class UITypeEditorValue : DevExpress.Mvvm.BindableBase {
+        public UITypeEditorValue(object value, object content) { OriginalValue = value; Value = value; Content = content; }
+        public object OriginalValue { get; private set; }
+        public object Value { get; set; }
+        public object Content { get; private set; }
     }
     public class ImmediateActionsManager {
         readonly Queue<Action> actions = new Queue<Action>();
@@ -141,4 +148,50 @@ namespace DevExpress.Xpf.Editors.Settings {
     public class PopupBaseEditSettings : ButtonEditSettings { }
     public class DateEditSettings : PopupBaseEditSettings { }
     public class PopupColorEditSettings : PopupBaseEditSettings { }
+}
+namespace DevExpress.Xpf.Editors {
+    public interface IBoundProperty {
+        string Name { get; }
+        string DisplayName { get; }
+        Type Type { get; }
+        bool HasChildren { get; }
+        List<IBoundProperty> Children { get; }
+        bool IsAggregate { get; }
+        bool IsList { get; }
+        IBoundProperty Parent { get; }
+    }
+}
+namespace DevExpress.Xpf.Editors {
+    using System.Collections.ObjectModel;
+    using DevExpress.Data.Controls.ExpressionEditor;
+    public class AutoCompleteListViewModel {
+        public string Text { get; set; }
+        public int CaretPosition { get; set; }
+        public string GetText() { return Text ?? string.Empty; }
+        public int GetCaretPosition() { return CaretPosition; }
+    }
+    public class DocumentationControl : Control {
+        public static readonly DependencyProperty SelectedOperatorInfoProperty = DependencyProperty.Register("SelectedOperatorInfo", typeof(ItemInfoBase), typeof(DocumentationControl), new PropertyMetadata(null, (d, e) => ((DocumentationControl)d).SetSelectedOperator((ItemInfoBase)e.NewValue)));
+        public ItemInfoBase SelectedOperatorInfo { get { return (ItemInfoBase)GetValue(SelectedOperatorInfoProperty); } set { SetValue(SelectedOperatorInfoProperty, value); } }
+        public ObservableCollection<ItemInfoBase> OperatorsInfo { get; } = new ObservableCollection<ItemInfoBase>();
+        protected virtual void SetSelectedOperator(ItemInfoBase item) { }
+    }
+    public class ExpressionEditorControl : Control {
+        public static readonly DependencyProperty ContextProperty = DependencyProperty.Register("Context", typeof(ExpressionEditorContext), typeof(ExpressionEditorControl), new PropertyMetadata(null));
+        public static readonly DependencyProperty EditorProperty = DependencyProperty.RegisterAttached("Editor", typeof(ExpressionEditorControl), typeof(ExpressionEditorControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.Inherits));
+        public static ExpressionEditorControl GetEditor(DependencyObject d) { return (ExpressionEditorControl)d.GetValue(EditorProperty); }
+        public static void SetEditor(DependencyObject d, ExpressionEditorControl value) { d.SetValue(EditorProperty, value); }
+        public ExpressionEditorControl() { SetEditor(this, this); }
+        public ExpressionEditorContext Context { get { return (ExpressionEditorContext)GetValue(ContextProperty); } set { SetValue(ContextProperty, value); } }
+        protected AutoCompleteListViewModel AutoCompleteListViewModel { get; } = new AutoCompleteListViewModel();
+        protected DocumentationControl documentationControl;
+        protected virtual bool ExpressionIsValid() { return true; }
+        protected virtual bool CanSaveExpression() { return ExpressionIsValid(); }
+        protected virtual void OnDocumentationControlElementSelected(object sender, IntelliElementSelectedEventArgs e) {
+            var text = AutoCompleteListViewModel.GetText();
+            var position = Math.Min(Math.Max(AutoCompleteListViewModel.GetCaretPosition(), 0), text.Length);
+            AutoCompleteListViewModel.Text = text.Insert(position, e.Text);
+            AutoCompleteListViewModel.CaretPosition = position + e.Text.Length;
+        }
+    }
 }

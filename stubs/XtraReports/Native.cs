@@ -22,19 +22,19 @@ namespace DevExpress.XtraReports.Native {
 	}
 
 	public class NestedComponentEnumerator : IEnumerable, IEnumerator {
-		readonly List<object> items = new List<object>();
+		readonly List<XRControl> items = new List<XRControl>();
 		int index = -1;
-		public NestedComponentEnumerator(IEnumerable components) { if(components != null) foreach(var c in components) Collect(c); }
-		void Collect(object component) {
-			items.Add(component);
-			var report = component as XtraReportBase;
+		public NestedComponentEnumerator(IEnumerable components) { if(components != null) foreach(var c in components.OfType<XRControl>()) Collect(c); }
+		void Collect(XRControl control) {
+			items.Add(control);
+			var report = control as XtraReportBase;
 			if(report != null) foreach(Band b in report.Bands) Collect(b);
-			var band = component as Band;
+			var band = control as Band;
 			if(band != null) foreach(SubBand b in band.SubBands) Collect(b);
-			var control = component as XRControl;
-			if(control != null) foreach(XRControl c in control.Controls) Collect(c);
+			foreach(XRControl c in control.Controls) Collect(c);
 		}
-		public object Current { get { return items[index]; } }
+		public XRControl Current { get { return items[index]; } }
+		object IEnumerator.Current { get { return Current; } }
 		public bool MoveNext() { return ++index < items.Count; }
 		public void Reset() { index = -1; }
 		public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
@@ -170,19 +170,6 @@ namespace DevExpress.XtraReports.Native {
 	}
 }
 
-namespace DevExpress.XtraReports.Serialization {
-	using DevExpress.XtraReports.Native;
-	public class RootXmlObject : IExtensionsProvider {
-		readonly Dictionary<string, string> extensions = new Dictionary<string, string>();
-		public RootXmlObject() { }
-		public RootXmlObject(IEnumerable<IComponent> controls) { Controls.AddRange(controls); }
-		public List<IComponent> Controls { get; } = new List<IComponent>();
-		IDictionary<string, string> IExtensionsProvider.Extensions { get { return extensions; } }
-	}
-	public class XRControlXmlSerializer : DevExpress.Utils.Serializing.XmlXtraSerializer {
-		public virtual void SerializeRootObject(object root, Stream stream) { SerializeObject(root, stream, string.Empty); }
-	}
-}
 
 namespace DevExpress.XtraReports.Native {
 	public static class DataContainerExtensions {
@@ -196,8 +183,144 @@ namespace DevExpress.XtraReports.Native {
 			for(XRControl c = report; c != null; c = c.Parent) { var r = c as XtraReportBase; if(r != null && r.DataSource != null) return r.DataSource; }
 			return null;
 		}
-		public static object GetEffectiveDataSource(this CalculatedField field) { return field.DataSource ?? field.Owner?.GetEffectiveDataSource(); }
-		public static object GetEffectiveDataSource(this FormattingRule rule) { return rule.DataSource ?? rule.Owner?.GetEffectiveDataSource(); }
-		public static string GetEffectiveDataMember(this FormattingRule rule) { return rule.DataSource != null ? rule.DataMember : rule.Owner?.DataMember; }
+	}
+}
+
+namespace DevExpress.XtraReports.Native {
+	using DevExpress.XtraReports.Parameters;
+	public static class TableHelper {
+		public static XRTable GetTable(object obj) { for(var c = obj as XRControl; c != null; c = c.Parent) if(c is XRTable) return (XRTable)c; return null; }
+		public static void ArrangeRows(XRTable table) { float top = 0; foreach(XRTableRow row in table.Rows) { row.BoundsF = new System.Drawing.RectangleF(0, top, table.WidthF, row.HeightF); top += row.HeightF; } }
+	}
+	public static class DataSourceHelper {
+		public static object ConvertToDataSet(object dataSource) { return dataSource as System.Data.DataSet ?? (dataSource as System.Data.DataTable)?.DataSet; }
+	}
+	public class DataContainerEnumerator {
+		public IEnumerable<IDataContainerBase> EnumerateDataContainers(XtraReport report) {
+			foreach(var item in new NestedComponentEnumerator(new[] { report })) { var c = item as IDataContainerBase; if(c != null) yield return c; }
+			foreach(CalculatedField field in report.CalculatedFields) yield return field;
+			foreach(FormattingRule rule in report.FormattingRuleSheet) yield return rule;
+			foreach(Parameter p in report.Parameters) if(p.LookUpSettings is DynamicListLookUpSettings) yield return p.LookUpSettings;
+		}
+	}
+	public static class ReportHelper {
+		public static object GetEffectiveDataSource(XtraReportBase report) { return DataContainerExtensions.GetEffectiveDataSource(report); }
+	}
+	public class ParameterBindingHelper {
+		readonly ParameterCollection parameters;
+		readonly ParameterBindingCollection bindings;
+		public ParameterBindingHelper(ParameterCollection parameters, ParameterBindingCollection bindings) { this.parameters = parameters; this.bindings = bindings; }
+		public ParameterBinding[] GetOddBindings() { return bindings.Where(b => !parameters.Any(p => p.Name == b.ParameterName)).ToArray(); }
+		public ParameterBinding[] GetMissedBindings() { return parameters.Where(p => !bindings.Any(b => b.ParameterName == p.Name)).Select(p => new ParameterBinding(p.Name, null, null)).ToArray(); }
+	}
+}
+
+namespace DevExpress.XtraReports.Native.Parameters {
+	using DevExpress.XtraReports.Parameters;
+	public static class ParametersReplacer { public static string GetParameterFormattedName(string name) { return "?" + name; } }
+	public class ParametersDataSource {
+		public ParametersDataSource(ParameterCollection parameters) { Parameters = parameters; }
+		public ParameterCollection Parameters { get; private set; }
+	}
+}
+
+namespace DevExpress.XtraReports.Native.Summary {
+	public class SummaryHelper {
+		public object CalcResult(SortingSummaryFunction function, IList values) {
+			var items = values.Cast<object>().Where(x => x != null && !(x is DBNull)).ToList();
+			Func<IEnumerable<double>> numbers = () => items.Select(x => Convert.ToDouble(x, CultureInfo.InvariantCulture));
+			switch(function) {
+				case SortingSummaryFunction.Count: return items.Count;
+				case SortingSummaryFunction.DCount: return items.Distinct().Count();
+				case SortingSummaryFunction.Sum: return numbers().Sum();
+				case SortingSummaryFunction.Avg: return items.Count == 0 ? (object)null : numbers().Average();
+				case SortingSummaryFunction.Max: return items.Count == 0 ? null : items.Max();
+				case SortingSummaryFunction.Min: return items.Count == 0 ? null : items.Min();
+				case SortingSummaryFunction.Median: { var sorted = numbers().OrderBy(x => x).ToList(); if(sorted.Count == 0) return null; int m = sorted.Count / 2; return sorted.Count % 2 == 1 ? sorted[m] : (sorted[m - 1] + sorted[m]) / 2; }
+			}
+			return null;
+		}
+	}
+}
+
+namespace DevExpress.XtraReports.Parameters {
+	public static class ParameterHelper {
+		public static object GetDefaultValue(Type type) { return type == null ? null : type == typeof(string) ? string.Empty : type == typeof(DateTime) ? DateTime.Today : type.IsValueType ? Activator.CreateInstance(type) : null; }
+		public static Parameter GetByName(ParameterCollection parameters, string name) { if(parameters == null || name == null) return null; if(name.StartsWith("Parameters.")) name = name.Substring("Parameters.".Length); return parameters.FirstOrDefault(p => p.Name == name); }
+	}
+}
+
+namespace DevExpress.XtraReports.Security {
+	public enum ExecutionMode { Unrestricted, Deny }
+	public class ScriptPermissionManager {
+		public static ScriptPermissionManager GlobalInstance { get; set; }
+		public ExecutionMode ScriptExecutionMode { get; set; }
+	}
+}
+
+namespace DevExpress.XtraReports.UI {
+	public static class XRConvert {
+		public static string[] StringToStringArray(string value) { return value == null ? new string[0] : value.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None); }
+		public static string StringArrayToString(string[] value) { return value == null ? string.Empty : string.Join(Environment.NewLine, value); }
+	}
+}
+
+namespace DevExpress.XtraReports.Design {
+	using DevExpress.XtraPrinting;
+	public class DesignPivotBrick : VisualBrick {
+		public object Value { get; set; }
+		public bool IsSelected { get; private set; }
+		public bool IsHot { get; private set; }
+		public void MarkAsSelected() { IsSelected = true; }
+		public void MarkAsHot() { IsHot = true; }
+	}
+}
+
+namespace DevExpress.XtraReports.Native {
+	public static class XRNameCreationService {
+		public static string GetDefaultBaseName(string typeName) { return string.IsNullOrEmpty(typeName) ? typeName : char.ToLowerInvariant(typeName[0]) + typeName.Substring(1); }
+	}
+	public static class DataSourcesCollector {
+		public static IEnumerable<object> GetDataSources(XtraReport report, bool includeStorage) {
+			var result = new List<object>();
+			foreach(var container in new DataContainerEnumerator().EnumerateDataContainers(report)) if(container.DataSource != null && !result.Contains(container.DataSource)) result.Add(container.DataSource);
+			if(includeStorage) foreach(var c in report.ComponentStorage) if(!result.Contains(c)) result.Add(c);
+			return result;
+		}
+	}
+	public static class FunctionNameValidator {
+		public static void Validate(DevExpress.Data.Filtering.CriteriaOperator criteria) { }
+	}
+}
+
+namespace DevExpress.XtraReports.UI {
+	public interface IXtraReportOwner { }
+	public static class ReportGenerationExtensions {
+		public static void Generate<TCol, TRow>(this XtraReport report, DevExpress.XtraExport.Helpers.IGridViewFactory<TCol, TRow> factory) { report.DataSource = factory.GetDataSource(); report.DataMember = factory.GetDataMember(); }
+	}
+}
+
+namespace DevExpress.XtraReports.Native {
+	public static class CriteriaFieldNameConverter {
+		public static string EscapeFieldName(string fieldName) { return fieldName == null ? null : fieldName.Replace("\\", "\\\\").Replace("[", "\\[").Replace("]", "\\]"); }
+	}
+}
+
+namespace DevExpress.XtraReports.Native.ExpressionEditor {
+	public class FieldNameHelper {
+		public FieldNameHelper(string text) { Text = text; }
+		public string Text { get; private set; }
+		public string GetFieldName(string fieldName, int caretPosition) { return fieldName; }
+	}
+}
+
+namespace DevExpress.XtraReports.Native {
+	public class ConditionBooleanTypeValidator {
+		public ConditionBooleanTypeValidator(object dataSource, string dataMember, CalculatedFieldCollection calculatedFields, DevExpress.XtraReports.Parameters.ParameterCollection parameters) { DataSource = dataSource; DataMember = dataMember; CalculatedFields = calculatedFields; Parameters = parameters; }
+		public object DataSource { get; private set; }
+		public string DataMember { get; private set; }
+		public CalculatedFieldCollection CalculatedFields { get; private set; }
+		public DevExpress.XtraReports.Parameters.ParameterCollection Parameters { get; private set; }
+		public bool ValidateCondition(string condition) { return true; }
 	}
 }

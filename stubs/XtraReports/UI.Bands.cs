@@ -15,6 +15,7 @@ namespace DevExpress.XtraReports.UI {
 	public class BandCollection : XRControlCollectionBase<Band> {
 		public BandCollection(XtraReportBase owner) : base(owner) { }
 		public Band this[BandKind kind] { get { return GetBandByType(kind); } }
+		public new int Add(Band band) { int index = 0; int w = band.GetWeightingFactor(); while(index < Count && this[index].GetWeightingFactor() <= w) index++; Insert(index, band); return index; }
 		public Band GetBandByType(BandKind kind) { return this.FirstOrDefault(x => x.BandKind == kind); }
 		public Band GetBandByType(Type type) { return this.FirstOrDefault(x => type.IsInstanceOfType(x)); }
 	}
@@ -34,6 +35,7 @@ namespace DevExpress.XtraReports.UI {
 		protected Band() { subBands = new SubBandCollection(this); HeightF = 100f; }
 		public abstract BandKind BandKind { get; }
 		public SubBandCollection SubBands { get { return subBands; } }
+		internal override IEnumerable<XRControl> NestedControls { get { return SubBands.Cast<XRControl>().Concat(Controls); } }
 		internal override void RemoveFromParentCollection(XRControl child) { if(child is SubBand && SubBands.Contains((SubBand)child)) SubBands.Remove((SubBand)child); else base.RemoveFromParentCollection(child); }
 		public virtual int LevelInternal { get; set; }
 		public void SetLevelCore(int level) { LevelInternal = level; }
@@ -48,7 +50,9 @@ namespace DevExpress.XtraReports.UI {
 		public new BandScripts Scripts { get { return (BandScripts)base.Scripts; } }
 		protected override XRControlScripts CreateScripts() { return new BandScripts(this); }
 		public override bool CanHaveChildren { get { return true; } }
-		public override float WidthF { get { var r = Report; return r != null ? r.WidthF : base.WidthF; } set { base.WidthF = value; } }
+		public override float WidthF { get { var r = Report; return r != null && r != this ? r.WidthF : base.BoundsF.Width; } set { base.WidthF = value; } }
+		public override RectangleF BoundsF { get { var b = base.BoundsF; return new RectangleF(b.X, b.Y, WidthF, b.Height); } set { base.BoundsF = value; } }
+		public override RectangleF ClientRectangleF { get { return new RectangleF(0, 0, WidthF, HeightF); } }
 	}
 
 	public class DetailBand : Band {
@@ -100,6 +104,7 @@ namespace DevExpress.XtraReports.UI {
 		BandCollection bands;
 		protected XtraReportBase() { bands = new BandCollection(this); }
 		public BandCollection Bands { get { return bands; } }
+		internal override IEnumerable<XRControl> NestedControls { get { return Bands.Cast<XRControl>().Concat(Controls); } }
 		internal override void RemoveFromParentCollection(XRControl child) { if(child is Band && Bands.Contains((Band)child)) Bands.Remove((Band)child); else base.RemoveFromParentCollection(child); }
 		public XRGroupCollection Groups { get { return new XRGroupCollection(this); } }
 		public virtual object DataSource { get; set; }
@@ -110,7 +115,7 @@ namespace DevExpress.XtraReports.UI {
 		public new XtraReportBaseScripts Scripts { get { return (XtraReportBaseScripts)base.Scripts; } }
 		protected override XRControlScripts CreateScripts() { return new XtraReportBaseScripts(this); }
 		public override bool CanHaveSubBands { get { return false; } }
-		public IEnumerable<Band> OrderedBands { get { return Bands.OrderBy(x => x.GetWeightingFactor()); } }
+		public IList<Band> OrderedBands { get { return Bands.OrderBy(x => x.GetWeightingFactor()).ToList(); } }
 		public IList<Band> AllBands { get { var result = new List<Band>(); foreach(var b in OrderedBands) { result.Add(b); foreach(SubBand sb in b.SubBands) result.Add(sb); var r = b as DetailReportBand; if(r != null) result.AddRange(r.AllBands); } return result; } }
 		public IList<DetailReportBand> DetailReportBands { get { return Bands.OfType<DetailReportBand>().ToList(); } }
 		public static Band CreateBand(BandKind kind) {
@@ -137,15 +142,15 @@ namespace DevExpress.XtraReports.UI {
 	}
 
 	public class XtraReport : XtraReportBase {
-		float dpi = 100f;
 		XRCrossBandControlCollection crossBandControls;
+		internal override IEnumerable<XRControl> NestedControls { get { return base.NestedControls.Concat(CrossBandControls); } }
 		public XRCrossBandControlCollection CrossBandControls { get { return crossBandControls ?? (crossBandControls = new XRCrossBandControlCollection(this)); } }
 		internal override void RemoveFromParentCollection(XRControl child) { if(child is XRCrossBandControl && CrossBandControls.Contains(child)) ((IList)CrossBandControls).Remove(child); else base.RemoveFromParentCollection(child); }
-		public XtraReport() { Margins = new System.Drawing.Printing.Margins(100, 100, 100, 100); PageWidth = 850; PageHeight = 1100; }
+		public XtraReport() { }
 		public static readonly Size DefaultPageSize = new Size(850, 1100);
 		public override BandKind BandKind { get { return BandKind.DetailReport; } }
-		public override float Dpi { get { return dpi; } set { dpi = value; } }
 		public override float WidthF { get { return PageWidth - Margins.Left - Margins.Right; } set { } }
+		public override RectangleF ClientRectangleF { get { return new RectangleF(0, 0, WidthF, Bands.Sum(b => b.HeightF)); } }
 		public ParameterCollection Parameters { get; } = new ParameterCollection();
 		CalculatedFieldCollection calculatedFields;
 		public CalculatedFieldCollection CalculatedFields { get { return calculatedFields ?? (calculatedFields = new CalculatedFieldCollection(this)); } }
@@ -155,12 +160,13 @@ namespace DevExpress.XtraReports.UI {
 		public ComponentCollection ComponentStorage { get; } = new ComponentCollection();
 		public System.Drawing.Printing.PaperKind PaperKind { get; set; } = System.Drawing.Printing.PaperKind.Letter;
 		public string PaperName { get; set; }
-		public int PageWidth { get; set; }
-		public int PageHeight { get; set; }
+		public int PageWidth { get; set; } = 850;
+		public int PageHeight { get; set; } = 1100;
 		public Size PageSize { get { return new Size(PageWidth, PageHeight); } set { PageWidth = value.Width; PageHeight = value.Height; } }
-		public System.Drawing.Printing.Margins Margins { get; set; }
+		public System.Drawing.Printing.Margins Margins { get; set; } = new System.Drawing.Printing.Margins(100, 100, 100, 100);
 		public bool Landscape { get; set; }
-		public ReportUnit ReportUnit { get; set; }
+		ReportUnit reportUnit;
+		public ReportUnit ReportUnit { get { return reportUnit; } set { reportUnit = value; Dpi = value.ToDpi(); } }
 		public SizeF GridSizeF { get; set; } = new SizeF(12.5f, 12.5f);
 		public SnappingMode SnappingMode { get; set; } = SnappingMode.SnapLines;
 		public float SnapGridSize { get; set; } = 12.5f;
@@ -172,7 +178,8 @@ namespace DevExpress.XtraReports.UI {
 		public string PrinterName { get; set; }
 		public string DataSourceSchema { get; set; }
 		public string StyleSheetPath { get; set; }
-		public object ParametersDataSource { get { return Parameters; } }
+		DevExpress.XtraReports.Native.Parameters.ParametersDataSource parametersDataSource;
+		public DevExpress.XtraReports.Native.Parameters.ParametersDataSource ParametersDataSource { get { return parametersDataSource ?? (parametersDataSource = new DevExpress.XtraReports.Native.Parameters.ParametersDataSource(Parameters)); } }
 		DevExpress.XtraPrinting.PrintingSystemBase printingSystem;
 		public DevExpress.XtraPrinting.PrintingSystemBase PrintingSystem { get { return printingSystem ?? (printingSystem = new DevExpress.XtraPrinting.PrintingSystemBase()); } }
 		public bool IsAttachedStyle(XRControlStyle style) { return style != null && StyleSheet.Contains(style); }
@@ -190,6 +197,14 @@ namespace DevExpress.XtraReports.UI {
 		protected override XRControlScripts CreateScripts() { return new XtraReportScripts(this); }
 		public IDictionary<string, string> Extensions { get; } = new Dictionary<string, string>();
 		public ObjectStorageCollection ObjectStorage { get; } = new ObjectStorageCollection();
+		public void ClearContent() { foreach(Band b in Bands) b.Controls.Clear(); CrossBandControls.Clear(); }
+		public void DestroyComponents() { foreach(var b in Bands.ToList()) { foreach(var c in b.Controls.ToList()) c.Dispose(); b.Controls.Clear(); } foreach(var c in CrossBandControls.ToList()) c.Dispose(); CrossBandControls.Clear(); }
+		public void SaveLayoutToXml(Stream stream) { DevExpress.XtraReports.Serialization.LayoutStorage.Save(this, stream); }
+		public void SaveLayoutToXml(string fileName) { using(var stream = File.Create(fileName)) SaveLayoutToXml(stream); }
+		public static XtraReport FromStream(Stream stream, bool loadState) { return DevExpress.XtraReports.Serialization.LayoutStorage.Load(stream); }
+		public static XtraReport FromFile(string path, bool loadState) { using(var stream = File.OpenRead(path)) return FromStream(stream, loadState); }
+		public XtraReport CloneReport(bool includeDataProperties) { using(var stream = new MemoryStream()) { SaveLayoutToXml(stream); stream.Position = 0; var clone = FromStream(stream, true); if(includeDataProperties) clone.CopyDataProperties(this); return clone; } }
+		public void CopyDataProperties(XtraReportBase source) { DataSource = source.DataSource; DataMember = source.DataMember; DataAdapter = source.DataAdapter; }
 		public override void BeginInit() { ReportIsLoading = true; }
 		public override void EndInit() { ReportIsLoading = false; }
 		public static XtraReport GetDefaultReport() { var report = new XtraReport(); report.Bands.Add(new TopMarginBand()); report.Bands.Add(new DetailBand()); report.Bands.Add(new BottomMarginBand()); return report; }

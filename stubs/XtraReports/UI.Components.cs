@@ -46,6 +46,7 @@ namespace DevExpress.XtraReports.UI {
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class EditOptions { public bool Enabled { get; set; } public string EditorName { get; set; } public string ID { get; set; } public bool ReadOnly { get; set; } }
 
+	public class TextEditOptions : EditOptions { }
 	public enum XRColumnSortOrder { None, Ascending, Descending }
 	public class GroupField {
 		public GroupField() { }
@@ -82,17 +83,16 @@ namespace DevExpress.XtraReports.UI {
 	}
 	public enum SortingSummaryFunction { Avg, Count, DCount, Max, Min, Median, Sum, Custom }
 
-	public class CalculatedField : Component, IScriptable, DevExpress.XtraReports.Native.IDisplayNamePropertyContainer, DevExpress.XtraReports.Native.IDataContainerBase {
+	public class CalculatedField : DataContainerComponent, IScriptable, DevExpress.XtraReports.Native.IDisplayNamePropertyContainer {
 		CalculatedFieldScripts scripts;
 		public CalculatedField() { }
 		public CalculatedField(object dataSource, string dataMember) { DataSource = dataSource; DataMember = dataMember; }
 		public string Name { get; set; }
 		public string DisplayName { get; set; }
 		public string Expression { get; set; }
-		public object DataSource { get; set; }
-		public string DataMember { get; set; }
 		public FieldType FieldType { get; set; }
 		public XtraReport Owner { get; internal set; }
+		protected override XtraReportBase OwnerReport { get { return Owner; } }
 		public CalculatedFieldScripts Scripts { get { return scripts ?? (scripts = new CalculatedFieldScripts(this)); } }
 		XRScriptsBase IScriptable.Scripts { get { return Scripts; } }
 		public string GetDisplayName(string realValue) { return realValue; }
@@ -137,6 +137,15 @@ namespace DevExpress.XtraReports.UI {
 		public DevExpress.XtraPrinting.TextAlignment TextAlignment { get { return textAlignment; } set { textAlignment = value; IsSetTextAlignment = true; } }
 		public DevExpress.XtraPrinting.BorderSide Borders { get { return borders; } set { borders = value; IsSetBorders = true; } }
 		public DevExpress.XtraPrinting.BorderDashStyle BorderDashStyle { get { return borderDashStyle; } set { borderDashStyle = value; IsSetBorderDashStyle = true; } }
+		public bool ShouldSerializeFont() { return IsSetFont; }
+		public bool ShouldSerializeForeColor() { return IsSetForeColor; }
+		public bool ShouldSerializeBackColor() { return IsSetBackColor; }
+		public bool ShouldSerializeBorderColor() { return IsSetBorderColor; }
+		public bool ShouldSerializeBorderWidth() { return IsSetBorderWidth; }
+		public bool ShouldSerializePadding() { return IsSetPadding; }
+		public bool ShouldSerializeTextAlignment() { return IsSetTextAlignment; }
+		public bool ShouldSerializeBorders() { return IsSetBorders; }
+		public bool ShouldSerializeBorderDashStyle() { return IsSetBorderDashStyle; }
 		public bool IsSetFont { get; private set; }
 		public bool IsSetForeColor { get; private set; }
 		public bool IsSetBackColor { get; private set; }
@@ -174,12 +183,11 @@ namespace DevExpress.XtraReports.UI {
 		public Color BorderColor { get; set; }
 		public Font Font { get; set; }
 	}
-	public class FormattingRule : Component, DevExpress.XtraReports.Native.IDisplayNamePropertyContainer, DevExpress.XtraReports.Native.IDataContainerBase {
+	public class FormattingRule : DataContainerComponent, DevExpress.XtraReports.Native.IDisplayNamePropertyContainer {
 		public string Name { get; set; }
 		public string Condition { get; set; }
-		public XtraReport Owner { get; internal set; }
-		public object DataSource { get; set; }
-		public string DataMember { get; set; }
+		public FormattingRuleSheet Owner { get; internal set; }
+		protected override XtraReportBase OwnerReport { get { return Owner?.Report; } }
 		public Formatting Formatting { get; } = new Formatting();
 		public string GetDisplayName(string realValue) { return realValue; }
 		public string GetRealPropertyValue(string displayValue) { return displayValue; }
@@ -188,9 +196,9 @@ namespace DevExpress.XtraReports.UI {
 	public class FormattingRuleCollection : Collection<FormattingRule> { public void AddRange(FormattingRule[] rules) { foreach(var r in rules) Add(r); } }
 	public class FormattingRuleSheet : NamedComponentCollection<FormattingRule> {
 		public FormattingRuleSheet() { }
-		public FormattingRuleSheet(XtraReport owner) { Owner = owner; }
-		public XtraReport Owner { get; private set; }
-		protected override void InsertItem(int index, FormattingRule item) { base.InsertItem(index, item); item.Owner = Owner; }
+		public FormattingRuleSheet(XtraReport report) { Report = report; }
+		public XtraReport Report { get; private set; }
+		protected override void InsertItem(int index, FormattingRule item) { base.InsertItem(index, item); item.Owner = this; }
 		protected override void RemoveItem(int index) { this[index].Owner = null; base.RemoveItem(index); }
 	}
 
@@ -228,11 +236,17 @@ namespace DevExpress.XtraReports.UI {
 	}
 	public class ParameterBindingCollection : Collection<ParameterBinding> { public void AddRange(ParameterBinding[] items) { foreach(var x in items) Add(x); } }
 
+	public class ValueBinding {
+		public ValueBinding(object dataSource, string dataMember) { DataSource = dataSource; DataMember = dataMember; }
+		public object DataSource { get; private set; }
+		public string DataMember { get; private set; }
+	}
+	public class XRDataFilter : DevExpress.XtraCharts.DataFilter { public ValueBinding ValueBinding { get; set; } }
 	public class XRWatermark : DevExpress.XtraPrinting.Drawing.Watermark { }
 }
 
 namespace DevExpress.XtraReports.Parameters {
-	public class Parameter : Component {
+	public class Parameter : Component, DevExpress.Data.IParameter {
 		public Parameter() { Type = typeof(string); }
 		public string Name { get; set; }
 		public string Description { get; set; }
@@ -244,13 +258,24 @@ namespace DevExpress.XtraReports.Parameters {
 		public override string ToString() { return Name; }
 	}
 	public class ParameterCollection : DevExpress.XtraReports.UI.NamedComponentCollection<Parameter> { }
-	public abstract class LookUpSettings { public string FilterString { get; set; } }
+	public abstract class LookUpSettings : DevExpress.XtraReports.Native.IDataContainer {
+		public string FilterString { get; set; }
+		object DevExpress.XtraReports.Native.IDataContainerBase.DataSource { get { return DataSourceCore; } set { DataSourceCore = value; } }
+		string DevExpress.XtraReports.Native.IDataContainerBase.DataMember { get { return DataMemberCore; } set { DataMemberCore = value; } }
+		protected virtual object DataSourceCore { get { return null; } set { } }
+		protected virtual string DataMemberCore { get { return null; } set { } }
+		object DevExpress.XtraReports.Native.IDataContainer.DataAdapter { get { return DataAdapterCore; } set { DataAdapterCore = value; } }
+		protected virtual object DataAdapterCore { get { return null; } set { } }
+	}
 	public class DynamicListLookUpSettings : LookUpSettings, DevExpress.XtraReports.Native.IDataContainer {
 		public object DataSource { get; set; }
 		public string DataMember { get; set; }
 		public object DataAdapter { get; set; }
 		public string ValueMember { get; set; }
 		public string DisplayMember { get; set; }
+		protected override object DataSourceCore { get { return DataSource; } set { DataSource = value; } }
+		protected override string DataMemberCore { get { return DataMember; } set { DataMember = value; } }
+		protected override object DataAdapterCore { get { return DataAdapter; } set { DataAdapter = value; } }
 	}
 	public class StaticListLookUpSettings : LookUpSettings { public LookUpValueCollection LookUpValues { get; } = new LookUpValueCollection(); }
 	public class LookUpValue {
@@ -259,5 +284,6 @@ namespace DevExpress.XtraReports.Parameters {
 		public object Value { get; set; }
 		public string Description { get; set; }
 	}
-	public class LookUpValueCollection : Collection<LookUpValue> { public void AddRange(LookUpValue[] values) { foreach(var v in values) Add(v); } }
+	public class LookUpSettingsWrapper { public LookUpSettingsWrapper(LookUpSettings lookUpSettings) { LookUpSettings = lookUpSettings; } public LookUpSettings LookUpSettings { get; private set; } }
+	public class LookUpValueCollection : Collection<LookUpValue> { public void AddRange(IEnumerable<LookUpValue> values) { foreach(var v in values.ToList()) Add(v); } }
 }

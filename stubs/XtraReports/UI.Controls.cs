@@ -106,7 +106,8 @@ namespace DevExpress.XtraReports.UI {
 	public class XRCrossBandBox : XRCrossBandControl { }
 
 	public enum CellInsertPosition { Left, Right }
-	public class XRTable : XRControl {
+	public class XRTable : XRControl, IEnumerable {
+		public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 		XRTableRowCollection rows;
 		public XRTable() { rows = new XRTableRowCollection(this); }
 		public XRTableRowCollection Rows { get { return rows; } }
@@ -203,7 +204,9 @@ namespace DevExpress.XtraReports.UI {
 		public int MaxNestingLevel { get; set; }
 	}
 
-	public class XRChart : XRControl, DevExpress.XtraCharts.Native.IChartContainer, DevExpress.XtraReports.Native.IDataContainer {
+	public class XRChart : XRControl, DevExpress.XtraCharts.Native.IChartContainer, DevExpress.XtraCharts.Native.IChartInteractionProvider, DevExpress.XtraReports.Native.IDataContainer {
+		public event DevExpress.XtraCharts.HotTrackEventHandler ObjectHotTracked;
+		public event DevExpress.XtraCharts.HotTrackEventHandler ObjectSelected;
 		readonly DevExpress.XtraCharts.Native.Chart chart;
 		public XRChart() { chart = new DevExpress.XtraCharts.Native.Chart(this); }
 		public DevExpress.XtraCharts.Native.Chart Chart { get { return chart; } }
@@ -237,8 +240,11 @@ namespace DevExpress.XtraReports.UI {
 	}
 
 	public abstract class DataContainerComponent : Component, DevExpress.XtraReports.Native.IDataContainer {
-		public object DataSource { get; set; }
-		public string DataMember { get; set; }
-		public object DataAdapter { get; set; }
+		public virtual object DataSource { get; set; }
+		public virtual string DataMember { get; set; }
+		public virtual object DataAdapter { get; set; }
+		protected virtual XtraReportBase OwnerReport { get { return null; } }
+		public object GetEffectiveDataSource() { return DataSource ?? DevExpress.XtraReports.Native.DataContainerExtensions.GetEffectiveDataSource(OwnerReport); }
+		public string GetEffectiveDataMember() { return DataSource != null ? DataMember : OwnerReport?.DataMember; }
 	}
 }

@@ -43,6 +43,8 @@ namespace DevExpress.XtraReports.UI {
 		public PivotGridOptionsBehaviorBase OptionsBehavior { get; } = new PivotGridOptionsBehaviorBase();
 		public PivotGridOptionsLayout OptionsLayout { get; } = new PivotGridOptionsLayout();
 		public XRPivotGridAppearances Appearance { get; } = new XRPivotGridAppearances();
+		public event DevExpress.XtraPrinting.BrickEventHandler BrickCreated;
+		protected virtual void OnBrickCreated(DevExpress.XtraPrinting.BrickEventArgs e) { BrickCreated?.Invoke(this, e); }
 		PivotGridData IPivotGridDataContainer.Data { get { return data; } }
 		public new XRPivotGridScripts Scripts { get { return (XRPivotGridScripts)base.Scripts; } }
 		protected override XRControlScripts CreateScripts() { return new XRPivotGridScripts(this); }

@@ -77,7 +77,8 @@ namespace DevExpress.XtraReports.UI {
 		public XtraReport RootReport { get { XtraReport r = null; for(XRControl c = this; c != null; c = c.Parent) if(c is XtraReport) r = (XtraReport)c; return r; } }
 		public virtual XRControl LocationParent { get { return Parent; } }
 		public virtual XRControl RightBottomParent { get { return Parent; } }
-		public virtual float Dpi { get { return RootReport != null ? RootReport.Dpi : 100f; } set { } }
+		float dpi = 100f;
+		public virtual float Dpi { get { var root = RootReport; return root != null && root != this ? root.Dpi : dpi; } set { dpi = value; } }
 		public event ChangeEventHandler LocationChanged;
 		public event ChangeEventHandler SizeChanged;
 		public virtual RectangleF BoundsF {
@@ -135,6 +136,13 @@ namespace DevExpress.XtraReports.UI {
 		public void ResetBorders() { innerStyle.ResetBorders(); }
 		public bool ShouldSerializeFont() { return innerStyle.IsSetFont; }
 		public bool ShouldSerializeTextAlignment() { return innerStyle.IsSetTextAlignment; }
+		public bool ShouldSerializeForeColor() { return innerStyle.IsSetForeColor; }
+		public bool ShouldSerializeBackColor() { return innerStyle.IsSetBackColor; }
+		public bool ShouldSerializeBorderColor() { return innerStyle.IsSetBorderColor; }
+		public bool ShouldSerializeBorderWidth() { return innerStyle.IsSetBorderWidth; }
+		public bool ShouldSerializePadding() { return innerStyle.IsSetPadding; }
+		public bool ShouldSerializeBorders() { return innerStyle.IsSetBorders; }
+		public bool ShouldSerializeBorderDashStyle() { return innerStyle.IsSetBorderDashStyle; }
 		public void AssignStyle(XRControlStyle style) { if(style != null) innerStyle.Assign(style); }
 		public VerticalAnchorStyles AnchorVertical { get; set; }
 		public HorizontalAnchorStyles AnchorHorizontal { get; set; }
@@ -164,7 +172,8 @@ namespace DevExpress.XtraReports.UI {
 		public XRControlScripts Scripts { get { return scripts ?? (scripts = CreateScripts()); } }
 		XRScriptsBase IScriptable.Scripts { get { return Scripts; } }
 		protected virtual XRControlScripts CreateScripts() { return new XRControlScripts(this); }
-		public IEnumerable<T> AllControls<T>() where T : XRControl { foreach(XRControl c in Controls) { if(c is T) yield return (T)c; foreach(var n in c.AllControls<T>()) yield return n; } }
+		internal virtual IEnumerable<XRControl> NestedControls { get { return Controls; } }
+		public IEnumerable<T> AllControls<T>() where T : XRControl { foreach(XRControl c in NestedControls) { if(c is T) yield return (T)c; foreach(var n in c.AllControls<T>()) yield return n; } }
 		public virtual void BeginInit() { }
 		public virtual void EndInit() { }
 		public void SuspendLayout() { }
@@ -178,6 +187,8 @@ namespace DevExpress.XtraReports.UI {
 		}
 		public float ValidateRight(float right, float minWidth) { right = Math.Max(right, LeftF + minWidth); var p = RightBottomParent; return p != null && !(p is Band) ? Math.Min(right, p.ClientRectangleF.Width) : right; }
 		public float ValidateBottom(float bottom, float minHeight) { return Math.Max(bottom, TopF + minHeight); }
+		public bool IsAttachedRule(FormattingRule rule) { return FormattingRules.Contains(rule); }
+		public Size GetMinSize() { return Size.Empty; }
 		public int CompareTabOrder(XRControl other) { int r = TopF.CompareTo(other.TopF); return r != 0 ? r : LeftF.CompareTo(other.LeftF); }
 		public virtual string GetDisplayName(string realValue) { return realValue; }
 		public virtual string GetRealPropertyValue(string displayValue) { return displayValue; }

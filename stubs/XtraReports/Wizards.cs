@@ -126,6 +126,9 @@ namespace DevExpress.XtraReports.Wizards.Views {
 		public override string ToString() { return DisplayName; }
 	}
 
+	public interface IReportWizardPage { }
+	public class ReportStyleViewModel { public ReportStyleViewModel(ReportStyleId styleId) { StyleId = styleId; } public ReportStyleId StyleId { get; private set; } public override string ToString() { return StyleId.ToString(); } }
+
 	public interface IAddGroupingLevelPageView {
 		event EventHandler ActiveGroupingLevelChanged;
 		event EventHandler ActiveAvailableColumnsChanged;
@@ -216,4 +219,21 @@ namespace DevExpress.XtraReports.Wizards.Views {
 
 namespace DevExpress.XtraReports.Wizards.Presenters {
 	public class ChooseReportTypePage<TModel> where TModel : DevExpress.XtraReports.Wizards.XtraReportModel { }
+}
+
+namespace DevExpress.XtraReports.Wizards {
+	using DevExpress.Xpf.DataAccess.DataSourceWizard;
+	using DevExpress.DataAccess.Wizard.Services;
+	public class XtraReportWizardClient<TModel> where TModel : XtraReportModel {
+		public XtraReportWizardClient(DataSourceWizardSettings settings, IParameterService parameterService) { Settings = settings; ParameterService = parameterService; }
+		public DataSourceWizardSettings Settings { get; private set; }
+		public IParameterService ParameterService { get; private set; }
+		public virtual void RegisterDependencies(DevExpress.Utils.IoC.IntegrityContainer container) {
+			if(ParameterService != null) container.RegisterInstance<IParameterService>(ParameterService);
+			if(Settings != null) container.RegisterInstance<DataSourceWizardSettings>(Settings);
+		}
+	}
+	public static class XtraReportWizardClientHelper {
+		public static XtraReportWizardClient<TModel> CreateClient<TModel>(DataSourceWizardSettings settings, IParameterService parameterService) where TModel : XtraReportModel { return new XtraReportWizardClient<TModel>(settings, parameterService); }
+	}
 }

@@ -44,7 +44,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram.Native
 				int i = 0;
 				var valuesArray = values.ToArray();
 				foreach(TRoot item in components) {
-					var seriesItem = (ChartSeriesBaseDiagramItem)getComponent(item);
+					var seriesItem = (ChartSeriesBaseDiagramItem)(object)getComponent(item);
 					ChangeSeriesViewHelper.ChangeSeriesView(transaction, seriesItem, property, (ViewType)valuesArray[i++]);
 				}
 			});

@@ -1,0 +1,44 @@
+// Plain stand-in for the framework's utility types (DevExpress.Utils), written from the library's calls.
+using System;
+using System.ComponentModel;
+
+namespace DevExpress.Utils {
+    public abstract class ImmutableObject : INotifyPropertyChanged {
+        event PropertyChangedEventHandler INotifyPropertyChanged.PropertyChanged { add { } remove { } }
+    }
+    public static class Guard {
+        public static void ArgumentNotNull(object value, string name) { if(value == null) throw new ArgumentNullException(name); }
+        public static void ArgumentIsNotNullOrEmpty(string value, string name) { if(string.IsNullOrEmpty(value)) throw new ArgumentException("The string can't be null or empty.", name); }
+        public static T ArgumentMatchType<T>(object value, string name) { if(!(value is T)) throw new ArgumentException("The argument has a wrong type.", name); return (T)value; }
+    }
+}
+namespace DevExpress.Utils {
+    using System.IO;
+    using System.Reflection;
+    public static class AssemblyHelper {
+        public static Stream GetResourceStream(Assembly assembly, string path, bool pathIsFull) {
+            string name = path.Replace('/', '.').Replace('\\', '.');
+            string found = System.Linq.Enumerable.FirstOrDefault(assembly.GetManifestResourceNames(), x => pathIsFull ? x == name || x.EndsWith("." + name) : x.EndsWith(name));
+            return found == null ? null : assembly.GetManifestResourceStream(found);
+        }
+        public static Uri GetResourceUri(Assembly assembly, string path) { return new Uri(string.Format("pack://application:,,,/{0};component/{1}", assembly.GetName().Name, path), UriKind.Absolute); }
+    }
+    public static class DefaultBooleanExtensions {
+        public static bool? ToNullableBoolean(this DefaultBoolean value) { return value == DefaultBoolean.Default ? (bool?)null : value == DefaultBoolean.True; }
+        public static DefaultBoolean ToDefaultBoolean(this bool? value) { return value == null ? DefaultBoolean.Default : value.Value ? DefaultBoolean.True : DefaultBoolean.False; }
+    }
+}
+namespace DevExpress.Utils.Design {
+    public class CollectionTypeConverter : System.ComponentModel.TypeConverter {
+        public static string DisplayName { get { return "(Collection)"; } }
+        public override object ConvertTo(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType) {
+            return destinationType == typeof(string) && value != null ? DisplayName : base.ConvertTo(context, culture, value, destinationType);
+        }
+    }
+}
+namespace DevExpress.Utils.Internal {
+    public static class FontSizeManager {
+        static readonly int[] sizes = { 8, 9, 10, 11, 12, 14, 16, 18, 20, 22, 24, 26, 28, 36, 48, 72 };
+        public static int[] GetPredefinedFontSizes() { return (int[])sizes.Clone(); }
+    }
+}

@@ -1,0 +1,171 @@
+// Plain stand-in for the framework's types (DevExpress.Xpf.DataAccess and its sub-namespaces), written from the library's calls.
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using DevExpress.Data;
+using DevExpress.Data.WizardFramework;
+using DevExpress.DataAccess.UI.Wizard;
+using DevExpress.DataAccess.Wizard.Model;
+using DevExpress.Mvvm;
+
+namespace DevExpress.Xpf.DataAccess.DataSourceWizard {
+    public abstract class EntryBase { public Type ServiceType { get; set; } }
+    public class InstanceEntry : EntryBase { public object Instance { get; set; } }
+    public class TypeEntry : EntryBase { public Type ImplementationType { get; set; } }
+    public abstract class WizardPageBase {
+        public abstract string Description { get; }
+    }
+    public class ViewModelSourceIntegrityContainer : DevExpress.Utils.IoC.IntegrityContainer { }
+    public class DataSourceWizardCustomizationModel {
+        public DataSourceWizardCustomizationModel(IDataSourceModel model, Type startPage) { Model = model; StartPage = startPage; }
+        public IDataSourceModel Model { get; set; }
+        public Type StartPage { get; set; }
+    }
+    public interface IDataSourceWizardCustomizationService {
+        void CustomizeDataSourceWizard(DataSourceWizardCustomizationModel customization, ViewModelSourceIntegrityContainer container);
+        bool TryCreateDataSource(IDataSourceModel model, out object dataSource, out string dataMember);
+    }
+    public abstract class WizardUIPageFactory<TModel> {
+        public object Container { get; set; }
+        public virtual IWizardPage<TModel> GetPage(Type pageType) { return (IWizardPage<TModel>)((DevExpress.Utils.IoC.IntegrityContainer)Container).Resolve(pageType); }
+    }
+    public abstract class DataSourceWizardControlBase : Control {
+        public static readonly DependencyProperty StartPageProperty = DependencyProperty.Register("StartPage", typeof(Type), typeof(DataSourceWizardControlBase), new PropertyMetadata(null));
+        public static readonly DependencyProperty ServicesRegistryProperty = DependencyProperty.Register("ServicesRegistry", typeof(IEnumerable<EntryBase>), typeof(DataSourceWizardControlBase), new PropertyMetadata(null));
+        public static readonly DependencyProperty DataSourceWizardSettingsProperty = DependencyProperty.Register("DataSourceWizardSettings", typeof(DataSourceWizardSettings), typeof(DataSourceWizardControlBase), new PropertyMetadata(null));
+        public Type StartPage { get { return (Type)GetValue(StartPageProperty); } set { SetValue(StartPageProperty, value); } }
+        public IEnumerable<EntryBase> ServicesRegistry { get { return (IEnumerable<EntryBase>)GetValue(ServicesRegistryProperty); } set { SetValue(ServicesRegistryProperty, value); } }
+        public DataSourceWizardSettings DataSourceWizardSettings { get { return (DataSourceWizardSettings)GetValue(DataSourceWizardSettingsProperty); } set { SetValue(DataSourceWizardSettingsProperty, value); } }
+        protected abstract IDataSourceModel CreateDefaultWizardModel();
+        protected virtual IDataSourceModel DataSourceModelBase { get { return null; } }
+        protected virtual void OnWizardCompleted(Wizard<IDataSourceModel> wizard) { }
+        protected virtual void RegisterDependencies(ViewModelSourceIntegrityContainer container) { }
+        protected abstract WizardUIPageFactory<IDataSourceModel> CreateWizardPageFactory();
+    }
+    public class DataSourceWizardControl : DataSourceWizardControlBase {
+        protected override IDataSourceModel CreateDefaultWizardModel() { return new DataSourceModel(); }
+        protected override WizardUIPageFactory<IDataSourceModel> CreateWizardPageFactory() { return null; }
+    }
+    public class DataSourceWizardPageTemplateSelector : DataTemplateSelector { }
+    public class ParameterViewModel : BindableBase, IParameter {
+        protected ParameterViewModel(IParameter parameter, IEnumerable<IParameter> owner) { Parameter = parameter; Owner = owner; }
+        public IParameter Parameter { get; private set; }
+        public IEnumerable<IParameter> Owner { get; private set; }
+        public string Name { get { return Parameter.Name; } set { Parameter.Name = value; } }
+        public Type Type { get { return Parameter.Type; } set { Parameter.Type = value; } }
+        public object Value { get { return Parameter.Value; } set { Parameter.Value = value; } }
+        public static ParameterViewModel Create(IParameter parameter, IEnumerable<IParameter> owner) { return new ParameterViewModel(parameter, owner); }
+    }
+}
+namespace DevExpress.Xpf.DataAccess.DataSourceWizard.Native {
+    public static class EntryExtensions {
+        public static T GetInstance<T>(this IEnumerable<DevExpress.Xpf.DataAccess.DataSourceWizard.EntryBase> entries) where T : class {
+            if(entries == null) return null;
+            return entries.OfType<DevExpress.Xpf.DataAccess.DataSourceWizard.InstanceEntry>().Select(x => x.Instance).OfType<T>().FirstOrDefault();
+        }
+    }
+}
+namespace DevExpress.Xpf.DataAccess.Native {
+    public interface IDataSourceWizardExtensions { void AddNewDataSource(object dataSource); }
+    public static class ParametersHelper {
+        public static object GetDefaultValue(Type type) { return type != null && type.IsValueType ? Activator.CreateInstance(type) : null; }
+    }
+    public class FieldsPresenterTemplateSelector : DataTemplateSelector { }
+    public class ConnectionExceptionHandler : DevExpress.Xpf.DataAccess.WaitForm.ExceptionHandler {
+        public ConnectionExceptionHandler(Action<Action<IMessageBoxService>> doWithMessageBoxService) : base(doWithMessageBoxService) { }
+    }
+    public class LoaderExceptionHandler : DevExpress.Xpf.DataAccess.WaitForm.ExceptionHandler {
+        public LoaderExceptionHandler(Action<Action<IMessageBoxService>> doWithMessageBoxService) : base(doWithMessageBoxService) { }
+    }
+}
+namespace DevExpress.Xpf.DataAccess.WaitForm {
+    using DevExpress.DataAccess.Wizard.Services;
+    public class WaitFormActivator : IWaitFormActivator {
+        readonly Action<Action<ISplashScreenService>> doWithSplashScreenService;
+        public WaitFormActivator(Action<Action<ISplashScreenService>> doWithSplashScreenService) { this.doWithSplashScreenService = doWithSplashScreenService; }
+        public void ShowWaitForm() { doWithSplashScreenService?.Invoke(x => x.ShowSplashScreen()); }
+        public void CloseWaitForm() { doWithSplashScreenService?.Invoke(x => x.HideSplashScreen()); }
+    }
+    public class ExceptionHandler : IExceptionHandler {
+        readonly Action<Action<IMessageBoxService>> doWithMessageBoxService;
+        public ExceptionHandler(Action<Action<IMessageBoxService>> doWithMessageBoxService, string caption = null) { this.doWithMessageBoxService = doWithMessageBoxService; Caption = caption; }
+        public string Caption { get; private set; }
+        public void HandleException(Exception exception) { doWithMessageBoxService?.Invoke(x => x.ShowMessage(exception.Message, Caption ?? string.Empty, MessageButton.OK, MessageIcon.Error)); }
+    }
+}
+namespace DevExpress.Xpf.DataAccess.Native {
+    using DevExpress.DataAccess.Native.Sql.QueryBuilder;
+    using DevExpress.DataAccess.Sql;
+    using DevExpress.DataAccess.Wizard.Services;
+    public class FiltersView {
+        protected FiltersView(Action<FiltersView> onApply, IParameterService parameterService) { OnApply = onApply; ParameterService = parameterService; }
+        public Action<FiltersView> OnApply { get; private set; }
+        public IParameterService ParameterService { get; private set; }
+        public string FilterString { get; set; }
+        public object AdditionalProperties { get; set; }
+        public List<QueryParameter> ExistingParameters { get; } = new List<QueryParameter>();
+        public event EventHandler<ParameterCreatedEventArgs> ParameterCreated;
+        public static FiltersView Create(Action<FiltersView> onApply, IParameterService parameterService) { return new FiltersView(onApply, parameterService); }
+        public void SetExistingParameters(IEnumerable<QueryParameter> parameters) { ExistingParameters.Clear(); if(parameters != null) ExistingParameters.AddRange(parameters); }
+        protected void RaiseParameterCreated(QueryParameter parameter) { ParameterCreated?.Invoke(this, new ParameterCreatedEventArgs(parameter)); }
+    }
+}
+namespace DevExpress.Xpf.DataAccess.Native.Editors {
+    using System.Windows.Input;
+    using DevExpress.Xpf.Editors;
+    using DevExpress.Xpo.DB;
+    public class JoinEditorItem : DevExpress.Mvvm.BindableBase {
+        public string LeftTable { get; set; }
+        public string LeftColumn { get; set; }
+        public string RightTable { get; set; }
+        public string RightColumn { get; set; }
+        public bool IsDeletable { get; set; }
+    }
+    public class ConditionMenuItem<T> {
+        public ConditionMenuItem(string caption, T value, ICommand command) { Caption = caption; Value = value; Command = command; }
+        public string Caption { get; private set; }
+        public T Value { get; private set; }
+        public ICommand Command { get; private set; }
+    }
+    public static class ConditionControlHelper {
+        public static JoinEditorItem CreateEmptyCondition(IDictionary<string, DBTable> tables, bool isDeletable) { return new JoinEditorItem { IsDeletable = isDeletable }; }
+        public static void Setup(JoinEditorItem item, string leftTable, string rightTable) { item.LeftTable = leftTable; item.RightTable = rightTable; }
+        public static IEnumerable<ConditionMenuItem<T>> GetContextMenuItems<T>(string[] captions, T[] values, Action<T> action) {
+            return captions.Select((caption, i) => new ConditionMenuItem<T>(caption, values[i], new DevExpress.Mvvm.DelegateCommand<T>(action)));
+        }
+    }
+    public class RelationGroup { public string Name { get; set; } }
+    public class MasterDetailInfoCollectionUITypeEditor : Control {
+        public Dictionary<string, DBTable> Tables { get; } = new Dictionary<string, DBTable>();
+        public ObservableCollection<RelationGroup> RelationGroups { get; } = new ObservableCollection<RelationGroup>();
+        public virtual void UpdateConditionsEvents(JoinEditorItem item) { }
+    }
+    public abstract class FilterStringUITypeEditorBase : Control {
+        public static readonly DependencyProperty EditValueProperty = DependencyProperty.Register("EditValue", typeof(string), typeof(FilterStringUITypeEditorBase), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public static readonly DependencyProperty SelectedParameterProperty = DependencyProperty.Register("SelectedParameter", typeof(DevExpress.XtraReports.Parameters.Parameter), typeof(FilterStringUITypeEditorBase), new PropertyMetadata(null));
+        public static readonly DependencyProperty UseCascadeParametersProperty = DependencyProperty.Register("UseCascadeParameters", typeof(bool), typeof(FilterStringUITypeEditorBase), new PropertyMetadata(false));
+        public static readonly DependencyProperty ShowOperandTypeIconProperty = DependencyProperty.Register("ShowOperandTypeIcon", typeof(bool), typeof(FilterStringUITypeEditorBase), new PropertyMetadata(false));
+        public static readonly DependencyProperty ShowGroupCommandsIconProperty = DependencyProperty.Register("ShowGroupCommandsIcon", typeof(bool), typeof(FilterStringUITypeEditorBase), new PropertyMetadata(false));
+        public static readonly DependencyProperty ObjectTypeProperty = DependencyProperty.Register("ObjectType", typeof(Type), typeof(FilterStringUITypeEditorBase), new PropertyMetadata(null));
+        public string EditValue { get { return (string)GetValue(EditValueProperty); } set { SetValue(EditValueProperty, value); } }
+        public DevExpress.XtraReports.Parameters.Parameter SelectedParameter { get { return (DevExpress.XtraReports.Parameters.Parameter)GetValue(SelectedParameterProperty); } set { SetValue(SelectedParameterProperty, value); } }
+        public bool UseCascadeParameters { get { return (bool)GetValue(UseCascadeParametersProperty); } set { SetValue(UseCascadeParametersProperty, value); } }
+        public bool ShowOperandTypeIcon { get { return (bool)GetValue(ShowOperandTypeIconProperty); } set { SetValue(ShowOperandTypeIconProperty, value); } }
+        public bool ShowGroupCommandsIcon { get { return (bool)GetValue(ShowGroupCommandsIconProperty); } set { SetValue(ShowGroupCommandsIconProperty, value); } }
+        public Type ObjectType { get { return (Type)GetValue(ObjectTypeProperty); } set { SetValue(ObjectTypeProperty, value); } }
+        protected List<IBoundProperty> PropertyList { get; } = new List<IBoundProperty>();
+        protected void ValidateAndSet() { }
+    }
+    public class QueryBuilderFilterStringEditor : FilterStringUITypeEditorBase {
+        public static readonly DependencyProperty FiltersViewProperty = DependencyProperty.Register("FiltersView", typeof(DevExpress.Xpf.DataAccess.Native.FiltersView), typeof(QueryBuilderFilterStringEditor), new PropertyMetadata(null));
+        public static readonly DependencyProperty AdditionalPropertiesProperty = DependencyProperty.Register("AdditionalProperties", typeof(object), typeof(QueryBuilderFilterStringEditor), new PropertyMetadata(null));
+        public static readonly DependencyProperty ParameterServiceProperty = DependencyProperty.Register("ParameterService", typeof(DevExpress.DataAccess.Wizard.Services.IParameterService), typeof(QueryBuilderFilterStringEditor), new PropertyMetadata(null));
+        public DevExpress.Xpf.DataAccess.Native.FiltersView FiltersView { get { return (DevExpress.Xpf.DataAccess.Native.FiltersView)GetValue(FiltersViewProperty); } set { SetValue(FiltersViewProperty, value); } }
+        public object AdditionalProperties { get { return GetValue(AdditionalPropertiesProperty); } set { SetValue(AdditionalPropertiesProperty, value); } }
+        public DevExpress.DataAccess.Wizard.Services.IParameterService ParameterService { get { return (DevExpress.DataAccess.Wizard.Services.IParameterService)GetValue(ParameterServiceProperty); } set { SetValue(ParameterServiceProperty, value); } }
+        public ICommand ApplyFilterCommand { get; protected set; }
+    }
+}

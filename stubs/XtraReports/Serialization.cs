@@ -1,0 +1,186 @@
+// Plain stand-in for the framework's report layout serialization (DevExpress.XtraReports.Serialization), written from the library's calls:
+// saving writes the object tree's public properties to XML and loading reads them back, so a saved report opens again.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Xml.Linq;
+using DevExpress.XtraReports.UI;
+
+namespace DevExpress.XtraReports.Serialization {
+	internal class LayoutSerializer {
+		static readonly HashSet<string> skipped = new HashSet<string> {
+			"Parent", "Report", "RootReport", "Band", "Site", "Container", "LocationParent", "RightBottomParent", "InnerStyle", "PrintingSystem", "Owner", "Table", "Row",
+			"MasterReport", "Component", "Chart", "PivotGrid", "Control", "Collection", "Rows", "Cells", "Groups", "AllBands", "OrderedBands", "DetailReportBands",
+			"ParametersDataSource", "SortFieldsInternal", "LeftF", "TopF", "WidthF", "HeightF", "SizeF", "LocationF", "LocationFloat", "Lines", "PageSize", "ClientRectangleF",
+			"RightF", "BottomF", "IsDisposed", "ReportIsLoading", "Dpi", "ScriptLanguage", "Level", "IsSetFont", "IsSetForeColor", "IsSetBackColor", "IsSetBorderColor", "IsSetBorderWidth", "IsSetPadding", "IsSetTextAlignment", "IsSetBorders", "IsSetBorderDashStyle", "Index", "StartPointFloat", "EndPointFloat", "Width", "Checked", "Group" };
+		static readonly CultureInfo inv = CultureInfo.InvariantCulture;
+		readonly List<Tuple<object, PropertyDescriptor, string>> fixups = new List<Tuple<object, PropertyDescriptor, string>>();
+		readonly HashSet<object> visited = new HashSet<object>();
+
+		static IEnumerable<PropertyDescriptor> Properties(object obj) { return TypeDescriptor.GetProperties(obj).Cast<PropertyDescriptor>().Where(p => p.IsBrowsable && !skipped.Contains(p.Name) && p.SerializationVisibility != DesignerSerializationVisibility.Hidden); }
+		static string TypeName(Type t) { return t.FullName + ", " + t.Assembly.GetName().Name; }
+		static bool IsNamedReference(object value) { return value is XRControl || value is XRControlStyle || value is FormattingRule || value is Parameters.Parameter || value is CalculatedField; }
+
+		static bool TryFormat(object value, out string text) {
+			text = null;
+			if(value == null) return false;
+			if(value is Type) { text = ((Type)value).AssemblyQualifiedName; return true; }
+			if(value is RectangleF) { var r = (RectangleF)value; text = string.Join(";", new[] { r.X, r.Y, r.Width, r.Height }.Select(x => x.ToString("R", inv))); return true; }
+			if(value is PointF) { var p = (PointF)value; text = p.X.ToString("R", inv) + ";" + p.Y.ToString("R", inv); return true; }
+			if(value is SizeF) { var s = (SizeF)value; text = s.Width.ToString("R", inv) + ";" + s.Height.ToString("R", inv); return true; }
+			if(value is string || value.GetType().IsPrimitive || value.GetType().IsEnum || value is decimal || value is DateTime || value is Guid || value is TimeSpan) { text = Convert.ToString(value, inv); if(value is DateTime) text = ((DateTime)value).ToString("o", inv); return true; }
+			var converter = TypeDescriptor.GetConverter(value);
+			if(value is Color || value is Font || value is System.Drawing.Printing.Margins || (converter.CanConvertTo(typeof(string)) && converter.CanConvertFrom(typeof(string)) && !(converter is ExpandableObjectConverter) && converter.GetType() != typeof(TypeConverter))) {
+				try { text = converter.ConvertToInvariantString(value); return text != null; } catch { return false; }
+			}
+			return false;
+		}
+		static object Parse(string text, Type type) {
+			if(type == typeof(Type)) return Type.GetType(text, false);
+			Func<float[]> floats = () => text.Split(';').Select(x => float.Parse(x, inv)).ToArray();
+			if(type == typeof(RectangleF)) { var f = floats(); return new RectangleF(f[0], f[1], f[2], f[3]); }
+			if(type == typeof(PointF)) { var f = floats(); return new PointF(f[0], f[1]); }
+			if(type == typeof(SizeF)) { var f = floats(); return new SizeF(f[0], f[1]); }
+			if(type == typeof(string)) return text;
+			if(type.IsEnum) return Enum.Parse(type, text);
+			if(type == typeof(DateTime)) return DateTime.Parse(text, inv, DateTimeStyles.RoundtripKind);
+			if(type.IsPrimitive || type == typeof(decimal)) return Convert.ChangeType(text, type, inv);
+			if(type == typeof(Guid)) return new Guid(text);
+			if(type == typeof(TimeSpan)) return TimeSpan.Parse(text, inv);
+			return TypeDescriptor.GetConverter(type).ConvertFromInvariantString(text);
+		}
+
+		public XElement Write(object obj, string name) {
+			var element = new XElement(name, new XAttribute("ControlType", TypeName(obj.GetType())));
+			if(!visited.Add(obj)) return element;
+			foreach(var pd in Properties(obj)) {
+				object value;
+				try { value = pd.GetValue(obj); } catch { continue; }
+				if(value == null) continue;
+				string text;
+				if(!pd.IsReadOnly && IsNamedReference(value)) {
+					var refName = TypeDescriptor.GetProperties(value)["Name"]?.GetValue(value) as string;
+					if(!string.IsNullOrEmpty(refName)) element.SetAttributeValue(pd.Name, "#Ref-" + refName);
+				} else if(!pd.IsReadOnly && value is string[]) {
+					element.Add(new XElement(pd.Name, new XAttribute("ControlType", "string[]"), ((string[])value).Select(x => new XElement("Item", x))));
+				} else if(!pd.IsReadOnly && TryFormat(value, out text)) {
+					if(!pd.ShouldSerializeValue(obj)) continue;
+					element.SetAttributeValue(pd.Name, text);
+					if(pd.PropertyType == typeof(object)) element.SetAttributeValue(pd.Name + ".Type", TypeName(value.GetType()));
+				} else if(value is IEnumerable && !(value is string)) {
+					if(pd.IsReadOnly) element.Add(new XElement(pd.Name, ((IEnumerable)value).Cast<object>().Where(x => x != null).Select(x => Write(x, "Item"))));
+				} else if(!pd.IsReadOnly && value is IComponent) {
+					var refName = TypeDescriptor.GetProperties(value)["Name"]?.GetValue(value) as string ?? ((IComponent)value).Site?.Name;
+					if(!string.IsNullOrEmpty(refName)) element.SetAttributeValue(pd.Name, "#Ref-" + refName);
+				} else if(!value.GetType().IsValueType && value.GetType().Namespace != null && value.GetType().Namespace.StartsWith("DevExpress")) {
+					element.Add(Write(value, pd.Name));
+				}
+			}
+			return element;
+		}
+
+		public void Read(XElement element, object obj) {
+			var properties = TypeDescriptor.GetProperties(obj);
+			foreach(var attribute in element.Attributes()) {
+				var pd = properties[attribute.Name.LocalName];
+				if(pd == null || pd.IsReadOnly) continue;
+				if(attribute.Value.StartsWith("#Ref-")) { fixups.Add(Tuple.Create(obj, pd, attribute.Value.Substring(5))); continue; }
+				var type = pd.PropertyType;
+				var typeAttribute = element.Attribute(pd.Name + ".Type");
+				if(type == typeof(object)) type = typeAttribute != null ? Type.GetType(typeAttribute.Value, false) ?? typeof(string) : typeof(string);
+				try { pd.SetValue(obj, Parse(attribute.Value, type)); } catch { }
+			}
+			foreach(var child in element.Elements()) {
+				var pd = properties[child.Name.LocalName];
+				if(pd == null) continue;
+				if((string)child.Attribute("ControlType") == "string[]") { if(!pd.IsReadOnly) pd.SetValue(obj, child.Elements("Item").Select(x => x.Value).ToArray()); continue; }
+				var value = pd.GetValue(obj);
+				if(value is IEnumerable && !(value is string) && child.Attribute("ControlType") == null) {
+					foreach(var item in child.Elements("Item")) { var created = Create(item); if(created != null) { Read(item, created); Add(value, created); } }
+				} else if(value != null && (pd.IsReadOnly || TypeName(value.GetType()) == (string)child.Attribute("ControlType"))) Read(child, value);
+				else if(!pd.IsReadOnly) { var created = Create(child); if(created != null) { Read(child, created); try { pd.SetValue(obj, created); } catch { } } }
+			}
+		}
+		static object Create(XElement element) {
+			var type = Type.GetType((string)element.Attribute("ControlType") ?? string.Empty, false) ?? AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(((string)element.Attribute("ControlType") ?? string.Empty).Split(',')[0], false)).FirstOrDefault(t => t != null);
+			if(type == null || type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) return null;
+			return Activator.CreateInstance(type);
+		}
+		static void Add(object collection, object item) {
+			var add = collection.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance).FirstOrDefault(m => m.Name == "Add" && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType.IsInstanceOfType(item));
+			if(add != null) add.Invoke(collection, new[] { item });
+			else (collection as IList)?.Add(item);
+		}
+		public void ResolveReferences(IEnumerable<object> roots) {
+			var named = new Dictionary<string, object>();
+			Action<object> collect = null;
+			var seen = new HashSet<object>();
+			collect = o => {
+				if(o == null || !seen.Add(o)) return;
+				var n = TypeDescriptor.GetProperties(o)["Name"]?.GetValue(o) as string ?? (o as IComponent)?.Site?.Name;
+				if(!string.IsNullOrEmpty(n) && !named.ContainsKey(n)) named[n] = o;
+				if(o is XtraReportBase) foreach(Band b in ((XtraReportBase)o).Bands) collect(b);
+				if(o is Band) foreach(SubBand b in ((Band)o).SubBands) collect(b);
+				if(o is XRControl) foreach(XRControl c in ((XRControl)o).Controls) collect(c);
+				var report = o as XtraReport;
+				if(report != null) {
+					foreach(var x in report.CrossBandControls) collect(x);
+					foreach(var x in report.StyleSheet) collect(x);
+					foreach(var x in report.FormattingRuleSheet) collect(x);
+					foreach(var x in report.Parameters) collect(x);
+					foreach(var x in report.CalculatedFields) collect(x);
+					foreach(var x in report.ComponentStorage) collect(x);
+				}
+			};
+			foreach(var r in roots) collect(r);
+			foreach(var f in fixups) { object value; if(named.TryGetValue(f.Item3, out value) && f.Item2.PropertyType.IsInstanceOfType(value)) f.Item2.SetValue(f.Item1, value); }
+		}
+	}
+
+	public class RootXmlObject : DevExpress.XtraReports.Native.IExtensionsProvider {
+		readonly Dictionary<string, string> extensions = new Dictionary<string, string>();
+		public RootXmlObject() { }
+		public RootXmlObject(IEnumerable<IComponent> controls) { Controls.AddRange(controls); }
+		public List<IComponent> Controls { get; } = new List<IComponent>();
+		IDictionary<string, string> DevExpress.XtraReports.Native.IExtensionsProvider.Extensions { get { return extensions; } }
+	}
+	public class XRControlXmlSerializer : DevExpress.Utils.Serializing.XmlXtraSerializer {
+		public virtual void SerializeRootObject(object root, Stream stream) { SerializeObject(root, stream, string.Empty); }
+		public override void SerializeObject(object obj, Stream stream, string appName) {
+			var serializer = new LayoutSerializer();
+			var element = obj is RootXmlObject ? new XElement("Root", ((RootXmlObject)obj).Controls.Select(x => serializer.Write(x, "Item"))) : serializer.Write(obj, "Root");
+			element.Save(stream);
+		}
+		public override void DeserializeObject(object obj, Stream stream, string appName) {
+			var serializer = new LayoutSerializer();
+			var element = XElement.Load(stream);
+			var root = obj as RootXmlObject;
+			if(root == null) { serializer.Read(element, obj); serializer.ResolveReferences(new[] { obj }); return; }
+			foreach(var item in element.Elements("Item")) { var created = LayoutStorage.CreateItem(item); if(created is IComponent) { serializer.Read(item, created); root.Controls.Add((IComponent)created); } }
+			serializer.ResolveReferences(root.Controls);
+		}
+	}
+	internal static class LayoutStorage {
+		internal static object CreateItem(XElement element) {
+			var name = (string)element.Attribute("ControlType") ?? string.Empty;
+			var type = Type.GetType(name, false) ?? AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name.Split(',')[0], false)).FirstOrDefault(t => t != null);
+			return type == null || type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null ? null : Activator.CreateInstance(type);
+		}
+		internal static void Save(XtraReport report, Stream stream) { new LayoutSerializer().Write(report, "XtraReportsLayoutSerializer").Save(stream); }
+		internal static XtraReport Load(Stream stream) {
+			var element = XElement.Load(stream);
+			var report = CreateItem(element) as XtraReport ?? new XtraReport();
+			var serializer = new LayoutSerializer();
+			report.BeginInit();
+			try { serializer.Read(element, report); serializer.ResolveReferences(new object[] { report }); }
+			finally { report.EndInit(); }
+			return report;
+		}
+	}
+}
