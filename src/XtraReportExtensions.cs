@@ -1,3 +1,4 @@
+using ReportExtensions = DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions;
 using DevExpress.Xpf.Reports.UserDesigner.Native;
 using DevExpress.DataAccess.Wizard.Services;
 using DevExpress.Entity.ProjectModel;

@@ -13,7 +13,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner
     using DevExpress.Xpf.Diagram;
     using DevExpress.Xpf.Reports.UserDesigner;
     using DevExpress.Xpf.Reports.UserDesigner.ChartDesigner.Native;
-    using DevExpress.Xpf.Reports.UserDesigner.Native.DiagramControlEx;
+    using static DevExpress.Xpf.Reports.UserDesigner.Native.DiagramControlEx;
     using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
     using System;
     using System.Collections.Generic;

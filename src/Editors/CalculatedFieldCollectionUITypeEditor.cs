@@ -2,6 +2,7 @@
  * Adds calculated fields to a report: each new CalculatedField gets a name from the report's
  * designer host, and the report diagram's ItemFactory wraps it as the diagram item the list shows.
  */
+using ReportExtensions = DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions;
 using DevExpress.Mvvm.UI.Native;
 using DevExpress.Xpf.Reports.UserDesigner.Native;
 using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;

@@ -68,6 +68,6 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 	}
 }
 namespace DevExpress.Xpf.Reports.UserDesigner.Editors {
-	public class ParentBookmarkChildNodesSelectorConverterExtension : Native.MarkupExtension<ParentBookmarkChildNodesSelectorConverter> {
+	public class ParentBookmarkChildNodesSelectorConverterExtension : UserDesigner.Native.MarkupExtension<ParentBookmarkChildNodesSelectorConverter> {
 	}
 }

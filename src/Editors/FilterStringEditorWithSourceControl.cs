@@ -21,7 +21,6 @@ using DevExpress.Mvvm.UI.Native;
 using DevExpress.XtraReports;
 using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
 using ReportExtensionsNative = DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions;
-using DevExpress.Xpf.Reports.UserDesigner.Native.XRDiagram;
 using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.Reports.UserDesigner.FieldList;

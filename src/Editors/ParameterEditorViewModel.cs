@@ -10,7 +10,7 @@ using DevExpress.Utils;
 using DevExpress.Xpf.Reports.UserDesigner.Native;
 using DevExpress.Xpf.Reports.UserDesigner.Native.PropertyConverters;
 using DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions;
-using DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions.DesignSite;
+using static DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions.DesignSite;
 using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
 using DevExpress.XtraReports.Parameters;
 

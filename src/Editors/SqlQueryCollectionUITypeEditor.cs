@@ -7,7 +7,7 @@ using System.Windows;
 using System.Windows.Input;
 using DevExpress.Data;
 using DevExpress.Diagram.Core;
-using DevExpress.Diagram.Core.Native.EditCollectionHelper;
+using static DevExpress.Diagram.Core.Native.EditCollectionHelper;
 using DevExpress.Diagram.Core.Native.Geometry;
 using DevExpress.Xpf.DataAccess.DataSourceWizard;
 using DevExpress.Xpf.DataAccess.WaitForm;

@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Reflection;
 using DevExpress.Mvvm.Native;
 using DevExpress.Utils;
-using DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions.DesignSite;
+using static DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions.DesignSite;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 	static class AssignNameExtension {

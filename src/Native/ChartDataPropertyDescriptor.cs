@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using DevExpress.Diagram.Core.Native.ProxyPropertyDescriptor;
+using static DevExpress.Diagram.Core.Native.ProxyPropertyDescriptor;
 using DevExpress.Mvvm.Native;
 using DevExpress.XtraCharts;
 using DevExpress.XtraCharts.Native;

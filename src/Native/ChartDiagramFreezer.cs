@@ -9,6 +9,7 @@ using DevExpress.XtraCharts.Native;
 using DevExpress.XtraReports.UI;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.Native {
+	using Diagram = DevExpress.XtraCharts.Diagram;
 	class ChartDiagramFreezer {
 		/// <summary>
 		/// Every override throws, so this diagram can be passed around but not drawn, cloned or

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
-using DevExpress.Diagram.Core.Native.ProxyPropertyDescriptor;
+using static DevExpress.Diagram.Core.Native.ProxyPropertyDescriptor;
 using DevExpress.Mvvm.Native;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.Native {

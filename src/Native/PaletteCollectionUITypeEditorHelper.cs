@@ -12,7 +12,6 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 	using DevExpress.Diagram.Core.Native;
 	using DevExpress.Utils;
 	using DevExpress.Xpf.Diagram.Native;
-	using DevExpress.Xpf.Reports.UserDesigner.Chart.Native;
 	using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
 	using DevExpress.XtraCharts;
 	using DevExpress.XtraCharts.Native;

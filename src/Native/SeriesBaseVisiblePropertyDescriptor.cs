@@ -1,7 +1,7 @@
 using System.Linq;
 using DevExpress.Diagram.Core;
 using DevExpress.Diagram.Core.Native;
-using DevExpress.Diagram.Core.Native.ProxyPropertyDescriptor;
+using static DevExpress.Diagram.Core.Native.ProxyPropertyDescriptor;
 using DevExpress.Xpf.Diagram;
 using DevExpress.Xpf.Reports.UserDesigner.Native;
 using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;

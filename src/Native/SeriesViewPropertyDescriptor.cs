@@ -1,6 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
-using DevExpress.Diagram.Core.Native.ProxyPropertyDescriptor;
+using static DevExpress.Diagram.Core.Native.ProxyPropertyDescriptor;
 using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
 using System.ComponentModel;
 using DevExpress.XtraCharts;

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
 using DevExpress.XtraPrinting;
+using TextAlignment = DevExpress.XtraPrinting.TextAlignment;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.Native {
     public class TextAlignmentButtonVisibilityConverter : IValueConverter {

@@ -19,12 +19,12 @@ namespace DevExpress.Xpf.Reports.UserDesigner.PivotGridDesigner {
     using DevExpress.Xpf.Diagram.Native;
     using DevExpress.Xpf.Editors;
     using DevExpress.Xpf.Reports.UserDesigner.Native;
-    using DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions.DesignSite;
+    using static DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions.DesignSite;
     using DevExpress.Xpf.Reports.UserDesigner.PivotGridDesigner.Native;
     using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
     using DevExpress.XtraPivotGrid;
     using DevExpress.XtraReports.UI.PivotGrid;
-    using ViewModelBase = DevExpress.Xpf.Reports.UserDesigner.ViewModelBase;
+    using ViewModelBase = DevExpress.Mvvm.ViewModelBase;
 
     [POCOViewModel]
     public class FieldsPageViewModel : PageViewModelBase {

@@ -13,6 +13,7 @@ using System.IO;
 using System.Xml;
 using System.Collections.ObjectModel;
 using DevExpress.Mvvm.POCO;
+using DevExpress.Mvvm.DataAnnotations;
 using DevExpress.Mvvm.Native;
 using DevExpress.Utils;
 using DevExpress.Utils.Serializing;

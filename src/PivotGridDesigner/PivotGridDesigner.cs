@@ -1,3 +1,4 @@
+using ReportExtensions = DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

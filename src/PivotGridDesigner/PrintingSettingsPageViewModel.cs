@@ -11,6 +11,7 @@ using System.Data;
 using System.Windows.Media;
 using System.Windows.Threading;
 using DevExpress.Mvvm;
+using DevExpress.Mvvm.DataAnnotations;
 using DevExpress.Mvvm.POCO;
 using DevExpress.Xpf.Reports.UserDesigner.PivotGridDesigner.Native;
 using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;

@@ -25,8 +25,6 @@ using DevExpress.Xpf.Reports.UserDesigner.Factories;
 using DevExpress.Mvvm.UI.Native;
 using DevExpress.Diagram.Core.Localization;
 using DevExpress.Xpf.Printing;
-using DevExpress.Xpf.Reports.UserDesigner.XtraReports.Expressions;
-using DevExpress.Xpf.Reports.UserDesigner.XtraReports.Bindings;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 	public class XRCharacterCombDiagramItem : SimpleXRControlDiagramItem {

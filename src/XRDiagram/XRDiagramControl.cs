@@ -91,7 +91,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		/// </summary>
 		protected internal override IEnumerable<IBarManagerControllerAction> CreateContextMenu() {
 			var item = PrimarySelection as DiagramItem;
-			var popupMenu = item != null ? ContextMenuBehavior.GetPopupMenu(item) : null;
+			var popupMenu = item != null ? ContextMenuCustomizationHelper.GetPopupMenu(item) : null;
 			if(popupMenu == null)
 				return null;
 			var actions = popupMenu.Items.Cast<IBarManagerControllerAction>().ToList();

@@ -63,7 +63,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		public XtraReportBase XRObjectBase { get { return XRObject; } }
 		object IXRDiagramItem.XRObject { get { return XRObject; } }
 		public IReportModelOwner ReportModelOwner { get; private set; }
-		public IReportDesignerHost DesignerHost { get; private set; }
+		public DesignSite.DesignerHost DesignerHost { get; private set; }
 		public XRControlModelFactory Factory { get; private set; }
 		public ISite Site { get { return XRObject != null ? XRObject.Site : null; } }
 		/// <summary>
@@ -74,7 +74,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		/// The items of the report's non-visual components. They follow the bands among the
 		/// root's items, where they stay hidden; adding one there adds its component to the report.
 		/// </summary>
-		public ObservableCollection<XRComponentDiagramItemBase> Components { get; private set; }
+		public ReportComponentCollection Components { get; private set; }
 		public string DisplayName {
 			get { return (string)GetValue(DisplayNameProperty); }
 			set { SetValue(DisplayNameProperty, value); }
@@ -122,7 +122,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 			XRObject = report;
 			ReportModelOwner = owner;
 			DesignerHost = new DesignSite.DesignerHost(report);
-			DesignSite.EnableDesignMode(report, false, (DesignSite.DesignerHost)DesignerHost);
+			DesignSite.EnableDesignMode(report, false, DesignerHost);
 			Factory = new XRControlModelFactory(this);
 			foreach(var registry in owner.ModelRegistries.OfType<IModelRegistry<XRControlModelFactory>>())
 				registry.Register(Factory);
@@ -220,7 +220,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		#region IReportExplorerContainerItem
 		public ImageSource Icon { get { return ReportDesignerImageLoader.GetImageSource("ReportExplorer16x16/XtraReport"); } }
 		string IReportExplorerItem.ControlName { get { return XRObject != null ? XRObject.Name : null; } }
-		string IReportExplorerItem.TypeString { get { return XRObject != null ? XRObject.GetType().Name : null; } }
+		string IReportExplorerItem.TypeString { get { return ((IComponent)XRObject).GetDisplayName(); } }
 		bool IReportExplorerItem.HasDataBindings { get { return false; } }
 		void IReportExplorerItem.Delete() { }
 		/// <summary>
@@ -247,14 +247,14 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		/// Keeps the component models and the report's collections in step: each component lives
 		/// in the collection of its kind.
 		/// </summary>
-		sealed class ReportComponentCollection : ObservableCollection<XRComponentDiagramItemBase> {
+		public sealed class ReportComponentCollection : ObservableCollection<XRComponentDiagramItemBase> {
 			readonly XtraReportDiagramItem owner;
 			bool filling;
-			public ReportComponentCollection(XtraReportDiagramItem owner) {
+			internal ReportComponentCollection(XtraReportDiagramItem owner) {
 				this.owner = owner;
 				filling = true;
 				try {
-					foreach(IComponent component in GetReportComponents(owner.XRObject))
+					foreach(IComponent component in GetReportComponents(owner.XRObject).Where(x => owner.Factory.IsRegistered(x.GetType())))
 						Add((XRComponentDiagramItemBase)owner.Factory.GetModel(component));
 				} finally {
 					filling = false;
@@ -280,6 +280,12 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 				if(component is FormattingRule)
 					return (IList)report.FormattingRuleSheet;
 				return (IList)report.ComponentStorage;
+			}
+			/// <summary>
+			/// Adds the model the report's factory made for a component.
+			/// </summary>
+			public void Add(XRDiagramItem item) {
+				base.Add((XRComponentDiagramItemBase)item);
 			}
 			protected override void InsertItem(int index, XRComponentDiagramItemBase item) {
 				if(!filling) {

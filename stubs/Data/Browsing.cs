@@ -19,11 +19,6 @@ namespace DevExpress.Data.Browsing {
         }
         public void Dispose() { }
     }
-    public class DataPair {
-        public DataPair(object source, string member) { Source = source; Member = member; }
-        public object Source { get; private set; }
-        public string Member { get; private set; }
-    }
     public class ObjectName {
         public ObjectName(string fullName, string displayName) { FullName = fullName; DisplayName = displayName; }
         public string FullName { get; private set; }
@@ -33,11 +28,12 @@ namespace DevExpress.Data.Browsing {
     public class ObjectNameCollection : List<ObjectName> { }
 }
 namespace DevExpress.Data.Browsing.Design {
-    public enum TypeSpecifics { Default, List, ListSource, ListOfParameters, DataMember, Field, String, Integer, Int, Long, Float, Double, Decimal, Bool, Date, DateTime, Guid,
+    public enum TypeSpecifics { None, Default, List, ListSource, ListOfParameters, DataMember, Field, String, Integer, Int, Long, Float, Double, Decimal, Bool, Date, DateTime, Guid,
         CalcDefault, CalcString, CalcInteger, CalcInt, CalcLong, CalcFloat, CalcDouble, CalcDecimal, CalcBool, CalcDate, CalcDateTime, CalcGuid }
     public interface IPropertyDescriptor {
         string Name { get; }
         string DisplayName { get; }
+        Type PropertyType { get; }
         bool IsComplex { get; }
         bool IsListType { get; }
     }
@@ -64,8 +60,41 @@ namespace DevExpress.Data.Browsing.Design {
             public PropertyDescriptorWrapper(PropertyDescriptor descriptor) { this.descriptor = descriptor; }
             public string Name { get { return descriptor.Name; } }
             public string DisplayName { get { return descriptor.DisplayName; } }
+            public Type PropertyType { get { return descriptor.PropertyType; } }
             public bool IsListType { get { var t = descriptor.PropertyType; return t != typeof(string) && (typeof(IList).IsAssignableFrom(t) || typeof(IListSource).IsAssignableFrom(t) || (typeof(IEnumerable).IsAssignableFrom(t) && t.IsGenericType)); } }
             public bool IsComplex { get { var t = Nullable.GetUnderlyingType(descriptor.PropertyType) ?? descriptor.PropertyType; return !(t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(decimal) || t == typeof(DateTime) || t == typeof(Guid) || t == typeof(TimeSpan) || t == typeof(byte[]) || t == typeof(object)) && !IsListType; } }
+        }
+    }
+}
+namespace DevExpress.Data.Browsing {
+    public static class ListTypeHelper {
+        public static bool IsListType(Type type) { return type != null && type != typeof(string) && (typeof(IList).IsAssignableFrom(type) || typeof(IListSource).IsAssignableFrom(type) || typeof(ITypedList).IsAssignableFrom(type)); }
+    }
+}
+namespace DevExpress.Data.Browsing {
+    public class DataContextOptions {
+        public DataContextOptions(bool suppressListFilling, bool useCalculatedFields) { SuppressListFilling = suppressListFilling; UseCalculatedFields = useCalculatedFields; }
+        public bool SuppressListFilling { get; private set; }
+        public bool UseCalculatedFields { get; private set; }
+    }
+}
+namespace DevExpress.Data.Browsing.Design {
+    public class DesignBinding {
+        public DesignBinding() : this(null, string.Empty) { }
+        public DesignBinding(object dataSource, string dataMember) { DataSource = dataSource; DataMember = dataMember; }
+        public object DataSource { get; private set; }
+        public string DataMember { get; private set; }
+    }
+}
+namespace DevExpress.Data {
+    public interface IDataContainerBase { object DataSource { get; set; } string DataMember { get; set; } }
+}
+namespace DevExpress.Data.Browsing {
+    public class DataContextUtils {
+        readonly DataContext dataContext;
+        public DataContextUtils(DataContext dataContext) { this.dataContext = dataContext; }
+        public PropertyDescriptor[] GetDisplayedProperties(object dataSource, string dataMember, Predicate<PropertyDescriptor> filter) {
+            return dataContext.GetListItemProperties(dataSource, dataMember).Cast<PropertyDescriptor>().Where(x => x.IsBrowsable && (filter == null || filter(x))).ToArray();
         }
     }
 }

@@ -1,4 +1,4 @@
-// Plain stand-in for the framework's types (DevExpress.Data.TreeList, WizardFramework, Controls.ExpressionEditor), written from the library's calls.
+// Plain stand-in for the framework's types (DevExpress.Data.TreeList, WizardFramework, ExpressionEditor, Controls.ExpressionEditor), written from the library's calls.
 // Added by h-xpf for DevExpress.Xpf.Grid and DevExpress.Xpf.DataAccess; the owner of DevExpress.Data may fold it in.
 namespace DevExpress.Data.TreeList {
     public enum NodeChangeType { Add, Remove, Content, Expand, Collapse, CheckBox, IsCheckBoxEnabled, ExpandButtonVisibility, Image }
@@ -38,13 +38,52 @@ namespace DevExpress.Data.Controls.ExpressionEditor {
         public string Description { get; set; }
     }
     public class ColumnInfo : ItemInfoBase { public Type Type { get; set; } }
+    public class OperatorBase : ItemInfoBase { }
     public class ExpressionEditorContext {
         public List<ColumnInfo> Columns { get; } = new List<ColumnInfo>();
         public List<object> Functions { get; } = new List<object>();
         public object CriteriaOperatorValidatorProvider { get; set; }
+        public object AutoCompleteItemsProvider { get; set; }
     }
     public class IntelliElementSelectedEventArgs : EventArgs {
         public IntelliElementSelectedEventArgs(string text) { Text = text; }
         public string Text { get; private set; }
+    }
+}
+namespace DevExpress.Data.ExpressionEditor {
+    using System;
+    using System.Collections.Generic;
+    public enum FunctionEditorCategory { DateTime, Logical, Math, String, Aggregate, UserDefined }
+    public interface IMemoEdit { string Text { get; set; } int SelectionStart { get; set; } int SelectionLength { get; set; } }
+    public interface ISelector { object SelectedItem { get; } }
+    public interface IExpressionEditor {
+        IMemoEdit ExpressionMemoEdit { get; }
+        ISelector ListOfInputTypes { get; }
+        string GetResourceString(string stringId);
+        void ShowError(string text);
+    }
+    public class ExpressionEditorLogic {
+        protected readonly IExpressionEditor editor;
+        protected readonly object contextInstance;
+        public ExpressionEditorLogic(IExpressionEditor editor, object contextInstance) { this.editor = editor; this.contextInstance = contextInstance; }
+        protected IMemoEdit ExpressionMemoEdit { get { return editor.ExpressionMemoEdit; } }
+        protected internal virtual void FillFieldsTable(Dictionary<string, string> itemsTable) { }
+        protected internal virtual void FillParametersTable(Dictionary<string, string> itemsTable) { }
+        protected virtual void RefreshInputParameters() { }
+        protected virtual IList<FunctionEditorCategory> GetFunctionsTypeNames() { return new List<FunctionEditorCategory> { FunctionEditorCategory.DateTime, FunctionEditorCategory.Logical, FunctionEditorCategory.Math, FunctionEditorCategory.String, FunctionEditorCategory.Aggregate }; }
+        protected virtual object[] GetListOfInputTypesObjects() { return new object[] { editor.GetResourceString("Functions.Text"), editor.GetResourceString("Operators.Text"), editor.GetResourceString("Fields.Text"), editor.GetResourceString("Constants.Text") }; }
+        protected virtual bool ValidateExpression() { return true; }
+        protected virtual string GetExpressionMemoEditText() { return string.Empty; }
+        public virtual string ConvertToFields(string expression) { return expression; }
+        public void InsertTextInExpressionMemo(string text) {
+            var memo = ExpressionMemoEdit;
+            if(memo == null) return;
+            var current = memo.Text ?? string.Empty;
+            int start = Math.Min(Math.Max(memo.SelectionStart, 0), current.Length);
+            int length = Math.Min(Math.Max(memo.SelectionLength, 0), current.Length - start);
+            memo.Text = current.Remove(start, length).Insert(start, text);
+            memo.SelectionStart = start + text.Length;
+            memo.SelectionLength = 0;
+        }
     }
 }

@@ -13,3 +13,7 @@ namespace DevExpress.Internal {
         public static System.ComponentModel.PropertyDescriptor GetProperty<T, TProperty>(Expression<Func<T, TProperty>> expression) { return DevExpress.Mvvm.Native.ExpressionHelper.GetProperty(expression); }
     }
 }
+// Namespaces outside DevExpress that the library's files import by `using` and take no type from.
+namespace AppClipboard { internal static class NamespaceAnchor { } }
+namespace ClipboardFormatBinding { internal static class NamespaceAnchor { } }
+namespace System.Windows.Data.Native { internal static class NamespaceAnchor { } }

@@ -105,6 +105,7 @@ namespace DevExpress.Mvvm {
     }
     public class DelegateCommand : DelegateCommand<object> {
         public DelegateCommand(Action execute) : this(execute, null) { }
+        public DelegateCommand(Action execute, bool useCommandManager) : this(execute, null) { }
         public DelegateCommand(Action execute, Func<bool> canExecute) : base(x => execute(), canExecute == null ? (Func<object, bool>)null : x => canExecute()) { }
         public DelegateCommand(Action execute, Func<bool> canExecute, bool? useCommandManager) : this(execute, canExecute) { }
         public void Execute() { Execute(null); }
@@ -157,6 +158,7 @@ namespace DevExpress.Mvvm {
         long Length { get; }
         bool Exists { get; }
         System.IO.Stream OpenRead();
+        System.IO.Stream OpenWrite();
         System.IO.Stream Open(System.IO.FileMode mode, System.IO.FileAccess access);
     }
     public interface IFileDialogServiceBase {
@@ -193,6 +195,8 @@ namespace DevExpress.Mvvm {
         public static bool ShowDialog(this IOpenFileDialogService service, string directoryName) { return service.ShowDialog(null, directoryName); }
         public static bool ShowDialog(this ISaveFileDialogService service) { return service.ShowDialog(null, null, null); }
         public static bool ShowDialog(this ISaveFileDialogService service, string directoryName, string fileName) { return service.ShowDialog(null, directoryName, fileName); }
+        public static string GetFullFileName(this IOpenFileDialogService service) { return service.File.GetFullFileName(); }
+        public static string GetFullFileName(this ISaveFileDialogService service) { return service.File.GetFullFileName(); }
         public static string GetFullFileName(this IFileInfo fileInfo) { return fileInfo == null ? string.Empty : System.IO.Path.Combine(fileInfo.DirectoryName, fileInfo.Name); }
     }
     public interface ISplashScreenService {
@@ -210,6 +214,8 @@ namespace DevExpress.Mvvm {
         void Hide();
         void Show();
     }
+    public interface IWizardService { object Current { get; } void Navigate(object viewModel); }
+    public interface ISupportWizardNextCommand { bool CanGoForward { get; } void OnGoForward(CancelEventArgs e); }
     public interface IDocumentOwner { void Close(IDocumentContent documentContent, bool force = true); }
     public interface IDocumentContent {
         IDocumentOwner DocumentOwner { get; set; }

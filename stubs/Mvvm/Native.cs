@@ -5,10 +5,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
+using System.ComponentModel;
 
 namespace DevExpress.Mvvm.Native {
     public static class MayBe {
-        public static TR With<TI, TR>(this TI input, Func<TI, TR> evaluator) where TI : class where TR : class { return input == null ? null : evaluator(input); }
+        public static TR With<TI, TR>(this TI input, Func<TI, TR> evaluator) where TI : class { return input == null ? default(TR) : evaluator(input); }
         public static TR Return<TI, TR>(this TI input, Func<TI, TR> evaluator, Func<TR> fallback) where TI : class { return input != null ? evaluator(input) : fallback != null ? fallback() : default(TR); }
         public static bool ReturnSuccess<TI>(this TI input) where TI : class { return input != null; }
         public static TI If<TI>(this TI input, Func<TI, bool> evaluator) where TI : class { return input != null && evaluator(input) ? input : null; }
@@ -63,12 +64,28 @@ namespace DevExpress.Mvvm.Native {
         public static DelegateCommand<T> Create<T>(Action<T> execute, Func<T, bool> canExecute) { return new DelegateCommand<T>(execute, canExecute); }
         public static DelegateCommand<T> Create<T>(Action<T> execute, Func<T, bool> canExecute, bool useCommandManager) { return new DelegateCommand<T>(execute, canExecute, useCommandManager); }
     }
-    public interface IMappedList : IList { }
+    public interface IMappedList : IList { IList<int> Map { get; set; } }
+    public static class DictionaryExtensions {
+        public static TValue GetValueOrDefault<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key, TValue defaultValue = default(TValue)) { TValue value; return dictionary.TryGetValue(key, out value) ? value : defaultValue; }
+        public static TValue GetOrAdd<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key, Func<TValue> createValue) { TValue value; if(!dictionary.TryGetValue(key, out value)) dictionary.Add(key, value = createValue()); return value; }
+    }
+    public static class TypeExtensions { public static Assembly GetAssembly(this Type type) { return type.Assembly; } }
+    public static class IDataErrorInfoHelper {
+        public static bool HasErrors(IDataErrorInfo owner, int deep = 2) {
+            if(owner == null) return false;
+            if(!string.IsNullOrEmpty(owner.Error)) return true;
+            foreach(PropertyDescriptor p in TypeDescriptor.GetProperties(owner)) {
+                if(!string.IsNullOrEmpty(owner[p.Name])) return true;
+                if(deep > 1 && HasErrors(p.GetValue(owner) as IDataErrorInfo, deep - 1)) return true;
+            }
+            return false;
+        }
+    }
     public static class GuardHelper { public static void ArgumentNotNull(object value, string name) { if(value == null) throw new ArgumentNullException(name); } }
     public static class EmptyArray<T> { public static readonly T[] Instance = new T[0]; }
     public static class ListAdapter<T> {
         public static IList<T> FromObjectList(IList list) { return new ObjectListAdapter(list); }
-        public static IList<T> FromObject(Func<T> getItem, Action<T> setItem) { return new ObjectListAdapter(new SingleItemList(() => getItem(), x => setItem((T)x))); }
+        public static IList<T> FromObject(Func<T> getItem, Action<T> setItem, Func<bool> canSet = null) { return new ObjectListAdapter(new SingleItemList(() => getItem(), x => setItem((T)x))); }
         public static IList<T> FromTwoLists<T1, T2>(IList<T1> first, IList<T2> second, Func<T, bool> belongsToFirst = null) where T1 : T where T2 : T {
             return new ObjectListAdapter(new TwoLists(new ObjectListAdapter<T1>(first), new ObjectListAdapter<T2>(second), belongsToFirst == null ? (Func<object, bool>)(x => x is T1) : x => belongsToFirst((T)x)));
         }

@@ -118,6 +118,7 @@ namespace DevExpress.Mvvm.UI {
         public long Length { get { return info.Length; } }
         public bool Exists { get { return info.Exists; } }
         public Stream OpenRead() { return info.OpenRead(); }
+        public Stream OpenWrite() { return info.OpenWrite(); }
         public Stream Open(FileMode mode, FileAccess access) { return info.Open(mode, access); }
     }
     public abstract class FileDialogServiceBase : ServiceBase, IFileDialogServiceBase {
@@ -166,5 +167,20 @@ namespace DevExpress.Mvvm.UI {
             return Show(new Microsoft.Win32.SaveFileDialog { DefaultExt = DefaultExt ?? string.Empty, OverwritePrompt = OverwritePrompt }, fileOK, directoryName, fileName ?? DefaultFileName);
         }
         protected override Freezable CreateInstanceCore() { return new SaveFileDialogService(); }
+    }
+}
+namespace DevExpress.Mvvm.UI {
+    public class BooleanToVisibilityConverter : System.Windows.Data.IValueConverter {
+        public bool Inverse { get; set; }
+        public bool HiddenInsteadOfCollapsed { get; set; }
+        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) {
+            bool flag = value is bool ? (bool)value : value is bool? ? ((bool?)value).GetValueOrDefault() : false;
+            if(Inverse) flag = !flag;
+            return flag ? Visibility.Visible : HiddenInsteadOfCollapsed ? Visibility.Hidden : Visibility.Collapsed;
+        }
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) {
+            bool flag = value is Visibility && (Visibility)value == Visibility.Visible;
+            return Inverse ? !flag : flag;
+        }
     }
 }

@@ -3,6 +3,22 @@ using System;
 using System.ComponentModel;
 
 namespace DevExpress.Utils {
+    public enum DefaultBoolean { True, False, Default }
+    public class FormatInfo { public string FormatString { get; set; } = string.Empty; public FormatType FormatType { get; set; } }
+    public enum FormatType { None, Numeric, DateTime, Custom }
+    public class OptionsLayoutBase { public static OptionsLayoutBase FullLayout { get; } = new OptionsLayoutBase(); }
+    public interface ITransaction {
+        void Execute<TRedo, TUndo>(TRedo state, Func<TRedo, TUndo> redo, Func<TUndo, TRedo> undo, object mergeKey = null);
+        void Execute(Action<ITransaction> action);
+    }
+    public struct PointFloat {
+        public PointFloat(System.Drawing.PointF point) : this(point.X, point.Y) { }
+        public PointFloat(float x, float y) { X = x; Y = y; }
+        public float X { get; set; }
+        public float Y { get; set; }
+        public System.Drawing.PointF ToPointF() { return new System.Drawing.PointF(X, Y); }
+        public override string ToString() { return X + ", " + Y; }
+    }
     public abstract class ImmutableObject : INotifyPropertyChanged {
         event PropertyChangedEventHandler INotifyPropertyChanged.PropertyChanged { add { } remove { } }
     }
@@ -40,5 +56,16 @@ namespace DevExpress.Utils.Internal {
     public static class FontSizeManager {
         static readonly int[] sizes = { 8, 9, 10, 11, 12, 14, 16, 18, 20, 22, 24, 26, 28, 36, 48, 72 };
         public static int[] GetPredefinedFontSizes() { return (int[])sizes.Clone(); }
+    }
+}
+namespace DevExpress.Utils.Serializing {
+    public class SerializationInfoEventArgs : EventArgs { public SerializationInfoEventArgs(string name, object value) { Name = name; Value = value; } public string Name { get; private set; } public object Value { get; set; } }
+    public class PersistentRepository { }
+    public class XmlXtraSerializer {
+        public virtual void SerializeObject(object obj, System.IO.Stream stream, string appName) { }
+        public virtual void SerializeObject(object obj, System.IO.Stream stream, string appName, DevExpress.Utils.OptionsLayoutBase options) { }
+        public virtual void SerializeObject(object obj, string path, string appName, DevExpress.Utils.OptionsLayoutBase options) { }
+        public virtual void DeserializeObject(object obj, System.IO.Stream stream, string appName) { }
+        public virtual void DeserializeObject(object obj, System.IO.Stream stream, string appName, DevExpress.Utils.OptionsLayoutBase options) { }
     }
 }

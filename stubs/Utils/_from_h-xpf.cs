@@ -9,15 +9,11 @@ namespace DevExpress.Utils.IoC {
     using System.Collections.Generic;
     public class IntegrityContainer {
         readonly Dictionary<Type, object> instances = new Dictionary<Type, object>();
-        readonly Dictionary<Type, Type> types = new Dictionary<Type, Type>();
         public void RegisterInstance<T>(T instance) { instances[typeof(T)] = instance; }
-        public void RegisterType<TService, TImplementation>() where TImplementation : TService { types[typeof(TService)] = typeof(TImplementation); }
-        public bool IsRegistered(Type type) { return instances.ContainsKey(type) || types.ContainsKey(type); }
         public object Resolve(Type type) {
             object instance;
             if(instances.TryGetValue(type, out instance)) return instance;
-            Type implementation;
-            return Activator.CreateInstance(types.TryGetValue(type, out implementation) ? implementation : type);
+            return Activator.CreateInstance(type);
         }
         public T Resolve<T>() { return (T)Resolve(typeof(T)); }
     }

@@ -60,17 +60,27 @@ namespace DevExpress.Xpf.Bars {
         public ICommand Command { get; set; }
         public object CommandParameter { get; set; }
     }
+    public static class CollectionAction {
+        public static readonly DependencyProperty ContainerNameProperty = DependencyProperty.RegisterAttached("ContainerName", typeof(string), typeof(CollectionAction), new PropertyMetadata(null));
+        public static string GetContainerName(DependencyObject d) { return d == null ? null : (string)d.GetValue(ContainerNameProperty); }
+        public static void SetContainerName(DependencyObject d, string value) { d.SetValue(ContainerNameProperty, value); }
+    }
     public class GalleryItemGroup : DependencyObject {
         public object Caption { get; set; }
         public ObservableCollection<GalleryItem> Items { get; } = new ObservableCollection<GalleryItem>();
     }
-    public class Gallery : DependencyObject {
+    public class Gallery : FrameworkContentElement {
+        public int ColCount { get; set; }
+        public bool AllowFilter { get; set; } = true;
+        public bool ItemAutoWidth { get; set; }
+        public HorizontalAlignment ItemContentHorizontalAlignment { get; set; }
         public ObservableCollection<GalleryItemGroup> Groups { get; } = new ObservableCollection<GalleryItemGroup>();
         public ICommand ItemClickCommand { get; set; }
     }
 }
 namespace DevExpress.Xpf.Ribbon {
     public class RibbonControl : Control { }
+    public enum RibbonHeaderVisibility { Visible, Collapsed }
     public class DXRibbonWindow : DevExpress.Xpf.Core.DXWindow { }
 }
 namespace DevExpress.Xpf.WindowsUI.Internal.Flyout {

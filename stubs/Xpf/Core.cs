@@ -17,7 +17,6 @@ namespace DevExpress.Xpf.Core {
         public void DoLockedAction(Action action) { Lock(); try { action(); } finally { Unlock(); } }
         public void DoIfNotLocked(Action action) { if(!IsLocked) action(); }
         public void DoLockedActionIfNotLocked(Action action) { if(!IsLocked) DoLockedAction(action); }
-        public static implicit operator bool(Locker locker) { return locker.IsLocked; }
     }
     public class DXWindow : Window {
         public static readonly DependencyProperty ShowTitleProperty = DependencyProperty.Register("ShowTitle", typeof(bool), typeof(DXWindow), new PropertyMetadata(true));
@@ -31,7 +30,10 @@ namespace DevExpress.Xpf.Core {
         public UICommand ShowDialogWindow() { ShowDialog(); return DialogResultCommand; }
     }
     public class DXMessageBoxService : IMessageBoxService {
-        public MessageResult Show(string messageBoxText, string caption, MessageButton button, MessageIcon icon, MessageResult defaultResult) { return defaultResult; }
+        public MessageResult Show(string messageBoxText, string caption, MessageButton button, MessageIcon icon, MessageResult defaultResult) {
+            var result = MessageBox.Show(messageBoxText, caption, (MessageBoxButton)Enum.Parse(typeof(MessageBoxButton), button.ToString()), (MessageBoxImage)Enum.Parse(typeof(MessageBoxImage), icon.ToString()), (MessageBoxResult)Enum.Parse(typeof(MessageBoxResult), defaultResult.ToString()));
+            return (MessageResult)Enum.Parse(typeof(MessageResult), result.ToString());
+        }
     }
     public class ThemeTreeWalker { public string ThemeName { get; set; } }
     public static class ThemeManager {
@@ -52,6 +54,15 @@ namespace DevExpress.Xpf.Core {
         public static ImageSource GetImageSource(string id, DevExpress.Utils.Design.ImageSize size, DevExpress.Utils.Design.ImageType type = DevExpress.Utils.Design.ImageType.Colored) { return null; }
         public static ImageSource GetImageSource(string path) { return null; }
     }
+    public class DXImageExtension : System.Windows.Markup.MarkupExtension {
+        public DXImageInfo Image { get; set; }
+        public override object ProvideValue(IServiceProvider serviceProvider) { return Image == null ? null : DevExpress.Xpf.Core.Native.ImageSourceHelper.GetImageSource(Image.MakeUri()); }
+    }
+    public class SvgImageSourceExtension : System.Windows.Markup.MarkupExtension {
+        public Uri Uri { get; set; }
+        public Size Size { get; set; }
+        public override object ProvideValue(IServiceProvider serviceProvider) { return null; }
+    }
     public static class XamlTemplateHelper {
         public static DataTemplate CreateDataTemplate(Type type) { return new DataTemplate() { VisualTree = new FrameworkElementFactory(type) }; }
         public static T CreateObjectFromTemplate<T>(DataTemplate template) where T : class { return template == null ? null : template.LoadContent() as T; }
@@ -68,10 +79,8 @@ namespace DevExpress.Xpf.Core {
     }
     public class DialogService : DevExpress.Mvvm.UI.ServiceBase, IDialogService {
         public DataTemplate ViewTemplate { get; set; }
-        public Style DialogStyle { get; set; }
-        public WindowStartupLocation DialogWindowStartupLocation { get; set; } = WindowStartupLocation.CenterOwner;
         public UICommand ShowDialog(IEnumerable<UICommand> dialogCommands, string title, string documentType, object viewModel, object parameter, object parentViewModel) {
-            var window = new DXDialogWindow { CommandsSource = dialogCommands, Title = title, Style = DialogStyle, WindowStartupLocation = DialogWindowStartupLocation };
+            var window = new DXDialogWindow { CommandsSource = dialogCommands, Title = title, WindowStartupLocation = WindowStartupLocation.CenterOwner };
             var view = ViewTemplate != null ? ViewTemplate.LoadContent() : null;
             var element = view as FrameworkElement;
             if(element != null) element.DataContext = viewModel;
@@ -108,6 +117,18 @@ namespace DevExpress.Xpf.Core.Native {
             return null;
         }
         public static T FindParentObject<T>(DependencyObject child) where T : class { return FindLayoutOrVisualParentObject(child, x => x is T) as T; }
+    }
+    public class MergedEnumerator : System.Collections.IEnumerator {
+        readonly System.Collections.IEnumerator[] enumerators;
+        int index;
+        public MergedEnumerator(System.Collections.IEnumerator[] enumerators) { this.enumerators = enumerators ?? new System.Collections.IEnumerator[0]; }
+        public object Current { get { return enumerators[index].Current; } }
+        public bool MoveNext() {
+            for(; index < enumerators.Length; index++)
+                if(enumerators[index] != null && enumerators[index].MoveNext()) return true;
+            return false;
+        }
+        public void Reset() { index = 0; foreach(var e in enumerators) e?.Reset(); }
     }
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Field, AllowMultiple = true)]
     public sealed class IgnoreDependencyPropertiesConsistencyCheckerAttribute : Attribute { }

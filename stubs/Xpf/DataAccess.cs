@@ -14,7 +14,6 @@ using DevExpress.Mvvm;
 namespace DevExpress.Xpf.DataAccess.DataSourceWizard {
     public abstract class EntryBase { public Type ServiceType { get; set; } }
     public class InstanceEntry : EntryBase { public object Instance { get; set; } }
-    public class TypeEntry : EntryBase { public Type ImplementationType { get; set; } }
     public abstract class WizardPageBase {
         public abstract string Description { get; }
     }
@@ -73,7 +72,9 @@ namespace DevExpress.Xpf.DataAccess.Native {
     public static class ParametersHelper {
         public static object GetDefaultValue(Type type) { return type != null && type.IsValueType ? Activator.CreateInstance(type) : null; }
     }
-    public class FieldsPresenterTemplateSelector : DataTemplateSelector { }
+    public class FieldsPresenterTemplateSelector : DataTemplateSelector {
+        protected DataTemplate GetTemplateByKey(DependencyObject container, DevExpress.Xpf.DataAccess.Native.Editors.DocumentationControlTemplateKeys key) { return (container as FrameworkElement)?.TryFindResource(key) as DataTemplate; }
+    }
     public class ConnectionExceptionHandler : DevExpress.Xpf.DataAccess.WaitForm.ExceptionHandler {
         public ConnectionExceptionHandler(Action<Action<IMessageBoxService>> doWithMessageBoxService) : base(doWithMessageBoxService) { }
     }
@@ -110,13 +111,17 @@ namespace DevExpress.Xpf.DataAccess.Native {
         public event EventHandler<ParameterCreatedEventArgs> ParameterCreated;
         public static FiltersView Create(Action<FiltersView> onApply, IParameterService parameterService) { return new FiltersView(onApply, parameterService); }
         public void SetExistingParameters(IEnumerable<QueryParameter> parameters) { ExistingParameters.Clear(); if(parameters != null) ExistingParameters.AddRange(parameters); }
-        protected void RaiseParameterCreated(QueryParameter parameter) { ParameterCreated?.Invoke(this, new ParameterCreatedEventArgs(parameter)); }
     }
 }
 namespace DevExpress.Xpf.DataAccess.Native.Editors {
     using System.Windows.Input;
     using DevExpress.Xpf.Editors;
     using DevExpress.Xpo.DB;
+    public static class ExpressionEditorContextHelper {
+        public const string FieldDescriptionPrefix = "{0}";
+        public static DevExpress.Data.Controls.ExpressionEditor.ExpressionEditorContext GetContext(bool showFunctions, bool showOperators, bool isCondition) { return new DevExpress.Data.Controls.ExpressionEditor.ExpressionEditorContext(); }
+    }
+    public enum DocumentationControlTemplateKeys { FieldDocumentationTemplate, FunctionDocumentationTemplate }
     public class JoinEditorItem : DevExpress.Mvvm.BindableBase {
         public string LeftTable { get; set; }
         public string LeftColumn { get; set; }

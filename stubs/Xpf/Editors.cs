@@ -25,20 +25,18 @@ namespace DevExpress.Xpf.Editors {
         public static readonly DependencyProperty EditValueProperty = DependencyProperty.Register("EditValue", typeof(object), typeof(BaseEdit), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((BaseEdit)d).OnEditValueChanged(e.OldValue, e.NewValue)));
         public static readonly DependencyProperty OwnerEditProperty = DependencyProperty.RegisterAttached("OwnerEdit", typeof(BaseEdit), typeof(BaseEdit), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.Inherits));
         public static readonly DependencyProperty ValidationErrorProperty = DependencyProperty.RegisterAttached("ValidationError", typeof(object), typeof(BaseEdit), new PropertyMetadata(null));
-        public static readonly DependencyProperty EditModeProperty = DependencyProperty.Register("EditMode", typeof(EditMode), typeof(BaseEdit), new PropertyMetadata(EditMode.Standalone));
         public static BaseEdit GetOwnerEdit(DependencyObject d) { return (BaseEdit)d.GetValue(OwnerEditProperty); }
         public static void SetOwnerEdit(DependencyObject d, BaseEdit value) { d.SetValue(OwnerEditProperty, value); }
-        public BaseEdit() { SetOwnerEdit(this, this); }
-        EditStrategyBase editStrategy;
-        internal EditStrategyBase EditStrategyCore { get { return editStrategy ?? (editStrategy = CreateEditStrategy()); } }
+        public BaseEdit() { SetOwnerEdit(this, this); EditStrategyCore = CreateEditStrategy(); }
+        internal EditStrategyBase EditStrategyCore { get; private set; }
         public object EditValue { get { return GetValue(EditValueProperty); } set { SetValue(EditValueProperty, value); } }
         public object ValidationError { get { return GetValue(ValidationErrorProperty); } set { SetValue(ValidationErrorProperty, value); } }
-        public EditMode EditMode { get { return (EditMode)GetValue(EditModeProperty); } set { SetValue(EditModeProperty, value); } }
         public Type EditValueType { get; set; }
         public event EditValueChangedEventHandler EditValueChanged;
         public event ValidationEventHandler Validate;
         protected virtual EditStrategyBase CreateEditStrategy() { return new EditStrategyBase(this); }
         void OnEditValueChanged(object oldValue, object newValue) {
+            if(EditStrategyCore == null) return;
             EditStrategyCore.EditValueChanged(oldValue, newValue);
             EditStrategyCore.RaiseValueChangedEvents(oldValue, newValue);
         }
@@ -50,7 +48,6 @@ namespace DevExpress.Xpf.Editors {
             return args.IsValid;
         }
     }
-    public enum EditMode { Standalone, InplaceActive, InplaceInactive }
     public class TextEditBase : BaseEdit { }
     public class TextEdit : TextEditBase {
         public static readonly DependencyProperty TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(TextEdit), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
@@ -74,10 +71,11 @@ namespace DevExpress.Xpf.Editors {
         protected virtual bool GetShowSizeGrip(PopupBaseEdit editor) { return false; }
     }
     public class ListBoxEditItem : ListBoxItem { }
-    public class ListBoxEdit : BaseEdit {
-        public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register("ItemsSource", typeof(System.Collections.IEnumerable), typeof(ListBoxEdit), new PropertyMetadata(null));
-        public System.Collections.IEnumerable ItemsSource { get { return (System.Collections.IEnumerable)GetValue(ItemsSourceProperty); } set { SetValue(ItemsSourceProperty, value); } }
-    }
+    public class DXListBox : ListBox { }
+    public class EditableDataObject : DependencyObject { public object Value { get; set; } }
+    public enum EditorStringId { Parameters }
+    public static class EditorLocalizer { public static string GetString(EditorStringId id) { return id.ToString(); } }
+    public class ListBoxEdit : BaseEdit { }
     public class SearchControl : Control {
         public static readonly DependencyProperty SearchTextProperty = DependencyProperty.Register("SearchText", typeof(string), typeof(SearchControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
         public static readonly DependencyProperty FilterCriteriaProperty = DependencyProperty.Register("FilterCriteria", typeof(DevExpress.Data.Filtering.CriteriaOperator), typeof(SearchControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
@@ -150,6 +148,10 @@ namespace DevExpress.Xpf.Editors.Settings {
     public class PopupColorEditSettings : PopupBaseEditSettings { }
 }
 namespace DevExpress.Xpf.Editors {
+    public class FilterColumnsProvider {
+        public FilterColumnsProvider(List<IBoundProperty> columns) { Columns = columns; }
+        public List<IBoundProperty> Columns { get; private set; }
+    }
     public interface IBoundProperty {
         string Name { get; }
         string DisplayName { get; }

@@ -19,9 +19,6 @@ namespace DevExpress.Xpf.Grid {
         public object Header { get; set; }
         public DevExpress.Data.UnboundColumnType UnboundType { get; set; }
         public bool IsUnbound { get { return UnboundType != DevExpress.Data.UnboundColumnType.Bound; } }
-        public bool ReadOnly { get; set; }
-        public bool AllowEditing { get; set; }
-        public double Width { get; set; }
     }
     public class GridColumn : ColumnBase { }
     public class GridColumnCollection : ObservableCollection<GridColumn> {
@@ -53,9 +50,7 @@ namespace DevExpress.Xpf.Grid {
         public GridColumn Column { get; private set; }
     }
     public class InvalidRowExceptionEventArgs : RowEventArgs {
-        public InvalidRowExceptionEventArgs(int rowHandle, object row, string errorText, Exception exception) : base(rowHandle, row) { ErrorText = errorText; Exception = exception; }
-        public string ErrorText { get; set; }
-        public Exception Exception { get; private set; }
+        public InvalidRowExceptionEventArgs(int rowHandle, object row) : base(rowHandle, row) { }
         public ExceptionMode ExceptionMode { get; set; }
     }
     public delegate void InvalidRowExceptionEventHandler(object sender, InvalidRowExceptionEventArgs e);
@@ -81,6 +76,16 @@ namespace DevExpress.Xpf.Grid {
     }
     public class EditGridCellData : DependencyObject { public RowData RowData { get; set; } }
     public class RowControl : Control { }
+    public class LightweightCellEditor : Control { public RowData RowData { get; set; } }
+    public class EventArgsToDataRowConverter : DevExpress.Mvvm.UI.IEventArgsConverter {
+        public object Convert(object sender, object args) {
+            for(var element = (args as RoutedEventArgs)?.OriginalSource as DependencyObject; element != null; element = System.Windows.Media.VisualTreeHelper.GetParent(element)) {
+                var rowData = (element as FrameworkElement)?.DataContext as RowData;
+                if(rowData != null) return rowData.Row;
+            }
+            return null;
+        }
+    }
     public class TableViewHitInfo { public bool InRowCell { get; set; } public int RowHandle { get; set; } }
     public class SelectionStrategyBase { public virtual void OnNavigationCanceled() { } }
     public class DataProviderBase { public virtual void MakeRowVisible(int rowHandle) { } }

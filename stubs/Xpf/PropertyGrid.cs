@@ -4,16 +4,13 @@ using System.Windows;
 using System.Windows.Controls;
 
 namespace DevExpress.Xpf.PropertyGrid {
-    public class RowData : DependencyObject {
+    public class RowData : DevExpress.Xpf.Editors.EditableDataObject {
         public RowData Parent { get; set; }
         public RowData Root { get { var row = this; while(row.Parent != null) row = row.Parent; return row; } }
         public bool IsCategory { get; set; }
-        public object Value { get; set; }
     }
     public class PropertyGridControl : Control {
-        public static readonly DependencyProperty SelectedObjectProperty = DependencyProperty.Register("SelectedObject", typeof(object), typeof(PropertyGridControl), new PropertyMetadata(null));
         public static readonly RoutedEvent SelectionChangedEvent = EventManager.RegisterRoutedEvent("SelectionChanged", RoutingStrategy.Direct, typeof(RoutedEventHandler), typeof(PropertyGridControl));
-        public object SelectedObject { get { return GetValue(SelectedObjectProperty); } set { SetValue(SelectedObjectProperty, value); } }
         public event RoutedEventHandler SelectionChanged { add { AddHandler(SelectionChangedEvent, value); } remove { RemoveHandler(SelectionChangedEvent, value); } }
     }
 }

@@ -66,9 +66,11 @@ namespace DevExpress.XtraCharts.Native {
 		public SeriesNameTemplate SeriesNameTemplate { get; } = new SeriesNameTemplate();
 		public SortingMode SeriesSorting { get; set; }
 		public string SeriesDataMember { get; set; } = string.Empty;
-		public void BeginInit() { }
-		public void EndInit() { UpdateDiagram(); }
+		int initCount;
+		public void BeginInit() { initCount++; }
+		public void EndInit() { if(initCount > 0) initCount--; UpdateDiagram(); }
 		internal void UpdateDiagram() {
+			if(initCount > 0) return;
 			Series first = Series.Cast<Series>().FirstOrDefault(x => x.View != null && x.Visible);
 			if(first == null) Diagram = null;
 			else if(diagram == null || diagram.GetType() != first.View.DiagramType) Diagram = (Diagram)Activator.CreateInstance(first.View.DiagramType);

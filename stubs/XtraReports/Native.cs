@@ -10,9 +10,8 @@ using System.Runtime.CompilerServices;
 using DevExpress.XtraReports.UI;
 
 namespace DevExpress.XtraReports.Native {
-	public interface IDataContainerBase { object DataSource { get; set; } string DataMember { get; set; } }
-	public interface IDataContainer : IDataContainerBase { object DataAdapter { get; set; } }
-	public interface IDisplayNamePropertyContainer { string GetDisplayName(string realValue); string GetRealPropertyValue(string displayValue); }
+	public interface IDataContainer : DevExpress.Data.IDataContainerBase { object DataAdapter { get; set; } }
+	public interface IDisplayNamePropertyContainer { string GetDisplayName(string realValue); string GetDisplayPropertyValue(string realValue); string GetRealPropertyValue(string displayValue); }
 
 	public class WrappersManager<T, TWrap> where T : class where TWrap : class {
 		readonly ConditionalWeakTable<T, TWrap> wrappers = new ConditionalWeakTable<T, TWrap>();
@@ -42,18 +41,23 @@ namespace DevExpress.XtraReports.Native {
 }
 
 namespace DevExpress.XtraReports.Native.Data {
-	public class XRDataContextBase : IDisposable {
+	using DevExpress.Data.Browsing;
+	public class XRDataContextBase : DataContext {
 		public XRDataContextBase() { }
 		public XRDataContextBase(IEnumerable<CalculatedField> calculatedFields) { CalculatedFields = calculatedFields; }
-		public XRDataContextBase(IEnumerable<CalculatedField> calculatedFields, bool suppressListFilling) { CalculatedFields = calculatedFields; SuppressListFilling = suppressListFilling; }
+		public XRDataContextBase(IEnumerable<CalculatedField> calculatedFields, bool suppressListFilling) : base(suppressListFilling) { CalculatedFields = calculatedFields; }
 		public IEnumerable<CalculatedField> CalculatedFields { get; private set; }
-		public bool SuppressListFilling { get; private set; }
-		public virtual void Dispose() { }
 	}
 	public class XRDataContext : XRDataContextBase {
 		public XRDataContext() { }
 		public XRDataContext(IEnumerable<CalculatedField> calculatedFields) : base(calculatedFields) { }
 		public XRDataContext(IEnumerable<CalculatedField> calculatedFields, bool suppressListFilling) : base(calculatedFields, suppressListFilling) { }
+		public static ObjectName CreateObjectName(object dataSource, string dataMember, string name) { return string.IsNullOrEmpty(name) ? null : new ObjectName(string.IsNullOrEmpty(dataMember) ? name : dataMember + "." + name, name); }
+	}
+	public class XRDataContextServiceBase {
+		readonly XtraReport report;
+		public XRDataContextServiceBase(XtraReport report) { this.report = report; }
+		public DataContext CreateDataContext(DataContextOptions options) { return new XRDataContext(options == null || options.UseCalculatedFields ? report?.CalculatedFields : null, options != null && options.SuppressListFilling); }
 	}
 }
 
@@ -173,7 +177,7 @@ namespace DevExpress.XtraReports.Native {
 
 namespace DevExpress.XtraReports.Native {
 	public static class DataContainerExtensions {
-		public static object GetEffectiveDataSource(this IDataContainerBase container) {
+		public static object GetEffectiveDataSource(this DevExpress.Data.IDataContainerBase container) {
 			if(container == null) return null;
 			if(container.DataSource != null) return container.DataSource;
 			var control = container as XRControl;
@@ -196,8 +200,8 @@ namespace DevExpress.XtraReports.Native {
 		public static object ConvertToDataSet(object dataSource) { return dataSource as System.Data.DataSet ?? (dataSource as System.Data.DataTable)?.DataSet; }
 	}
 	public class DataContainerEnumerator {
-		public IEnumerable<IDataContainerBase> EnumerateDataContainers(XtraReport report) {
-			foreach(var item in new NestedComponentEnumerator(new[] { report })) { var c = item as IDataContainerBase; if(c != null) yield return c; }
+		public IEnumerable<DevExpress.Data.IDataContainerBase> EnumerateDataContainers(XtraReport report) {
+			foreach(var item in new NestedComponentEnumerator(new[] { report })) { var c = item as DevExpress.Data.IDataContainerBase; if(c != null) yield return c; }
 			foreach(CalculatedField field in report.CalculatedFields) yield return field;
 			foreach(FormattingRule rule in report.FormattingRuleSheet) yield return rule;
 			foreach(Parameter p in report.Parameters) if(p.LookUpSettings is DynamicListLookUpSettings) yield return p.LookUpSettings;
@@ -322,5 +326,53 @@ namespace DevExpress.XtraReports.Native {
 		public CalculatedFieldCollection CalculatedFields { get; private set; }
 		public DevExpress.XtraReports.Parameters.ParameterCollection Parameters { get; private set; }
 		public bool ValidateCondition(string condition) { return true; }
+	}
+}
+
+namespace DevExpress.XtraReports.Native.ExpressionEditor {
+	using DevExpress.Data.Controls.ExpressionEditor;
+	public class ExpressionValidatorSettings { public ExpressionValidatorSettings(bool validateBooleanType) { ValidateBooleanType = validateBooleanType; } public bool ValidateBooleanType { get; private set; } }
+	public class ReportsCriteriaOperatorValidator {
+		public ReportsCriteriaOperatorValidator(ExpressionEditorContext context, ExpressionValidatorSettings settings, DevExpress.Data.Browsing.Design.DesignBinding binding, CalculatedFieldCollection calculatedFields, DevExpress.XtraReports.Parameters.ParameterCollection parameters) {
+			Context = context; Settings = settings; Binding = binding; CalculatedFields = calculatedFields; Parameters = parameters;
+		}
+		public ExpressionEditorContext Context { get; private set; }
+		public ExpressionValidatorSettings Settings { get; private set; }
+		public DevExpress.Data.Browsing.Design.DesignBinding Binding { get; private set; }
+		public CalculatedFieldCollection CalculatedFields { get; private set; }
+		public DevExpress.XtraReports.Parameters.ParameterCollection Parameters { get; private set; }
+	}
+	public class ReportsCriteriaOperatorValidatorProvider {
+		readonly Func<ReportsCriteriaOperatorValidator> create;
+		public ReportsCriteriaOperatorValidatorProvider(Func<ReportsCriteriaOperatorValidator> create) { this.create = create; }
+		public ReportsCriteriaOperatorValidator GetValidator() { return create(); }
+	}
+	public class ReportsAutoCompleteItemsProvider {
+		public ReportsAutoCompleteItemsProvider(ExpressionEditorContext context) { Context = context; }
+		public ExpressionEditorContext Context { get; private set; }
+	}
+}
+
+namespace DevExpress.XtraReports.Data {
+	public static class XRCriteriaOperatorCustomFunctions { public static object[] GetFunctions() { return new object[0]; } }
+}
+
+namespace DevExpress.XtraReports.Native.Data {
+	using DevExpress.Data.Browsing;
+	public static class BindingHelper {
+		public static string JoinStrings(string separator, params string[] parts) { return string.Join(separator, parts.Where(x => !string.IsNullOrEmpty(x))); }
+		public static bool IsList(PropertyDescriptor property) { var t = property?.PropertyType; return t != null && t != typeof(string) && (typeof(IList).IsAssignableFrom(t) || typeof(IListSource).IsAssignableFrom(t)); }
+		public static bool CheckDataMember(DataContext context, object dataSource, string dataMember, DevExpress.XtraCharts.ScaleType scaleType) {
+			if(context == null || string.IsNullOrEmpty(dataMember)) return false;
+			int dot = dataMember.LastIndexOf('.');
+			var property = context.GetListItemProperties(dataSource, dot < 0 ? string.Empty : dataMember.Substring(0, dot)).Find(dot < 0 ? dataMember : dataMember.Substring(dot + 1), false);
+			if(property == null) return false;
+			var type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
+			switch(scaleType) {
+				case DevExpress.XtraCharts.ScaleType.Numerical: return type.IsPrimitive && type != typeof(bool) && type != typeof(char) || type == typeof(decimal);
+				case DevExpress.XtraCharts.ScaleType.DateTime: return type == typeof(DateTime);
+				default: return true;
+			}
+		}
 	}
 }

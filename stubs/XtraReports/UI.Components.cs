@@ -97,6 +97,7 @@ namespace DevExpress.XtraReports.UI {
 		XRScriptsBase IScriptable.Scripts { get { return Scripts; } }
 		public string GetDisplayName(string realValue) { return realValue; }
 		public string GetRealPropertyValue(string displayValue) { return displayValue; }
+		public string GetDisplayPropertyValue(string realValue) { return realValue; }
 		public override string ToString() { return Name; }
 	}
 	public enum FieldType { None, DateTime, TimeSpan, String, Boolean, Byte, Int16, Int32, Float, Double, Decimal, Guid }
@@ -191,6 +192,7 @@ namespace DevExpress.XtraReports.UI {
 		public Formatting Formatting { get; } = new Formatting();
 		public string GetDisplayName(string realValue) { return realValue; }
 		public string GetRealPropertyValue(string displayValue) { return displayValue; }
+		public string GetDisplayPropertyValue(string realValue) { return realValue; }
 		public override string ToString() { return Name; }
 	}
 	public class FormattingRuleCollection : Collection<FormattingRule> { public void AddRange(FormattingRule[] rules) { foreach(var r in rules) Add(r); } }
@@ -260,8 +262,8 @@ namespace DevExpress.XtraReports.Parameters {
 	public class ParameterCollection : DevExpress.XtraReports.UI.NamedComponentCollection<Parameter> { }
 	public abstract class LookUpSettings : DevExpress.XtraReports.Native.IDataContainer {
 		public string FilterString { get; set; }
-		object DevExpress.XtraReports.Native.IDataContainerBase.DataSource { get { return DataSourceCore; } set { DataSourceCore = value; } }
-		string DevExpress.XtraReports.Native.IDataContainerBase.DataMember { get { return DataMemberCore; } set { DataMemberCore = value; } }
+		object DevExpress.Data.IDataContainerBase.DataSource { get { return DataSourceCore; } set { DataSourceCore = value; } }
+		string DevExpress.Data.IDataContainerBase.DataMember { get { return DataMemberCore; } set { DataMemberCore = value; } }
 		protected virtual object DataSourceCore { get { return null; } set { } }
 		protected virtual string DataMemberCore { get { return null; } set { } }
 		object DevExpress.XtraReports.Native.IDataContainer.DataAdapter { get { return DataAdapterCore; } set { DataAdapterCore = value; } }

@@ -192,6 +192,7 @@ namespace DevExpress.XtraReports.UI {
 		public int CompareTabOrder(XRControl other) { int r = TopF.CompareTo(other.TopF); return r != 0 ? r : LeftF.CompareTo(other.LeftF); }
 		public virtual string GetDisplayName(string realValue) { return realValue; }
 		public virtual string GetRealPropertyValue(string displayValue) { return displayValue; }
+		public virtual string GetDisplayPropertyValue(string realValue) { return realValue; }
 		internal virtual void RemoveFromParentCollection(XRControl child) { ((IList)Controls).Remove(child); }
 		public virtual void OnReportEndDeserializing() { }
 		public override string ToString() { return Name ?? GetType().Name; }

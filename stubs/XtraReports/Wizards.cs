@@ -62,8 +62,8 @@ namespace DevExpress.XtraReports.Wizards {
 		public string DisplayName { get; set; }
 		public bool? CheckedState { get; set; }
 		public bool Checked { get { return CheckedState != false; } set { CheckedState = value; } }
-		public List<MasterDetailFieldInfo> Fields { get; } = new List<MasterDetailFieldInfo>();
-		public List<MasterDetailQueryInfo> Relations { get; } = new List<MasterDetailQueryInfo>();
+		public MasterDetailFieldInfo[] Fields { get; set; } = new MasterDetailFieldInfo[0];
+		public MasterDetailQueryInfo[] Relations { get; set; } = new MasterDetailQueryInfo[0];
 		public override string ToString() { return DisplayName ?? Name; }
 	}
 	public class MasterDetailFieldInfo {
@@ -150,10 +150,10 @@ namespace DevExpress.XtraReports.Wizards.Views {
 		void EnableRemoveGroupingLevelButton(bool enable);
 	}
 	public interface IChooseReportLayoutPageView {
-		bool IsGroupedReport { get; }
+		bool IsGroupedReport { get; set; }
 	}
 	public interface IChooseReportStylePageView {
-		ReportStyleId ReportStyleId { get; }
+		ReportStyleId ReportStyleId { get; set; }
 	}
 	public interface IChooseReportTypePageView {
 		event EventHandler ReportTypeChanged;

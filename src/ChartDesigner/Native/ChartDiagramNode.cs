@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Text;
 using DevExpress.Mvvm;
+using DevExpress.Mvvm.DataAnnotations;
 using DevExpress.Mvvm.POCO;
 using System.Windows.Media;
 using DevExpress.XtraCharts;

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using DevExpress.Mvvm;
+using DevExpress.Mvvm.DataAnnotations;
 using DevExpress.Mvvm.POCO;
 using DevExpress.XtraCharts;
 using System.Windows.Media;

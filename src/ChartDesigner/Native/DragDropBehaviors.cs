@@ -1,3 +1,4 @@
+using ReportExtensions = DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions;
 using DevExpress.Diagram.Core;
 using DevExpress.Diagram.Core.Native;
 using System.Windows;

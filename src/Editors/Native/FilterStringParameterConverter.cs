@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Markup;
-using DesignSite;
+using static DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions.DesignSite;
 using DevExpress.Mvvm.Native;
 using DevExpress.Xpf.DataAccess.Native;
 using DevExpress.Xpf.Reports.UserDesigner.Editors;

@@ -20,7 +20,6 @@ using DevExpress.Xpf.Reports.UserDesigner.FieldList;
 using DevExpress.Xpf.Reports.UserDesigner.Localization;
 using DevExpress.Xpf.Reports.UserDesigner.Native;
 using DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions;
-using DevExpress.Xpf.Reports.UserDesigner.Native.XRDiagram;
 using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
 using DevExpress.XtraReports.Native.Data;
 using DevExpress.Xpf.Editors;

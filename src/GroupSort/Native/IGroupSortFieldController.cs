@@ -1,3 +1,4 @@
+using ReportExtensions = DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions;
 namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
     using DevExpress.Xpf.Reports.UserDesigner.Native;
     using DevExpress.XtraReports.UI;

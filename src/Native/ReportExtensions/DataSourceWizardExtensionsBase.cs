@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Linq.Expressions;
-using DesignSite;
+using static DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions.DesignSite;
 using DevExpress.Data;
 using DevExpress.Diagram.Core;
 using DevExpress.Diagram.Core.Native;

@@ -1,0 +1,4 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner.Commands {
+	sealed class NamespaceStub {
+	}
+}

@@ -1,0 +1,4 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner.Native.EditingManipulators {
+	sealed class NamespaceStub {
+	}
+}

@@ -1,0 +1,4 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.ChildForm {
+	sealed class NamespaceStub {
+	}
+}

@@ -1,0 +1,4 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.CodeCompletion.UI {
+	sealed class NamespaceStub {
+	}
+}

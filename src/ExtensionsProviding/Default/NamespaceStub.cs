@@ -1,0 +1,4 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.ExtensionsProviding.Default {
+	sealed class NamespaceStub {
+	}
+}

@@ -1,0 +1,4 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.FieldList.NativeMvvm {
+	sealed class NamespaceStub {
+	}
+}

@@ -1,0 +1,4 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.Metadata {
+	sealed class NamespaceStub {
+	}
+}

@@ -1,0 +1,4 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.Model {
+	sealed class NamespaceStub {
+	}
+}

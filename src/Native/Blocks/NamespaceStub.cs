@@ -1,0 +1,4 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.Native.Blocks {
+	sealed class NamespaceStub {
+	}
+}

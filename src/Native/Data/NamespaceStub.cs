@@ -1,0 +1,4 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.Native.Data {
+	sealed class NamespaceStub {
+	}
+}

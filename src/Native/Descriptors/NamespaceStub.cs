@@ -1,0 +1,4 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.Native.Descriptors {
+	sealed class NamespaceStub {
+	}
+}

@@ -1,0 +1,4 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.Native.Editors {
+	sealed class NamespaceStub {
+	}
+}

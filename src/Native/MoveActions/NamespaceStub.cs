@@ -1,0 +1,4 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.Native.MoveActions {
+	sealed class NamespaceStub {
+	}
+}

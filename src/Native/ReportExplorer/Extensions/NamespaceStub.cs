@@ -1,0 +1,4 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.Native.ReportExplorer.Extensions {
+	sealed class NamespaceStub {
+	}
+}

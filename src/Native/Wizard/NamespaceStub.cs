@@ -1,0 +1,4 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.Native.Wizard {
+	sealed class NamespaceStub {
+	}
+}

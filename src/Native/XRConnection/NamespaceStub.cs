@@ -1,0 +1,4 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.Native.XRConnection {
+	sealed class NamespaceStub {
+	}
+}

@@ -1,0 +1,4 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.PivotGridDesigner.ViewModels {
+	sealed class NamespaceStub {
+	}
+}

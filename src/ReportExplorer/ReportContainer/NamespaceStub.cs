@@ -1,0 +1,4 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.ReportExplorer.ReportContainer {
+	sealed class NamespaceStub {
+	}
+}

@@ -1,0 +1,4 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram.ContextButtons {
+	sealed class NamespaceStub {
+	}
+}

@@ -1,0 +1,4 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram.Native.SerializationExtensions.ForXML {
+	sealed class NamespaceStub {
+	}
+}

@@ -1,0 +1,4 @@
+namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram.Native.XmlComparer.Utils {
+	sealed class NamespaceStub {
+	}
+}

@@ -1,0 +1,12 @@
+// Plain stand-in for the framework's data types (DevExpress.Data, DevExpress.Data.Filtering), written from the library's calls.
+namespace DevExpress.Data {
+    public interface IParameter { string Name { get; set; } System.Type Type { get; set; } object Value { get; set; } }
+    public enum UnboundColumnType { Bound, Integer, Decimal, DateTime, String, Boolean, Object }
+}
+namespace DevExpress.Data.Filtering {
+    public abstract class CriteriaOperator {
+        public static CriteriaOperator Parse(string criteria, params object[] parameters) { return string.IsNullOrWhiteSpace(criteria) ? null : new CriteriaText(criteria); }
+        public static string ToString(CriteriaOperator criteria) { return ReferenceEquals(criteria, null) ? string.Empty : criteria.ToString(); }
+        sealed class CriteriaText : CriteriaOperator { readonly string text; public CriteriaText(string text) { this.text = text; } public override string ToString() { return text; } }
+    }
+}

@@ -1,0 +1,31 @@
+// Plain stand-in for the framework's types (DevExpress.Xpf.Printing, DevExpress.Xpf.Printing.Native), written from the library's calls.
+using System;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Windows;
+
+namespace DevExpress.Xpf.Printing {
+    public interface IPrintableControl { }
+    public enum PrintingStringId { ChangeName, Cmd_DeleteReport, ConfirmationDeleteReport, CreateCatalogReportFillerMenuItemCaption, FileType_Print, MsgError, NewReportWizardCaption, OpenInDesigner, PreviewReportSource, RenameDialogEnterName }
+    public static class PrintingLocalizer { public static string GetString(PrintingStringId id) { return id.ToString(); } }
+    public class InplaceEditorInfo {
+        public InplaceEditorInfo(string editorName, string category) { EditorName = editorName; Category = category; }
+        public string EditorName { get; private set; }
+        public string Category { get; private set; }
+    }
+    public class EditingFieldExtensions {
+        public static EditingFieldExtensions Instance { get; } = new EditingFieldExtensions();
+        public ObservableCollection<InplaceEditorInfo> EditorInfoCollection { get; } = new ObservableCollection<InplaceEditorInfo>();
+    }
+    public class PrintableControlLink {
+        public PrintableControlLink(object printableControl) { PrintableControl = printableControl; }
+        public object PrintableControl { get; private set; }
+        public DevExpress.XtraPrinting.PrintingSystemBase PrintingSystem { get; } = new DevExpress.XtraPrinting.PrintingSystem();
+        public void ExportToImage(Stream stream, DevExpress.XtraPrinting.ImageExportOptions options) { }
+    }
+}
+namespace DevExpress.Xpf.Printing.Native {
+    public static class XamlReaderHelper {
+        public static object Load(Stream stream) { return System.Windows.Markup.XamlReader.Load(stream); }
+    }
+}
