@@ -10,3 +10,8 @@ namespace DevExpress.Data.Filtering {
         sealed class CriteriaText : CriteriaOperator { readonly string text; public CriteriaText(string text) { this.text = text; } public override string ToString() { return text; } }
     }
 }
+namespace DevExpress.Data.Utils {
+    public static class ServiceProviderExtensions {
+        public static T GetService<T>(this System.IServiceProvider provider, DevExpress.Internal.ImportTag tag = null) where T : class { return provider == null ? null : provider.GetService(typeof(T)) as T; }
+    }
+}

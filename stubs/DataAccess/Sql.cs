@@ -50,32 +50,41 @@ namespace DevExpress.DataAccess.Sql {
         protected SqlQuery() { }
         protected SqlQuery(string name) { Name = name; }
         public string Name { get; set; }
-        public QueryParameterCollection Parameters { get; } = new QueryParameterCollection();
+        public QueryParameterCollection Parameters { get; private set; } = new QueryParameterCollection();
         public SqlDataSource DataSource { get; internal set; }
+        public SqlQuery Clone() {
+            var clone = (SqlQuery)MemberwiseClone();
+            clone.Parameters = new QueryParameterCollection();
+            clone.Parameters.AddRange(Parameters);
+            clone.CopyCollections();
+            return clone;
+        }
+        protected virtual void CopyCollections() { }
     }
     public class Table { public string Name { get; set; } public string Alias { get; set; } public string ActualName { get { return string.IsNullOrEmpty(Alias) ? Name : Alias; } } }
     public class SelectQuery : SqlQuery {
         public SelectQuery() { }
         public SelectQuery(string name) : base(name) { }
-        public List<Table> Tables { get; } = new List<Table>();
+        public List<Table> Tables { get; private set; } = new List<Table>();
+        protected override void CopyCollections() { Tables = new List<Table>(Tables); }
         public string FilterString { get; set; }
         public string GroupFilterString { get; set; }
     }
     public class TableInfo { public string Name { get; set; } }
-    public class TableQuery : SqlQuery { public List<TableInfo> Tables { get; } = new List<TableInfo>(); }
+    public class TableQuery : SqlQuery { public List<TableInfo> Tables { get; private set; } = new List<TableInfo>(); protected override void CopyCollections() { Tables = new List<TableInfo>(Tables); } }
     public class CustomSqlQuery : SqlQuery { public string Sql { get; set; } }
     public class StoredProcQuery : SqlQuery { public string StoredProcName { get; set; } }
     public class SqlQueryCollection : Collection<SqlQuery> {
-        readonly SqlDataSource owner;
-        public SqlQueryCollection(SqlDataSource owner) { this.owner = owner; }
+        public SqlQueryCollection(SqlDataSource dataSource) { DataSource = dataSource; }
+        public SqlDataSource DataSource { get; private set; }
         public SqlQuery this[string name] { get { return this.FirstOrDefault(x => x.Name == name); } }
         public string GenerateUniqueName(SqlQuery query) {
             string baseName = string.IsNullOrEmpty(query.Name) ? "Query" : query.Name;
             if(!this.Any(x => x != query && x.Name == baseName)) return baseName;
             for(int i = 1; ; i++) { string name = baseName + "_" + i; if(!this.Any(x => x != query && x.Name == name)) return name; }
         }
-        protected override void InsertItem(int index, SqlQuery item) { base.InsertItem(index, item); if(item != null) item.DataSource = owner; }
-        protected override void SetItem(int index, SqlQuery item) { base.SetItem(index, item); if(item != null) item.DataSource = owner; }
+        protected override void InsertItem(int index, SqlQuery item) { base.InsertItem(index, item); if(item != null) item.DataSource = DataSource; }
+        protected override void SetItem(int index, SqlQuery item) { base.SetItem(index, item); if(item != null) item.DataSource = DataSource; }
     }
     public class MasterDetailInfo {
         public MasterDetailInfo() { }

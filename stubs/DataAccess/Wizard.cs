@@ -174,3 +174,10 @@ namespace DevExpress.DataAccess.Native.Data {
         public List<PropertyDescriptor> ColumnDescriptors { get; } = new List<PropertyDescriptor>();
     }
 }
+
+namespace DevExpress.DataAccess.Native.ExpressionEditor {
+    public class CategoryNode {
+        public CategoryNode(string category) { Category = category; }
+        public string Category { get; private set; }
+    }
+}

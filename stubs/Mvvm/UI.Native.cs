@@ -47,8 +47,8 @@ namespace DevExpress.Mvvm.UI.Native {
         public DependencyPropertyRegistrator<T> OverrideMetadata(DependencyProperty property, object defaultValue, Action<T> changedCallback) {
             property.OverrideMetadata(typeof(T), new FrameworkPropertyMetadata(defaultValue, changedCallback == null ? (PropertyChangedCallback)null : (d, e) => changedCallback((T)(object)d))); return this;
         }
-        public DependencyPropertyRegistrator<T> OverrideMetadata<TProp>(DependencyProperty property, TProp defaultValue, Func<T, TProp, TProp> coerceCallback) {
-            property.OverrideMetadata(typeof(T), new FrameworkPropertyMetadata(defaultValue, null, (d, v) => coerceCallback((T)(object)d, (TProp)v))); return this;
+        public DependencyPropertyRegistrator<T> OverrideMetadata(DependencyProperty property, object defaultValue, Func<T, dynamic, object> coerceCallback, DevExpress.Internal.ImportTag tag = null) {
+            property.OverrideMetadata(typeof(T), new FrameworkPropertyMetadata(defaultValue, null, (d, v) => coerceCallback((T)(object)d, v))); return this;
         }
         public DependencyPropertyRegistrator<T> OverrideDefaultStyleKey() { StyleKeyAccess.Key.OverrideMetadata(typeof(T), new FrameworkPropertyMetadata(typeof(T))); return this; }
         public DependencyPropertyRegistrator<T> RegisterServiceTemplateProperty<TService>(Expression<Func<T, DataTemplate>> property, out DependencyProperty propertyField, out Action<T, Action<TService>> serviceAccessor, Action<T> changedCallback = null) where TService : class {

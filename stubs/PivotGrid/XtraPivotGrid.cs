@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Linq;
 using DevExpress.Data;
 using DevExpress.Data.Filtering;
 using DevExpress.Utils;
@@ -165,7 +166,7 @@ namespace DevExpress.XtraPivotGrid {
     public class PivotGridOptionsBehaviorBase { public bool CopyToClipboardWithFieldValues { get; set; } }
     public class PivotGridOptionsSelection { public bool CellSelection { get; set; } = true; public bool MultiSelect { get; set; } = true; }
     public class PrefilterBase { public CriteriaOperator Criteria { get; set; } public bool Enabled { get; set; } = true; }
-    public class PivotGridOptionsColumnLayout { public bool StoreAppearance { get; set; } }
+    public class PivotGridOptionsColumnLayout { public bool StoreAppearance { get; set; } public bool RemoveOldColumns { get; set; } = true; public bool AddNewColumns { get; set; } = true; }
     public class PivotGridOptionsLayout : OptionsLayoutBase { public bool StoreAppearance { get; set; } public PivotGridOptionsColumnLayout Columns { get; } = new PivotGridOptionsColumnLayout(); }
 }
 
@@ -173,6 +174,12 @@ namespace DevExpress.XtraPivotGrid.Data {
     using DevExpress.Utils.Serializing;
     public class PivotGridData {
         public string AppName { get; set; } = string.Empty;
+        public object DataSource { get; set; }
+        public string DataMember { get; set; }
+        public string[] GetFieldList() {
+            if(DataSource == null) return new string[0];
+            return System.Windows.Forms.ListBindingHelper.GetListItemProperties(DataSource, DataMember, null).Cast<PropertyDescriptor>().Select(x => x.Name).ToArray();
+        }
         public PivotGridOptionsSelection OptionsSelection { get; } = new PivotGridOptionsSelection();
         public virtual XmlXtraSerializer CreateXmlXtraSerializer() { return new XmlXtraSerializer(); }
     }

@@ -376,3 +376,7 @@ namespace DevExpress.XtraReports.Native.Data {
 		}
 	}
 }
+
+namespace DevExpress.XtraReports.Native {
+	public static class DefaultSizes { public static System.Drawing.SizeF CharacterComb { get { var c = new XRCharacterComb(); return new System.Drawing.SizeF(c.DefaultWidth, c.DefaultHeight); } } }
+}

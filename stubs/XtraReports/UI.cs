@@ -162,6 +162,8 @@ namespace DevExpress.XtraReports.UI {
 		public XRControl BookmarkParent { get; set; }
 		public bool LockedInUserDesigner { get; set; }
 		public virtual bool CanHaveChildren { get { return false; } }
+		public virtual float DefaultWidth { get { return 100f; } }
+		public virtual float DefaultHeight { get { return 25f; } }
 		public virtual bool IsDisposed { get; private set; }
 		public XRControlStyles Styles { get; } = new XRControlStyles();
 		public StylePriority StylePriority { get; } = new StylePriority();
