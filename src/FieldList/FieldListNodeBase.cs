@@ -33,6 +33,18 @@ namespace DevExpress.Xpf.Reports.UserDesigner.FieldList {
 		public TypeSpecifics TypeSpecifics { get; private set; }
 		public BindingData BindingData { get; private set; }
 		public virtual bool IsDataSourceNode { get { return false; } }
+		/// <summary>
+		/// For a member or field, the name of the data source it comes from; null for a data
+		/// source node.
+		/// </summary>
+		public string Description {
+			get {
+				var root = this;
+				while(root.Parent != null)
+					root = root.Parent;
+				return root == this ? null : root.DisplayName;
+			}
+		}
 		public IEnumerable<FieldListNodeBase> Children {
 			get { return children ?? (children = CreateChildren().ToArray()); }
 		}

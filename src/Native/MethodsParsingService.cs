@@ -16,7 +16,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 			DevExpress.XtraReports.UI.XRScriptsBase obj = scriptableComponent.Scripts;
 			var scriptBase = obj.GenerateDefaultEventScript(eventName);
 			var etalonMethod = GetMethods(new ScriptContent(obj.ScriptLanguage, scriptBase)).FirstOrDefault();
-			if(etalonMethod == null) return Mvvm.Native.EmptyArray<string>.Instance;
+			if(etalonMethod == null) return DevExpress.Mvvm.Native.EmptyArray<string>.Instance;
 			var methods = GetMethods(scriptContent);
 			return methods.Where(x => x.EqualSignature(etalonMethod)).Select(x => x.Name).ToArray();
 		}

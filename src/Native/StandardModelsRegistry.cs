@@ -83,7 +83,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 			factory.Register<SeriesLabelBase>(() => new ChartSeriesLabelBaseDiagramItem());
 			factory.Register<SeriesBase>(() => new ChartSeriesBaseDiagramItem());
 			factory.Register<Series>(() => new ChartSeriesDiagramItem());
-			factory.Register<Diagram>(() => new ChartDiagramDiagramItem());
+			factory.Register<DevExpress.XtraCharts.Diagram>(() => new ChartDiagramDiagramItem());
 			factory.Register<XYDiagramPaneBase>(() => new ChartXYDiagramPaneDiagramItem());
 			factory.Register<ConstantLine>(() => new ChartConstantLineDiagramItem());
 			factory.Register<ScaleBreak>(() => new ChartScaleBreakDiagramItem());

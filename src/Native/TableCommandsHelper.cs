@@ -2,6 +2,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 	using System;
 	using System.Drawing;
 	using System.Windows;
+	using Point = System.Windows.Point;
 	using DevExpress.Diagram.Core;
 	using DevExpress.Diagram.Core.InteractiveLayout;
 	using DevExpress.Diagram.Core.Native;

@@ -23,8 +23,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Themes {
 		Boolean,
 		DateTime,
 		Guid,
-		NumericIntegral,
-		NumericFloat,
+		Integer,
+		Float,
 		Enum,
 		MultiValue
 	}

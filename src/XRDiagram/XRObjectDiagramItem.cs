@@ -30,6 +30,16 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 			return null;
 		}
 		/// <summary>
+		/// The chart item this item belongs to: the item itself or the nearest chart among its
+		/// owners; null outside a chart.
+		/// </summary>
+		public XRChartDiagramItem GetChartDiagramItem() {
+			DevExpress.Diagram.Core.IDiagramItem item = this;
+			while(item != null && !(item is XRChartDiagramItem))
+				item = item.Owner;
+			return (XRChartDiagramItem)item;
+		}
+		/// <summary>
 		/// Fills the diagram items with the models and keeps them in step both ways. With reverse
 		/// set, the first model is the last diagram item. With readOnlyItems set, changes made to
 		/// the diagram items are not written back to the models.

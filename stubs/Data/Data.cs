@@ -1,6 +1,7 @@
 // Plain stand-in for the framework's data types (DevExpress.Data, DevExpress.Data.Filtering), written from the library's calls.
 namespace DevExpress.Data {
     public interface IParameter { string Name { get; set; } System.Type Type { get; set; } object Value { get; set; } }
+    public static class MailMergeFieldInfo { public static string WrapColumnInfoInBrackets(string columnInfo, string displayName) { return "[" + columnInfo + "]"; } }
     public enum UnboundColumnType { Bound, Integer, Decimal, DateTime, String, Boolean, Object }
 }
 namespace DevExpress.Data.Filtering {

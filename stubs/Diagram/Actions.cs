@@ -101,6 +101,7 @@ namespace DevExpress.Diagram.Core.Native {
             });
         }
         public static void RemoveItems(ITransaction transaction, IEnumerable<IDiagramItem> items) { foreach(var item in items.ToArray()) RemoveItem(transaction, item); }
+        public static void RemoveItems(ITransaction transaction, IDiagramControl diagram, IEnumerable<IDiagramItem> items) { RemoveItems(transaction, items); }
     }
     public static class ExecuteWithSelectionRestoreHelper {
         public static WrappedExecuteHelper Create(IDiagramControl diagram, bool allowMerge, RestoreSelectionInfo restoreSelection = null, object description = null) { return new WrappedExecuteHelper(diagram.UndoManager); }
@@ -159,6 +160,12 @@ namespace DevExpress.Diagram.Core.Native {
         public static IDiagramRoot RootItem(this IDiagramControl diagram) { return diagram.RootItem; }
         public static IList<IDiagramItem> Items(this IDiagramControl diagram) { return diagram.RootItem.NestedItems; }
         public static IDiagramControl GetRootDiagram(this IDiagramItem item) { return item.Diagram; }
+        public static IEnumerable<T> GetParentsOnly<T>(this IEnumerable<T> items) where T : IDiagramItem { return items.GetParentsOnly(x => x); }
+        public static IEnumerable<T> GetParentsOnly<T>(this IEnumerable<T> items, Func<T, IDiagramItem> getItem) {
+            var set = new HashSet<IDiagramItem>(items.Select(getItem));
+            return items.Where(x => { for(var owner = getItem(x).Owner; owner != null; owner = owner.Owner) if(set.Contains(owner)) return false; return true; }).ToList();
+        }
+        public static IDiagramItem GetInsertTargetByPrimarySelection(this IDiagramControl diagram) { return diagram.PrimarySelection ?? diagram.RootItem; }
         public static IEnumerable<IDiagramItem> GetSelfAndChildren(this IDiagramItem item) { yield return item; foreach(var nested in item.NestedItems) foreach(var x in nested.GetSelfAndChildren()) yield return x; }
         public static void SelectItem(this IDiagramControl diagram, IDiagramItem item, ModifySelectionMode mode = ModifySelectionMode.ReplaceSelection) { diagram.SelectItems(item == null ? new IDiagramItem[0] : new[] { item }, mode); }
         public static DiagramItemFinder GetFinder(this IDiagramItem item) { return new DiagramItemFinder(item); }
@@ -176,6 +183,7 @@ namespace DevExpress.Diagram.Core.Native {
             }
             return rect;
         }
+        public static Rect_Angle RotatedDiagramBounds(this IDiagramItem item) { return new Rect_Angle(item.ActualDiagramBounds(), item.Angle); }
         public static void SetBounds(this IDiagramItem item, Rect diagramBounds) {
             var bounds = item as IDiagramItemBounds;
             if(bounds == null) return;

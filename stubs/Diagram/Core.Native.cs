@@ -161,5 +161,9 @@ namespace DevExpress.Diagram.Core.Native {
         public static Rect Round(this Rect rect) { return new Rect(Math.Round(rect.X), Math.Round(rect.Y), Math.Round(rect.Width), Math.Round(rect.Height)); }
         public static Rect RemoveBias(this Rect rect, Rect rounded) { return rounded; }
     }
+    public static class PointExtensions {
+        public static Point OffsetPoint(this Point point, Point offset) { return new Point(point.X + offset.X, point.Y + offset.Y); }
+        public static Point InvertPoint(this Point point) { return new Point(-point.X, -point.Y); }
+    }
 
 }

@@ -27,6 +27,8 @@ namespace DevExpress.Diagram.Core.Native {
         public static Either<TLeft, TRight> Left(TLeft value) { return new Either<TLeft, TRight>(value, default(TRight), true); }
         public static Either<TLeft, TRight> Right(TRight value) { return new Either<TLeft, TRight>(default(TLeft), value, false); }
         public TResult Match<TResult>(Func<TLeft, TResult> left, Func<TRight, TResult> right) { return isLeft ? left(this.left) : right(this.right); }
+        public void IgnoreLeft(Action<TRight> right) { if(!isLeft) right(this.right); }
+        public TRight ToRight() { return isLeft ? default(TRight) : right; }
     }
     public sealed class InputResult {
         public InputResult(InputState state, bool handled, Action afterAction = null) { State = state; Handled = handled; AfterAction = afterAction; }

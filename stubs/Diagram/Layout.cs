@@ -93,6 +93,41 @@ namespace DevExpress.Diagram.Core.InteractiveLayout {
         public static T DesiredBounds<T>(this IDiagramItem item, Func<Rect_Angle, T> getValue, Func<T> getDefault, IDesiredDiagram desiredDiagram) { var info = item.DesiredBoundsInfo(desiredDiagram); return info != null ? getValue(info.DiagramBounds) : getDefault(); }
         public static Thickness DesiredActualPadding(this IDiagramItem item, IDesiredDiagram desiredDiagram) { var control = item as System.Windows.Controls.Control; return control != null ? control.Padding : new Thickness(); }
     }
+    public abstract class PropertyAdjustment<TValue> : IAdjustment {
+        readonly IDiagramItem item;
+        readonly PropertyDescriptor property;
+        readonly Func<TValue> getValue;
+        protected PropertyAdjustment(IDiagramItem item, PropertyDescriptor property, Func<TValue> getValue) { this.item = item; this.property = property; this.getValue = getValue; }
+        public bool HasChanges { get { return !Equals(property.GetValue(item), getValue()); } }
+        public void Apply(ITransaction transaction) { transaction.SetItemProperty(item, getValue(), property); }
+        public IEnumerable<IDiagramItem> Items { get { yield return item; } }
+    }
+    public sealed class DoubleAdjustment : PropertyAdjustment<double> {
+        public DoubleAdjustment(IDiagramItem item, PropertyDescriptor property, Func<double> getValue) : base(item, property, getValue) { }
+    }
+    public sealed class PointAdjustment : PropertyAdjustment<Point> {
+        public PointAdjustment(IDiagramItem item, PropertyDescriptor property, Func<Point> getValue) : base(item, property, getValue) { }
+    }
+    public sealed class SizeAdjustment : IAdjustment {
+        readonly IAdjustment core;
+        public SizeAdjustment(IDiagramItem item, PropertyDescriptor property, Func<Size> getValue) { core = new Adjustment(item, property, getValue); }
+        public SizeAdjustment(IDiagramItem item, PropertyDescriptor widthProperty, PropertyDescriptor heightProperty, Func<Size> getValue) {
+            core = new CombinedAdjustment(new IAdjustment[] { new Adjustment<double>(item, widthProperty, () => getValue().Width), new Adjustment<double>(item, heightProperty, () => getValue().Height) });
+        }
+        public bool HasChanges { get { return core.HasChanges; } }
+        public void Apply(ITransaction transaction) { core.Apply(transaction); }
+        public IEnumerable<IDiagramItem> Items { get { return core.Items; } }
+        sealed class Adjustment : PropertyAdjustment<Size> { public Adjustment(IDiagramItem item, PropertyDescriptor property, Func<Size> getValue) : base(item, property, getValue) { } }
+        sealed class Adjustment<T> : PropertyAdjustment<T> { public Adjustment(IDiagramItem item, PropertyDescriptor property, Func<T> getValue) : base(item, property, getValue) { } }
+    }
+    public class ListLayoutBehavior : ILayoutBehavior<IDiagramList> {
+        public void UpdateLayout(IDiagramList item) { }
+        public ItemBoundsInfo MeasureBounds(IDiagramList item, IDesiredDiagram desiredDiagram) { return null; }
+        public IMeasureInfo MeasureInfo(IDiagramList item, ItemBoundsInfo info, IDesiredDiagram desiredDiagram) { return null; }
+        public ItemsAdjustment ArrangeNestedItems(IDiagramList item, ItemAdjustmentInfo info, IMeasuredDiagram measuredDiagram) { return new ItemsAdjustment(Enumerable.Empty<ItemAdjustmentInfo>()); }
+        public RectArea GetMaxChildBounds(IDiagramList item, IDiagramItem child, Side side, IMeasuredDiagram measuredDiagram) { return RectArea.Infinite; }
+        public Size? GetMinResizingSize(IDiagramList item, Sides sides, IMeasuredDiagram measuredDiagram) { return null; }
+    }
     public enum AdjustBoundaryBehavior { None, AutoAdjust, DisableOutOfBounds }
     public sealed class ItemMoveInfo {
         ItemMoveInfo(IDiagramItem item, IDiagramItem owner, Rect_Angle? bounds, int? index, bool isDelete) { Item = item; Owner = owner; Bounds = bounds; Index = index; IsDelete = isDelete; }
@@ -131,32 +166,5 @@ namespace DevExpress.Diagram.Core.InteractiveLayout.Native {
         public bool HasChanges { get { return adjustments.Any(x => x.HasChanges); } }
         public void Apply(ITransaction transaction) { foreach(var x in adjustments) if(x.HasChanges) x.Apply(transaction); }
         public IEnumerable<IDiagramItem> Items { get { return adjustments.SelectMany(x => x.Items).Distinct(); } }
-    }
-    public abstract class PropertyAdjustment<TValue> : IAdjustment {
-        readonly IDiagramItem item;
-        readonly PropertyDescriptor property;
-        readonly Func<TValue> getValue;
-        protected PropertyAdjustment(IDiagramItem item, PropertyDescriptor property, Func<TValue> getValue) { this.item = item; this.property = property; this.getValue = getValue; }
-        public bool HasChanges { get { return !Equals(property.GetValue(item), getValue()); } }
-        public void Apply(ITransaction transaction) { transaction.SetItemProperty(item, getValue(), property); }
-        public IEnumerable<IDiagramItem> Items { get { yield return item; } }
-    }
-    public sealed class DoubleAdjustment : PropertyAdjustment<double> {
-        public DoubleAdjustment(IDiagramItem item, PropertyDescriptor property, Func<double> getValue) : base(item, property, getValue) { }
-    }
-    public sealed class PointAdjustment : PropertyAdjustment<Point> {
-        public PointAdjustment(IDiagramItem item, PropertyDescriptor property, Func<Point> getValue) : base(item, property, getValue) { }
-    }
-    public sealed class SizeAdjustment : IAdjustment {
-        readonly IAdjustment core;
-        public SizeAdjustment(IDiagramItem item, PropertyDescriptor property, Func<Size> getValue) { core = new Adjustment(item, property, getValue); }
-        public SizeAdjustment(IDiagramItem item, PropertyDescriptor widthProperty, PropertyDescriptor heightProperty, Func<Size> getValue) {
-            core = new CombinedAdjustment(new IAdjustment[] { new Adjustment<double>(item, widthProperty, () => getValue().Width), new Adjustment<double>(item, heightProperty, () => getValue().Height) });
-        }
-        public bool HasChanges { get { return core.HasChanges; } }
-        public void Apply(ITransaction transaction) { core.Apply(transaction); }
-        public IEnumerable<IDiagramItem> Items { get { return core.Items; } }
-        sealed class Adjustment : PropertyAdjustment<Size> { public Adjustment(IDiagramItem item, PropertyDescriptor property, Func<Size> getValue) : base(item, property, getValue) { } }
-        sealed class Adjustment<T> : PropertyAdjustment<T> { public Adjustment(IDiagramItem item, PropertyDescriptor property, Func<T> getValue) : base(item, property, getValue) { } }
     }
 }

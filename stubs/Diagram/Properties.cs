@@ -8,11 +8,12 @@ using System.Linq.Expressions;
 
 namespace DevExpress.Diagram.Core.Native {
     public class PropertyDescriptorWrapper : PropertyDescriptor {
-        readonly PropertyDescriptor baseDescriptor;
+        protected readonly PropertyDescriptor baseDescriptor;
         readonly bool isReadOnly;
         readonly Type componentType, propertyType;
         public PropertyDescriptorWrapper(PropertyDescriptor baseDescriptor) : this(baseDescriptor, baseDescriptor.IsReadOnly) { }
         public PropertyDescriptorWrapper(PropertyDescriptor baseDescriptor, bool isReadOnly) : this(baseDescriptor, baseDescriptor.Attributes.Cast<Attribute>().ToArray(), baseDescriptor.ComponentType, baseDescriptor.Name, baseDescriptor.PropertyType) { this.isReadOnly = isReadOnly; }
+        public PropertyDescriptorWrapper(PropertyDescriptor baseDescriptor, Attribute[] attributes) : this(baseDescriptor, attributes, baseDescriptor.ComponentType, baseDescriptor.Name, baseDescriptor.PropertyType) { }
         public PropertyDescriptorWrapper(PropertyDescriptor baseDescriptor, Attribute[] attributes, Type componentType, string name, Type propertyType) : base(name, attributes) {
             this.baseDescriptor = baseDescriptor; this.componentType = componentType; this.propertyType = propertyType; isReadOnly = baseDescriptor.IsReadOnly;
         }

@@ -45,7 +45,9 @@ namespace DevExpress.Xpf.Diagram {
         public Sides Anchors { get { return (Sides)GetValue(AnchorsProperty); } set { SetValue(AnchorsProperty, value); } }
         public double Angle { get { return (double)GetValue(AngleProperty); } set { SetValue(AngleProperty, value); } }
         public bool IsSelected { get { return (bool)GetValue(IsSelectedProperty); } internal set { SetValue(IsSelectedProperty, value); } }
-        public DiagramItem Owner { get; internal set; }
+        DiagramItem owner;
+        public DiagramItem Owner { get { return owner; } internal set { if(owner == value) return; owner = value; Controller.SetParent(value); } }
+        public Size Size { get { return new Size(Width, Height); } set { Width = value.Width; Height = value.Height; } }
         protected internal virtual IList<DiagramItem> NestedItems { get { return EmptyItems; } }
         static readonly IList<DiagramItem> EmptyItems = new DiagramItem[0];
         public DiagramItemController Controller { get { return controller ?? (controller = CreateController()); } }
@@ -70,6 +72,20 @@ namespace DevExpress.Xpf.Diagram {
             protected override void SetItem(int index, IDiagramItem item) { base.SetItem(index, item); items[index] = (DiagramItem)item; }
             protected override void ClearItems() { base.ClearItems(); items.Clear(); }
         }
+    }
+    public static class DiagramItemPropertyRegistratorExtensions {
+        public static DevExpress.Mvvm.UI.Native.DependencyPropertyRegistrator<T> RegisterAttached<T, TProp>(this DevExpress.Mvvm.UI.Native.DependencyPropertyRegistrator<T> registrator, System.Linq.Expressions.Expression<Func<DiagramItem, TProp>> getMethod, out DependencyProperty propertyField, TProp defaultValue, Action<DiagramItem, DependencyPropertyChangedEventArgs> changedCallback = null) where T : class {
+            return registrator.RegisterAttached<DiagramItem, TProp>(getMethod, out propertyField, defaultValue, changedCallback);
+        }
+    }
+    public static class DiagramItemCollectionExtensions {
+        public static void Subscribe<T>(this T item, Func<T, IEnumerable> getItems, Action<NotifyCollectionChangedEventArgs> onChanged) where T : DiagramItem {
+            var items = getItems(item) as INotifyCollectionChanged;
+            if(items != null) items.CollectionChanged += (s, e) => onChanged(e);
+        }
+    }
+    public class DiagramMenu : DevExpress.Xpf.Bars.PopupMenu {
+        public DiagramMenu(Func<IEnumerable<DevExpress.Xpf.Bars.IBarManagerControllerAction>> getActions) { foreach(var action in getActions()) Items.Add(action); }
     }
     public interface ISelectionLayer { }
     public static class DiagramInput {
@@ -181,7 +197,7 @@ namespace DevExpress.Xpf.Diagram {
         public IAdorner<TModel> CreateAdornerEx<TElement, TModel>(TElement element) where TElement : FrameworkElement, TModel { var adorner = new ElementAdorner<TElement, TModel>(element, adorners.Remove); adorners.Add(adorner); return adorner; }
         public IAdorner<T> CreateHRulerAdorner<T>(T element) where T : FrameworkElement { return CreateAdorner(element); }
         IDiagramRoot IDiagramControl.RootItem { get { return RootItem; } }
-        public IEnumerable<DiagramItem> SelectedItems { get { return selectedItems.OfType<DiagramItem>(); } }
+        public ReadOnlyCollection<DiagramItem> SelectedItems { get { return selectedItems.OfType<DiagramItem>().ToList().AsReadOnly(); } }
         IEnumerable<IDiagramItem> IDiagramControl.SelectedItems { get { return selectedItems; } }
         public DiagramItem PrimarySelection { get { return selectedItems.OfType<DiagramItem>().FirstOrDefault(); } }
         IDiagramItem IDiagramControl.PrimarySelection { get { return selectedItems.FirstOrDefault(); } }
@@ -207,6 +223,8 @@ namespace DevExpress.Xpf.Diagram {
         }
         static IEnumerable<DiagramItem> RootItemAndNested(DiagramItem item) { yield return item; foreach(var nested in item.NestedItems) foreach(var x in RootItemAndNested(nested)) yield return x; }
         protected virtual void OnSelectionChanged(DiagramSelectionChangedEventArgs e) { if(SelectionChanged != null) SelectionChanged(this, e); }
+        public CancelEventResult RaiseDeletingItems(IEnumerable<IDiagramItem> items) { return CancelEventResult.Notcancelable; }
+        public Either<Exception, IEnumerable<IDiagramItem>> GetObjects() { return Either<Exception, IEnumerable<IDiagramItem>>.Right(new IDiagramItem[0]); }
         public void SelectItem(IDiagramItem item, ModifySelectionMode mode = ModifySelectionMode.ReplaceSelection) { SelectItems(item == null ? new IDiagramItem[0] : new[] { item }, mode); }
         public void ClearSelection() { SelectItems(new IDiagramItem[0]); }
         public class AdornerFactory : IAdornerFactory {
@@ -263,6 +281,8 @@ namespace DevExpress.Xpf.Diagram {
             Redo = new Command(this, DiagramCommandsBase.RedoCommand);
             MoveSelection = new Command(this, DiagramCommandsBase.MoveSelectionCommand);
             MoveSelectionNoSnap = new Command(this, DiagramCommandsBase.MoveSelectionNoSnapCommand);
+            diagram.UndoManager.StateChanged += (s, e) => RaiseCanExecuteChanged();
+            diagram.SelectionChanged += (s, e) => RaiseCanExecuteChanged();
         }
         public System.Windows.Input.ICommand Cancel { get; private set; }
         public System.Windows.Input.ICommand Undo { get; private set; }
@@ -270,13 +290,21 @@ namespace DevExpress.Xpf.Diagram {
         public System.Windows.Input.ICommand MoveSelection { get; private set; }
         public System.Windows.Input.ICommand MoveSelectionNoSnap { get; private set; }
         public void Register(DiagramCommandBase command, Action<object> handler) { handlers[command] = handler; }
-        public System.Windows.Input.ICommand FindCommand(DiagramCommandBase command) { return handlers.ContainsKey(command) ? new Command(this, command) : null; }
+        readonly Dictionary<DiagramCommandBase, Command> found = new Dictionary<DiagramCommandBase, Command>();
+        public DevExpress.Mvvm.IDelegateCommand FindCommand(DiagramCommandBase command) {
+            Command result;
+            if(!handlers.ContainsKey(command)) return null;
+            if(!found.TryGetValue(command, out result)) found.Add(command, result = new Command(this, command));
+            return result;
+        }
+        void RaiseCanExecuteChanged() { foreach(var command in found.Values.ToArray()) command.RaiseCanExecuteChanged(); }
         public bool CanExecute(DiagramCommandBase command, object parameter = null) { return handlers.ContainsKey(command); }
         public void Execute(DiagramCommandBase command, object parameter) { Action<object> handler; if(handlers.TryGetValue(command, out handler)) handler(parameter); }
-        sealed class Command : System.Windows.Input.ICommand {
+        sealed class Command : DevExpress.Mvvm.IDelegateCommand {
             readonly DiagramCommands owner; readonly DiagramCommandBase command;
             public Command(DiagramCommands owner, DiagramCommandBase command) { this.owner = owner; this.command = command; }
-            public event EventHandler CanExecuteChanged { add { } remove { } }
+            public event EventHandler CanExecuteChanged;
+            public void RaiseCanExecuteChanged() { if(CanExecuteChanged != null) CanExecuteChanged(this, EventArgs.Empty); }
             public bool CanExecute(object parameter) { return owner.CanExecute(command, parameter); }
             public void Execute(object parameter) { owner.Execute(command, parameter); }
         }

@@ -29,8 +29,8 @@ namespace DevExpress.Mvvm.DataAnnotations {
     public class ClassMetadataBuilder<T> : AttributeBuilder<ClassMetadataBuilder<T>> {
         readonly Dictionary<string, object> properties = new Dictionary<string, object>();
         public IEnumerable<KeyValuePair<string, object>> PropertyBuilders { get { return properties; } }
-        public PropertyMetadataBuilder<T, TProperty> Property<TProperty>(Expression<Func<T, TProperty>> propertyExpression) {
-            string name = ExpressionHelper.GetPropertyName(propertyExpression);
+        public PropertyMetadataBuilder<T, TProperty> Property<TProperty>(Expression<Func<T, TProperty>> propertyExpression) { return Property<TProperty>(ExpressionHelper.GetPropertyName(propertyExpression)); }
+        public PropertyMetadataBuilder<T, TProperty> Property<TProperty>(string name) {
             object builder;
             if(!properties.TryGetValue(name, out builder)) properties[name] = builder = new PropertyMetadataBuilder<T, TProperty>(this, name);
             return (PropertyMetadataBuilder<T, TProperty>)builder;

@@ -73,3 +73,14 @@ namespace DevExpress.Mvvm.UI.Native {
         }
     }
 }
+namespace DevExpress.Mvvm.UI.Native {
+    public static class ImageLoader2 {
+        public static byte[] ImageToByteArray(System.Windows.Media.ImageSource source, Func<Uri> getBaseUri) {
+            var bitmap = source as System.Windows.Media.Imaging.BitmapSource;
+            if(bitmap == null) return new byte[0];
+            var encoder = new System.Windows.Media.Imaging.PngBitmapEncoder();
+            encoder.Frames.Add(System.Windows.Media.Imaging.BitmapFrame.Create(bitmap));
+            using(var stream = new System.IO.MemoryStream()) { encoder.Save(stream); return stream.ToArray(); }
+        }
+    }
+}

@@ -16,6 +16,9 @@ namespace DevExpress.Xpf.DataAccess.DataSourceWizard {
     public class InstanceEntry : EntryBase { public object Instance { get; set; } }
     public abstract class WizardPageBase {
         public abstract string Description { get; }
+        protected void RaiseCanExecuteChanged(System.Linq.Expressions.Expression<Action> commandMethodExpression) {
+            DevExpress.Mvvm.POCO.POCOViewModelExtensions.RaiseCanExecuteChanged(this, System.Linq.Expressions.Expression.Lambda<Action<WizardPageBase>>(commandMethodExpression.Body, System.Linq.Expressions.Expression.Parameter(typeof(WizardPageBase), "x")));
+        }
     }
     public class ViewModelSourceIntegrityContainer : DevExpress.Utils.IoC.IntegrityContainer { }
     public class DataSourceWizardCustomizationModel {
@@ -164,6 +167,7 @@ namespace DevExpress.Xpf.DataAccess.Native.Editors {
         protected List<IBoundProperty> PropertyList { get; } = new List<IBoundProperty>();
         protected void ValidateAndSet() { }
     }
+    public class Stub { }
     public class QueryBuilderFilterStringEditor : FilterStringUITypeEditorBase {
         public static readonly DependencyProperty FiltersViewProperty = DependencyProperty.Register("FiltersView", typeof(DevExpress.Xpf.DataAccess.Native.FiltersView), typeof(QueryBuilderFilterStringEditor), new PropertyMetadata(null));
         public static readonly DependencyProperty AdditionalPropertiesProperty = DependencyProperty.Register("AdditionalProperties", typeof(object), typeof(QueryBuilderFilterStringEditor), new PropertyMetadata(null));

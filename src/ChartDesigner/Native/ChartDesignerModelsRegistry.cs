@@ -53,7 +53,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner.Native
             factory.Register<SeriesLabelBase>(() => new ChartSeriesLabelBaseDiagramItem());
             factory.Register<SeriesBase>(() => new ChartDesignerSeriesBaseDiagramItem());
             factory.Register<Series>(() => new ChartDesignerSeriesDiagramItem());
-            factory.Register<Diagram>(() => new ChartDiagramDiagramItem());
+            factory.Register<DevExpress.XtraCharts.Diagram>(() => new ChartDiagramDiagramItem());
 
             factory.Register<XYDiagramPaneBase>(() => new ChartXYDiagramPaneDiagramItem());
             

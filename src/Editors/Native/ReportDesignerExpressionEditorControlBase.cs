@@ -113,7 +113,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Editors.Native {
             string fieldName = ((XtraReports.Native.IDisplayNamePropertyContainer)ContextInstance).GetDisplayName(GetSelectedDataMember(dataMember));
             XtraReports.Native.ExpressionEditor.FieldNameHelper fieldHelper = new DevExpress.XtraReports.Native.ExpressionEditor.FieldNameHelper(AutoCompleteListViewModel.GetText());
             fieldName = fieldHelper.GetFieldName(fieldName, AutoCompleteListViewModel.GetCaretPosition());
-            fieldName = Data.MailMergeFieldInfo.WrapColumnInfoInBrackets(XtraReports.Native.CriteriaFieldNameConverter.EscapeFieldName(fieldName), string.Empty);
+            fieldName = DevExpress.Data.MailMergeFieldInfo.WrapColumnInfoInBrackets(XtraReports.Native.CriteriaFieldNameConverter.EscapeFieldName(fieldName), string.Empty);
             OnDocumentationControlElementSelected(this, new IntelliElementSelectedEventArgs(fieldName));
         }
         bool CanInsertFieldToExpression(string dataMember) {
@@ -123,7 +123,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Editors.Native {
             return new XtraReports.Native.ExpressionEditor.ReportsCriteriaOperatorValidatorProvider(() =>
                 new XtraReports.Native.ExpressionEditor.ReportsCriteriaOperatorValidator(Context,
                         new XtraReports.Native.ExpressionEditor.ExpressionValidatorSettings(validateBooleanType),
-                        new Data.Browsing.Design.DesignBinding(GetDataSource(), GetDataMember()),
+                        new DevExpress.Data.Browsing.Design.DesignBinding(GetDataSource(), GetDataMember()),
                         ReportModel.XRObject.CalculatedFields,
                         ReportModel.XRObject.Parameters));
         }

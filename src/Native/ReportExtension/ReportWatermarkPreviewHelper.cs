@@ -21,7 +21,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtension
             page.AssignWatermark(normalizedWatermark);
             Stream stream = new BrickPageVisualizer(TextMeasurementSystem.Default).SaveToStream(page, 0, 0);
             Canvas previewCanvas = (Canvas)DevExpress.Xpf.Printing.Native.XamlReaderHelper.Load(stream);
-            Grid rootGrid = new Grid();
+            System.Windows.Controls.Grid rootGrid = new System.Windows.Controls.Grid();
             rootGrid.Height = report.PageSize.Height;
             rootGrid.Width = report.PageSize.Width;
             Border border = new Border();

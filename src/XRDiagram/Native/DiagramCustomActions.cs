@@ -20,6 +20,7 @@ using DevExpress.XtraReports.UI;
 using DevExpress.Xpf.Reports.UserDesigner.XRDiagram.Implementation;
 using ReportExtensions = DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions;
 using Font = System.Drawing.Font;
+using ExpressionHelper = DevExpress.Mvvm.Native.ExpressionHelper;
 using System.Windows.Media;
 using DevExpress.XtraCharts;
 

@@ -47,7 +47,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram.Native {
 			public IncorrectValuePreventerCore(Func<T> getFallbackValue) {
 				// The factory is required at construction, so ConvertBack never has to check it
 				// for null.
-				Guard.ArgumentNotNull(getFallbackValue, "getFallbackValue");
+				DevExpress.Utils.Guard.ArgumentNotNull(getFallbackValue, "getFallbackValue");
 				this.getFallbackValue = getFallbackValue;
 			}
 			/// <summary>

@@ -1,0 +1,123 @@
+/*
+ * A property of a report object shown on another object (its diagram item): reads and writes go
+ * to the report object that getRealComponent returns. When a property converter is registered for
+ * the property (by its owner type and name) or for its type, the property grid sees the
+ * converter's virtual type and values: GetValue converts the report value, SetValue converts back,
+ * both with the report object as owner, and a converter that is a TypeConverter also converts the
+ * text. The designer's own converters are registered at start; XRConverterRegistrator adds more.
+ */
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Linq.Expressions;
+using DevExpress.Utils;
+using DevExpress.Xpf.Reports.UserDesigner.Native.PropertyConverters;
+
+namespace DevExpress.Xpf.Reports.UserDesigner.Native {
+	public class XRProxyPropertyDescriptor : PropertyDescriptor {
+		static readonly object sync = new object();
+		static readonly Dictionary<Type, IXRPropertyConverter> typeConverters = new Dictionary<Type, IXRPropertyConverter>();
+		static readonly Dictionary<Tuple<Type, string>, IXRPropertyConverter> propertyConverters = new Dictionary<Tuple<Type, string>, IXRPropertyConverter>();
+		static XRProxyPropertyDescriptor() {
+			RegisterConverter(new ShapePropertyConverter());
+			RegisterConverter(new RectangularBorderPropertyConverter());
+			RegisterConverter(new ReportSourcePropertyConverter());
+			RegisterConverter(new XRParameterPropertyConverter());
+			RegisterConverter(new XRSqlQueryCollectionPropertyConverter());
+			RegisterConverter(new DesignBindingPropertyConverter());
+			RegisterConverter(new ValueBindingPropertyConverter());
+		}
+		/// <summary>
+		/// Applies to every property of the converter's PropertyType; a later one replaces an earlier.
+		/// </summary>
+		public static void RegisterConverter(IXRPropertyConverter converter) {
+			Guard.ArgumentNotNull(converter, "converter");
+			lock(sync)
+				typeConverters[converter.PropertyType] = converter;
+		}
+		public static void RegisterPropertyConverter<T>(Expression<Func<T, object>> propertyExpression, IXRPropertyConverter propertyConverter) {
+			Guard.ArgumentNotNull(propertyExpression, "propertyExpression");
+			var body = propertyExpression.Body is UnaryExpression ? ((UnaryExpression)propertyExpression.Body).Operand : propertyExpression.Body;
+			var member = body as MemberExpression;
+			if(member == null)
+				throw new ArgumentException("The expression must select a property.", "propertyExpression");
+			RegisterPropertyConverter(typeof(T), member.Member.Name, propertyConverter);
+		}
+		public static void RegisterPropertyConverter(Type type, string property, IXRPropertyConverter propertyConverter) {
+			Guard.ArgumentNotNull(type, "type");
+			Guard.ArgumentIsNotNullOrEmpty(property, "property");
+			Guard.ArgumentNotNull(propertyConverter, "propertyConverter");
+			lock(sync)
+				propertyConverters[Tuple.Create(type, property)] = propertyConverter;
+		}
+		/// <summary>
+		/// A converter registered for the property's owner type (or a base of it) and name wins
+		/// over one registered for the property's type.
+		/// </summary>
+		static IXRPropertyConverter FindConverter(PropertyDescriptor property) {
+			lock(sync) {
+				IXRPropertyConverter converter;
+				for(Type type = property.ComponentType; type != null; type = type.BaseType)
+					if(propertyConverters.TryGetValue(Tuple.Create(type, property.Name), out converter))
+						return converter;
+				return typeConverters.TryGetValue(property.PropertyType, out converter) ? converter : null;
+			}
+		}
+		public static PropertyDescriptor Create<T>(PropertyDescriptor property, Func<T, object> getRealComponent) {
+			return new XRProxyPropertyDescriptor(property, x => getRealComponent((T)x), typeof(T));
+		}
+
+		readonly PropertyDescriptor property;
+		readonly Func<object, object> getRealComponent;
+		readonly Type componentType;
+		readonly IXRPropertyConverter converter;
+		XRProxyPropertyDescriptor(PropertyDescriptor property, Func<object, object> getRealComponent, Type componentType)
+			: base(CheckProperty(property).Name, property.Attributes.Cast<Attribute>().ToArray()) {
+			Guard.ArgumentNotNull(getRealComponent, "getRealComponent");
+			this.property = property;
+			this.getRealComponent = getRealComponent;
+			this.componentType = componentType;
+			converter = FindConverter(property);
+		}
+		static PropertyDescriptor CheckProperty(PropertyDescriptor property) {
+			Guard.ArgumentNotNull(property, "property");
+			return property;
+		}
+		public PropertyDescriptor BaseProperty { get { return property; } }
+		public IXRPropertyConverter PropertyConverter { get { return converter; } }
+		object GetRealComponent(object component) {
+			return getRealComponent(component);
+		}
+		public override Type ComponentType { get { return componentType; } }
+		public override Type PropertyType { get { return converter != null ? converter.VirtualPropertyType : property.PropertyType; } }
+		public override bool IsReadOnly { get { return property.IsReadOnly; } }
+		public override string DisplayName { get { return property.DisplayName; } }
+		public override TypeConverter Converter { get { return converter as TypeConverter ?? property.Converter; } }
+		public override object GetValue(object component) {
+			object realComponent = GetRealComponent(component);
+			object value = property.GetValue(realComponent);
+			return converter != null ? converter.Convert(value, realComponent) : value;
+		}
+		public override void SetValue(object component, object value) {
+			object realComponent = GetRealComponent(component);
+			property.SetValue(realComponent, converter != null ? converter.ConvertBack(value, realComponent) : value);
+		}
+		public override bool CanResetValue(object component) {
+			return property.CanResetValue(GetRealComponent(component));
+		}
+		public override void ResetValue(object component) {
+			property.ResetValue(GetRealComponent(component));
+		}
+		public override bool ShouldSerializeValue(object component) {
+			return property.ShouldSerializeValue(GetRealComponent(component));
+		}
+		public override bool Equals(object obj) {
+			var other = obj as XRProxyPropertyDescriptor;
+			return other != null && other.property.Equals(property) && other.componentType == componentType;
+		}
+		public override int GetHashCode() {
+			return property.GetHashCode() ^ componentType.GetHashCode();
+		}
+	}
+}
