@@ -272,7 +272,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
             var rootXRObject = rootItem.XRObject;
             var designerHost = rootItem.DesignerHost;
             var itemsToDelete = diagram.SelectedItems.GetParentsOnly().ToList();
-            var selectionRestoreComponent = XRSelectionHelper.GetNextSelectionComponent(rootXRObject, designerHost, ((IXRDiagramItem)itemsToDelete.Last()).XRObject);
+            var selectionRestoreComponent = XRSelectionHelper.GetNextSelectionComponent(rootXRObject, designerHost, (IComponent)((IXRDiagramItem)itemsToDelete.Last()).XRObject);
             if(diagram.RaiseDeletingItems(itemsToDelete) == CancelEventResult.Notcancelable) {
                 DiagramItem itemToSelect;
                 if(selectionRestoreComponent != rootItem.XRObject) {

@@ -54,6 +54,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 		protected abstract object ConvertBack(object component, object value);
 	}
 	class ChartDataSourcePropertyDescriptor : ChartDataPropertyDescriptor {
+		public ChartDataSourcePropertyDescriptor() : base(DevExpress.Mvvm.Native.ExpressionHelper.GetProperty((DevExpress.XtraReports.UI.XRChart x) => x.DataSource)) { }
 		protected override object Convert(object component, object value) {
 			return value;
 		}

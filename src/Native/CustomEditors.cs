@@ -20,7 +20,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 		public static void ChangeAnchorPoint<T>(ICollectionEditorController controller, AnnotationDiagramItem annotationDiagramItem, Func<AnnotationDiagramItem, T> getRealComponent, PropertyDescriptor property, Func<object> value) {
 			ITransaction transaction = controller.GetEditorTransaction();
 			XRChartDiagramItem chartDiagramItem = annotationDiagramItem.Chart;
-			DiagramItem chartOwner = annotationDiagramItem.ParentItem;
+			DiagramItem chartOwner = (DiagramItem)annotationDiagramItem.ParentItem();
 			int index = annotationDiagramItem.GetIndexInOwnerCollection();
 			transaction.Execute(
 				new ChangeAnchorPointAnnotationState(annotationDiagramItem.GetFinder()),

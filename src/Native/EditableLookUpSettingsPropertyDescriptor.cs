@@ -7,6 +7,7 @@ using DevExpress.XtraReports.Parameters;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 	class EditableLookUpSettingsPropertyDescriptor : NonExpandablePropertyDescriptor<ParameterDiagramItem> {
+		public EditableLookUpSettingsPropertyDescriptor() : base(DevExpress.Mvvm.Native.ExpressionHelper.GetProperty((DevExpress.XtraReports.Parameters.Parameter x) => x.LookUpSettings), x => x.XRObject) { }
 		public override string Name {
 			get { return "EditableLookUpSettings"; }
 		}

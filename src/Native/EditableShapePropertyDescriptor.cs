@@ -12,6 +12,7 @@ using DevExpress.XtraPrinting.Shape.Native;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 	class EditableShapePropertyDescriptor : NonExpandablePropertyDescriptor<XRShapeDiagramItem> {
+		public EditableShapePropertyDescriptor() : base(DevExpress.Mvvm.Native.ExpressionHelper.GetProperty((DevExpress.XtraReports.UI.XRShape x) => x.Shape), x => x.XRObject) { }
 		readonly RotatedShapeTypeConverter converter = new RotatedShapeTypeConverter();
 
 		public override string Name {

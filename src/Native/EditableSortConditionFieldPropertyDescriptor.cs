@@ -6,6 +6,7 @@ using DevExpress.XtraPivotGrid;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 	class EditableSortConditionFieldPropertyDescriptor : NonExpandablePropertyDescriptor<PivotGridFieldSortCondition> {
+		public EditableSortConditionFieldPropertyDescriptor() : base(DevExpress.Mvvm.Native.ExpressionHelper.GetProperty((PivotGridFieldSortCondition x) => x.Field), x => x) { }
 		public override string Name {
 			get { return "EditablePivotGridFieldSortConditionField"; }
 		}

@@ -2,6 +2,7 @@ using DevExpress.CodeParser;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 	public class MethodsParsingService {

@@ -17,7 +17,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
                 if(chartElement == null) return null;
                 chart = (XRChart)CommonUtils.FindChartContainer(chartElement);
             }
-            PaletteRepository paletteRepository = this.ChartRepository == ChartRepository.MainChart ?
+            PaletteRepository paletteRepository = this.ChartRepository == ChartRepository.PaletteRepository ?
                 chart.PaletteRepository : chart.IndicatorsPaletteRepository;
             return PaletteCollectionUITypeEditorHelper.GetPaletteViewModels(paletteRepository);
         }

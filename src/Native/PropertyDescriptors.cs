@@ -25,6 +25,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 		}
 	}
 	class EditableSymbologyPropertyDescriptor : NonExpandablePropertyDescriptor<XRBarCodeDiagramItem> {
+		public EditableSymbologyPropertyDescriptor() : base(DevExpress.Mvvm.Native.ExpressionHelper.GetProperty((XRBarCode x) => x.Symbology), x => x.XRObject) { }
 		public override string Name { get { return "EditableSymbology"; } }
 		protected override IEnumerable<Attribute> GetAdditionalAttributes() {
 			return new[] { 
@@ -33,6 +34,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 		}
 	}
 	class EditableTargetBandPropertyDescriptor : NonExpandablePropertyDescriptor<SortingOptions> {
+		public EditableTargetBandPropertyDescriptor() : base(DevExpress.Mvvm.Native.ExpressionHelper.GetProperty((SortingOptions x) => x.TargetBand), x => x) { }
 		public override string Name { get { return "EditableTargetBand"; } }
 		protected override IEnumerable<Attribute> GetAdditionalAttributes() {
 			return new[] { 
@@ -41,6 +43,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 		}
 	}
 	class InteractiveSortingPropertyDescriptor : DevExpress.Diagram.Core.Native.ProxyPropertyDescriptor.ProxyPropertyDescriptorCore<XRControlDiagramItem> {
+		public InteractiveSortingPropertyDescriptor() : base(DevExpress.Mvvm.Native.ExpressionHelper.GetProperty((XRLabel x) => x.InteractiveSorting), x => x.XRObject) { }
 		public override System.ComponentModel.TypeConverter Converter { get { return new InteractiveSortingConverter(base.Converter); } }
 		class InteractiveSortingConverter : TypeConverterWrapper {
 			readonly TypeConverter baseConverter;

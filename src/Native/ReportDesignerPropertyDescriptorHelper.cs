@@ -10,7 +10,7 @@ using DevExpress.XtraCharts;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 	static class ReportDesignerPropertyDescriptorHelper {
-		public static PropertyDescriptor HideInPropertyGrid(PropertyDescriptor pd) {
+		public static PropertyDescriptor HideInPropertyGrid(this PropertyDescriptor pd) {
 			var attributes = new Attribute[]{
 				new DisplayAttribute() { AutoGenerateField = false },
 				BrowsableAttribute.No

@@ -8,6 +8,7 @@ using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
 using DevExpress.Xpf.Reports.UserDesigner.XRDiagram.Native;
 namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 	class SeriesBaseVisiblePropertyDescriptor : ProxyPropertyDescriptorCore<ChartSeriesBaseDiagramItem>{
+		public SeriesBaseVisiblePropertyDescriptor() : base(DevExpress.Mvvm.Native.ExpressionHelper.GetProperty((DevExpress.XtraCharts.SeriesBase x) => x.Visible), x => x.XRObject) { }
 		public override void SetValue(object component, object value) {
 			var diagramItem = (ChartSeriesBaseDiagramItem) component;
 			var seriesBase = (DevExpress.XtraCharts.SeriesBase)GetRealComponent(component);

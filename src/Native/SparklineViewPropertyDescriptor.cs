@@ -7,6 +7,7 @@ using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
 using System;
 namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 	class SparklineViewPropertyDescriptor : NonExpandablePropertyDescriptor<XRSparklineDiagramItem> {
+		public SparklineViewPropertyDescriptor() : base(DevExpress.Mvvm.Native.ExpressionHelper.GetProperty((DevExpress.XtraReports.UI.XRSparkline x) => x.View), x => x.XRObject) { }
 		public override string Name { get { return EditablePropertyPrefix + "SparklineView"; } }
 		public override void SetValue(object component, object value) {
 			SparklineViewBase currentView = (SparklineViewBase)GetValue(component);

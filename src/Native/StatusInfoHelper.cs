@@ -69,7 +69,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
         }
         
         static string GetXRControlBaseStatusInfo(XRControl control, string format, params object[] args) {
-            object[] allArgs = new[] { control.Site.Name, (int)Math.Round(control.LeftF), (int)Math.Round(control.TopF), (int)Math.Round(control.WidthF), (int)Math.Round(control.HeightF),
+            object[] allArgs = new object[] { control.Site.Name, (int)Math.Round(control.LeftF), (int)Math.Round(control.TopF), (int)Math.Round(control.WidthF), (int)Math.Round(control.HeightF),
                                        ReportLocalizer.GetString(ReportStringId.StatusBar_XRControl_Left), ReportLocalizer.GetString(ReportStringId.StatusBar_XRControl_Top) };
             return string.Format(format, args.Length > 0 ? args.Concat(allArgs).ToArray() : allArgs);
         }

@@ -246,7 +246,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native
             var item = itemFinder.FindItem();
             var xtraReportDiagramItem = item as XtraReportDiagramItem;
             if (xtraReportDiagramItem != null) {
-                return (T)xtraReportDiagramItem.XRObjectBase;
+                return (T)(object)xtraReportDiagramItem.XRObjectBase;
             }
             var xrItem = (XRDiagramItem)item;
             return (T)xrItem.XRObject;

@@ -17,7 +17,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
                 chartItem = elementItem.Chart;
             }
             XRChart chartControl = chartItem.XRObject;
-            if(ChartRepository != ChartRepository.Palette)
+            if(ChartRepository != ChartRepository.PaletteRepository)
                 return chartControl.IndicatorsPaletteRepository;
             return chartControl.PaletteRepository;
         }

@@ -67,7 +67,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.PivotGridDesigner {
             SetSelectedItems(Fields[Fields.Count - 1].Yield());
         }
         public void Insert() {
-            var index = SelectedItems.Select(x => Fields.IndexOf(x)).Min();
+            var index = SelectedItems.Select(x => Fields.IndexOf(x as XRPivotGridFieldDiagramItem)).Min();
             var field = new XRPivotGridField();
             AddFieldToCollection(field, index);
             SetSelectedItems(Fields[index + 1].Yield());
@@ -76,7 +76,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.PivotGridDesigner {
             return SelectedItems != null && SelectedItems.Count > 0;
         }
         public void Remove() {
-            int[] indices = SelectedItems.Select(x => Fields.IndexOf(x)).OrderBy(x => x).ToArray();
+            int[] indices = SelectedItems.Select(x => Fields.IndexOf(x as XRPivotGridFieldDiagramItem)).OrderBy(x => x).ToArray();
             SetSelectedItems(null);
             int minIndex = indices[0];
             for(int i = indices.Length - 1; i >= 0; i--)
@@ -110,14 +110,14 @@ namespace DevExpress.Xpf.Reports.UserDesigner.PivotGridDesigner {
             return FieldList.Length > 0;
         }
         public void MoveUp() {
-            int oldIndex = Fields.IndexOf(SelectedItems.First());
+            int oldIndex = Fields.IndexOf(SelectedItems.First() as XRPivotGridFieldDiagramItem);
             MoveField(oldIndex, oldIndex - 1);
         }
         protected bool CanMoveUp() {
             return SelectedItems != null && !SelectedItems.Contains(Fields.FirstOrDefault()) && SelectedItems.Count == 1;
         }
         public void MoveDown() {
-            int oldIndex = Fields.IndexOf(SelectedItems.First());
+            int oldIndex = Fields.IndexOf(SelectedItems.First() as XRPivotGridFieldDiagramItem);
             MoveField(oldIndex, oldIndex + 1);
         }
         protected bool CanMoveDown() {
@@ -150,7 +150,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.PivotGridDesigner {
             var listBoxItem = LayoutHelper.FindParentObject<ListBoxEditItem>(VisualTreeHelper.HitTest(fieldList, args.GetPosition(fieldList)).VisualHit);
             if(listBoxItem == null)
                 return Fields.Count;
-            return Fields.IndexOf(listBoxItem.Content);
+            return Fields.IndexOf(listBoxItem.Content as XRPivotGridFieldDiagramItem);
         }
         void SetSelectedItems(IEnumerable<object> items) {
             SelectedItems = items.With(x => x.ToList());

@@ -11,7 +11,26 @@ namespace DevExpress.Data.Browsing {
         public DataContext(bool suppressListFilling) { SuppressListFilling = suppressListFilling; }
         public bool SuppressListFilling { get; private set; }
         public virtual PropertyDescriptorCollection GetListItemProperties(object dataSource, string dataMember) {
-            return dataSource == null ? PropertyDescriptorCollection.Empty : System.Windows.Forms.ListBindingHelper.GetListItemProperties(dataSource, dataMember ?? string.Empty, null);
+            if(dataSource == null) return PropertyDescriptorCollection.Empty;
+            object source = dataSource is IListSource ? ((IListSource)dataSource).GetList() : dataSource;
+            var typed = source as ITypedList;
+            var accessors = new List<PropertyDescriptor>();
+            Type type = typed == null ? GetItemType(source as Type ?? source.GetType()) : null;
+            foreach(string part in (dataMember ?? string.Empty).Split(new[] { '.' }, StringSplitOptions.RemoveEmptyEntries)) {
+                var property = GetProperties(typed, accessors, type).Find(part, true);
+                if(property == null) return PropertyDescriptorCollection.Empty;
+                if(typed != null) accessors.Add(property); else type = GetItemType(property.PropertyType);
+            }
+            return GetProperties(typed, accessors, type);
+        }
+        static PropertyDescriptorCollection GetProperties(ITypedList typed, List<PropertyDescriptor> accessors, Type type) {
+            return typed != null ? typed.GetItemProperties(accessors.Count == 0 ? null : accessors.ToArray()) : TypeDescriptor.GetProperties(type);
+        }
+        static Type GetItemType(Type type) {
+            if(type == typeof(string)) return type;
+            if(type.IsArray) return type.GetElementType();
+            var enumerable = type.GetInterfaces().Concat(new[] { type }).FirstOrDefault(x => x.IsGenericType && x.GetGenericTypeDefinition() == typeof(IEnumerable<>));
+            return enumerable != null ? enumerable.GetGenericArguments()[0] : type;
         }
         public PropertyDescriptorCollection GetItemProperties(object dataSource, string dataMember, Predicate<Type> filter) {
             var all = GetListItemProperties(dataSource, dataMember).Cast<PropertyDescriptor>();

@@ -43,6 +43,7 @@ namespace DevExpress.DataAccess.Sql {
     public class QueryParameter : DataSourceParameterBase {
         public QueryParameter() { }
         public QueryParameter(string name, Type type, object value) : base(name, type, value) { }
+        public QueryParameter(QueryParameter source) : base(source.Name, source.Type, source.Value) { }
         public static new QueryParameter FromIParameter(IParameter parameter) { return parameter == null ? null : new QueryParameter(parameter.Name, parameter.Type, parameter.Value); }
     }
     public class QueryParameterCollection : List<QueryParameter> { }

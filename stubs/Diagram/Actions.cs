@@ -239,7 +239,7 @@ namespace DevExpress.Diagram.Core.Native {
         public static PropertyDescriptor ConcatAttributes(this PropertyDescriptor property, params Attribute[] attributes) { return TypeDescriptor.CreateProperty(property.ComponentType, property, attributes); }
         public static PropertyDescriptorCollection GetPropertyDescriptors(this object component) { return TypeDescriptor.GetProperties(component); }
         public static PropertyDescriptorCollection GetPropertyValueDescriptorsCore(object owner, object component, PropertyDescriptor property) { var value = property.GetValue(component); return value == null ? PropertyDescriptorCollection.Empty : property.Converter != null && property.Converter.GetPropertiesSupported() ? property.Converter.GetProperties(value) : TypeDescriptor.GetProperties(value); }
-        public static PropertyDescriptor GetProperty<T, TProperty>(Expression<Func<T, TProperty>> expression) {
+        public static PropertyDescriptor GetProperty<T, TProperty>(this Expression<Func<T, TProperty>> expression) {
             var member = (MemberExpression)expression.Body;
             return TypeDescriptor.GetProperties(typeof(T))[member.Member.Name];
         }

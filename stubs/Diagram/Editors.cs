@@ -16,7 +16,7 @@ namespace DevExpress.Xpf.Diagram.Native {
         void Add(object item);
         void Insert(int index, object item);
         void RemoveAt(int index);
-        void DoWithEditorItems(Action<int> action, Func<IMultiModel, bool> predicate, bool reverse, bool singleItem);
+        void DoWithEditorItems(Action<int> action, Func<IMultiModel, bool> predicate, bool reverse, bool singleItem = false);
         int GeNextEditorItemIndex(int index, bool moveDown);
     }
     public sealed class CollectionEditorController : ICollectionEditorController {
@@ -33,7 +33,7 @@ namespace DevExpress.Xpf.Diagram.Native {
         public void Add(object item) { model.InsertItem(model.Count, item); }
         public void Insert(int index, object item) { model.InsertItem(index, item); }
         public void RemoveAt(int index) { model.RemoveItemAt(index); }
-        public void DoWithEditorItems(Action<int> action, Func<IMultiModel, bool> predicate, bool reverse, bool singleItem) {
+        public void DoWithEditorItems(Action<int> action, Func<IMultiModel, bool> predicate, bool reverse, bool singleItem = false) {
             var indices = Enumerable.Range(0, model.Count).Where(i => predicate(model[i]));
             if(reverse) indices = indices.Reverse();
             if(singleItem) indices = indices.Take(1);

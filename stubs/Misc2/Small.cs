@@ -41,6 +41,10 @@ namespace DevExpress.XtraRichEdit.Model {
     public class OfficeThemeColors {
         public OfficeThemeColors(string name) { Name = name; }
         public string Name { get; private set; }
+        public System.Drawing.Color Dark1 { get; set; }
+        public System.Drawing.Color Light1 { get; set; }
+        public System.Drawing.Color Accent1 { get; set; }
+        public System.Drawing.Color Accent2 { get; set; }
         public static readonly OfficeThemeColors Violet = new OfficeThemeColors("Violet");
         public static readonly OfficeThemeColors Red = new OfficeThemeColors("Red");
         public static readonly OfficeThemeColors Orange = new OfficeThemeColors("Orange");

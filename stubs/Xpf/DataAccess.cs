@@ -12,6 +12,7 @@ using DevExpress.DataAccess.Wizard.Model;
 using DevExpress.Mvvm;
 
 namespace DevExpress.Xpf.DataAccess.DataSourceWizard {
+    public class DataSourceWizardSettings { public SqlWizardSettings SqlWizardSettings { get; } = new SqlWizardSettings(); }
     public abstract class EntryBase { public Type ServiceType { get; set; } }
     public class InstanceEntry : EntryBase { public object Instance { get; set; } }
     public abstract class WizardPageBase {

@@ -160,6 +160,17 @@ namespace DevExpress.XtraReports.Native.SerializationExtensions {
 }
 
 namespace DevExpress.XtraReports.Native {
+	public static class NativeMethods {
+		public static bool IsAssignableTypes(Type[] baseTypes, Type type) { return baseTypes.Any(x => x.IsAssignableFrom(type)); }
+	}
+	public class GdiPlusImageRenderHook {
+	}
+	public static class ComponentExtensions {
+		public static bool IsListSource(this IComponent component) { return component is IListSource || component is IList || component is DevExpress.DataAccess.IDataComponent; }
+	}
+	public static class FloatArrayExtensions {
+		public static float CalculateAverageValue(this float[] values) { return values.Average(); }
+	}
 	public interface IDataSerializer {
 		bool CanSerialize(object data, object extensionProvider);
 		string Serialize(object data, object extensionProvider);

@@ -101,6 +101,7 @@ namespace DevExpress.XtraReports.UI {
 	}
 
 	public abstract class XtraReportBase : Band, DevExpress.XtraReports.Native.IDataContainer {
+		public object GetEffectiveDataSource() { return DevExpress.XtraReports.Native.DataContainerExtensions.GetEffectiveDataSource(this); }
 		BandCollection bands;
 		protected XtraReportBase() { bands = new BandCollection(this); }
 		public BandCollection Bands { get { return bands; } }
