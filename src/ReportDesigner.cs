@@ -58,6 +58,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
 		readonly ObservableCollection<ReportDesignerDocument> documents = new ObservableCollection<ReportDesignerDocument>();
 		IReportDesignerView defaultView;
 		public ReportDesigner() {
+			// The default styles of the designer and of everything it shows stand in Themes/Generic.xaml;
+			// the designer brings them along instead of an assembly-level ThemeInfo attribute.
+			Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("pack://application:,,,/DevExpress.Xpf.ReportDesigner.v17.1;component/Themes/Generic.xaml") });
+			SetResourceReference(StyleProperty, typeof(ReportDesigner));
 			SetDesigner(this, this);
 			Documents = new ReadOnlyObservableCollection<ReportDesignerDocument>(documents);
 			ServicesRegistry = new ObservableCollection<EntryBase>();

@@ -82,6 +82,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ReportWizard {
 				var settings = new DataSourceWizardSettings();
 				settings.SqlWizardSettings.EnableCustomSql = false;
 				settings.SqlWizardSettings.MultiQueryWizard = true;
+				DataSourceWizardSettings = settings;
 			}
 			return XtraReportWizardClientHelper.CreateClient<XtraReportModel>(DataSourceWizardSettings, provider);
 		}

@@ -24,7 +24,11 @@ namespace DevExpress.Data.Browsing {
             return GetProperties(typed, accessors, type);
         }
         static PropertyDescriptorCollection GetProperties(ITypedList typed, List<PropertyDescriptor> accessors, Type type) {
-            return typed != null ? typed.GetItemProperties(accessors.Count == 0 ? null : accessors.ToArray()) : TypeDescriptor.GetProperties(type);
+            return typed != null ? typed.GetItemProperties(accessors.Count == 0 ? null : accessors.ToArray()) : IsSimple(type) ? PropertyDescriptorCollection.Empty : TypeDescriptor.GetProperties(type);
+        }
+        static bool IsSimple(Type type) {
+            type = Nullable.GetUnderlyingType(type) ?? type;
+            return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal) || type == typeof(DateTime) || type == typeof(TimeSpan) || type == typeof(Guid) || type == typeof(byte[]);
         }
         static Type GetItemType(Type type) {
             if(type == typeof(string)) return type;

@@ -1,4 +1,4 @@
-// Plain stand-in for the framework's small namespaces (sparklines, editors' range, export helpers), written from the library's calls.
+// Plain stand-in for the framework's small namespaces (sparklines, editors' range, export helpers, office themes), written from the library's calls.
 using System;
 
 namespace DevExpress.Sparkline {

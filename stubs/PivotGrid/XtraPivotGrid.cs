@@ -178,7 +178,7 @@ namespace DevExpress.XtraPivotGrid.Data {
         public string DataMember { get; set; }
         public string[] GetFieldList() {
             if(DataSource == null) return new string[0];
-            return System.Windows.Forms.ListBindingHelper.GetListItemProperties(DataSource, DataMember, null).Cast<PropertyDescriptor>().Select(x => x.Name).ToArray();
+            return new DevExpress.Data.Browsing.DataContext().GetListItemProperties(DataSource, DataMember).Cast<PropertyDescriptor>().Select(x => x.Name).ToArray();
         }
         public PivotGridOptionsSelection OptionsSelection { get; } = new PivotGridOptionsSelection();
         public virtual XmlXtraSerializer CreateXmlXtraSerializer() { return new XmlXtraSerializer(); }

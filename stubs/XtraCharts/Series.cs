@@ -76,7 +76,7 @@ namespace DevExpress.XtraCharts {
 		protected override void OnInserted(object item) { Chart chart = Owner as Chart; if(chart != null) chart.UpdateDiagram(); }
 		protected override void OnRemoved(object item) { Chart chart = Owner as Chart; if(chart != null) chart.UpdateDiagram(); }
 		public string GenerateName() { HashSet<string> names = new HashSet<string>(this.Cast<Series>().Select(x => x.Name)); for(int i = 1; ; i++) if(!names.Contains("Series " + i)) return "Series " + i; }
-		IEnumerator<DevExpress.Charts.Native.ISeries> IEnumerable<DevExpress.Charts.Native.ISeries>.GetEnumerator() { return this.Cast<DevExpress.Charts.Native.ISeries>().GetEnumerator(); }
+		IEnumerator<DevExpress.Charts.Native.ISeries> IEnumerable<DevExpress.Charts.Native.ISeries>.GetEnumerator() { return InnerList.Cast<DevExpress.Charts.Native.ISeries>().GetEnumerator(); }
 	}
 	public class SeriesPoint : ChartElement {
 		public SeriesPoint() { Annotations = new AnnotationCollection(this); Values = new double[0]; DateTimeValues = new DateTime[0]; }

@@ -29,8 +29,8 @@ namespace DevExpress.XtraReports.UI {
 		XRPivotGridFieldCollection fields;
 		public XRPivotGrid() { fields = new XRPivotGridFieldCollection(this); }
 		public XRPivotGridFieldCollection Fields { get { return fields; } }
-		public object DataSource { get; set; }
-		public string DataMember { get; set; }
+		public object DataSource { get { return data.DataSource; } set { data.DataSource = value; } }
+		public string DataMember { get { return data.DataMember; } set { data.DataMember = value; } }
 		public object DataAdapter { get; set; }
 		public string OLAPConnectionString { get; set; }
 		public PrefilterBase Prefilter { get; } = new PrefilterBase();

@@ -34,7 +34,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Design {
         public void BandInsertIndexFollowsBandOrder() {
             var bands = new Band[] { new TopMarginBand(), new DetailBand(), new BottomMarginBand() };
             Assert.Equal(1, BandsSorter.GetBandInsertIndex(bands, new PageHeaderBand()));
-            Assert.Equal(2, BandsSorter.GetBandInsertIndex(bands, new ReportFooterBand()));
+            var grouped = new Band[] { new GroupHeaderBand { Level = 0 }, new DetailBand() };
+            Assert.Equal(0, BandsSorter.GetBandInsertIndex(grouped, new GroupHeaderBand { Level = 1 }));
         }
         [Fact]
         public void DesignerHostNamesNewControlsUniquelyAndGuardsRenames() {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DevExpress.Data.Browsing.Design;
 using DevExpress.Xpf.Reports.UserDesigner.FieldList;
+using DevExpress.Xpf.Reports.UserDesigner.FieldList.Native;
 using DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions;
 using DevExpress.XtraReports.UI;
 using Xunit;
@@ -61,6 +62,27 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.FieldList {
             Assert.Contains("Number", names);
             Assert.Equal(string.Empty, FieldListDataSource.GetNoneNode().DataMember);
             Assert.Equal(TypeSpecifics.None, FieldListDataSource.GetNoneNode().TypeSpecifics);
+        }
+            public class Product { public int Code { get; set; } }
+        public class Item {
+            public int Quantity { get; set; }
+            public bool Shipped { get; set; }
+            public Product Product { get; set; }
+            public List<Item> Parts { get; set; }
+        }
+        [Fact]
+        public void ListNodesGiveTheirSimpleFieldsForInsertion() {
+            var items = new List<Item>();
+            var source = FieldListDataSource.GetDataSources(new XtraReport { DataSource = items }, null, false).First();
+            Assert.True(source.IsListNode());
+            Assert.Equal(new[] { "Quantity", "Shipped", "Product.Code" }, source.GetDataPairs().Select(x => x.Member));
+            var fields = source.Children.ToDictionary(x => x.DisplayName);
+            Assert.Equal(new[] { "Product.Code" }, fields["Product"].GetDataPairs().Select(x => x.Member));
+            Assert.Equal(new[] { "Quantity" }, fields["Quantity"].GetDataPairs().Select(x => x.Member));
+            Assert.Same(source, fields["Quantity"].GetContainer());
+            Assert.Same(fields["Parts"], fields["Parts"].GetContainer());
+            Assert.Equal(typeof(int), fields["Quantity"].GetNodeType());
+            Assert.Equal(typeof(object), fields["Product"].GetNodeType());
         }
     }
 }
