@@ -15,7 +15,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 	static class FormattingRuleRestoreHelper {
 		internal static void ApplyRestoreStyleInfos(IEnumerable<RestoreInfo> infos, FormattingRule rule) {
 			foreach(RestoreInfo info in infos) {
-				var control = (XRControl)((IXRDiagramItem)info.ControlFinder.FindItem()).XRObject;
+				var control = info.ControlFinder.FindItem().GetXRObject<XRControl>();
 				if(control.FormattingRules.Contains(rule))
 					continue;
 				control.FormattingRules.Insert(Math.Min(info.Index, control.FormattingRules.Count), rule);
