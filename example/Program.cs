@@ -7,6 +7,7 @@ namespace ReportDesignerExample {
     static class Program {
         [STAThread]
         static void Main() {
+            var application = new Application();
             var report = new XtraReport { Name = "SampleReport", DisplayName = "Sample report" };
             var detail = new DetailBand { HeightF = 50 };
             detail.Controls.Add(new XRLabel { Name = "label1", Text = "Hello, report designer", WidthF = 300, HeightF = 25 });
@@ -15,7 +16,7 @@ namespace ReportDesignerExample {
             var designer = new ReportDesigner();
             var window = new Window { Title = "Report designer example", Width = 1200, Height = 800, Content = designer };
             window.Loaded += (s, e) => designer.OpenDocument(report);
-            new Application().Run(window);
+            application.Run(window);
         }
     }
 }
