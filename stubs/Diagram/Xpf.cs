@@ -46,7 +46,13 @@ namespace DevExpress.Xpf.Diagram {
         public double Angle { get { return (double)GetValue(AngleProperty); } set { SetValue(AngleProperty, value); } }
         public bool IsSelected { get { return (bool)GetValue(IsSelectedProperty); } internal set { SetValue(IsSelectedProperty, value); } }
         DiagramItem owner;
-        public DiagramItem Owner { get { return owner; } internal set { if(owner == value) return; owner = value; Controller.SetParent(value); } }
+        public DiagramItem Owner { get { return owner; } internal set { if(owner == value) return; owner = value; Controller.SetParent(value); if(value != null) value.NotifyLayoutChanged(); } }
+        protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e) {
+            base.OnPropertyChanged(e);
+            if(e.Property != WidthProperty && e.Property != HeightProperty) return;
+            NotifyLayoutChanged();
+            if(owner != null) owner.NotifyLayoutChanged();
+        }
         public Size Size { get { return new Size(Width, Height); } set { Width = value.Width; Height = value.Height; } }
         protected internal virtual IList<DiagramItem> NestedItems { get { return EmptyItems; } }
         static readonly IList<DiagramItem> EmptyItems = new DiagramItem[0];
