@@ -60,7 +60,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
 		public ReportDesigner() {
 			// The default styles of the designer and of everything it shows stand in Themes/Generic.xaml;
 			// the designer brings them along instead of an assembly-level ThemeInfo attribute.
-			Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("/DevExpress.Xpf.ReportDesigner.v17.1;component/Themes/Generic.xaml", UriKind.Relative) });
+			Themes.DefaultStyles.Register(this);
 			SetResourceReference(StyleProperty, typeof(ReportDesigner));
 			SetDesigner(this, this);
 			Documents = new ReadOnlyObservableCollection<ReportDesignerDocument>(documents);
