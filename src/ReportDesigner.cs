@@ -31,7 +31,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
 		public static readonly DependencyProperty ViewProperty = DependencyProperty.Register("View", typeof(IReportDesignerView), typeof(ReportDesigner),
 			new PropertyMetadata(null, (d, e) => ((ReportDesigner)d).OnViewChanged((IReportDesignerView)e.OldValue, (IReportDesignerView)e.NewValue)));
 		public static readonly DependencyProperty ReportStorageProperty = DependencyProperty.Register("ReportStorage", typeof(IReportStorage), typeof(ReportDesigner),
-			new PropertyMetadata(null, null, (d, v) => v ?? new DefaultReportStorage()));
+			new PropertyMetadata(null, null, (d, v) => v ?? new DefaultReportStorage((ReportDesigner)d)));
 		public static readonly DependencyProperty ReportSerializerProperty = DependencyProperty.Register("ReportSerializer", typeof(IReportSerializer), typeof(ReportDesigner),
 			new PropertyMetadata(null, null, (d, v) => v ?? new DefaultReportSerializer()));
 		public static readonly DependencyProperty DataSourceWizardSettingsProperty = DependencyProperty.Register("DataSourceWizardSettings", typeof(DataSourceWizardSettings), typeof(ReportDesigner),
@@ -63,6 +63,9 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
 			Themes.DefaultStyles.Register(this);
 			SetResourceReference(StyleProperty, typeof(ReportDesigner));
 			SetDesigner(this, this);
+			// The defaults come from the coerce callbacks, which WPF runs only on a set value or here.
+			CoerceValue(ReportStorageProperty);
+			CoerceValue(ReportSerializerProperty);
 			Documents = new ReadOnlyObservableCollection<ReportDesignerDocument>(documents);
 			ServicesRegistry = new ObservableCollection<EntryBase>();
 			ContextMenuCustomizationActions = new ObservableCollection<IBarManagerControllerAction>();

@@ -1,6 +1,8 @@
 /*
  * The designer's storage when none is set: reports are .repx files, and a report's key is the full
- * name of its file. Open and Save As ask for the file through the designer's file dialogs.
+ * name of its file. Open and Save As ask for the file through the designer's file dialogs. With a
+ * designer, a report is loaded through its loading controller, which checks the report's scripts
+ * against the restriction level of the designer options.
  */
 using System;
 using System.IO;
@@ -11,8 +13,13 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 	public class DefaultReportStorage : IReportStorage {
 		const string Filter = "Report files (*.repx)|*.repx|All files (*.*)|*.*";
 		const string DefaultExtension = "repx";
+		readonly IReportDesignerUI designer;
+		public DefaultReportStorage() { }
+		public DefaultReportStorage(IReportDesignerUI designer) {
+			this.designer = designer;
+		}
 		bool IReportStorage.CanCreateNew() { return true; }
-		XtraReport IReportStorage.CreateNew() { return null; }
+		XtraReport IReportStorage.CreateNew() { return XtraReport.GetDefaultReport(); }
 		XtraReport IReportStorage.CreateNewSubreport() { return null; }
 		bool IReportStorage.CanOpen() { return true; }
 		string IReportStorage.Open(IReportDesignerUI designer) {
@@ -26,7 +33,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 		}
 		XtraReport IReportStorage.Load(string reportID, IReportSerializer designerReportSerializer) {
 			using(var stream = new FileStream(reportID, FileMode.Open, FileAccess.Read)) {
-				var report = designerReportSerializer.Load(stream);
+				var report = designer != null ? new ReportLoadingController(designer).LoadReport(stream, reportID) : designerReportSerializer.Load(stream);
 				if(report != null)
 					report.SourceUrl = reportID;
 				return report;
@@ -49,7 +56,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 				if(string.IsNullOrEmpty(fileName))
 					return null;
 			}
-			var report = reportProvider.GetReport(Path.GetFileNameWithoutExtension(fileName));
+			var report = fileName == reportID ? reportProvider.GetReport() : reportProvider.GetReport(Path.GetFileNameWithoutExtension(fileName));
 			using(var stream = new FileStream(fileName, FileMode.Create, FileAccess.Write))
 				designer.ReportSerializer.Save(stream, report);
 			return fileName;

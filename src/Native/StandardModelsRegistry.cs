@@ -22,7 +22,6 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 		}
 		void IModelRegistry<XRControlModelFactory>.Register(XRControlModelFactory factory) {
 			factory.Register<XRControl>(() => new DefaultXRControlDiagramItem());
-			DefaultControlsRegistry.RaiseRegisterControls(factory);
 			factory.Register<DetailReportBand>(() => new DetailReportBandDiagramItem());
 			factory.Register<Band>(() => new BandDiagramItem());
 			factory.Register<SubBand>(() => new SubBandDiagramItem());
@@ -60,6 +59,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 			factory.Register<ExcelDataSource>(() => new ExcelDataSourceDiagramItem());
 			factory.Register<XRPivotGrid>(() => new XRPivotGridDiagramItem());
 			factory.Register<XRPivotGridField>(() => new XRPivotGridFieldDiagramItem());
+			// Last, so that a control registered here replaces the standard item of its type.
+			DefaultControlsRegistry.RaiseRegisterControls(factory);
 		}
 		void IModelRegistry<XRTableOfContentsDiagramItemFactory>.Register(XRTableOfContentsDiagramItemFactory factory) {
 			factory.Register<XRTableOfContentsTitle>(() => new XRTableOfContentsTitleDiagramItem());

@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using DevExpress.Mvvm;
+using DevExpress.Xpf.Reports.UserDesigner.Native;
+using DevExpress.XtraReports.Configuration;
+using DevExpress.XtraReports.UI;
+using Xunit;
+
+namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Storage {
+    public class DefaultReportStorageTests {
+        class Designer : IReportDesignerUI, IReportProvider, IMessageBoxService {
+            public XtraReport Report = new XtraReport { Name = "Invoice", DisplayName = "Invoice report" };
+            public int Asked;
+            public void DoWithMessageBoxService(Action<IMessageBoxService> action) { action(this); }
+            public void DoWithOpenFileDialogService(Action<IOpenFileDialogService> action) { throw new NotSupportedException(); }
+            public void DoWithSaveFileDialogService(Action<ISaveFileDialogService> action) { throw new NotSupportedException(); }
+            public IReportSerializer ReportSerializer { get; } = new DefaultReportSerializer();
+            public XtraReport GetReport() { return Report; }
+            public XtraReport GetReport(string newReportTitle) { Report.DisplayName = newReportTitle; return Report; }
+            public MessageResult Show(string text, string caption, MessageButton button, MessageIcon icon, MessageResult result) { Asked++; return MessageResult.No; }
+        }
+
+        [Fact]
+        public void NewSaveAndOpenGoThroughTheDesignersStorage() {
+            var designer = new Designer();
+            IReportStorage storage = new DefaultReportStorage(designer);
+            Assert.True(storage.CanCreateNew());
+            Assert.NotNull(storage.CreateNew().Bands.GetBandByType(typeof(DetailBand)));
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".repx");
+            try {
+                Assert.Equal(file, storage.Save(file, designer, false, "ignored", designer));
+                Assert.Equal("Invoice report", designer.Report.DisplayName);
+                var options = Settings.Default.UserDesignerOptions;
+                var old = options.ReportLoadingRestrictionLevel;
+                try {
+                    options.ReportLoadingRestrictionLevel = RestrictionLevel.WarnAboutRestriction;
+                    Assert.Equal("Invoice", storage.Load(file, designer.ReportSerializer).Name);
+                    Assert.Equal(0, designer.Asked);
+                    designer.Report.ScriptsSource = "void x() {}";
+                    storage.Save(file, designer, false, null, designer);
+                    Assert.Throws<ReportLoadingException>(() => storage.Load(file, designer.ReportSerializer));
+                    Assert.Equal(1, designer.Asked);
+                } finally {
+                    options.ReportLoadingRestrictionLevel = old;
+                }
+            } finally {
+                File.Delete(file);
+            }
+        }
+    }
+}
