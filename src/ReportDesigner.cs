@@ -69,6 +69,36 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
 			MessageBoxService = new DXMessageBoxService();
 			ActualCommands = new ReportDesignerCommands();
 			ActualCommands.Attach(this);
+			keyboardController = new ReportDesignerKeyboardController(ActualCommands);
+			ActualCommands.RegisterHotKeys(keyboardController);
+		}
+		readonly ReportDesignerKeyboardController keyboardController;
+		/// <summary>
+		/// Keys pressed on the active design surface run its commands first; then the designer's own
+		/// (new, open, save, undo, ...) run wherever the key was pressed in the designer.
+		/// </summary>
+		protected override void OnKeyDown(System.Windows.Input.KeyEventArgs e) {
+			base.OnKeyDown(e);
+			if(!e.Handled && IsInActiveDiagram(e.OriginalSource as DependencyObject))
+				keyboardController.ProcessKeyDown(e, CommandScope.Diagram);
+			if(!e.Handled)
+				keyboardController.ProcessKeyDown(e, CommandScope.Designer);
+		}
+		/// <summary>
+		/// A click on the design surface gives it the keyboard focus, so its keys reach the designer.
+		/// </summary>
+		protected override void OnPreviewMouseDown(System.Windows.Input.MouseButtonEventArgs e) {
+			base.OnPreviewMouseDown(e);
+			if(IsInActiveDiagram(e.OriginalSource as DependencyObject) && !ActiveDocument.Diagram.IsKeyboardFocusWithin)
+				ActiveDocument.Diagram.Focus();
+		}
+		bool IsInActiveDiagram(DependencyObject element) {
+			var diagram = ActiveDocument == null ? null : ActiveDocument.Diagram;
+			for(; element != null && diagram != null; element = element is System.Windows.Media.Visual ? System.Windows.Media.VisualTreeHelper.GetParent(element) : LogicalTreeHelper.GetParent(element)) {
+				if(element == diagram)
+					return true;
+			}
+			return false;
 		}
 
 		public ReadOnlyObservableCollection<ReportDesignerDocument> Documents { get; private set; }

@@ -961,6 +961,35 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
         protected virtual bool CanCenterVertically() {
             return CanExecuteLayoutCommandWithSingleSelection(typeof(XRTableCell), typeof(XRTableRow), typeof(XRCrossBandControl));
         }
+        /// <summary>
+        /// The designer's hot keys: each runs its command in the command's scope (ICommandScopeAnalyzer).
+        /// </summary>
+        internal void RegisterHotKeys(ReportDesignerKeyboardController keyboard) {
+            keyboard.RegisterHotKey(Key.N, ModifierKeys.Control, () => NewDocumentCommand, null);
+            keyboard.RegisterHotKey(Key.O, ModifierKeys.Control, () => OpenDocumentCommand, null);
+            keyboard.RegisterHotKey(Key.S, ModifierKeys.Control, () => SaveDocumentCommand, null);
+            keyboard.RegisterHotKey(Key.S, ModifierKeys.Control | ModifierKeys.Shift, () => SaveDocumentAsCommand, null);
+            keyboard.RegisterHotKey(Key.F4, ModifierKeys.Control, () => CloseDocumentCommand, null);
+            keyboard.RegisterHotKey(Key.Z, ModifierKeys.Control, () => UndoCommand, null);
+            keyboard.RegisterHotKey(Key.Y, ModifierKeys.Control, () => RedoCommand, null);
+            keyboard.RegisterHotKey(Key.Delete, ModifierKeys.None, () => DeleteCommand, null);
+            keyboard.RegisterHotKey(Key.X, ModifierKeys.Control, () => CutCommand, null);
+            keyboard.RegisterHotKey(Key.C, ModifierKeys.Control, () => CopyCommand, null);
+            keyboard.RegisterHotKey(Key.V, ModifierKeys.Control, () => PasteCommand, null);
+            keyboard.RegisterHotKey(Key.A, ModifierKeys.Control, () => SelectAllCommand, null);
+            keyboard.RegisterHotKey(Key.Escape, ModifierKeys.None, () => CancelCommand, null);
+            keyboard.RegisterHotKey(Key.F2, ModifierKeys.None, () => EditCommand, null);
+            keyboard.RegisterHotKey(Key.B, ModifierKeys.Control, () => ToggleFontBoldCommand, null);
+            keyboard.RegisterHotKey(Key.I, ModifierKeys.Control, () => ToggleFontItalicCommand, null);
+            keyboard.RegisterHotKey(Key.U, ModifierKeys.Control, () => ToggleFontUnderlineCommand, null);
+            keyboard.RegisterHotKey(Key.Tab, ModifierKeys.None, () => SelectNextItemCommand, null);
+            keyboard.RegisterHotKey(Key.Tab, ModifierKeys.Shift, () => SelectPrevItemCommand, null);
+            var arrows = new Dictionary<Key, Direction> { { Key.Up, Direction.Up }, { Key.Down, Direction.Down }, { Key.Left, Direction.Left }, { Key.Right, Direction.Right } };
+            foreach(var arrow in arrows) {
+                keyboard.RegisterHotKey(arrow.Key, ModifierKeys.None, () => MoveSelectionCommand, arrow.Value);
+                keyboard.RegisterHotKey(arrow.Key, ModifierKeys.Control, () => MoveSelectionNoSnapCommand, arrow.Value);
+            }
+        }
         bool IsDesignerScopeCommand(ICommand command) {
             if(command == OpenDocumentCommand || command == NewDocumentCommand || command == SaveDocumentCommand || command == SaveDocumentAsCommand || command == CloseDocumentCommand || command == ExitCommand || command == UndoCommand || command == RedoCommand)
                 return true;

@@ -18,6 +18,9 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
 	public class ReportDesignerDocument : DependencyObject, IReportDesignerDocument, IReportModelOwner, IReportProvider {
 		public static readonly DependencyProperty ViewKindProperty = DependencyProperty.Register("ViewKind", typeof(ReportDesignerDocumentViewKind), typeof(ReportDesignerDocument),
 			new PropertyMetadata(ReportDesignerDocumentViewKind.Designer, (d, e) => ((ReportDesignerDocument)d).RaiseViewKindChanged()));
+		public static readonly DependencyProperty ScriptsProperty = DependencyProperty.Register("Scripts", typeof(string), typeof(ReportDesignerDocument),
+			new PropertyMetadata(null, (d, e) => ((ReportDesignerDocument)d).OnScriptsChanged()));
+		readonly Observable<ScriptContent> scriptContent = new Observable<ScriptContent>();
 		readonly IEnumerable<IModelRegistry> modelRegistries = new IModelRegistry[] { new StandardModelsRegistry() };
 		bool hasChanges;
 		bool closed;
@@ -45,6 +48,18 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
 		public ReportDesignerDocumentViewKind ViewKind {
 			get { return (ReportDesignerDocumentViewKind)GetValue(ViewKindProperty); }
 			set { SetValue(ViewKindProperty, value); }
+		}
+		/// <summary>
+		/// The scripts view's model: the report's components, their events and new handlers for them,
+		/// and the validation of the script.
+		/// </summary>
+		public ScriptingModel ScriptingModel { get; private set; }
+		/// <summary>
+		/// The report's script (ScriptsSource) as the scripts view edits it.
+		/// </summary>
+		public string Scripts {
+			get { return (string)GetValue(ScriptsProperty); }
+			set { SetValue(ScriptsProperty, value); }
 		}
 		public string Title {
 			get { return title; }
@@ -75,6 +90,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
 		public event EventHandler ViewKindChanged;
 
 		void RaiseViewKindChanged() {
+			if(ViewKind == ReportDesignerDocumentViewKind.ScriptEditor && Report != null)
+				RefreshScripts();
 			if(ViewKindChanged != null)
 				ViewKindChanged(this, EventArgs.Empty);
 		}
@@ -86,7 +103,29 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
 			DependencyPropertyDescriptor.FromProperty(XtraReportDiagramItem.DisplayNameProperty, typeof(XtraReportDiagramItem))
 				.AddValueChanged(Diagram.RootItem, (s, e) => UpdateTitle());
 			Diagram.UndoManager.StateChanged += (s, e) => HasChanges = true;
+			scriptContent.ValueChanged += OnScriptContentChanged;
+			ScriptingModel = new ScriptingModel(Diagram.RootItem.DesignerHost, Diagram.UndoManager, Diagram.RootItem, x => Diagram.RootItem.Factory.GetModel(x), scriptContent);
+			RefreshScripts();
 			UpdateTitle();
+		}
+		/// <summary>
+		/// The scripts view shows the report's current script in its current language, and its
+		/// components with the selected one first chosen.
+		/// </summary>
+		void RefreshScripts() {
+			scriptContent.Value = new ScriptContent(Report.ScriptLanguage, Report.ScriptsSource);
+			var selection = Diagram.PrimarySelection as IXRDiagramItem;
+			ScriptingModel.Refresh((selection == null ? null : selection.XRObject) as DevExpress.XtraReports.IScriptable ?? Report);
+		}
+		void OnScriptContentChanged() {
+			Report.ScriptsSource = scriptContent.Value.Script;
+			SetCurrentValue(ScriptsProperty, scriptContent.Value.Script);
+		}
+		void OnScriptsChanged() {
+			if(Report == null || scriptContent.Value.Script == Scripts)
+				return;
+			scriptContent.Value = scriptContent.Value.NewWithScript(Scripts);
+			HasChanges = true;
 		}
 		void UpdateTitle() {
 			string name = Diagram.RootItem.DisplayName;

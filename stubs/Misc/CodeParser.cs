@@ -28,12 +28,12 @@ namespace DevExpress.CodeParser {
         }
     }
     class CSharpParser : ParserBase {
-        static readonly Regex pattern = new Regex(@"^\s*(?:(?:public|private|protected|internal|static|virtual|override)\s+)*[\w.<>\[\]]+\s+(?<name>\w+)\s*\((?<params>[^)]*)\)\s*\{", RegexOptions.Multiline);
+        static readonly Regex pattern = new Regex(@"^[ \t]*(?:(?:public|private|protected|internal|static|virtual|override)\s+)*[\w.<>\[\]]+\s+(?<name>\w+)\s*\((?<params>[^)]*)\)\s*\{", RegexOptions.Multiline);
         protected override Regex MethodPattern { get { return pattern; } }
         protected override Param ParseParam(string text) { var parts = text.Split(new[] { ' ', '\t' }, System.StringSplitOptions.RemoveEmptyEntries); return new Param { Name = parts.Last(), ParamType = string.Join(" ", parts.Take(parts.Length - 1).Where(x => x != "ref" && x != "out")) }; }
     }
     class BasicParser : ParserBase {
-        static readonly Regex pattern = new Regex(@"^\s*(?:(?:Public|Private|Protected|Friend|Shared|Overrides|Overridable)\s+)*(?:Sub|Function)\s+(?<name>\w+)\s*\((?<params>[^)]*)\)", RegexOptions.Multiline | RegexOptions.IgnoreCase);
+        static readonly Regex pattern = new Regex(@"^[ \t]*(?:(?:Public|Private|Protected|Friend|Shared|Overrides|Overridable)\s+)*(?:Sub|Function)\s+(?<name>\w+)\s*\((?<params>[^)]*)\)", RegexOptions.Multiline | RegexOptions.IgnoreCase);
         protected override Regex MethodPattern { get { return pattern; } }
         protected override Param ParseParam(string text) { var m = Regex.Match(text, @"(?:ByVal\s+|ByRef\s+)?(?<n>\w+)\s+As\s+(?<t>[\w.]+)", RegexOptions.IgnoreCase); return new Param { Name = m.Groups["n"].Value, ParamType = m.Groups["t"].Value }; }
     }

@@ -16,6 +16,7 @@ namespace DevExpress.Mvvm.UI.Interactivity {
         protected Behavior(Type associatedType) { this.associatedType = associatedType; }
         public DependencyObject AssociatedObject { get; private set; }
         protected Type AssociatedType { get { return associatedType; } }
+        internal bool AttachesTo(DependencyObject obj) { return associatedType.IsInstanceOfType(obj); }
         public bool IsAttached { get { return AssociatedObject != null; } }
         public void Attach(DependencyObject obj) {
             if(obj == AssociatedObject) return;
@@ -33,7 +34,8 @@ namespace DevExpress.Mvvm.UI.Interactivity {
     }
     public class BehaviorCollection : ObservableCollection<Behavior> {
         internal DependencyObject Owner { get; set; }
-        protected override void InsertItem(int index, Behavior item) { base.InsertItem(index, item); if(Owner != null) item.Attach(Owner); }
+        // A behavior waits, unattached, in a holder of another type (a behaviors template's panel) until it is moved to its own object.
+        protected override void InsertItem(int index, Behavior item) { base.InsertItem(index, item); if(Owner != null && item.AttachesTo(Owner)) item.Attach(Owner); }
         protected override void RemoveItem(int index) { this[index].Detach(); base.RemoveItem(index); }
         protected override void ClearItems() { foreach(var b in this) b.Detach(); base.ClearItems(); }
     }

@@ -17,6 +17,11 @@ namespace DevExpress.Xpf.Printing {
         public static EditingFieldExtensions Instance { get; } = new EditingFieldExtensions();
         public ObservableCollection<InplaceEditorInfo> EditorInfoCollection { get; } = new ObservableCollection<InplaceEditorInfo>();
     }
+    // The preview of a document source (a report): its look comes from the application's styles.
+    public class DocumentPreviewControl : System.Windows.Controls.Control {
+        public static readonly DependencyProperty DocumentSourceProperty = DependencyProperty.Register("DocumentSource", typeof(object), typeof(DocumentPreviewControl), new PropertyMetadata(null));
+        public object DocumentSource { get { return GetValue(DocumentSourceProperty); } set { SetValue(DocumentSourceProperty, value); } }
+    }
     public class PrintableControlLink {
         public PrintableControlLink(object printableControl) { PrintableControl = printableControl; }
         public object PrintableControl { get; private set; }

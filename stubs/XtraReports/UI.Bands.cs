@@ -184,7 +184,7 @@ namespace DevExpress.XtraReports.UI {
 		DevExpress.XtraPrinting.PrintingSystemBase printingSystem;
 		public DevExpress.XtraPrinting.PrintingSystemBase PrintingSystem { get { return printingSystem ?? (printingSystem = new DevExpress.XtraPrinting.PrintingSystemBase()); } }
 		public bool IsAttachedStyle(XRControlStyle style) { return style != null && StyleSheet.Contains(style); }
-		public System.CodeDom.Compiler.CompilerErrorCollection ValidateScripts() { return new System.CodeDom.Compiler.CompilerErrorCollection(); }
+		public System.CodeDom.Compiler.CompilerErrorCollection ValidateScripts() { return ScriptsCompiler.Validate(this); }
 		public string ScriptReferencesString { get; set; }
 		public ScriptLanguage ScriptLanguage { get; set; }
 		public string DisplayName { get; set; }

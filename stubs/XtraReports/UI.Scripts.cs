@@ -128,3 +128,61 @@ namespace DevExpress.XtraReports.UI {
 	public class CalculatedFieldScripts : XRScriptsBase { public CalculatedFieldScripts() { } public CalculatedFieldScripts(IComponent component) : base(component) { } public string OnGetValue { get; set; } }
 	public class SummaryCalculatedFieldScripts : CalculatedFieldScripts { public SummaryCalculatedFieldScripts() { } public SummaryCalculatedFieldScripts(IComponent component) : base(component) { } }
 }
+
+namespace DevExpress.XtraReports.UI {
+	using System.CodeDom.Compiler;
+	using System.Text;
+
+	// Compiles a report's scripts with the framework's CodeDom compiler of the script language. The scripts are
+	// members of a class built around them whose fields are the report's named controls, as scripts call them
+	// by name; error lines are counted from the first line of the scripts.
+	static class ScriptsCompiler {
+		public static CompilerErrorCollection Validate(XtraReport report) {
+			var errors = new CompilerErrorCollection();
+			string language = report.ScriptLanguage == ScriptLanguage.VisualBasic ? "VisualBasic" : report.ScriptLanguage == ScriptLanguage.JScript ? "JScript" : "CSharp";
+			string header, footer;
+			var fields = report.AllControls<XRControl>().Where(x => !string.IsNullOrEmpty(x.Name)).GroupBy(x => x.Name).Select(x => x.First());
+			var source = new StringBuilder();
+			switch(report.ScriptLanguage) {
+				case ScriptLanguage.VisualBasic:
+					source.AppendLine("Imports System").AppendLine("Imports System.Drawing").AppendLine("Imports DevExpress.XtraReports.UI").AppendLine("Public Class ReportScripts");
+					foreach(var control in fields)
+						source.AppendLine("Private " + control.Name + " As " + control.GetType().FullName);
+					footer = "End Class";
+					break;
+				case ScriptLanguage.JScript:
+					source.AppendLine("import System;").AppendLine("import System.Drawing;").AppendLine("import DevExpress.XtraReports.UI;").AppendLine("class ReportScripts {");
+					foreach(var control in fields)
+						source.AppendLine("var " + control.Name + " : " + control.GetType().FullName + ";");
+					footer = "}";
+					break;
+				default:
+					source.AppendLine("using System;").AppendLine("using System.Drawing;").AppendLine("using DevExpress.XtraReports.UI;").AppendLine("public class ReportScripts {");
+					foreach(var control in fields)
+						source.AppendLine(control.GetType().FullName + " " + control.Name + ";");
+					footer = "}";
+					break;
+			}
+			header = source.ToString();
+			int headerLines = header.Count(c => c == '\n');
+			source.AppendLine(report.ScriptsSource).AppendLine(footer);
+			var parameters = new CompilerParameters { GenerateInMemory = true, GenerateExecutable = false };
+			parameters.ReferencedAssemblies.AddRange(new[] { "System.dll", "System.Drawing.dll", "System.Data.dll", typeof(XtraReport).Assembly.Location });
+			foreach(var reference in report.ScriptReferences ?? new string[0])
+				parameters.ReferencedAssemblies.Add(reference);
+			try {
+				if(!CodeDomProvider.IsDefinedLanguage(language))
+					throw new NotSupportedException("No " + language + " compiler is installed.");
+				using(var provider = CodeDomProvider.CreateProvider(language)) {
+					foreach(CompilerError error in provider.CompileAssemblyFromSource(parameters, source.ToString()).Errors) {
+						error.Line = Math.Max(0, error.Line - headerLines);
+						errors.Add(error);
+					}
+				}
+			} catch(Exception e) {
+				errors.Add(new CompilerError(null, 0, 0, null, e.Message));
+			}
+			return errors;
+		}
+	}
+}
