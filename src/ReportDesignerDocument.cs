@@ -104,7 +104,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
 				.AddValueChanged(Diagram.RootItem, (s, e) => UpdateTitle());
 			Diagram.UndoManager.StateChanged += (s, e) => HasChanges = true;
 			scriptContent.ValueChanged += OnScriptContentChanged;
-			ScriptingModel = new ScriptingModel(Diagram.RootItem.DesignerHost, Diagram.UndoManager, Diagram.RootItem, x => Diagram.RootItem.Factory.GetModel(x), scriptContent);
+			ScriptingModel = new ScriptingModel(Diagram.RootItem.DesignerHost, Diagram.UndoManager, Diagram.RootItem, x => x == Report ? (DevExpress.Xpf.Diagram.DiagramItem)Diagram.RootItem : Diagram.RootItem.Factory.GetModel(x), scriptContent);
 			RefreshScripts();
 			UpdateTitle();
 		}

@@ -140,7 +140,7 @@ namespace DevExpress.XtraReports.UI {
 		public static CompilerErrorCollection Validate(XtraReport report) {
 			var errors = new CompilerErrorCollection();
 			string language = report.ScriptLanguage == ScriptLanguage.VisualBasic ? "VisualBasic" : report.ScriptLanguage == ScriptLanguage.JScript ? "JScript" : "CSharp";
-			string header, footer;
+			string footer;
 			var fields = report.AllControls<XRControl>().Where(x => !string.IsNullOrEmpty(x.Name)).GroupBy(x => x.Name).Select(x => x.First());
 			var source = new StringBuilder();
 			switch(report.ScriptLanguage) {
@@ -157,14 +157,13 @@ namespace DevExpress.XtraReports.UI {
 					footer = "}";
 					break;
 				default:
-					source.AppendLine("using System;").AppendLine("using System.Drawing;").AppendLine("using DevExpress.XtraReports.UI;").AppendLine("public class ReportScripts {");
+					source.AppendLine("#pragma warning disable 169, 649").AppendLine("using System;").AppendLine("using System.Drawing;").AppendLine("using DevExpress.XtraReports.UI;").AppendLine("public class ReportScripts {");
 					foreach(var control in fields)
 						source.AppendLine(control.GetType().FullName + " " + control.Name + ";");
 					footer = "}";
 					break;
 			}
-			header = source.ToString();
-			int headerLines = header.Count(c => c == '\n');
+			int headerLines = source.ToString().Count(c => c == '\n');
 			source.AppendLine(report.ScriptsSource).AppendLine(footer);
 			var parameters = new CompilerParameters { GenerateInMemory = true, GenerateExecutable = false };
 			parameters.ReferencedAssemblies.AddRange(new[] { "System.dll", "System.Drawing.dll", "System.Data.dll", typeof(XtraReport).Assembly.Location });
