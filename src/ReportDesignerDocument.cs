@@ -1,9 +1,10 @@
 /*
  * One report opened in the designer: the design surface (an XRDiagramControl whose root item shows
  * the report), the key the storage knows the report by, its title, whether it has unsaved changes,
- * and which view of it (designer, scripts or preview) is shown. It saves itself through the
- * designer's storage, asks to save unsaved changes when it closes, and serves as the owner of its
- * report model: it opens subreports and runs the report wizard in the same designer.
+ * which view of it (designer, scripts or preview) is shown, and the script and scripting model of
+ * its scripts view. It saves itself through the designer's storage, asks to save unsaved changes
+ * when it closes, and serves as the owner of its report model: it opens subreports and runs the
+ * report wizard in the same designer.
  */
 using System;
 using System.Collections.Generic;
