@@ -9,11 +9,13 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using DevExpress.Diagram.Core;
 using DevExpress.Diagram.Core.Native;
+using DevExpress.Diagram.Core.Native.Serialization;
 using DevExpress.Mvvm;
 using DevExpress.Mvvm.UI.Native;
 using DevExpress.Xpf.Bars;
@@ -21,6 +23,8 @@ using DevExpress.Xpf.Diagram;
 using DevExpress.Xpf.Diagram.Native;
 using DevExpress.Xpf.Reports.UserDesigner.Native;
 using DevExpress.Xpf.Reports.UserDesigner.Helpers;
+using DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions;
+using DevExpress.XtraReports.Native;
 using DevExpress.XtraReports.UI;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
@@ -136,9 +140,47 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 			public ICommand InsertDetailReport { get; private set; }
 		}
 
+		/// <summary>
+		/// Report items go into a band's controls container, cross-band controls into the report, and
+		/// nothing else into the report itself. Copies are the report controls as the report's
+		/// serializer writes them, read back as new controls under names of their own.
+		/// </summary>
 		protected class XRDiagramController : DiagramControllerEx {
 			public XRDiagramController(XRDiagramControl diagram)
 				: base(diagram) {
+			}
+			new XRDiagramControl Diagram { get { return (XRDiagramControl)base.Diagram; } }
+			public override IDiagramItem CoerceInsertTarget(IDiagramItem target, IEnumerable<IDiagramItem> items) {
+				if(items.Any() && items.All(x => x is XRCrossBandControlDiagramItem))
+					return Diagram.RootItem;
+				var owner = base.CoerceInsertTarget(target, items);
+				var band = owner as BandDiagramItem;
+				return band != null ? band.BandControlsContainer : owner is XtraReportDiagramItem ? null : owner;
+			}
+			public override StringSerializer CloneSerializer {
+				get {
+					var root = Diagram.RootItem;
+					return new StringSerializer(items => {
+						using(var stream = new MemoryStream()) {
+							XRSerializationHelper.SerializeControl(items.Select(x => (IComponent)((IXRDiagramItem)x).XRObject).ToList(), stream);
+							return Convert.ToBase64String(stream.ToArray());
+						}
+					}, (text, context) => {
+						var components = XRSerializationHelper.DeserializeControl(new MemoryStream(Convert.FromBase64String(text)), root.DesignerHost).ToList();
+						GiveUniqueNames(components.OfType<XRControl>(), root.DesignerHost, new HashSet<string>());
+						return Either<UnknownItemKindException, IList<IDiagramItem>>.Right(components.Select(x => (IDiagramItem)root.Factory.GetModel(x)).ToList());
+					});
+				}
+			}
+			static void GiveUniqueNames(IEnumerable<XRControl> controls, DesignSite.DesignerHost host, HashSet<string> used) {
+				foreach(var control in controls) {
+					string name = control.Name;
+					for(int i = 1; string.IsNullOrEmpty(name) || !host.IsValidName(null, name) || used.Contains(name); i++)
+						name = XRNameCreationService.GetDefaultBaseName(control.GetType().Name) + i;
+					used.Add(name);
+					control.Name = name;
+					GiveUniqueNames(control.Controls.Cast<XRControl>(), host, used);
+				}
 			}
 		}
 	}

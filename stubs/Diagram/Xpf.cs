@@ -8,6 +8,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using System.Windows.Media;
 using DevExpress.Diagram.Core;
 using DevExpress.Diagram.Core.Native;
@@ -167,6 +168,7 @@ namespace DevExpress.Xpf.Diagram {
         public static readonly DependencyProperty MeasureUnitProperty = DependencyProperty.Register("MeasureUnit", typeof(MeasureUnit), typeof(DiagramControl), new PropertyMetadata(MeasureUnits.Pixels));
         public static readonly DependencyProperty ScrollMarginProperty = DependencyProperty.Register("ScrollMargin", typeof(ThicknessInfo), typeof(DiagramControl), new PropertyMetadata(default(ThicknessInfo)));
         public static readonly DependencyProperty SnapToGridProperty = DependencyProperty.Register("SnapToGrid", typeof(bool), typeof(DiagramControl), new PropertyMetadata(true));
+        public static readonly DependencyProperty ActiveToolProperty = DependencyProperty.Register("ActiveTool", typeof(DiagramTool), typeof(DiagramControl), new PropertyMetadata(null));
         readonly UndoManager undoManager = new UndoManager();
         readonly List<IAdorner> adorners = new List<IAdorner>();
         DiagramRoot rootItem;
@@ -174,6 +176,8 @@ namespace DevExpress.Xpf.Diagram {
         readonly List<IDiagramItem> selectedItems = new List<IDiagramItem>();
         DiagramController controller;
         public double ZoomFactor { get { return (double)GetValue(ZoomFactorProperty); } set { SetValue(ZoomFactorProperty, value); } }
+        // The tool a press on the surface uses; null (or a pointer tool) selects, moves and resizes.
+        public DiagramTool ActiveTool { get { return (DiagramTool)GetValue(ActiveToolProperty); } set { SetValue(ActiveToolProperty, value); } }
         public Size PageSize { get { return (Size)GetValue(PageSizeProperty); } set { SetValue(PageSizeProperty, value); } }
         public MeasureUnit MeasureUnit { get { return (MeasureUnit)GetValue(MeasureUnitProperty); } set { SetValue(MeasureUnitProperty, value); } }
         public UndoManager UndoManager { get { return undoManager; } }
@@ -199,8 +203,17 @@ namespace DevExpress.Xpf.Diagram {
         public DiagramCommands Commands { get { return commands ?? (commands = new DiagramCommands(this)); } }
         protected internal virtual IEnumerable<DevExpress.Xpf.Bars.IBarManagerControllerAction> CreateContextMenu() { return null; }
         public IEnumerable<IAdorner> Adorners { get { return adorners; } }
-        public IAdorner<T> CreateAdorner<T>(T element) where T : FrameworkElement { var adorner = new ElementAdorner<T>(element, adorners.Remove); adorners.Add(adorner); return adorner; }
-        public IAdorner<TModel> CreateAdornerEx<TElement, TModel>(TElement element) where TElement : FrameworkElement, TModel { var adorner = new ElementAdorner<TElement, TModel>(element, adorners.Remove); adorners.Add(adorner); return adorner; }
+        public IAdorner<T> CreateAdorner<T>(T element) where T : FrameworkElement { return AddAdorner(new ElementAdorner<T>(element, x => RemoveAdorner(x, element)), element); }
+        public IAdorner<TModel> CreateAdornerEx<TElement, TModel>(TElement element) where TElement : FrameworkElement, TModel { return AddAdorner(new ElementAdorner<TElement, TModel>(element, x => RemoveAdorner(x, element)), element); }
+        T AddAdorner<T>(T adorner, FrameworkElement element) where T : IAdorner {
+            adorners.Add(adorner);
+            if(adornerLayer != null) adornerLayer.Children.Add(element);
+            return adorner;
+        }
+        bool RemoveAdorner(IAdorner adorner, FrameworkElement element) {
+            if(adornerLayer != null) adornerLayer.Children.Remove(element);
+            return adorners.Remove(adorner);
+        }
         public IAdorner<T> CreateHRulerAdorner<T>(T element) where T : FrameworkElement { return CreateAdorner(element); }
         IDiagramRoot IDiagramControl.RootItem { get { return RootItem; } }
         public ReadOnlyCollection<DiagramItem> SelectedItems { get { return selectedItems.OfType<DiagramItem>().ToList().AsReadOnly(); } }
@@ -225,19 +238,168 @@ namespace DevExpress.Xpf.Diagram {
             }
             selectionModel = null;
             foreach(var item in RootItemAndNested(RootItem)) item.IsSelected = selectedItems.Contains(item);
+            UpdateAdorners();
             OnSelectionChanged(new DiagramSelectionChangedEventArgs());
         }
         static IEnumerable<DiagramItem> RootItemAndNested(DiagramItem item) { yield return item; foreach(var nested in item.NestedItems) foreach(var x in RootItemAndNested(nested)) yield return x; }
         protected virtual void OnSelectionChanged(DiagramSelectionChangedEventArgs e) { if(SelectionChanged != null) SelectionChanged(this, e); }
         public CancelEventResult RaiseDeletingItems(IEnumerable<IDiagramItem> items) { return CancelEventResult.Notcancelable; }
-        public Either<Exception, IEnumerable<IDiagramItem>> GetObjects() { return Either<Exception, IEnumerable<IDiagramItem>>.Right(new IDiagramItem[0]); }
+        // The clipboard: the copied items as the controller's serializer writes them; each read gives new items.
+        static string clipboard;
+        internal static bool HasClipboardData { get { return clipboard != null; } }
+        internal void CopyToClipboard(IList<IDiagramItem> items) { clipboard = Controller.CloneSerializer.Serialize(items); }
+        public Either<Exception, IEnumerable<IDiagramItem>> GetObjects() {
+            if(clipboard == null) return Either<Exception, IEnumerable<IDiagramItem>>.Right(new IDiagramItem[0]);
+            try {
+                return Either<Exception, IEnumerable<IDiagramItem>>.Right(DevExpress.Diagram.Core.Native.Serialization.EitherExtensions.UnwrapException(Controller.CloneSerializer.Deserialize(clipboard, new DevExpress.Diagram.Core.Native.Serialization.RootDeserializationContext())));
+            } catch(Exception e) {
+                return Either<Exception, IEnumerable<IDiagramItem>>.Left(e);
+            }
+        }
         public void SelectItem(IDiagramItem item, ModifySelectionMode mode = ModifySelectionMode.ReplaceSelection) { SelectItems(item == null ? new IDiagramItem[0] : new[] { item }, mode); }
         public void ClearSelection() { SelectItems(new IDiagramItem[0]); }
+
+        // The template's adorner layer (a Canvas named PART_AdornerLayer over the page) shows each adorner at its
+        // bounds: the items' own adorners (their controllers' CreateAdorners) over their items, the selection
+        // adorner over the selected items.
+        Canvas adornerLayer;
+        readonly Dictionary<IDiagramItem, IAdorner[]> itemAdorners = new Dictionary<IDiagramItem, IAdorner[]>();
+        IAdorner<ISelectionAdorner> selectionAdorner;
+        Vector previewOffset;
+        Sides previewSides;
+        public override void OnApplyTemplate() {
+            base.OnApplyTemplate();
+            if(adornerLayer != null) adornerLayer.Children.Clear();
+            adornerLayer = GetTemplateChild("PART_AdornerLayer") as Canvas;
+            if(adornerLayer == null) return;
+            foreach(var adorner in adorners.OfType<IElementAdorner>()) adornerLayer.Children.Add(adorner.Element);
+            UpdateAdorners();
+        }
+        protected override void OnInitialized(EventArgs e) {
+            base.OnInitialized(e);
+            UndoManager.StateChanged += (s, x) => UpdateAdorners();
+            LayoutUpdated += (s, x) => UpdateAdorners();
+        }
+        void UpdateAdorners() {
+            if(adornerLayer == null) return;
+            var items = RootItemAndNested(RootItem).ToList();
+            foreach(var item in itemAdorners.Keys.Except(items).ToList()) {
+                foreach(var adorner in itemAdorners[item]) adorner.Destroy();
+                itemAdorners.Remove(item);
+            }
+            foreach(var item in items) {
+                IAdorner[] list;
+                if(!itemAdorners.TryGetValue(item, out list)) itemAdorners.Add(item, list = (item.Controller.CreateAdorners() ?? Enumerable.Empty<IAdorner>()).ToArray());
+                var bounds = item.ActualDiagramBounds();
+                foreach(var adorner in list) if(adorner.Bounds != bounds) adorner.Bounds = bounds;
+            }
+            var selected = selectedItems.OfType<DiagramItem>().Where(x => !(x.SelectionLayer is EmptySelectionLayer) && items.Contains(x)).ToList();
+            if(selected.Count == 0) {
+                if(selectionAdorner != null) selectionAdorner.Destroy();
+                selectionAdorner = null;
+                return;
+            }
+            if(selectionAdorner == null && (selectionAdorner = CreateAdornerFactory().CreateSelectionAdorner(new DefaultSelectionLayerHandler(), null)) == null) return;
+            var rect = SelectionDragState.ResizeRect(MathHelper.GetContainingRect(selected.Select(x => x.ActualDiagramBounds())), previewSides, previewOffset);
+            if(selectionAdorner.Bounds != rect) selectionAdorner.Bounds = rect;
+            selectionAdorner.IsTopmost = true;
+        }
+        internal void PreviewSelectionChange(Vector offset, Sides sides) {
+            previewOffset = offset;
+            previewSides = sides;
+            UpdateAdorners();
+        }
+
+        // Mouse input: a press goes to the input element of what is under the mouse (an element with an input
+        // element factory, a handle of the selection adorner, an item or an item's adorner), or to the active
+        // item tool; the state it gives handles the moves and the release. Ctrl+wheel zooms.
+        InputState inputState;
+        protected override void OnMouseDown(MouseButtonEventArgs e) {
+            base.OnMouseDown(e);
+            if(e.Handled || inputState != null) return;
+            var args = new MouseArgs(this, e, e.ChangedButton);
+            SetInputState(CreatePressedState(e.OriginalSource as DependencyObject, args));
+            if(inputState == null) return;
+            Focus();
+            CaptureMouse();
+            e.Handled = true;
+        }
+        protected override void OnMouseMove(MouseEventArgs e) {
+            base.OnMouseMove(e);
+            if(inputState == null) return;
+            var result = inputState.OnMouseMove(new MouseArgs(this, e, null));
+            SetInputState(result.State);
+            if(result.AfterAction != null) result.AfterAction();
+        }
+        protected override void OnMouseUp(MouseButtonEventArgs e) {
+            base.OnMouseUp(e);
+            if(inputState == null) return;
+            SetInputState(inputState.OnMouseUp(new MouseArgs(this, e, e.ChangedButton)));
+            e.Handled = true;
+        }
+        protected override void OnMouseWheel(MouseWheelEventArgs e) {
+            base.OnMouseWheel(e);
+            if(e.Handled || (Keyboard.Modifiers & ModifierKeys.Control) == 0) return;
+            ZoomFactor *= Controller.ModifyZoomFactor(e.Delta);
+            e.Handled = true;
+        }
+        void SetInputState(InputState state) {
+            inputState = state is DefaultInputState ? null : state;
+            if(inputState == null && IsMouseCaptured) ReleaseMouseCapture();
+        }
+        InputState CreatePressedState(DependencyObject source, MouseArgs args) {
+            var tool = ActiveTool as ItemTool;
+            Sides? handle = null;
+            for(var element = source; element != null; element = GetParent(element)) {
+                var factory = DiagramInput.GetInputElementFactory(element);
+                var item = element as DiagramItem ?? itemAdorners.Where(x => x.Value.OfType<IElementAdorner>().Any(a => a.Element == element)).Select(x => (DiagramItem)x.Key).FirstOrDefault();
+                if(tool != null) {
+                    if(item != null && item.GetDiagramControl() == this) return new ItemToolState(this, tool, args, item);
+                    continue;
+                }
+                Sides sides;
+                var tag = element is FrameworkElement ? ((FrameworkElement)element).Tag as string : null;
+                if(handle == null && tag != null && Enum.TryParse(tag, out sides)) handle = sides;
+                if(element is SelectionAdorner) {
+                    var items = selectedItems.OfType<DiagramItem>().Where(x => handle == null ? x.CanMove : x.CanResize && x.Controller.ActualCanResize).Where(x => x.Owner != null).ToArray();
+                    return handle == null ? PressItem(PrimarySelection, args) : items.Length == 0 ? null : new SelectionDragState(this, args.ChangedButton, args.Position, items, handle.Value);
+                }
+                if(factory != null) return Press(factory(), args);
+                if(item != null && item.CanSelect && item.GetDiagramControl() == this) return PressItem(item, args);
+            }
+            return null;
+        }
+        InputState PressItem(DiagramItem item, MouseArgs args) {
+            return item == null ? null : Press(item.Controller.CreateInputElement(ItemInputElementKind.Default) ?? new DiagramItemInputElement(() => item, ItemInputElementKind.Default), args);
+        }
+        InputState Press(DevExpress.Diagram.Core.Native.IInputElement element, MouseArgs args) {
+            var itemElement = element as DiagramItemInputElement;
+            return itemElement != null && element.IsPrimaryButton(args.ChangedButton) ? itemElement.CreatePressedState(this, args) : null;
+        }
+        static DependencyObject GetParent(DependencyObject element) {
+            return element is Visual || element is System.Windows.Media.Media3D.Visual3D ? VisualTreeHelper.GetParent(element) : LogicalTreeHelper.GetParent(element);
+        }
+        // The innermost container at the diagram point that is none of the given items nor inside one of them.
+        internal IDiagramItem FindItemAt(Point point, IEnumerable<IDiagramItem> except) {
+            var excluded = new HashSet<IDiagramItem>(except.SelectMany(x => x.GetSelfAndChildren()));
+            return RootItemAndNested(RootItem).Where(x => x is IDiagramContainerBase && !excluded.Contains(x) && x.ActualDiagramBounds().Contains(point)).LastOrDefault();
+        }
+        sealed class MouseArgs : IMouseButtonArgs {
+            public MouseArgs(DiagramControl diagram, MouseEventArgs e, MouseButton? button) {
+                var root = diagram.RootItem;
+                Position = e.GetPosition(root) + (Vector)root.Position;
+                Modifiers = Keyboard.Modifiers;
+                ChangedButton = button == MouseButton.Right ? MouseButtonKind.Right : button == MouseButton.Middle ? MouseButtonKind.Middle : MouseButtonKind.Left;
+            }
+            public Point Position { get; private set; }
+            public ModifierKeys Modifiers { get; private set; }
+            public MouseButtonKind ChangedButton { get; private set; }
+        }
         public class AdornerFactory : IAdornerFactory {
             readonly DiagramControl diagram;
             public AdornerFactory(DiagramControl diagram) { this.diagram = diagram; }
             protected DiagramControl Diagram { get { return diagram; } }
-            internal virtual IAdorner<ISelectionAdorner> CreateSelectionAdorner(DefaultSelectionLayerHandler handler, double? multipleSelectionMargin) { return null; }
+            internal virtual IAdorner<ISelectionAdorner> CreateSelectionAdorner(DefaultSelectionLayerHandler handler, double? multipleSelectionMargin) { return diagram.CreateAdornerEx<SelectionAdorner, ISelectionAdorner>(new SelectionAdorner(handler, multipleSelectionMargin)); }
             IAdorner<ISelectionAdorner> IAdornerFactory.CreateSelectionAdorner(DefaultSelectionLayerHandler handler, double? multipleSelectionMargin) { return CreateSelectionAdorner(handler, multipleSelectionMargin); }
         }
     }
@@ -245,13 +407,18 @@ namespace DevExpress.Xpf.Diagram {
         public DiagramController(DiagramControl diagram) { Diagram = diagram; }
         public DiagramControl Diagram { get; private set; }
         public virtual void UpdateItemCustomStyle(IDiagramItem item) { }
-        public virtual IDiagramItem CoerceInsertTarget(IDiagramItem target, IEnumerable<IDiagramItem> items) { return target; }
+        // The innermost container holding the target (the target itself when it is one), none of the items.
+        public virtual IDiagramItem CoerceInsertTarget(IDiagramItem target, IEnumerable<IDiagramItem> items) {
+            for(var item = target ?? Diagram.RootItem; item != null; item = item.Owner)
+                if(item is IDiagramContainerBase && !items.Contains(item)) return item;
+            return null;
+        }
         public void DoCoercedInsertTargetAction(IDiagramItem target, IEnumerable<IDiagramItem> items, Action<IDiagramItem> action) { var owner = CoerceInsertTarget(target, items); if(owner != null) action(owner); }
         public IMultiModel CreateMultiModel(Type modelType, Type collectionModelType, bool allowMerge, IEnumerable<IDiagramItem> items, Func<DiagramItemController, IEnumerable<PropertyDescriptor>> getProperties) {
             return new SelectionToolsModel<IDiagramItem>(items, x => getProperties(x.Controller));
         }
         internal virtual double ModifyZoomFactor(int delta) { return delta > 0 ? 1.1 : delta < 0 ? 1 / 1.1 : 1; }
-        public DevExpress.Diagram.Core.Native.Serialization.StringSerializer CloneSerializer {
+        public virtual DevExpress.Diagram.Core.Native.Serialization.StringSerializer CloneSerializer {
             get {
                 return new DevExpress.Diagram.Core.Native.Serialization.StringSerializer(
                     items => System.Windows.Markup.XamlWriter.Save(items.Cast<object>().ToArray()),
@@ -259,13 +426,27 @@ namespace DevExpress.Xpf.Diagram {
             }
         }
     }
-    public class ElementAdorner<TElement, TModel> : IAdorner<TModel> where TElement : FrameworkElement, TModel {
+    interface IElementAdorner { FrameworkElement Element { get; } }
+    // An adorner's element sits in the adorner layer (a Canvas) at the adorner's bounds.
+    public class ElementAdorner<TElement, TModel> : IAdorner<TModel>, IElementAdorner where TElement : FrameworkElement, TModel {
         readonly Func<IAdorner, bool> remove;
+        Rect bounds = Rect.Empty;
         public ElementAdorner(TElement element, Func<IAdorner, bool> remove) { Element = element; this.remove = remove; }
         public TElement Element { get; private set; }
+        FrameworkElement IElementAdorner.Element { get { return Element; } }
         public TModel Model { get { return Element; } }
-        public Rect Bounds { get; set; }
-        public bool IsTopmost { get; set; }
+        public Rect Bounds {
+            get { return bounds; }
+            set {
+                bounds = value;
+                if(value.IsEmpty) return;
+                Canvas.SetLeft(Element, value.X);
+                Canvas.SetTop(Element, value.Y);
+                Element.Width = value.Width;
+                Element.Height = value.Height;
+            }
+        }
+        public bool IsTopmost { get { return Panel.GetZIndex(Element) > 0; } set { Panel.SetZIndex(Element, value ? 1 : 0); } }
         public void Destroy() { remove(this); }
     }
     public sealed class ElementAdorner<T> : ElementAdorner<T, T> where T : FrameworkElement {
@@ -274,14 +455,37 @@ namespace DevExpress.Xpf.Diagram {
     public static class AdornerExtensions {
         public static IAdorner MakeTopmostEx(this IAdorner adorner) { adorner.IsTopmost = true; return adorner; }
     }
+    // The diagram's commands: each does its plain work on the selection, through the items' controllers and
+    // undoable transactions, and can run only when that work applies.
     public class DiagramCommands {
         readonly DiagramControl diagram;
         readonly Dictionary<DiagramCommandBase, Action<object>> handlers = new Dictionary<DiagramCommandBase, Action<object>>();
+        readonly Dictionary<DiagramCommandBase, Func<object, bool>> canExecute = new Dictionary<DiagramCommandBase, Func<object, bool>>();
         public DiagramCommands(DiagramControl diagram) {
             this.diagram = diagram;
-            Register(DiagramCommandsBase.UndoCommand, _ => diagram.UndoManager.Undo());
-            Register(DiagramCommandsBase.RedoCommand, _ => diagram.UndoManager.Redo());
-            Register(DiagramCommandsBase.CancelCommand, _ => diagram.ClearSelection());
+            Register(DiagramCommandsBase.UndoCommand, _ => diagram.UndoManager.Undo(), _ => diagram.UndoManager.CanUndo);
+            Register(DiagramCommandsBase.RedoCommand, _ => diagram.UndoManager.Redo(), _ => diagram.UndoManager.CanRedo);
+            Register(DiagramCommandsBase.CancelCommand, _ => { if(diagram.ActiveTool != null) diagram.ActiveTool = null; else diagram.ClearSelection(); }, _ => true);
+            Register(DiagramCommandsBase.DeleteCommand, _ => Delete(), _ => CanDelete());
+            Register(DiagramCommandsBase.CopyCommand, _ => Copy(), _ => CanCopy());
+            Register(DiagramCommandsBase.CutCommand, _ => { Copy(); Delete(); }, _ => CanCopy() && CanDelete());
+            Register(DiagramCommandsBase.PasteCommand, _ => Paste(), _ => DiagramControl.HasClipboardData);
+            Register(DiagramCommandsBase.SelectAllCommand, _ => diagram.SelectItems(Siblings()), _ => Siblings().Any());
+            Register(DiagramCommandsBase.SelectNextItemCommand, _ => SelectSibling(1), _ => Siblings().Any());
+            Register(DiagramCommandsBase.SelectPrevItemCommand, _ => SelectSibling(-1), _ => Siblings().Any());
+            Register(DiagramCommandsBase.MoveSelectionCommand, x => MoveItems((Direction)x, true), _ => Movable().Any());
+            Register(DiagramCommandsBase.MoveSelectionNoSnapCommand, x => MoveItems((Direction)x, false), _ => Movable().Any());
+            Register(DiagramCommandsBase.FitToPageCommand, _ => FitToPage(), _ => diagram.PageSize.Width > 0 && diagram.PageSize.Height > 0);
+            Register(DiagramCommandsBase.IncreaseFontSizeCommand, _ => ChangeFontSize(1), _ => FontSizeItems().Any());
+            Register(DiagramCommandsBase.DecreaseFontSizeCommand, _ => ChangeFontSize(-1), _ => FontSizeItems().Any());
+            RegisterToggle(DiagramCommandsBase.ToggleFontBoldCommand, "IsFontBold");
+            RegisterToggle(DiagramCommandsBase.ToggleFontItalicCommand, "IsFontItalic");
+            RegisterToggle(DiagramCommandsBase.ToggleFontUnderlineCommand, "IsFontUnderline");
+            RegisterToggle(DiagramCommandsBase.ToggleFontStrikethroughCommand, "IsFontStrikethrough");
+            Register(DiagramCommandsBase.BringToFrontCommand, _ => Reorder((index, count) => count - 1), _ => Reorderable().Any());
+            Register(DiagramCommandsBase.BringForwardCommand, _ => Reorder((index, count) => Math.Min(index + 1, count - 1)), _ => Reorderable().Any());
+            Register(DiagramCommandsBase.SendToBackCommand, _ => Reorder((index, count) => 0), _ => Reorderable().Any());
+            Register(DiagramCommandsBase.SendBackwardCommand, _ => Reorder((index, count) => Math.Max(index - 1, 0)), _ => Reorderable().Any());
             Cancel = new Command(this, DiagramCommandsBase.CancelCommand);
             Undo = new Command(this, DiagramCommandsBase.UndoCommand);
             Redo = new Command(this, DiagramCommandsBase.RedoCommand);
@@ -295,7 +499,8 @@ namespace DevExpress.Xpf.Diagram {
         public System.Windows.Input.ICommand Redo { get; private set; }
         public System.Windows.Input.ICommand MoveSelection { get; private set; }
         public System.Windows.Input.ICommand MoveSelectionNoSnap { get; private set; }
-        public void Register(DiagramCommandBase command, Action<object> handler) { handlers[command] = handler; }
+        public void Register(DiagramCommandBase command, Action<object> handler) { Register(command, handler, _ => true); }
+        void Register(DiagramCommandBase command, Action<object> handler, Func<object, bool> canExecuteHandler) { handlers[command] = handler; canExecute[command] = canExecuteHandler; }
         readonly Dictionary<DiagramCommandBase, Command> found = new Dictionary<DiagramCommandBase, Command>();
         public DevExpress.Mvvm.IDelegateCommand FindCommand(DiagramCommandBase command) {
             Command result;
@@ -303,9 +508,83 @@ namespace DevExpress.Xpf.Diagram {
             if(!found.TryGetValue(command, out result)) found.Add(command, result = new Command(this, command));
             return result;
         }
-        void RaiseCanExecuteChanged() { foreach(var command in found.Values.ToArray()) command.RaiseCanExecuteChanged(); }
-        public bool CanExecute(DiagramCommandBase command, object parameter = null) { return handlers.ContainsKey(command); }
-        public void Execute(DiagramCommandBase command, object parameter) { Action<object> handler; if(handlers.TryGetValue(command, out handler)) handler(parameter); }
+        void RaiseCanExecuteChanged() {
+            foreach(var command in found.Values.ToArray()) command.RaiseCanExecuteChanged();
+            foreach(var command in new[] { Cancel, Undo, Redo, MoveSelection, MoveSelectionNoSnap }.OfType<Command>()) command.RaiseCanExecuteChanged();
+        }
+        public bool CanExecute(DiagramCommandBase command, object parameter = null) { Func<object, bool> can; return canExecute.TryGetValue(command, out can) && can(parameter); }
+        public void Execute(DiagramCommandBase command, object parameter) { Action<object> handler; if(CanExecute(command, parameter) && handlers.TryGetValue(command, out handler)) handler(parameter); }
+
+        IList<IDiagramItem> Selected(Func<DiagramItem, bool> condition) {
+            return diagram.SelectedItems.Cast<IDiagramItem>().GetParentsOnly().Cast<DiagramItem>().Where(x => x.Owner != null && x != diagram.RootItem && condition(x)).Cast<IDiagramItem>().ToList();
+        }
+        bool CanDelete() { return diagram.SelectedItems.Count > 0 && Selected(x => x.CanDelete && x.Controller.CanDeleteCore()).Count == diagram.SelectedItems.Cast<IDiagramItem>().GetParentsOnly().Count(); }
+        bool CanCopy() { return diagram.SelectedItems.Count > 0 && Selected(x => x.CanCopy && x.Controller.CanCopyCore()).Count == diagram.SelectedItems.Cast<IDiagramItem>().GetParentsOnly().Count(); }
+        void Delete() {
+            var items = Selected(x => true);
+            diagram.ExecuteWithSelectionRestore(transaction => MoveHelper.DoMoveItems(diagram, transaction, items.Select(x => ItemMoveInfo.Delete(x)).ToArray()), RestoreSelectionInfo.RestoreSpecificItems());
+        }
+        void Copy() {
+            diagram.CopyToClipboard(Selected(x => true));
+            RaiseCanExecuteChanged();
+        }
+        void Paste() {
+            diagram.GetObjects().IgnoreLeft(items => {
+                var list = items.ToArray();
+                if(list.Length == 0) return;
+                diagram.Controller.DoCoercedInsertTargetAction(((IDiagramControl)diagram).GetInsertTargetByPrimarySelection(), list, owner =>
+                    diagram.ExecuteWithSelectionRestore(transaction => MoveHelper.DoMoveItems(diagram, transaction, list.Select(x => ItemMoveInfo.Move(x, owner, new Rect_Angle(owner.GetDiagramRect(x.ActualBounds()), x.Angle))).ToArray()), RestoreSelectionInfo.RestoreSpecificItems(list)));
+            });
+        }
+        // The selectable items beside the primary selection (the root's items when the root or nothing is selected).
+        IList<IDiagramItem> Siblings() {
+            var primary = diagram.PrimarySelection;
+            var owner = primary == null || primary.Owner == null ? diagram.RootItem : primary.Owner;
+            return owner.NestedItems.Where(x => x.CanSelect).Cast<IDiagramItem>().ToList();
+        }
+        void SelectSibling(int step) {
+            var items = Siblings();
+            int index = items.IndexOf(diagram.PrimarySelection);
+            diagram.SelectItem(items[index < 0 ? 0 : (index + step + items.Count) % items.Count]);
+        }
+        IList<IDiagramItem> Movable() { return Selected(x => x.CanMove); }
+        void MoveItems(Direction direction, bool snap) {
+            var grid = diagram.GridSize;
+            double step = snap && diagram.SnapToGrid && grid.HasValue ? (direction == Direction.Left || direction == Direction.Right ? grid.Value.Width : grid.Value.Height) : 1;
+            var offset = direction == Direction.Left ? new Vector(-step, 0) : direction == Direction.Right ? new Vector(step, 0) : direction == Direction.Up ? new Vector(0, -step) : new Vector(0, step);
+            var items = Movable();
+            diagram.ExecuteWithSelectionRestore(transaction => MoveHelper.DoMoveItems(diagram, transaction, items.Select(x => ItemMoveInfo.Move(x, x.Owner, new Rect_Angle(Rect.Offset(x.ActualDiagramBounds(), offset), x.Angle))).ToArray()));
+        }
+        void FitToPage() {
+            if(diagram.ActualWidth > 0 && diagram.ActualHeight > 0)
+                diagram.ZoomFactor = Math.Min(diagram.ActualWidth / diagram.PageSize.Width, diagram.ActualHeight / diagram.PageSize.Height);
+        }
+        IList<Tuple<IDiagramItem, PropertyDescriptor>> FontSizeItems() {
+            return diagram.SelectedItems.Select(x => Tuple.Create((IDiagramItem)x, x.Controller.GetEditablePropertiesCore().FirstOrDefault(p => p.Name == "FontSize" && p.PropertyType == typeof(double)))).Where(x => x.Item2 != null).ToList();
+        }
+        void ChangeFontSize(double step) {
+            var items = FontSizeItems();
+            diagram.ExecuteWithSelectionRestore(transaction => { foreach(var x in items) transaction.SetItemProperty(x.Item1, Math.Max(1, (double)x.Item2.GetValue(x.Item1) + step), x.Item2); });
+        }
+        // A toggle flips the font trait of the selected items that have font traits.
+        void RegisterToggle(DiagramCommandBase command, string traitName) {
+            var property = ProxyPropertyDescriptor.Create<IDiagramItem>(TypeDescriptor.GetProperties(typeof(FontTraits))[traitName], x => x.Controller.GetFontTraits());
+            Func<IList<IDiagramItem>> items = () => diagram.SelectedItems.Where(x => x.Controller.GetFontTraits() != null).Cast<IDiagramItem>().ToList();
+            Register(command, _ => { var list = items(); diagram.ExecuteWithSelectionRestore(transaction => { foreach(var x in list) transaction.SetItemProperty(x, !(bool)property.GetValue(x), property); }); }, _ => items().Any());
+        }
+        IList<IDiagramItem> Reorderable() { return Selected(x => true); }
+        void Reorder(Func<int, int, int> getIndex) {
+            var items = Reorderable();
+            diagram.ExecuteWithSelectionRestore(transaction => {
+                foreach(var item in items) {
+                    var owner = item.Owner;
+                    int index = getIndex(owner.NestedItems.IndexOf(item), owner.NestedItems.Count);
+                    if(index == owner.NestedItems.IndexOf(item)) continue;
+                    AddRemoveDiagramItemActions.RemoveItem(transaction, item);
+                    AddRemoveDiagramItemActions.AddItem(transaction, item, owner, index);
+                }
+            });
+        }
         sealed class Command : DevExpress.Mvvm.IDelegateCommand {
             readonly DiagramCommands owner; readonly DiagramCommandBase command;
             public Command(DiagramCommands owner, DiagramCommandBase command) { this.owner = owner; this.command = command; }

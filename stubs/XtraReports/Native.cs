@@ -293,7 +293,12 @@ namespace DevExpress.XtraReports.Design {
 
 namespace DevExpress.XtraReports.Native {
 	public static class XRNameCreationService {
-		public static string GetDefaultBaseName(string typeName) { return string.IsNullOrEmpty(typeName) ? typeName : char.ToLowerInvariant(typeName[0]) + typeName.Substring(1); }
+		// The type name without its "XR" prefix, first letter lowered: XRLabel gives "label".
+		public static string GetDefaultBaseName(string typeName) {
+			if(string.IsNullOrEmpty(typeName)) return typeName;
+			if(typeName.Length > 2 && typeName.StartsWith("XR") && char.IsUpper(typeName[2])) typeName = typeName.Substring(2);
+			return char.ToLowerInvariant(typeName[0]) + typeName.Substring(1);
+		}
 	}
 	public static class DataSourcesCollector {
 		public static IEnumerable<object> GetDataSources(XtraReport report, bool includeStorage) {

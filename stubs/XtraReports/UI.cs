@@ -69,7 +69,10 @@ namespace DevExpress.XtraReports.UI {
 		readonly XRControlStyle innerStyle = new XRControlStyle();
 		RectangleF bounds;
 		public XRControl() { controls = new XRControlCollection(this); }
-		public virtual string Name { get; set; }
+		string name;
+		// A sited control's name is its site's: a rename through the site reaches the control and what is saved.
+		public virtual string Name { get { return Site != null ? Site.Name : name; } set { if(Site != null) Site.Name = value; else name = value; } }
+		public override ISite Site { get { return base.Site; } set { if(base.Site != null) name = base.Site.Name; base.Site = value; } }
 		public XRControl Parent { get; set; }
 		public XRControlCollection Controls { get { return controls; } }
 		public virtual Band Band { get { for(XRControl c = this; c != null; c = c.Parent) if(c is Band) return (Band)c; return null; } }

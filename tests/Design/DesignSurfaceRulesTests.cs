@@ -43,16 +43,16 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Design {
             var host = new DesignSite.DesignerHost(report);
             var first = (XRLabel)host.CreateComponent(typeof(XRLabel));
             var second = (XRLabel)host.CreateComponent(typeof(XRLabel));
-            Assert.Equal("xRLabel1", first.Site.Name);
-            Assert.Equal("xRLabel2", second.Site.Name);
+            Assert.Equal("label1", first.Site.Name);
+            Assert.Equal("label2", second.Site.Name);
             Assert.Same(host, first.Site.GetService(typeof(System.ComponentModel.Design.IDesignerHost)));
-            Assert.Throws<ArgumentException>(() => second.Site.Name = "XRLABEL1");
+            Assert.Throws<ArgumentException>(() => second.Site.Name = "LABEL1");
             Assert.Throws<ArgumentException>(() => second.Site.Name = "1st label");
             string shown = null;
             ((DesignSite)second.Site).NameOwner = x => shown = x;
             second.Site.Name = "TotalLabel";
             Assert.Equal("TotalLabel", shown);
-            Assert.Equal("xRLabel2", host.CreateValidName(typeof(XRLabel)));
+            Assert.Equal("label2", host.CreateValidName(typeof(XRLabel)));
             host.DestroyComponent(first);
             Assert.Equal(new IComponent[] { second }, host.Container.Components.Cast<IComponent>());
         }
