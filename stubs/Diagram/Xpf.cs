@@ -275,9 +275,8 @@ namespace DevExpress.Xpf.Diagram {
             foreach(var adorner in adorners.OfType<IElementAdorner>()) adornerLayer.Children.Add(adorner.Element);
             UpdateAdorners();
         }
-        protected override void OnInitialized(EventArgs e) {
-            base.OnInitialized(e);
-            UndoManager.StateChanged += (s, x) => UpdateAdorners();
+        public DiagramControl() {
+            undoManager.StateChanged += (s, x) => UpdateAdorners();
             LayoutUpdated += (s, x) => UpdateAdorners();
         }
         void UpdateAdorners() {
