@@ -95,6 +95,9 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		protected override void InitializeXRObjectIfNeeded() {
 			base.InitializeXRObjectIfNeeded();
 			DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions.DesignSite.EnableDesignMode(XRObject, Report.Factory.IsNew(XRObject), Report.DesignerHost);
+			// A new component without a name (e.g. a control a toolbox tool creates) gets the host's next free one.
+			if(Report.Factory.IsNew(XRObject) && string.IsNullOrEmpty(XRObject.Site.Name))
+				XRObject.AssignName(Report.DesignerHost);
 		}
 		protected override IEnumerable<PropertyDescriptor> GetEditableProperties() {
 			var result = base.GetEditableProperties();

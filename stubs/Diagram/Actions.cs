@@ -125,6 +125,9 @@ namespace DevExpress.Diagram.Core.Native {
                     transaction.SetItemProperty(info.Item, new Point(bounds.X - parentBounds.X, bounds.Y - parentBounds.Y), DiagramItemProperties.PositionProperty);
                     transaction.SetItemProperty(info.Item, bounds.Width, DiagramItemProperties.WidthProperty);
                     transaction.SetItemProperty(info.Item, bounds.Height, DiagramItemProperties.HeightProperty);
+                    // The item's controller carries the new bounds on to what it stands for (e.g. a report control's location and size).
+                    var adjustment = info.Item.Controller.CreateLayoutAdjustment(info.Bounds.Value, null, new DesiredDiagram(diagram));
+                    if(adjustment != null && adjustment.HasChanges) adjustment.Apply(transaction);
                 }
             }
         }
@@ -184,13 +187,13 @@ namespace DevExpress.Diagram.Core.Native {
             return rect;
         }
         public static Rect_Angle RotatedDiagramBounds(this IDiagramItem item) { return new Rect_Angle(item.ActualDiagramBounds(), item.Angle); }
-        public static void SetBounds(this IDiagramItem item, Rect diagramBounds) {
-            var bounds = item as IDiagramItemBounds;
-            if(bounds == null) return;
-            var parent = item.Owner != null ? item.Owner.ActualDiagramBounds() : Rect.Empty;
-            bounds.Position = parent.IsEmpty ? diagramBounds.Location : new Point(diagramBounds.X - parent.X, diagramBounds.Y - parent.Y);
-            bounds.Width = diagramBounds.Width;
-            bounds.Height = diagramBounds.Height;
+        // The bounds are in the owner's coordinates, as ActualBounds gives them.
+        public static void SetBounds(this IDiagramItem item, Rect bounds) {
+            var target = item as IDiagramItemBounds;
+            if(target == null) return;
+            target.Position = bounds.Location;
+            target.Width = bounds.Width;
+            target.Height = bounds.Height;
         }
         public static Point GetItemRelativePosition(this IDiagramItem item, Point diagramPoint) {
             var bounds = item.ActualDiagramBounds();
