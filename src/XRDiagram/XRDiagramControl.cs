@@ -141,8 +141,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		}
 
 		/// <summary>
-		/// Report items go into a band's controls container, cross-band controls into the report, and
-		/// nothing else into the report itself. Copies are the report controls as the report's
+		/// Report controls go into a band's controls container, cross-band controls into the report,
+		/// bands where they are put, and no other control into the report itself. Copies are the report controls as the report's
 		/// serializer writes them, read back as new controls under names of their own.
 		/// </summary>
 		protected class XRDiagramController : DiagramControllerEx {
@@ -154,6 +154,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 				if(items.Any() && items.All(x => x is XRCrossBandControlDiagramItem))
 					return Diagram.RootItem;
 				var owner = base.CoerceInsertTarget(target, items);
+				if(items.All(x => x is BandDiagramItemBase))
+					return owner;
 				var band = owner as BandDiagramItem;
 				return band != null ? band.BandControlsContainer : owner is XtraReportDiagramItem ? null : owner;
 			}
