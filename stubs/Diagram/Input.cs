@@ -84,9 +84,13 @@ namespace DevExpress.Diagram.Core.Native {
         protected internal Either<Action, InputState> StartPointerDrag(IDiagramControl diagram, IMouseArgs mouseArgs, Point startPosition, MouseButtonKind button) {
             var item = GetActualItem(startPosition);
             if(!diagram.SelectedItems.Contains(item)) diagram.SelectItems(new[] { item }, ModifySelectionMode.ReplaceSelection);
-            var items = diagram.SelectedItems.GetParentsOnly().Where(x => x.Owner != null && ((DevExpress.Xpf.Diagram.DiagramItem)x).CanMove).ToArray();
+            var items = diagram.SelectedItems.GetParentsOnly().Where(CanMoveFreely).ToArray();
             if(items.Length == 0) return Either<Action, InputState>.Left(() => { });
             return Either<Action, InputState>.Right(new SelectionDragState(diagram, button, startPosition, items, Sides.All));
+        }
+        // Items stacked or listed in their owner (bands, rows, cells) keep the place their owner gives them.
+        internal static bool CanMoveFreely(IDiagramItem item) {
+            return item.Owner != null && ((DevExpress.Xpf.Diagram.DiagramItem)item).CanMove && !(item is IDiagramStack) && !(item.Owner is IDiagramStack) && !(item.Owner is IDiagramList);
         }
         sealed class PressedState : MouseActiveInputState {
             readonly Point startPosition;

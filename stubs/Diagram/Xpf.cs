@@ -360,7 +360,7 @@ namespace DevExpress.Xpf.Diagram {
                 var tag = element is FrameworkElement ? ((FrameworkElement)element).Tag as string : null;
                 if(handle == null && tag != null && Enum.TryParse(tag, out sides)) handle = sides;
                 if(element is SelectionAdorner) {
-                    var items = selectedItems.OfType<DiagramItem>().Where(x => handle == null ? x.CanMove : x.CanResize && x.Controller.ActualCanResize).Where(x => x.Owner != null).ToArray();
+                    var items = selectedItems.OfType<DiagramItem>().Where(x => x.Owner != null && x.CanResize && x.Controller.ActualCanResize).ToArray();
                     return handle == null ? PressItem(PrimarySelection, args) : items.Length == 0 ? null : new SelectionDragState(this, args.ChangedButton, args.Position, items, handle.Value);
                 }
                 if(factory != null) return Press(factory(), args);
@@ -546,7 +546,7 @@ namespace DevExpress.Xpf.Diagram {
             int index = items.IndexOf(diagram.PrimarySelection);
             diagram.SelectItem(items[index < 0 ? 0 : (index + step + items.Count) % items.Count]);
         }
-        IList<IDiagramItem> Movable() { return Selected(x => x.CanMove); }
+        IList<IDiagramItem> Movable() { return Selected(DiagramItemInputElement.CanMoveFreely); }
         void MoveItems(Direction direction, bool snap) {
             var grid = diagram.GridSize;
             double step = snap && diagram.SnapToGrid && grid.HasValue ? (direction == Direction.Left || direction == Direction.Right ? grid.Value.Width : grid.Value.Height) : 1;
