@@ -342,6 +342,12 @@ namespace DevExpress.Xpf.Diagram {
             ZoomFactor *= Controller.ModifyZoomFactor(e.Delta);
             e.Handled = true;
         }
+        protected override void OnLostMouseCapture(MouseEventArgs e) {
+            base.OnLostMouseCapture(e);
+            if(inputState == null) return;
+            inputState = null;
+            PreviewSelectionChange(new Vector(), Sides.None);
+        }
         void SetInputState(InputState state) {
             inputState = state is DefaultInputState ? null : state;
             if(inputState == null && IsMouseCaptured) ReleaseMouseCapture();
