@@ -7,10 +7,8 @@ using Xunit;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.Tests.PivotGridDesigner {
     public class PrintOptionsTests {
-        // The POCO view model calls OnValueChanged after Value is set; the stand-in ViewModelSource does not generate it.
         static void Toggle(OptionViewModel option) {
             option.Value = !option.Value;
-            typeof(OptionViewModel).GetMethod("OnValueChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(option, null);
         }
 
         [Fact]

@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Input;
+using DevExpress.Mvvm.POCO;
 using DevExpress.Xpf.Reports.UserDesigner.Extensions;
 using DevExpress.Xpf.Reports.UserDesigner.Extensions.Native;
 using DevExpress.XtraReports.UI;
@@ -7,11 +10,6 @@ using Xunit;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportManager {
     public class ReportManagerRulesTests {
-        // Stands for the POCO proxy, which calls OnNameChanged when Name changes.
-        class NameDialog : ReportNameDialogViewModel {
-            public NameDialog(Action close) : base(close) { }
-            public override string Name { get { return base.Name; } set { base.Name = value; OnNameChanged(); } }
-        }
         class RecordingManager : IReportManagerService {
             public List<Tuple<XtraReport, ReportInfo, bool, bool, bool>> Shown = new List<Tuple<XtraReport, ReportInfo, bool, bool, bool>>();
             public List<Tuple<ReportInfo, XtraReport>> Updated = new List<Tuple<ReportInfo, XtraReport>>();
@@ -26,17 +24,22 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportManager {
             public bool HasPreview { get { return true; } }
             public event EventHandler ReportsChanged { add { } remove { } }
         }
+        static ICommand Command(object viewModel, string name) { return (ICommand)viewModel.GetType().GetProperty(name).GetValue(viewModel); }
         [Fact]
         public void NameDialogEnablesOkForRealNamesAndRecordsTheChoice() {
             int closed = 0;
-            var dialog = new NameDialog(() => closed++);
+            Action close = () => closed++;
+            var dialog = ViewModelSource.Create(() => new ReportNameDialogViewModel(close));
+            var changed = new List<string>();
+            ((INotifyPropertyChanged)dialog).PropertyChanged += (s, e) => changed.Add(e.PropertyName);
             dialog.Name = "Invoice";
             Assert.True(dialog.IsOKEnabled);
+            Assert.Equal(new[] { "Name", "AreYouSureMessage", "IsOKEnabled" }, changed);
             dialog.Name = "  ";
             Assert.False(dialog.IsOKEnabled);
-            dialog.OK();
+            Command(dialog, "OKCommand").Execute(null);
             Assert.True(dialog.IsOK);
-            dialog.Cancel();
+            Command(dialog, "CancelCommand").Execute(null);
             Assert.False(dialog.IsOK);
             Assert.Equal(2, closed);
         }
