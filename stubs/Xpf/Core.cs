@@ -27,7 +27,42 @@ namespace DevExpress.Xpf.Core {
     public class DXDialogWindow : DXWindow {
         public IEnumerable<UICommand> CommandsSource { get; set; }
         public UICommand DialogResultCommand { get; set; }
-        public UICommand ShowDialogWindow() { ShowDialog(); return DialogResultCommand; }
+        // The content sits above a row of buttons, one per command; the one pressed is the result.
+        public UICommand ShowDialogWindow() {
+            var buttons = new FrameworkElementFactory(typeof(StackPanel));
+            buttons.SetValue(StackPanel.OrientationProperty, Orientation.Horizontal);
+            buttons.SetValue(HorizontalAlignmentProperty, HorizontalAlignment.Right);
+            buttons.SetValue(DockPanel.DockProperty, Dock.Bottom);
+            buttons.SetValue(MarginProperty, new Thickness(6));
+            foreach(var command in CommandsSource ?? new UICommand[0]) {
+                var button = new FrameworkElementFactory(typeof(Button));
+                button.SetValue(ContentControl.ContentProperty, command.Caption);
+                button.SetValue(Button.IsDefaultProperty, command.IsDefault);
+                button.SetValue(Button.IsCancelProperty, command.IsCancel);
+                button.SetValue(MinWidthProperty, 75d);
+                button.SetValue(MarginProperty, new Thickness(6, 0, 0, 0));
+                button.AddHandler(System.Windows.Controls.Primitives.ButtonBase.ClickEvent, new RoutedEventHandler((s, e) => Choose(command)));
+                buttons.AppendChild(button);
+            }
+            var panel = new FrameworkElementFactory(typeof(DockPanel));
+            panel.SetValue(Panel.BackgroundProperty, new TemplateBindingExtension(BackgroundProperty));
+            panel.AppendChild(buttons);
+            panel.AppendChild(new FrameworkElementFactory(typeof(ContentPresenter)));
+            var root = new FrameworkElementFactory(typeof(System.Windows.Documents.AdornerDecorator));
+            root.AppendChild(panel);
+            Template = new ControlTemplate(typeof(DXDialogWindow)) { VisualTree = root };
+            DialogResultCommand = null;
+            ShowDialog();
+            return DialogResultCommand;
+        }
+        void Choose(UICommand command) {
+            if(command.Command != null) {
+                if(!command.Command.CanExecute(null)) return;
+                command.Command.Execute(null);
+            }
+            DialogResultCommand = command;
+            Close();
+        }
     }
     public class DXMessageBoxService : IMessageBoxService {
         public MessageResult Show(string messageBoxText, string caption, MessageButton button, MessageIcon icon, MessageResult defaultResult) {
