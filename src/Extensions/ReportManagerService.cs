@@ -11,6 +11,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Extensions {
 	using DevExpress.Mvvm.Native;
 	using DevExpress.Mvvm.POCO;
 	using DevExpress.Mvvm.UI;
+	using DevExpress.Mvvm.UI.Interactivity;
 	using DevExpress.Xpf.Core;
 	using DevExpress.Xpf.Native;
 	using DevExpress.Xpf.Printing;
@@ -225,6 +226,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Extensions {
 			};
 			List<ThemeInfo> themes = null;
 			ReportThemeSelector reportThemes = new ReportThemeSelector();
+			Themes.DefaultStyles.Register(reportThemes);
 			themes =
 				OfficeThemeRepository.Themes.Where(t => t.Name != "Retrospect")
 					.OrderBy(x => x.Name.Length)
@@ -232,6 +234,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Extensions {
 					.ToList();
 			ThemesViewModel themesViewModel = ViewModelSource.Create(() => new ThemesViewModel() { Themes = themes });
 			reportThemes.DataContext = themesViewModel;
+			var wizard = new WizardService();
+			Interaction.GetBehaviors(reportThemes).Add(wizard);
+			((ISupportServices)themesViewModel).ServiceContainer.RegisterService(wizard);
+			reportThemes.Loaded += (s, e) => themesViewModel.ViewLoaded();
 			reportThemes.SelectedTheme = themes.First();
 			window.Content = reportThemes;
 			window.Width = 800;

@@ -127,6 +127,20 @@ namespace DevExpress.Xpf.Core {
         protected virtual void OnDialogWindowClosed(object sender, EventArgs e) { ((Window)sender).Closed -= OnDialogWindowClosed; }
     }
     public interface ICustomDialogService { bool ShowDialog(string title, object viewModel); }
+    // Shows the page it navigates to in the element it is attached to (inherited as Service there, so the
+    // page's view binds Current and GoForwardCommand); going forward asks the page, which may navigate itself.
+    public class WizardService : DevExpress.Mvvm.UI.ServiceBase, IWizardService {
+        public static readonly DependencyProperty ServiceProperty = DependencyProperty.RegisterAttached("Service", typeof(WizardService), typeof(WizardService), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.Inherits));
+        public static readonly DependencyProperty CurrentProperty = DependencyProperty.Register("Current", typeof(object), typeof(WizardService), new PropertyMetadata(null));
+        public static WizardService GetService(DependencyObject d) { return (WizardService)d.GetValue(ServiceProperty); }
+        public WizardService() { GoForwardCommand = new DelegateCommand(GoForward, () => (Current as ISupportWizardNextCommand)?.CanGoForward ?? false); }
+        public object Current { get { return GetValue(CurrentProperty); } private set { SetValue(CurrentProperty, value); } }
+        public DelegateCommand GoForwardCommand { get; private set; }
+        public void Navigate(object viewModel) { Current = viewModel; GoForwardCommand.RaiseCanExecuteChanged(); }
+        void GoForward() { (Current as ISupportWizardNextCommand)?.OnGoForward(new CancelEventArgs()); }
+        protected override void OnAttached() { base.OnAttached(); AssociatedObject.SetValue(ServiceProperty, this); }
+        protected override void OnDetaching() { AssociatedObject.ClearValue(ServiceProperty); base.OnDetaching(); }
+    }
     public enum TabControlDragDropMode { None, Document, Full }
     public enum NewButtonShowMode { NoWhere, InHeaderArea, InTabPanel, InHeaderAreaAndTabPanel }
 }
