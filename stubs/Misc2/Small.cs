@@ -31,7 +31,7 @@ namespace DevExpress.XtraEditors {
 }
 
 namespace DevExpress.XtraExport.Helpers {
-    public interface IGridViewFactory<TCol, TRow> {
+    public partial interface IGridViewFactory<TCol, TRow> {
         object GetDataSource();
         string GetDataMember();
     }

@@ -102,7 +102,7 @@ namespace DevExpress.Xpf.Grid {
     }
     public class GridControl : DataControlBase {
         public const int NewItemRowHandle = -2147483647;
-        public static readonly DependencyProperty ViewProperty = DependencyProperty.Register("View", typeof(DataViewBase), typeof(GridControl), new PropertyMetadata(null));
+        public static readonly DependencyProperty ViewProperty = DependencyProperty.Register("View", typeof(DataViewBase), typeof(GridControl), new PropertyMetadata(null, (d, e) => { if(e.NewValue != null) ((DataViewBase)e.NewValue).DataControl = (GridControl)d; }));
         public DataViewBase View { get { return (DataViewBase)GetValue(ViewProperty); } set { SetValue(ViewProperty, value); } }
         public GridColumnCollection Columns { get; } = new GridColumnCollection();
         public event GridColumnDataEventHandler CustomUnboundColumnData;
@@ -128,7 +128,15 @@ namespace DevExpress.Xpf.Grid {
         public event GridRowValidationEventHandler ValidateRow;
         public event InvalidRowExceptionEventHandler InvalidRowException;
     }
-    public class TableView : GridDataViewBase { }
+    // What a report is generated from: the grid's data and its columns.
+    public class TableView : GridDataViewBase, DevExpress.XtraExport.Helpers.IGridViewFactory<Printing.ColumnWrapper, Printing.RowBaseWrapper> {
+        public object GetDataSource() { return DataControl?.ItemsSource; }
+        public string GetDataMember() { return string.Empty; }
+        public IEnumerable<Printing.ColumnWrapper> GetVisibleColumns() {
+            var grid = DataControl as GridControl;
+            return (grid != null && grid.Columns.Count > 0 ? grid.Columns : Columns).Select(x => new Printing.ColumnWrapper(x)).ToList();
+        }
+    }
     public class TreeListNode : DevExpress.Data.TreeList.TreeListNodeBase {
         public TreeListNode() { Nodes = new List<TreeListNode>(); }
         public TreeListNode(object content) : this() { Content = content; }
@@ -163,6 +171,15 @@ namespace DevExpress.Xpf.Grid.TreeList {
     public delegate void TreeListNodeEventHandler(object sender, TreeListNodeEventArgs e);
 }
 namespace DevExpress.Xpf.Grid.Printing {
-    public class ColumnWrapper { }
+    public class ColumnWrapper : DevExpress.XtraExport.Helpers.IColumn {
+        readonly ColumnBase column;
+        public ColumnWrapper(ColumnBase column) { this.column = column; }
+        public string FieldName { get { return column.FieldName; } }
+        public string HeaderCaption { get { return column.Header?.ToString() ?? column.FieldName; } }
+    }
     public class RowBaseWrapper { }
+}
+namespace DevExpress.XtraExport.Helpers {
+    public interface IColumn { string FieldName { get; } string HeaderCaption { get; } }
+    public partial interface IGridViewFactory<TCol, TRow> { IEnumerable<TCol> GetVisibleColumns(); }
 }

@@ -311,7 +311,23 @@ namespace DevExpress.XtraReports.Native {
 namespace DevExpress.XtraReports.UI {
 	public interface IXtraReportOwner { }
 	public static class ReportGenerationExtensions {
-		public static void Generate<TCol, TRow>(this XtraReport report, DevExpress.XtraExport.Helpers.IGridViewFactory<TCol, TRow> factory) { report.DataSource = factory.GetDataSource(); report.DataMember = factory.GetDataMember(); }
+		// A caption and a bound label per visible column, in bands styled by the names the callers theme.
+		public static void Generate<TCol, TRow>(this XtraReport report, DevExpress.XtraExport.Helpers.IGridViewFactory<TCol, TRow> factory) {
+			report.DataSource = factory.GetDataSource(); report.DataMember = factory.GetDataMember();
+			foreach(var name in new[] { "ReportHeaderBandStyle", "ReportGroupHeaderBandStyle", "ReportFooterBandStyle", "ReportGroupFooterBandStyle", "ReportEvenStyle", "ReportOddStyle" })
+				if(!report.StyleSheet.Contains(name)) report.StyleSheet.Add(new XRControlStyle { Name = name });
+			var header = new ReportHeaderBand { HeightF = 25, StyleName = "ReportHeaderBandStyle" };
+			var detail = new DetailBand { HeightF = 25, EvenStyleName = "ReportEvenStyle", OddStyleName = "ReportOddStyle" };
+			report.Bands.Add(header); report.Bands.Add(detail); report.Bands.Add(new ReportFooterBand { HeightF = 25, StyleName = "ReportFooterBandStyle" });
+			var columns = factory.GetVisibleColumns().OfType<DevExpress.XtraExport.Helpers.IColumn>().ToList();
+			float width = report.WidthF / Math.Max(1, columns.Count);
+			for(int i = 0; i < columns.Count; i++) {
+				header.Controls.Add(new XRLabel { Text = columns[i].HeaderCaption, BoundsF = new System.Drawing.RectangleF(i * width, 0, width, 25) });
+				var label = new XRLabel { BoundsF = new System.Drawing.RectangleF(i * width, 0, width, 25) };
+				label.DataBindings.Add("Text", null, columns[i].FieldName);
+				detail.Controls.Add(label);
+			}
+		}
 	}
 }
 
