@@ -64,7 +64,9 @@ namespace DevExpress.XtraReports.Serialization {
 				try { value = pd.GetValue(obj); } catch { continue; }
 				if(value == null) continue;
 				string text;
-				if(!pd.IsReadOnly && IsNamedReference(value)) {
+				if(!pd.IsReadOnly && value is XtraReport) {
+					element.Add(new LayoutSerializer().Write(value, pd.Name));
+				} else if(!pd.IsReadOnly && IsNamedReference(value)) {
 					var refName = TypeDescriptor.GetProperties(value)["Name"]?.GetValue(value) as string;
 					if(!string.IsNullOrEmpty(refName)) element.SetAttributeValue(pd.Name, "#Ref-" + refName);
 				} else if(!pd.IsReadOnly && value is string[]) {
@@ -102,9 +104,10 @@ namespace DevExpress.XtraReports.Serialization {
 				if((string)child.Attribute("ControlType") == "string[]") { if(!pd.IsReadOnly) pd.SetValue(obj, child.Elements("Item").Select(x => x.Value).ToArray()); continue; }
 				var value = pd.GetValue(obj);
 				if(value is IEnumerable && !(value is string) && child.Attribute("ControlType") == null) {
+					if(value is IList && !((IList)value).IsReadOnly) ((IList)value).Clear();
 					foreach(var item in child.Elements("Item")) { var created = Create(item); if(created != null) { Read(item, created); Add(value, created); } }
 				} else if(value != null && (pd.IsReadOnly || TypeName(value.GetType()) == (string)child.Attribute("ControlType"))) Read(child, value);
-				else if(!pd.IsReadOnly) { var created = Create(child); if(created != null) { Read(child, created); try { pd.SetValue(obj, created); } catch { } } }
+				else if(!pd.IsReadOnly) { var created = Create(child); if(created is XtraReport) LayoutStorage.Load(child, (XtraReport)created); else if(created != null) Read(child, created); if(created != null) try { pd.SetValue(obj, created); } catch { } }
 			}
 		}
 		static object Create(XElement element) {
@@ -175,7 +178,9 @@ namespace DevExpress.XtraReports.Serialization {
 		internal static void Save(XtraReport report, Stream stream) { new LayoutSerializer().Write(report, "XtraReportsLayoutSerializer").Save(stream); }
 		internal static XtraReport Load(Stream stream) {
 			var element = XElement.Load(stream);
-			var report = CreateItem(element) as XtraReport ?? new XtraReport();
+			return Load(element, CreateItem(element) as XtraReport ?? new XtraReport());
+		}
+		internal static XtraReport Load(XElement element, XtraReport report) {
 			var serializer = new LayoutSerializer();
 			report.BeginInit();
 			try { serializer.Read(element, report); serializer.ResolveReferences(new object[] { report }); }
