@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Printing;
 using DevExpress.Mvvm;
+using DevExpress.Mvvm.POCO;
 using DevExpress.Xpf.Reports.UserDesigner.Extensions;
 using DevExpress.XtraReports.UI;
 using Xunit;
@@ -20,6 +22,17 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.PageSetup {
             var letter = new PageFormat(11d / 8.5d, "Letter", PaperKind.Letter);
             Assert.Equal(300d, letter.Width);
             Assert.Equal(300d * 11d / 8.5d, letter.Height, 6);
+        }
+        [Fact]
+        public void PageSetupMadeByTheThemesPageNotifiesEachChoice() {
+            var themes = ViewModelSource.Create(() => new ThemesViewModel());
+            PageSetupViewModel setup = themes.PageSetupViewModel;
+            var changed = new List<string>();
+            ((INotifyPropertyChanged)setup).PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+            setup.IsHorizontal = true;
+            setup.SelectedPageFormat = setup.PageFormats[1];
+            setup.SelectedUnit = setup.SelectedUnit;
+            Assert.Equal(new[] { "IsHorizontal", "SelectedPageFormat" }, changed);
         }
         [Fact]
         public void ThemesPageShowsItselfAndMovesOnToPageSetup() {
