@@ -80,14 +80,26 @@ namespace DevExpress.Mvvm.POCO {
                 builder.DefineProperty(name, PropertyAttributes.None, typeof(ICommand), null).SetGetMethod(get);
             }
             if(!typeof(INotifyPropertyChanged).IsAssignableFrom(type)) ImplementPropertyChanged(builder);
+            if(type.GetCustomAttribute<POCOViewModelAttribute>()?.ImplementIDataErrorInfo == true && !typeof(IDataErrorInfo).IsAssignableFrom(type)) {
+                builder.AddInterfaceImplementation(typeof(IDataErrorInfo));
+                foreach(var member in new[] { "get_Error", "get_Item" }) {
+                    var parameters = member == "get_Item" ? new[] { typeof(string) } : Type.EmptyTypes;
+                    var il = DefineImplementation(builder, typeof(IDataErrorInfo).GetMethod(member), typeof(string), parameters).GetILGenerator();
+                    il.Emit(OpCodes.Ldarg_0); if(parameters.Length == 0) il.Emit(OpCodes.Ldnull); else il.Emit(OpCodes.Ldarg_1);
+                    il.Emit(OpCodes.Call, typeof(POCOViewModelRuntime).GetMethod("GetError")); il.Emit(OpCodes.Ret);
+                }
+            }
             if(!typeof(ISupportServices).IsAssignableFrom(type)) {
                 builder.AddInterfaceImplementation(typeof(ISupportServices));
-                var get = builder.DefineMethod("get_ServiceContainer", MethodAttributes.Private | MethodAttributes.Virtual | MethodAttributes.Final | MethodAttributes.HideBySig | MethodAttributes.NewSlot | MethodAttributes.SpecialName, typeof(IServiceContainer), Type.EmptyTypes);
-                var il = get.GetILGenerator();
+                var il = DefineImplementation(builder, typeof(ISupportServices).GetProperty("ServiceContainer").GetGetMethod(), typeof(IServiceContainer), Type.EmptyTypes).GetILGenerator();
                 il.Emit(OpCodes.Ldarg_0); il.Emit(OpCodes.Call, typeof(POCOViewModelRuntime).GetMethod("GetServiceContainer")); il.Emit(OpCodes.Ret);
-                builder.DefineMethodOverride(get, typeof(ISupportServices).GetProperty("ServiceContainer").GetGetMethod());
             }
             return builder.CreateType();
+        }
+        static MethodBuilder DefineImplementation(TypeBuilder builder, MethodInfo interfaceMethod, Type returnType, Type[] parameters) {
+            var method = builder.DefineMethod(interfaceMethod.DeclaringType.Name + "." + interfaceMethod.Name, MethodAttributes.Private | MethodAttributes.Virtual | MethodAttributes.Final | MethodAttributes.HideBySig | MethodAttributes.NewSlot | MethodAttributes.SpecialName, returnType, parameters);
+            builder.DefineMethodOverride(method, interfaceMethod);
+            return method;
         }
         static bool IsCommandMethod(MethodInfo method) {
             var attribute = method.GetCustomAttribute<CommandAttribute>();
@@ -135,6 +147,18 @@ namespace DevExpress.Mvvm.POCO {
         public static ICommand GetCommand(object viewModel, string methodName, int parameterCount) {
             var method = viewModel.GetType().GetMethods().First(x => x.Name == methodName && x.GetParameters().Length == parameterCount);
             return POCOViewModelExtensions.GetCommand(viewModel, method);
+        }
+        // The failed rules of the type's BuildMetadata(MetadataBuilder<T>) for one property, or for all when none is named.
+        public static string GetError(object viewModel, string propertyName) {
+            Type type = viewModel.GetType().BaseType, builderType = typeof(MetadataBuilder<>).MakeGenericType(type);
+            var build = type.GetMethod("BuildMetadata", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { builderType }, null);
+            if(build == null) return string.Empty;
+            var builder = Activator.CreateInstance(builderType);
+            build.Invoke(null, new[] { builder });
+            var properties = (IEnumerable<KeyValuePair<string, object>>)builderType.GetProperty("PropertyBuilders").GetValue(builder);
+            return string.Join(Environment.NewLine, properties.Where(x => propertyName == null || x.Key == propertyName)
+                .SelectMany(x => ((IEnumerable<Attribute>)x.Value.GetType().GetProperty("Attributes").GetValue(x.Value)).OfType<CustomValidationRuleAttribute>()
+                    .Where(rule => !rule.IsValid(type.GetProperty(x.Key).GetValue(viewModel), viewModel)).Select(rule => rule.ErrorMessage)));
         }
         public static IServiceContainer GetServiceContainer(object viewModel) { return containers.GetValue(viewModel, x => new ServiceContainer(x)); }
     }
