@@ -104,8 +104,10 @@ namespace DevExpress.XtraReports.Serialization {
 				if((string)child.Attribute("ControlType") == "string[]") { if(!pd.IsReadOnly) pd.SetValue(obj, child.Elements("Item").Select(x => x.Value).ToArray()); continue; }
 				var value = pd.GetValue(obj);
 				if(value is IEnumerable && !(value is string) && child.Attribute("ControlType") == null) {
-					if(value is IList && !((IList)value).IsReadOnly) ((IList)value).Clear();
-					foreach(var item in child.Elements("Item")) { var created = Create(item); if(created != null) { Read(item, created); Add(value, created); } }
+					var items = child.Elements("Item").Select(x => Tuple.Create(x, Create(x))).ToList();
+					// The saved items replace what the constructor put there, when each of them can be made again.
+					if(value is IList && !((IList)value).IsReadOnly && items.All(x => x.Item2 != null)) ((IList)value).Clear();
+					foreach(var item in items.Where(x => x.Item2 != null)) { Read(item.Item1, item.Item2); Add(value, item.Item2); }
 				} else if(value != null && (pd.IsReadOnly || TypeName(value.GetType()) == (string)child.Attribute("ControlType"))) Read(child, value);
 				else if(!pd.IsReadOnly) { var created = Create(child); if(created is XtraReport) LayoutStorage.Load(child, (XtraReport)created); else if(created != null) Read(child, created); if(created != null) try { pd.SetValue(obj, created); } catch { } }
 			}
