@@ -18,15 +18,14 @@ namespace DevExpress.Mvvm.POCO {
         public static T Create<T>(Expression<Func<T>> constructorExpression) {
             var init = constructorExpression.Body as MemberInitExpression;
             var ctor = init == null ? constructorExpression.Body as NewExpression : init.NewExpression;
-            Type type = ctor == null || ctor.Constructor == null ? null : GetPOCOType(ctor.Type);
+            Type type = ctor == null || ctor.Constructor == null ? null : POCOTypeBuilder.GetType(ctor.Type);
             if(type == null || type == ctor.Type) return constructorExpression.Compile()();
             var proxyCtor = type.GetConstructor(ctor.Constructor.GetParameters().Select(x => x.ParameterType).ToArray());
             Expression body = Expression.New(proxyCtor, ctor.Arguments);
             if(init != null) body = Expression.MemberInit((NewExpression)body, init.Bindings);
             return Expression.Lambda<Func<T>>(body, constructorExpression.Parameters).Compile()();
         }
-        public static T Create<T>() where T : new() { return (T)Activator.CreateInstance(GetPOCOType(typeof(T))); }
-        public static Type GetPOCOType(Type type) { return POCOTypeBuilder.GetType(type); }
+        public static T Create<T>() where T : new() { return (T)Activator.CreateInstance(POCOTypeBuilder.GetType(typeof(T))); }
     }
     // Builds, once per view model type, a subclass that notifies of its virtual properties, calls their
     // On<Property>Changing/Changed methods, exposes a <Method>Command per public method and holds services.
