@@ -181,7 +181,35 @@ namespace DevExpress.XtraPivotGrid.Data {
             return new DevExpress.Data.Browsing.DataContext().GetListItemProperties(DataSource, DataMember).Cast<PropertyDescriptor>().Select(x => x.Name).ToArray();
         }
         public PivotGridOptionsSelection OptionsSelection { get; } = new PivotGridOptionsSelection();
-        public virtual XmlXtraSerializer CreateXmlXtraSerializer() { return new XmlXtraSerializer(); }
+        public virtual XmlXtraSerializer CreateXmlXtraSerializer() { return new PivotGridXmlSerializer(); }
+    }
+    // The grid's layout: its fields, options, prefilter and OLAP connection, and its appearance unless the layout options
+    // leave it out. With the column options off, the stored fields update the grid's fields of the same name only.
+    class PivotGridXmlSerializer : XmlXtraSerializer {
+        protected override bool IsLayoutProperty(System.Reflection.PropertyInfo property, OptionsLayoutBase options, bool isRoot) {
+            var layout = options as PivotGridOptionsLayout;
+            return base.IsLayoutProperty(property, options, isRoot) && (!isRoot || property.Name == "Fields" || property.Name == "Prefilter" || property.Name == "OLAPConnectionString"
+                || property.Name.StartsWith("Options") || property.Name == "Appearance" && (layout == null || layout.StoreAppearance));
+        }
+        protected override void ReadItems(IList list, System.Xml.Linq.XElement element, OptionsLayoutBase options) {
+            var columns = (options as PivotGridOptionsLayout)?.Columns;
+            if(columns == null || element.Name != "Fields" || columns.AddNewColumns && columns.RemoveOldColumns) {
+                base.ReadItems(list, element, options);
+                return;
+            }
+            var stored = element.Elements("Item").ToList();
+            foreach(var field in list.OfType<PivotGridFieldBase>().ToList()) {
+                var item = stored.FirstOrDefault(x => (string)x.Attribute("Name") == field.Name);
+                if(item != null) {
+                    Read(item, field, options, false);
+                    stored.Remove(item);
+                } else if(columns.RemoveOldColumns)
+                    list.Remove(field);
+            }
+            if(columns.AddNewColumns)
+                foreach(var item in stored)
+                    AddItem(list, item, options);
+        }
     }
 }
 

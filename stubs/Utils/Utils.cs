@@ -59,13 +59,99 @@ namespace DevExpress.Utils.Internal {
     }
 }
 namespace DevExpress.Utils.Serializing {
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.Globalization;
+    using System.IO;
+    using System.Linq;
+    using System.Reflection;
+    using System.Xml.Linq;
     public class SerializationInfoEventArgs : EventArgs { public SerializationInfoEventArgs(string name, object value) { Name = name; Value = value; } public string Name { get; private set; } public object Value { get; set; } }
     public class PersistentRepository { }
+    // Writes an object's layout to XML and reads it back onto another object: each public property that a framework
+    // type declares, a settable plain value (text, number, enum, colour, font, type, criteria) as an attribute, a
+    // get-only part (options, appearances) as a child element and a get-only list as its items, each with its type.
     public class XmlXtraSerializer {
-        public virtual void SerializeObject(object obj, System.IO.Stream stream, string appName) { }
-        public virtual void SerializeObject(object obj, System.IO.Stream stream, string appName, DevExpress.Utils.OptionsLayoutBase options) { }
-        public virtual void SerializeObject(object obj, string path, string appName, DevExpress.Utils.OptionsLayoutBase options) { }
-        public virtual void DeserializeObject(object obj, System.IO.Stream stream, string appName) { }
-        public virtual void DeserializeObject(object obj, System.IO.Stream stream, string appName, DevExpress.Utils.OptionsLayoutBase options) { }
+        static readonly CultureInfo inv = CultureInfo.InvariantCulture;
+        public virtual void SerializeObject(object obj, Stream stream, string appName) { SerializeObject(obj, stream, appName, null); }
+        public virtual void SerializeObject(object obj, Stream stream, string appName, DevExpress.Utils.OptionsLayoutBase options) {
+            new XElement("XtraSerializer", new XAttribute("application", appName ?? string.Empty), Write(obj, "Object", options, true)).Save(stream);
+        }
+        public virtual void SerializeObject(object obj, string path, string appName, DevExpress.Utils.OptionsLayoutBase options) { using(var stream = File.Create(path)) SerializeObject(obj, stream, appName, options); }
+        public virtual void DeserializeObject(object obj, Stream stream, string appName) { DeserializeObject(obj, stream, appName, null); }
+        public virtual void DeserializeObject(object obj, Stream stream, string appName, DevExpress.Utils.OptionsLayoutBase options) {
+            var element = XElement.Load(stream).Element("Object");
+            if(element != null) Read(element, obj, options, true);
+        }
+        protected virtual bool IsLayoutProperty(PropertyInfo property, DevExpress.Utils.OptionsLayoutBase options, bool isRoot) {
+            return property.DeclaringType.Namespace != null && property.DeclaringType.Namespace.StartsWith("DevExpress");
+        }
+        IEnumerable<PropertyInfo> Properties(object obj, DevExpress.Utils.OptionsLayoutBase options, bool isRoot) {
+            return obj.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.CanRead && p.GetIndexParameters().Length == 0 && IsLayoutProperty(p, options, isRoot));
+        }
+        XElement Write(object obj, string name, DevExpress.Utils.OptionsLayoutBase options, bool isRoot) {
+            var element = new XElement(name);
+            foreach(var property in Properties(obj, options, isRoot)) {
+                object value = property.GetValue(obj, null);
+                string text;
+                if(value == null) continue;
+                if(property.GetSetMethod() != null) {
+                    if(TryFormat(value, out text)) element.SetAttributeValue(property.Name, text);
+                } else if(property.GetSetMethod(true) == null && value is IList) {
+                    element.Add(new XElement(property.Name, ((IList)value).Cast<object>().Where(x => x != null).Select(x => {
+                        var item = Write(x, "Item", options, false);
+                        item.Add(new XAttribute("type", x.GetType().FullName + ", " + x.GetType().Assembly.GetName().Name));
+                        return item;
+                    })));
+                } else if(property.GetSetMethod(true) == null && !property.PropertyType.IsValueType && !(value is IEnumerable))
+                    element.Add(Write(value, property.Name, options, false));
+            }
+            return element;
+        }
+        protected void Read(XElement element, object obj, DevExpress.Utils.OptionsLayoutBase options, bool isRoot) {
+            var properties = Properties(obj, options, isRoot).ToList();
+            foreach(var attribute in element.Attributes()) {
+                var property = properties.FirstOrDefault(x => x.Name == attribute.Name.LocalName && x.GetSetMethod() != null);
+                if(property != null) property.SetValue(obj, Parse(attribute.Value, property.PropertyType), null);
+            }
+            foreach(var child in element.Elements()) {
+                var property = properties.FirstOrDefault(x => x.Name == child.Name.LocalName && x.GetSetMethod(true) == null);
+                object value = property == null ? null : property.GetValue(obj, null);
+                if(value is IList) ReadItems((IList)value, child, options);
+                else if(value != null) Read(child, value, options, false);
+            }
+        }
+        protected virtual void ReadItems(IList list, XElement element, DevExpress.Utils.OptionsLayoutBase options) {
+            list.Clear();
+            foreach(var item in element.Elements("Item"))
+                AddItem(list, item, options);
+        }
+        protected void AddItem(IList list, XElement item, DevExpress.Utils.OptionsLayoutBase options) {
+            var type = Type.GetType((string)item.Attribute("type") ?? string.Empty, false);
+            if(type == null || type.GetConstructor(Type.EmptyTypes) == null) return;
+            var created = Activator.CreateInstance(type);
+            Read(item, created, options, false);
+            list.Add(created);
+        }
+        static bool TryFormat(object value, out string text) {
+            text = null;
+            if(value is string || value is decimal || value.GetType().IsPrimitive || value.GetType().IsEnum) text = Convert.ToString(value, inv);
+            else if(value is Type) text = ((Type)value).AssemblyQualifiedName;
+            else if(value is DevExpress.Data.Filtering.CriteriaOperator) text = value.ToString();
+            else {
+                var converter = TypeDescriptor.GetConverter(value);
+                if(converter.GetType() != typeof(TypeConverter) && !(converter is ExpandableObjectConverter) && converter.CanConvertTo(typeof(string)) && converter.CanConvertFrom(typeof(string)))
+                    text = converter.ConvertToInvariantString(value);
+            }
+            return text != null;
+        }
+        static object Parse(string text, Type type) {
+            if(type == typeof(string)) return text;
+            if(type.IsEnum) return Enum.Parse(type, text);
+            if(type.IsPrimitive || type == typeof(decimal)) return Convert.ChangeType(text, type, inv);
+            if(type == typeof(Type)) return Type.GetType(text, false);
+            if(type == typeof(DevExpress.Data.Filtering.CriteriaOperator)) return DevExpress.Data.Filtering.CriteriaOperator.Parse(text);
+            return TypeDescriptor.GetConverter(type).ConvertFromInvariantString(text);
+        }
     }
 }

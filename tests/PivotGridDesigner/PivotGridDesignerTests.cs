@@ -1,0 +1,77 @@
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using DevExpress.Xpf.Reports.UserDesigner.PivotGridDesigner.Native;
+using DevExpress.XtraPivotGrid;
+using DevExpress.XtraReports.UI;
+using Xunit;
+
+namespace DevExpress.Xpf.Reports.UserDesigner.Tests.PivotGridDesigner {
+    public class PivotGridDesignerTests {
+        static XRPivotGrid Grid() {
+            var grid = new XRPivotGrid { Name = "reportGrid", DataSource = new[] { 1, 2 } };
+            var sales = grid.Fields.Add("Sales", PivotArea.DataArea);
+            sales.Name = "fieldSales";
+            sales.CellFormat.FormatString = "c2";
+            grid.Fields.Add("Region", PivotArea.RowArea).Name = "fieldRegion";
+            grid.OptionsView.ShowHorzLines = false;
+            grid.OptionsPrint.PrintHeadersOnEveryPage = true;
+            grid.Appearance.Cell.BackColor = Color.Red;
+            return grid;
+        }
+        [Fact]
+        public void TheDesignersCopyKeepsFieldsAndOptionsAndSavingWritesEditsBack() {
+            var grid = Grid();
+            var copy = new XRPivotGrid { Name = "copy" };
+            PivotGridHelper.Copy(grid, copy);
+            Assert.Equal(new[] { "fieldSales", "fieldRegion" }, copy.Fields.Select(x => x.Name));
+            Assert.Equal(PivotArea.DataArea, copy.Fields[0].Area);
+            Assert.Equal("c2", copy.Fields[0].CellFormat.FormatString);
+            Assert.Same(copy, copy.Fields[1].PivotGrid);
+            Assert.False(copy.OptionsView.ShowHorzLines);
+            Assert.True(copy.OptionsPrint.PrintHeadersOnEveryPage);
+            Assert.Equal(Color.Red.ToArgb(), copy.Appearance.Cell.BackColor.ToArgb());
+            Assert.Same(grid.DataSource, copy.DataSource);
+            Assert.Equal("copy", copy.Name);
+
+            copy.Fields.RemoveAt(1);
+            copy.Fields[0].Area = PivotArea.ColumnArea;
+            copy.OptionsView.ShowVertLines = false;
+            PivotGridHelper.Copy(copy, grid);
+            Assert.Equal("fieldSales", grid.Fields.Single().Name);
+            Assert.Equal(PivotArea.ColumnArea, grid.Fields[0].Area);
+            Assert.False(grid.OptionsView.ShowVertLines);
+            Assert.Equal("reportGrid", grid.Name);
+        }
+        [Fact]
+        public void ALoadedLayoutUpdatesTheGridsOwnFieldsAndItsAppearanceOnlyWhenAsked() {
+            var path = Path.GetTempFileName();
+            try {
+                var saved = Grid();
+                saved.Fields.Add("Extra", PivotArea.FilterArea).Name = "fieldExtra";
+                saved.Fields[0].Area = PivotArea.ColumnArea;
+                saved.SaveLayoutCore(PivotGridHelper.GetData(saved).CreateXmlXtraSerializer(), path, new PivotGridOptionsLayout());
+
+                var grid = new XRPivotGrid();
+                grid.Fields.Add("Sales", PivotArea.DataArea).Name = "fieldSales";
+                grid.Fields.Add("Units", PivotArea.DataArea).Name = "fieldUnits";
+                var options = new PivotGridOptionsLayout();
+                options.Columns.RemoveOldColumns = false;
+                options.Columns.AddNewColumns = false;
+                grid.RestoreLayoutCore(PivotGridHelper.GetData(grid).CreateXmlXtraSerializer(), path, options);
+                Assert.Equal(new[] { "fieldSales", "fieldUnits" }, grid.Fields.Select(x => x.Name));
+                Assert.Equal(PivotArea.ColumnArea, grid.Fields[0].Area);
+                Assert.Equal("c2", grid.Fields[0].CellFormat.FormatString);
+                Assert.False(grid.OptionsView.ShowHorzLines);
+                Assert.True(grid.Appearance.Cell.BackColor.IsEmpty);
+
+                options.StoreAppearance = true;
+                saved.SaveLayoutCore(PivotGridHelper.GetData(saved).CreateXmlXtraSerializer(), path, options);
+                grid.RestoreLayoutCore(PivotGridHelper.GetData(grid).CreateXmlXtraSerializer(), path, options);
+                Assert.Equal(Color.Red.ToArgb(), grid.Appearance.Cell.BackColor.ToArgb());
+            } finally {
+                File.Delete(path);
+            }
+        }
+    }
+}
