@@ -42,6 +42,21 @@ namespace DevExpress.Diagram.Core.Native {
             return new SelectionModel<T>(new PropertiesProvider<TRoot, T>(mainComponent, components, context));
         }
     }
+    // The diagram items nested in an owner item whose underlying objects are the elements of one of its collections, in the owner's order;
+    // inserting or removing here inserts or removes the owner's nested item, which hands the change on to the collection.
+    sealed class NestedItemsView : Collection<DevExpress.Xpf.Diagram.DiagramItem> {
+        readonly IList<DevExpress.Xpf.Diagram.DiagramItem> nested;
+        public NestedItemsView(DevExpress.Xpf.Diagram.DiagramItem owner, IList collection, Func<object, object> realComponent)
+            : base(owner.NestedItems.Where(x => collection.Contains(realComponent(x))).ToList()) { nested = owner.NestedItems; }
+        protected override void InsertItem(int index, DevExpress.Xpf.Diagram.DiagramItem item) {
+            int position = index < Count ? nested.IndexOf(this[index]) : Count > 0 ? nested.IndexOf(this[Count - 1]) + 1 : nested.Count;
+            base.InsertItem(index, item);
+            nested.Insert(position, item);
+        }
+        protected override void RemoveItem(int index) { nested.Remove(this[index]); base.RemoveItem(index); }
+        protected override void SetItem(int index, DevExpress.Xpf.Diagram.DiagramItem item) { nested[nested.IndexOf(this[index])] = item; base.SetItem(index, item); }
+        protected override void ClearItems() { foreach(var item in this) nested.Remove(item); base.ClearItems(); }
+    }
     public static class EditCollectionHelper {
         public class StandaloneCollectionModel<TOwner, TCollection, TItem> : CollectionModel<TOwner, TCollection, TItem> where TCollection : IList<TItem> {
             public StandaloneCollectionModel(TOwner owner, TCollection collection, Func<TItem, IMultiModel> createModel) : base(owner, collection, createModel) { }
@@ -114,8 +129,17 @@ namespace DevExpress.Diagram.Core {
         }
         public object GetPropertyValueCore<TProperty>(Expression<Func<T, TProperty>> property) { return GetPropertyValueEx(property); }
         public object GetPropertyValueCore<TComponent, TProperty>(Expression<Func<TComponent, TProperty>> property) {
-            var values = getComponents().Select(RealComponent).OfType<TComponent>().Select(property.Compile()).Distinct().Take(2).ToArray();
-            return values.Length == 1 ? (object)values[0] : null;
+            var get = property.Compile();
+            var values = getComponents().Select(RealComponent).OfType<TComponent>().Select(get).Distinct().Take(2).ToArray();
+            object value = values.Length == 1 ? (object)values[0] : null;
+            var typed = propertiesProvider as PropertiesProvider<IDiagramItem, T>;
+            if(value == null || typed == null || value is string || typeof(TProperty) == typeof(object) || typeof(TProperty).IsValueType) return value;
+            if(value is IList) {
+                var owner = getComponents().FirstOrDefault(x => RealComponent(x) is TComponent) as DevExpress.Xpf.Diagram.DiagramItem;
+                return owner == null ? value : new CollectionModel<IDiagramItem, IList<DevExpress.Xpf.Diagram.DiagramItem>, DevExpress.Xpf.Diagram.DiagramItem>(owner, new NestedItemsView(owner, (IList)value, RealComponentOf), x => MultiPropertyHelper.CreateMultimodel<IDiagramItem, DevExpress.Xpf.Diagram.DiagramItem>(x, new[] { x }, new ComponentContext<IDiagramItem, DevExpress.Xpf.Diagram.DiagramItem>(i => (DevExpress.Xpf.Diagram.DiagramItem)i)));
+            }
+            var context = typed.Context.ChangeType(x => { var component = RealComponent(x); return component is TComponent ? get((TComponent)component) : default(TProperty); });
+            return new SelectionModel<TProperty>(new PropertiesProvider<IDiagramItem, TProperty>(typed.MainComponent, typed.Components, context));
         }
         public void SetPropertyValueCore<TProperty>(Expression<Func<T, TProperty>> property, object value) { SetPropertyValueCore<T, TProperty>(property, value); }
         public void SetPropertyValueCore<TComponent, TProperty>(Expression<Func<TComponent, TProperty>> property, object value) {
@@ -123,7 +147,8 @@ namespace DevExpress.Diagram.Core {
             foreach(var component in getComponents().Select(RealComponent).OfType<TComponent>()) descriptor.SetValue(component, value);
             RaisePropertyChanged(descriptor.Name);
         }
-        static object RealComponent(T component) {
+        static object RealComponent(T component) { return RealComponentOf(component); }
+        static object RealComponentOf(object component) {
             var property = component == null ? null : TypeDescriptor.GetProperties(component)["XRObject"];
             return property != null ? property.GetValue(component) : component;
         }
