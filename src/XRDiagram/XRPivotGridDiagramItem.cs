@@ -15,6 +15,7 @@ using DevExpress.XtraReports.UI;
 using DevExpress.XtraReports.UI.PivotGrid;
 using DevExpress.Xpf.Diagram;
 using DevExpress.Xpf.Reports.UserDesigner.Native;
+using DevExpress.Xpf.Reports.UserDesigner.Localization;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -47,6 +48,24 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
             this.MouseLeave += (s, e) => DoWithPivotGridFieldsAndInvalidate(x => x.IsFieldHot = false);
         }
         public ObservableCollection<XRPivotGridFieldDiagramItem> Components { get; private set; }
+        ICommand runDesignerCommand;
+        /// <summary>
+        /// The context menu's Run Designer: opens the pivot grid designer for this grid in a window of its own.
+        /// The grid is selected first, since the designer edits the report's selected item; closing the window
+        /// writes the edits back.
+        /// </summary>
+        public ICommand RunDesignerCommand { get { return runDesignerCommand ?? (runDesignerCommand = new DevExpress.Mvvm.DelegateCommand(RunDesigner)); } }
+        void RunDesigner() {
+            GetDiagram().SelectItem(this);
+            new Window {
+                Title = ReportDesignerLocalizer.GetString(ReportDesignerStringId.PivotGrid_Designer_Title),
+                Content = new PivotGridDesigner.PivotGridDesigner { ReportModel = Report },
+                Owner = Window.GetWindow(this),
+                WindowStartupLocation = WindowStartupLocation.CenterOwner,
+                Width = 800,
+                Height = 600
+            }.ShowDialog();
+        }
         public DevExpress.XtraPivotGrid.PivotArea Area { get; set; }
         public new XRPivotGrid XRObject { get { return (XRPivotGrid)base.XRObject; } }
         /// <summary>
