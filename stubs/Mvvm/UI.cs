@@ -71,7 +71,7 @@ namespace DevExpress.Mvvm.UI {
         Type ResolveViewType(string name);
         string GetViewTypeName(Type type);
     }
-    public abstract class ServiceBase : Behavior<FrameworkElement> {
+    public abstract partial class ServiceBase : Behavior<FrameworkElement> {
         public static readonly DependencyProperty NameProperty = DependencyProperty.Register("Name", typeof(string), typeof(ServiceBase), new PropertyMetadata(null));
         public string Name { get { return (string)GetValue(NameProperty); } set { SetValue(NameProperty, value); } }
         public bool YieldToParent { get; set; }

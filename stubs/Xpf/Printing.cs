@@ -21,7 +21,15 @@ namespace DevExpress.Xpf.Printing {
         public PrintableControlLink(object printableControl) { PrintableControl = printableControl; }
         public object PrintableControl { get; private set; }
         public DevExpress.XtraPrinting.PrintingSystemBase PrintingSystem { get; } = new DevExpress.XtraPrinting.PrintingSystem();
-        public void ExportToImage(Stream stream, DevExpress.XtraPrinting.ImageExportOptions options) { }
+        public void ExportToImage(Stream stream, DevExpress.XtraPrinting.ImageExportOptions options) {
+            var element = PrintableControl as FrameworkElement;
+            var bitmap = new System.Windows.Media.Imaging.RenderTargetBitmap(System.Math.Max(1, (int)(element?.ActualWidth ?? 1)), System.Math.Max(1, (int)(element?.ActualHeight ?? 1)), 96, 96, System.Windows.Media.PixelFormats.Pbgra32);
+            if(element != null) bitmap.Render(element);
+            var encoder = new System.Windows.Media.Imaging.PngBitmapEncoder();
+            encoder.Frames.Add(System.Windows.Media.Imaging.BitmapFrame.Create(bitmap));
+            encoder.Save(stream);
+            stream.Position = 0;
+        }
     }
 }
 namespace DevExpress.Xpf.Printing.Native {
