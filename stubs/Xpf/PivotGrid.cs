@@ -67,7 +67,10 @@ namespace DevExpress.Xpf.PivotGrid {
         public double MinWidth { get; set; }
         public double Width { get; set; }
         public FieldAllowedAreas AllowedAreas { get; set; } = FieldAllowedAreas.All;
-        public FieldArea Area { get; set; }
+        // Moving a field to another area changes the grid's layout: the grid raises GridLayout.
+        public static readonly DependencyProperty AreaProperty = DependencyProperty.Register("Area", typeof(FieldArea), typeof(PivotGridField), new PropertyMetadata(FieldArea.RowArea, (d, e) => ((PivotGridField)d).Owner?.RaiseEvent(new RoutedEventArgs(PivotGridControl.GridLayoutEvent))));
+        public FieldArea Area { get { return (FieldArea)GetValue(AreaProperty); } set { SetValue(AreaProperty, value); } }
+        internal PivotGridControl Owner { get; set; }
         public int AreaIndex { get; set; } = -1;
         public string Caption { get; set; }
         public bool ExpandedInFieldsGroup { get; set; } = true;
@@ -116,12 +119,15 @@ namespace DevExpress.Xpf.PivotGrid {
         public int GroupIndex { get; set; } = -1;
     }
     public class PivotGridFieldCollection : ObservableCollection<PivotGridField> {
+        internal PivotGridControl Owner { get; set; }
         public PivotGridField Add() { var field = new PivotGridField(); Add(field); return field; }
+        protected override void InsertItem(int index, PivotGridField item) { item.Owner = Owner; base.InsertItem(index, item); }
     }
     public class PivotGridControl : Control {
         public static readonly RoutedEvent GridLayoutEvent = EventManager.RegisterRoutedEvent("GridLayout", RoutingStrategy.Direct, typeof(RoutedEventHandler), typeof(PivotGridControl));
         public event RoutedEventHandler GridLayout { add { AddHandler(GridLayoutEvent, value); } remove { RemoveHandler(GridLayoutEvent, value); } }
-        public PivotGridFieldCollection Fields { get; } = new PivotGridFieldCollection();
+        public PivotGridControl() { Fields = new PivotGridFieldCollection { Owner = this }; }
+        public PivotGridFieldCollection Fields { get; private set; }
         public string OlapConnectionString { get; set; }
         public CriteriaOperator PrefilterCriteria { get; set; }
         public bool IsPrefilterEnabled { get; set; } = true;
