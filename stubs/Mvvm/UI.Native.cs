@@ -65,11 +65,9 @@ namespace DevExpress.Mvvm.UI.Native {
         }
         internal static void DoWithService<TService>(DependencyObject owner, DependencyProperty templateProperty, Action<TService> action) where TService : class {
             var template = owner == null ? null : owner.GetValue(templateProperty) as DataTemplate;
-            var content = template == null ? null : template.LoadContent();
-            var service = content as TService ?? (content is System.Windows.Controls.Panel ? System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<TService>(Interaction.GetBehaviors(content))) : null);
+            var service = template == null ? null : template.LoadContent() as TService;
             if(service == null) return;
             var behavior = service as Behavior;
-            if(behavior != null && behavior.IsAttached) Interaction.GetBehaviors(content).Remove(behavior);
             if(behavior != null) Interaction.GetBehaviors(owner).Add(behavior);
             try { action(service); } finally { if(behavior != null) Interaction.GetBehaviors(owner).Remove(behavior); }
         }
