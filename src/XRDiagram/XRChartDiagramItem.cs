@@ -57,10 +57,16 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		protected override void OnAttachItem() {
 			base.OnAttachItem();
 			if(Report.Factory.IsNew(XRObject) && ChartDesignerDialogServiceTemplate != null) {
-				Dispatcher.BeginInvoke(
-					new Action(() => DoWithChartDesignerDialogService(dialog => dialog.ShowDialog(MessageButton.OKCancel, ReportDesignerLocalizer.GetString(ReportDesignerStringId.ChartDesigner_Dialog_Title),new ChartDesignerWindowViewModel(Report,this)))));
+				Dispatcher.BeginInvoke(new Action(RunDesigner));
 			}
 		}
+
+		// Opens the chart designer on this chart (the item's "Run Designer..." command).
+		public void RunDesigner() {
+			DoWithChartDesignerDialogService(dialog => dialog.ShowDialog(MessageButton.OKCancel, ReportDesignerLocalizer.GetString(ReportDesignerStringId.ChartDesigner_Dialog_Title), new ChartDesignerWindowViewModel(Report, this)));
+		}
+		ICommand runDesignerCommand;
+		public ICommand RunDesignerCommand { get { return runDesignerCommand ?? (runDesignerCommand = DelegateCommandFactory.Create(RunDesigner, () => ChartDesignerDialogServiceTemplate != null)); } }
 
 		internal XRSeriesCollection SeriesCollection { get; private set; }
 		internal XRAnnotationCollection<DevExpress.XtraCharts.Native.Chart, AnnotationCollection> AnnotationCollection { get; private set; }

@@ -87,7 +87,7 @@ namespace DevExpress.Mvvm.Native {
         public static IList<T> FromObjectList(IList list) { return new ObjectListAdapter(list); }
         public static IList<T> FromObject(Func<T> getItem, Action<T> setItem, Func<bool> canSet = null) { return new ObjectListAdapter(new SingleItemList(() => getItem(), x => setItem((T)x))); }
         public static IList<T> FromTwoLists<T1, T2>(IList<T1> first, IList<T2> second, Func<T, bool> belongsToFirst = null) where T1 : T where T2 : T {
-            return new ObjectListAdapter(new TwoLists(new ObjectListAdapter<T1>(first), new ObjectListAdapter<T2>(second), belongsToFirst == null ? (Func<object, bool>)(x => x is T1) : x => belongsToFirst((T)x)));
+            return new MappedListAdapter<T>(new MappedTwoLists(new ObjectListAdapter<T1>(first), new ObjectListAdapter<T2>(second), belongsToFirst == null ? (Func<object, bool>)(x => x is T1) : x => belongsToFirst((T)x)));
         }
         public static IList<T> FromUnsortedList(IList<T> list, Func<T, int> getIndex) { return new ObjectListAdapter(new SortedView(new ObjectListAdapter<T>(list), x => getIndex((T)x))); }
         class ObjectListAdapter : ObjectListAdapter<T> { public ObjectListAdapter(IList list) : base(list) { } }

@@ -35,7 +35,24 @@ namespace DevExpress.Utils {
         public static Stream GetResourceStream(Assembly assembly, string path, bool pathIsFull) {
             string name = path.Replace('/', '.').Replace('\\', '.');
             string found = System.Linq.Enumerable.FirstOrDefault(assembly.GetManifestResourceNames(), x => pathIsFull ? x == name || x.EndsWith("." + name) : x.EndsWith(name));
-            return found == null ? null : assembly.GetManifestResourceStream(found);
+            return found != null ? assembly.GetManifestResourceStream(found) : GetWpfResourceStream(assembly, path.Replace('\\', '/').ToLowerInvariant(), pathIsFull);
+        }
+        // WPF resources live in "<assembly>.g.resources", keyed by lower-case paths with '/'.
+        static Stream GetWpfResourceStream(Assembly assembly, string path, bool pathIsFull) {
+            Stream resources = assembly.GetManifestResourceStream(assembly.GetName().Name + ".g.resources");
+            if(resources == null) return null;
+            using(var reader = new System.Resources.ResourceReader(resources)) {
+                foreach(System.Collections.DictionaryEntry entry in reader) {
+                    string key = (string)entry.Key;
+                    var stream = entry.Value as Stream;
+                    if(stream == null || !(pathIsFull ? key == path : key.EndsWith(path))) continue;
+                    var copy = new MemoryStream();
+                    stream.CopyTo(copy);
+                    copy.Position = 0;
+                    return copy;
+                }
+            }
+            return null;
         }
         public static Uri GetResourceUri(Assembly assembly, string path) { return new Uri(string.Format("pack://application:,,,/{0};component/{1}", assembly.GetName().Name, path), UriKind.Absolute); }
     }
