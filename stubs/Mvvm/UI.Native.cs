@@ -65,9 +65,12 @@ namespace DevExpress.Mvvm.UI.Native {
         }
         internal static void DoWithService<TService>(DependencyObject owner, DependencyProperty templateProperty, Action<TService> action) where TService : class {
             var template = owner == null ? null : owner.GetValue(templateProperty) as DataTemplate;
-            var service = template == null ? null : template.LoadContent() as TService;
+            // A template's root is an element: the service is the root itself or one of the root's behaviors.
+            var content = template == null ? null : template.LoadContent();
+            var service = content as TService ?? (content == null ? null : System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<TService>(Interaction.GetBehaviors(content))));
             if(service == null) return;
             var behavior = service as Behavior;
+            if(behavior != null && behavior.AssociatedObject == content) Interaction.GetBehaviors(content).Remove(behavior);
             if(behavior != null) Interaction.GetBehaviors(owner).Add(behavior);
             try { action(service); } finally { if(behavior != null) Interaction.GetBehaviors(owner).Remove(behavior); }
         }

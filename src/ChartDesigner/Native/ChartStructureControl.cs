@@ -31,6 +31,13 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner.Native {
             registrator.RegisterReadOnly(d => d.RootNode, out RootNodePropertyKey, out RootNodeProperty).OverrideDefaultStyleKey();
         }
 
+        public override void OnApplyTemplate() {
+            base.OnApplyTemplate();
+            var tree = GetTemplateChild("PART_Tree") as TreeView;
+            if(tree != null)
+                tree.SelectedItemChanged += (s, e) => { if(!(e.NewValue is IChartCollectionNode)) SetCurrentValue(SelectedNodeProperty, e.NewValue); };
+        }
+
         void OnEditingChartDiagramItemChanged() {
             if(EditingChartDiagramItem == null)
                 return;
