@@ -263,6 +263,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner {
 			this.ChartDesignerReportModel.Diagram.SelectItem(designerChart);
 			DesignerXRChartDiagramItem = designerChart;
 			this.chartDesignerDiagramControl.SelectionChanged += OnSelectionChanged;
+			this.chartDesignerDiagramControl.UndoManager.StateChanged += (s, e) => {
+				foreach(ICommand command in new[] { saveCommand, undoCommand, redoCommand, changeChartTypeCommand })
+					((IDelegateCommand)command).RaiseCanExecuteChanged();
+			};
 			ChartDesignerDataSources = FieldListDataSource.GetDataSources(this.ReportModel.XRObject, chartDesignerDiagramControl, true);
 			SetDataSourcesFieldList();
 			OnSelectedTabChanged();
