@@ -42,21 +42,6 @@ namespace DevExpress.Diagram.Core.Native {
             return new SelectionModel<T>(new PropertiesProvider<TRoot, T>(mainComponent, components, context));
         }
     }
-    // The diagram items nested in an owner item whose underlying objects are the elements of one of its collections, in the owner's order;
-    // inserting or removing here inserts or removes the owner's nested item, which hands the change on to the collection.
-    sealed class NestedItemsView : Collection<DevExpress.Xpf.Diagram.DiagramItem> {
-        readonly IList<DevExpress.Xpf.Diagram.DiagramItem> nested;
-        public NestedItemsView(DevExpress.Xpf.Diagram.DiagramItem owner, IList collection, Func<object, object> realComponent)
-            : base(owner.NestedItems.Where(x => collection.Contains(realComponent(x))).ToList()) { nested = owner.NestedItems; }
-        protected override void InsertItem(int index, DevExpress.Xpf.Diagram.DiagramItem item) {
-            int position = index < Count ? nested.IndexOf(this[index]) : Count > 0 ? nested.IndexOf(this[Count - 1]) + 1 : nested.Count;
-            base.InsertItem(index, item);
-            nested.Insert(position, item);
-        }
-        protected override void RemoveItem(int index) { nested.Remove(this[index]); base.RemoveItem(index); }
-        protected override void SetItem(int index, DevExpress.Xpf.Diagram.DiagramItem item) { nested[nested.IndexOf(this[index])] = item; base.SetItem(index, item); }
-        protected override void ClearItems() { foreach(var item in this) nested.Remove(item); base.ClearItems(); }
-    }
     public static class EditCollectionHelper {
         public class StandaloneCollectionModel<TOwner, TCollection, TItem> : CollectionModel<TOwner, TCollection, TItem> where TCollection : IList<TItem> {
             public StandaloneCollectionModel(TOwner owner, TCollection collection, Func<TItem, IMultiModel> createModel) : base(owner, collection, createModel) { }
@@ -91,7 +76,8 @@ namespace DevExpress.Diagram.Core {
         public IPropertiesProvider PropertiesProvider { get { return new PropertiesProvider<TOwner, TCollection>(Owner, new[] { Owner }, new ComponentContext<TOwner, TCollection>(x => Collection)); } }
         public void Add(TItem item) { Insert(Collection.Count, item); }
         public void Insert(int index, TItem item) { Collection.Insert(index, item); base.InsertItem(index, createModel(item)); }
-        public new TItem RemoveAt(int index) { var item = Collection[index]; Collection.RemoveAt(index); base.RemoveItem(index); return item; }
+        public new TItem RemoveAt(int index) { var item = Collection[index]; RemoveItem(index); return item; }
+        protected override void RemoveItem(int index) { Collection.RemoveAt(index); base.RemoveItem(index); }
         public IMultiModel ElementAt(int index) { return this[index]; }
         object ICollectionModel.OwnerObject { get { return Owner; } }
         void ICollectionModel.InsertItem(int index, object item) { Insert(index, (TItem)item); }
@@ -136,7 +122,7 @@ namespace DevExpress.Diagram.Core {
             if(value == null || typed == null || value is string || typeof(TProperty) == typeof(object) || typeof(TProperty).IsValueType) return value;
             if(value is IList) {
                 var owner = getComponents().FirstOrDefault(x => RealComponent(x) is TComponent) as DevExpress.Xpf.Diagram.DiagramItem;
-                return owner == null ? value : new CollectionModel<IDiagramItem, IList<DevExpress.Xpf.Diagram.DiagramItem>, DevExpress.Xpf.Diagram.DiagramItem>(owner, new NestedItemsView(owner, (IList)value, RealComponentOf), x => MultiPropertyHelper.CreateMultimodel<IDiagramItem, DevExpress.Xpf.Diagram.DiagramItem>(x, new[] { x }, new ComponentContext<IDiagramItem, DevExpress.Xpf.Diagram.DiagramItem>(i => (DevExpress.Xpf.Diagram.DiagramItem)i)));
+                return owner == null ? value : new CollectionModel<IDiagramItem, IList<DevExpress.Xpf.Diagram.DiagramItem>, DevExpress.Xpf.Diagram.DiagramItem>(owner, owner.NestedItems, x => MultiPropertyHelper.CreateMultimodel<IDiagramItem, DevExpress.Xpf.Diagram.DiagramItem>(x, new[] { x }, new ComponentContext<IDiagramItem, DevExpress.Xpf.Diagram.DiagramItem>(i => (DevExpress.Xpf.Diagram.DiagramItem)i)));
             }
             var context = typed.Context.ChangeType(x => { var component = RealComponent(x); return component is TComponent ? get((TComponent)component) : default(TProperty); });
             return new SelectionModel<TProperty>(new PropertiesProvider<IDiagramItem, TProperty>(typed.MainComponent, typed.Components, context));
@@ -147,8 +133,7 @@ namespace DevExpress.Diagram.Core {
             foreach(var component in getComponents().Select(RealComponent).OfType<TComponent>()) descriptor.SetValue(component, value);
             RaisePropertyChanged(descriptor.Name);
         }
-        static object RealComponent(T component) { return RealComponentOf(component); }
-        static object RealComponentOf(object component) {
+        static object RealComponent(T component) {
             var property = component == null ? null : TypeDescriptor.GetProperties(component)["XRObject"];
             return property != null ? property.GetValue(component) : component;
         }
