@@ -51,7 +51,19 @@ namespace DevExpress.Diagram.Core.Native {
         readonly List<TItem> original;
         public DiagramCollectionEditor(CollectionModel<IDiagramItem, TCollection, TItem> model) { Model = model; original = model.Collection.ToList(); }
         public CollectionModel<IDiagramItem, TCollection, TItem> Model { get; private set; }
-        public void Commit() { original.Clear(); original.AddRange(Model.Collection); }
+        // Committing records the change of the owner's items as one step of its diagram's undo stack.
+        public void Commit() {
+            var before = original.ToList();
+            var after = Model.Collection.ToList();
+            original.Clear(); original.AddRange(after);
+            var diagram = Model.Owner == null ? null : Model.Owner.Diagram;
+            if(diagram != null && !before.SequenceEqual(after))
+                diagram.UndoManager.Execute(transaction => transaction.Execute(after, x => { Apply(x); return before; }, x => { Apply(x); return after; }));
+        }
+        void Apply(List<TItem> items) {
+            for(int i = Model.Collection.Count - 1; i >= 0; i--) if(!items.Contains(Model.Collection[i])) Model.Collection.RemoveAt(i);
+            for(int i = 0; i < items.Count; i++) if(!Model.Collection.Contains(items[i])) Model.Collection.Insert(Math.Min(i, Model.Collection.Count), items[i]);
+        }
         public void Rollback() { while(Model.Collection.Count > 0) Model.RemoveAt(Model.Collection.Count - 1); foreach(var item in original) Model.Add(item); }
     }
     public static class DiagramCollectionEditorHelper {
