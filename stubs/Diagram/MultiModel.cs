@@ -51,7 +51,19 @@ namespace DevExpress.Diagram.Core.Native {
         readonly List<TItem> original;
         public DiagramCollectionEditor(CollectionModel<IDiagramItem, TCollection, TItem> model) { Model = model; original = model.Collection.ToList(); }
         public CollectionModel<IDiagramItem, TCollection, TItem> Model { get; private set; }
-        public void Commit() { original.Clear(); original.AddRange(Model.Collection); }
+        // Committing records the change of the owner's items as one step of its diagram's undo stack.
+        public void Commit() {
+            var before = original.ToList();
+            var after = Model.Collection.ToList();
+            original.Clear(); original.AddRange(after);
+            var diagram = Model.Owner == null ? null : Model.Owner.Diagram;
+            if(diagram != null && !before.SequenceEqual(after))
+                diagram.UndoManager.Execute(transaction => transaction.Execute(after, x => { Apply(x); return before; }, x => { Apply(x); return after; }));
+        }
+        void Apply(List<TItem> items) {
+            for(int i = Model.Collection.Count - 1; i >= 0; i--) if(!items.Contains(Model.Collection[i])) Model.Collection.RemoveAt(i);
+            for(int i = 0; i < items.Count; i++) if(!Model.Collection.Contains(items[i])) Model.Collection.Insert(Math.Min(i, Model.Collection.Count), items[i]);
+        }
         public void Rollback() { while(Model.Collection.Count > 0) Model.RemoveAt(Model.Collection.Count - 1); foreach(var item in original) Model.Add(item); }
     }
     public static class DiagramCollectionEditorHelper {
@@ -76,7 +88,8 @@ namespace DevExpress.Diagram.Core {
         public IPropertiesProvider PropertiesProvider { get { return new PropertiesProvider<TOwner, TCollection>(Owner, new[] { Owner }, new ComponentContext<TOwner, TCollection>(x => Collection)); } }
         public void Add(TItem item) { Insert(Collection.Count, item); }
         public void Insert(int index, TItem item) { Collection.Insert(index, item); base.InsertItem(index, createModel(item)); }
-        public new TItem RemoveAt(int index) { var item = Collection[index]; Collection.RemoveAt(index); base.RemoveItem(index); return item; }
+        public new TItem RemoveAt(int index) { var item = Collection[index]; RemoveItem(index); return item; }
+        protected override void RemoveItem(int index) { Collection.RemoveAt(index); base.RemoveItem(index); }
         public IMultiModel ElementAt(int index) { return this[index]; }
         object ICollectionModel.OwnerObject { get { return Owner; } }
         void ICollectionModel.InsertItem(int index, object item) { Insert(index, (TItem)item); }
@@ -114,8 +127,17 @@ namespace DevExpress.Diagram.Core {
         }
         public object GetPropertyValueCore<TProperty>(Expression<Func<T, TProperty>> property) { return GetPropertyValueEx(property); }
         public object GetPropertyValueCore<TComponent, TProperty>(Expression<Func<TComponent, TProperty>> property) {
-            var values = getComponents().Select(RealComponent).OfType<TComponent>().Select(property.Compile()).Distinct().Take(2).ToArray();
-            return values.Length == 1 ? (object)values[0] : null;
+            var get = property.Compile();
+            var values = getComponents().Select(RealComponent).OfType<TComponent>().Select(get).Distinct().Take(2).ToArray();
+            object value = values.Length == 1 ? (object)values[0] : null;
+            var typed = propertiesProvider as PropertiesProvider<IDiagramItem, T>;
+            if(value == null || typed == null || value is string || typeof(TProperty) == typeof(object) || typeof(TProperty).IsValueType) return value;
+            if(value is IList) {
+                var owner = getComponents().FirstOrDefault(x => RealComponent(x) is TComponent) as DevExpress.Xpf.Diagram.DiagramItem;
+                return owner == null ? value : new CollectionModel<IDiagramItem, IList<DevExpress.Xpf.Diagram.DiagramItem>, DevExpress.Xpf.Diagram.DiagramItem>(owner, owner.NestedItems, x => MultiPropertyHelper.CreateMultimodel<IDiagramItem, DevExpress.Xpf.Diagram.DiagramItem>(x, new[] { x }, new ComponentContext<IDiagramItem, DevExpress.Xpf.Diagram.DiagramItem>(i => (DevExpress.Xpf.Diagram.DiagramItem)i)));
+            }
+            var context = typed.Context.ChangeType(x => { var component = RealComponent(x); return component is TComponent ? get((TComponent)component) : default(TProperty); });
+            return new SelectionModel<TProperty>(new PropertiesProvider<IDiagramItem, TProperty>(typed.MainComponent, typed.Components, context));
         }
         public void SetPropertyValueCore<TProperty>(Expression<Func<T, TProperty>> property, object value) { SetPropertyValueCore<T, TProperty>(property, value); }
         public void SetPropertyValueCore<TComponent, TProperty>(Expression<Func<TComponent, TProperty>> property, object value) {
