@@ -32,12 +32,18 @@ namespace DevExpress.Mvvm.UI.Interactivity {
         protected Behavior() : base(typeof(T)) { }
         public new T AssociatedObject { get { return (T)base.AssociatedObject; } }
     }
-    public class BehaviorCollection : ObservableCollection<Behavior> {
+    // A Freezable collection held by its owner, so that its behaviors share the owner's inheritance context and their
+    // bindings read the owner's DataContext.
+    public class BehaviorCollection : FreezableCollection<Behavior> {
+        readonly List<Behavior> attached = new List<Behavior>();
+        public BehaviorCollection() { ((System.Collections.Specialized.INotifyCollectionChanged)this).CollectionChanged += (s, e) => Update(); }
         internal DependencyObject Owner { get; set; }
         // A behavior waits, unattached, in a holder of another type (a behaviors template's panel) until it is moved to its own object.
-        protected override void InsertItem(int index, Behavior item) { base.InsertItem(index, item); if(Owner != null && item.AttachesTo(Owner)) item.Attach(Owner); }
-        protected override void RemoveItem(int index) { this[index].Detach(); base.RemoveItem(index); }
-        protected override void ClearItems() { foreach(var b in this) b.Detach(); base.ClearItems(); }
+        void Update() {
+            foreach(var b in attached.Except(this).ToList()) { b.Detach(); attached.Remove(b); }
+            foreach(var b in this.Except(attached).Where(x => Owner != null && x.AttachesTo(Owner)).ToList()) { attached.Add(b); b.Attach(Owner); }
+        }
+        protected override Freezable CreateInstanceCore() { return new BehaviorCollection(); }
     }
     public static class Interaction {
         public static readonly DependencyProperty BehaviorsProperty = DependencyProperty.RegisterAttached("BehaviorsInternal", typeof(BehaviorCollection), typeof(Interaction), new PropertyMetadata(null));
