@@ -296,10 +296,11 @@ namespace DevExpress.XtraReports.Native {
 		public static string GetDefaultBaseName(string typeName) { return string.IsNullOrEmpty(typeName) ? typeName : char.ToLowerInvariant(typeName[0]) + typeName.Substring(1); }
 	}
 	public static class DataSourcesCollector {
-		public static IEnumerable<object> GetDataSources(XtraReport report, bool includeStorage) {
+		public static IEnumerable<object> GetDataSources(XtraReport report, bool considerPivotGridAsDataSource) {
 			var result = new List<object>();
 			foreach(var container in new DataContainerEnumerator().EnumerateDataContainers(report)) if(container.DataSource != null && !result.Contains(container.DataSource)) result.Add(container.DataSource);
-			if(includeStorage) foreach(var c in report.ComponentStorage) if(!result.Contains(c)) result.Add(c);
+			foreach(var c in report.ComponentStorage) if(!result.Contains(c)) result.Add(c);
+			if(considerPivotGridAsDataSource) foreach(var pivot in new NestedComponentEnumerator(new[] { report }).OfType<XRPivotGrid>()) if(!result.Contains(pivot)) result.Add(pivot);
 			return result;
 		}
 	}

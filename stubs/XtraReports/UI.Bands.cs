@@ -80,6 +80,35 @@ namespace DevExpress.XtraReports.UI {
 
 	public abstract class GroupBand : Band {
 		public int Level { get { return LevelInternal; } set { LevelInternal = value; } }
+		// The report numbers its groups 0 (innermost) up, with no gaps: a footer stays with the header it was
+		// paired with; a band set to a taken level goes before the group there (after it when moved outwards).
+		int level, tieBias; GroupHeaderBand partner;
+		public override int LevelInternal {
+			get { Renumber(Parent as XtraReportBase); return level; }
+			set {
+				var report = Parent as XtraReportBase;
+				int old = report != null ? LevelInternal : level;
+				tieBias = report != null && old < value ? 1 : -1;
+				level = value;
+				if(this is GroupFooterBand) partner = null;
+				Renumber(report);
+			}
+		}
+		static void Renumber(XtraReportBase report) {
+			if(report == null) return;
+			var bands = report.Bands.OfType<GroupBand>().ToList();
+			var groups = bands.OfType<GroupHeaderBand>().Select(x => new List<GroupBand> { x }).ToList();
+			foreach(var footer in bands.OfType<GroupFooterBand>().OrderBy(x => x.level).ThenBy(x => x.tieBias)) {
+				var group = groups.FirstOrDefault(g => g.Count == 1 && g[0] == footer.partner)
+					?? groups.FirstOrDefault(g => g.Count == 1 && g[0] is GroupHeaderBand && g[0].level == footer.level && !bands.OfType<GroupFooterBand>().Any(f => f != footer && f.partner == g[0]));
+				if(group != null) group.Add(footer); else groups.Add(new List<GroupBand> { footer });
+			}
+			var ordered = groups.OrderBy(g => g[0].level).ThenBy(g => g.Sum(x => x.tieBias)).ToList();
+			for(int i = 0; i < ordered.Count; i++) {
+				foreach(var band in ordered[i]) { band.level = i; band.tieBias = 0; }
+				if(ordered[i].Count == 2 && ordered[i][1].partner == null) ordered[i][1].partner = (GroupHeaderBand)ordered[i][0];
+			}
+		}
 		public bool RepeatEveryPage { get; set; }
 		public new GroupBandScripts Scripts { get { return (GroupBandScripts)base.Scripts; } }
 		protected override XRControlScripts CreateScripts() { return new GroupBandScripts(this); }

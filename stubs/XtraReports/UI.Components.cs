@@ -64,7 +64,7 @@ namespace DevExpress.XtraReports.UI {
 		public GroupFieldCollection(Band owner) { Owner = owner; }
 		public Band Owner { get; internal set; }
 		public void AddRange(GroupField[] fields) { foreach(var f in fields) Add(f); }
-		protected override void InsertItem(int index, GroupField item) { base.InsertItem(index, item); item.Collection = this; }
+		protected override void InsertItem(int index, GroupField item) { if(item.Collection != null && item.Collection != this) item.Collection.Remove(item); base.InsertItem(index, item); item.Collection = this; }
 		protected override void RemoveItem(int index) { this[index].Collection = null; base.RemoveItem(index); }
 		protected override void SetItem(int index, GroupField item) { this[index].Collection = null; base.SetItem(index, item); item.Collection = this; }
 		protected override void ClearItems() { foreach(var f in this) f.Collection = null; base.ClearItems(); }
