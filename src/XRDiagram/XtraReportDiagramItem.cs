@@ -132,7 +132,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 			formattingRules = new ComponentGroup<FormattingRule>(this, ReportDesignerImageLoader.GetImageSource("ReportExplorer16x16/FormattingRule"), ReportDesignerLocalizer.GetString(ReportDesignerStringId.ReportExplorer_FormattingRules), ListAdapter<FormattingRule>.FromObjectList(XRObject.FormattingRuleSheet));
 			InitializeBands();
 			XRObjectDiagramItem.BindDiagramItems(Components, Items, () => Bands != null ? Bands.Count : 0, x => !(x is XRControlDiagramItem));
-			UpdateDataSources();
+			new FieldListComponentTracker(ExplorerItems, UpdateDataSources);
 			UpdateSelectedModel();
 		}
 		void BindReportProperties() {
@@ -223,19 +223,39 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		string IReportExplorerItem.TypeString { get { return ((IComponent)XRObject).GetDisplayName(); } }
 		bool IReportExplorerItem.HasDataBindings { get { return false; } }
 		void IReportExplorerItem.Delete() { }
+		ObservableCollection<IReportExplorerItem> explorerItems;
 		/// <summary>
-		/// The bands, then the style and formatting-rule groups, then the other components.
+		/// The bands and cross-band controls, then the style and formatting-rule groups, then the other
+		/// components; one collection that follows the report's bands and components.
 		/// </summary>
 		public IEnumerable<IReportExplorerItem> ChildItems {
+			get { return XRObject == null ? Enumerable.Empty<IReportExplorerItem>() : ExplorerItems; }
+		}
+		ObservableCollection<IReportExplorerItem> ExplorerItems {
 			get {
-				if(XRObject == null)
-					return Enumerable.Empty<IReportExplorerItem>();
-				var bands = Bands != null ? Bands.OfType<BandDiagramItemBase>() : Enumerable.Empty<BandDiagramItemBase>();
-				return bands.Cast<IReportExplorerItem>()
-					.Concat(new IReportExplorerItem[] { styles, formattingRules })
-					.Concat(Components.Where(x => !(x.XRObject is XRControlStyle) && !(x.XRObject is FormattingRule)))
-					.ToList();
+				if(explorerItems == null) {
+					explorerItems = new ObservableCollection<IReportExplorerItem>();
+					Bands.CollectionChanged += (s, e) => UpdateExplorerItems();
+					Components.CollectionChanged += (s, e) => UpdateExplorerItems();
+					UpdateExplorerItems();
+				}
+				return explorerItems;
 			}
+		}
+		void UpdateExplorerItems() {
+			var items = Bands.Cast<IReportExplorerItem>()
+				.Concat(new IReportExplorerItem[] { styles, formattingRules })
+				.Concat(Components.Where(x => !(x.XRObject is XRControlStyle) && !(x.XRObject is FormattingRule)))
+				.ToList();
+			for(int i = 0; i < items.Count; i++) {
+				int index = explorerItems.IndexOf(items[i]);
+				if(index < 0)
+					explorerItems.Insert(i, items[i]);
+				else if(index != i)
+					explorerItems.Move(index, i);
+			}
+			while(explorerItems.Count > items.Count)
+				explorerItems.RemoveAt(explorerItems.Count - 1);
 		}
 		#endregion
 
@@ -305,6 +325,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 				var list = GetReportCollection(item.XRObject);
 				if(list.Contains(item.XRObject))
 					list.Remove(item.XRObject);
+				(item.XRObject is XRControlStyle ? owner.styles.Items2 : item.XRObject is FormattingRule ? owner.formattingRules.Items2 : null).Do(x => x.Remove(item));
 				base.RemoveItem(index);
 			}
 			protected override void SetItem(int index, XRComponentDiagramItemBase item) {
