@@ -1,8 +1,12 @@
 namespace DevExpress.Xpf.Reports.UserDesigner.FieldList {
+	using System;
 	using System.ComponentModel;
 	using System.Linq;
 	using System.Windows;
 	using System.Windows.Input;
+	using System.Windows.Media;
+	using DevExpress.Diagram.Core;
+	using DevExpress.Diagram.Core.Native;
 	using DevExpress.Mvvm.UI.Native;
 	using DevExpress.Utils;
 	using DevExpress.XtraReports.Native.Parameters;
@@ -49,6 +53,49 @@ namespace DevExpress.Xpf.Reports.UserDesigner.FieldList {
 				((IReportExplorerItem) diagram.PrimarySelection).Delete();
 				e.Handled = true;
 			}
+		}
+
+		readonly IDragDropHelper dragDropHelper = new FieldListDragDropHelper();
+		Point? dragStart;
+		protected override void OnPreviewMouseLeftButtonDown(MouseButtonEventArgs e) {
+			base.OnPreviewMouseLeftButtonDown(e);
+			dragStart = e.GetPosition(this);
+		}
+		/// <summary>
+		/// Dragging a field onto the design surface creates a control bound to it in the container
+		/// under the mouse.
+		/// </summary>
+		protected override void OnPreviewMouseMove(MouseEventArgs e) {
+			base.OnPreviewMouseMove(e);
+			if(e.LeftButton != MouseButtonState.Pressed || dragStart == null || SelectedItem == null || SelectedItem.IsDataSourceNode || SelectedItem.IsListNode())
+				return;
+			var offset = e.GetPosition(this) - dragStart.Value;
+			if(Math.Abs(offset.X) < SystemParameters.MinimumHorizontalDragDistance && Math.Abs(offset.Y) < SystemParameters.MinimumVerticalDragDistance)
+				return;
+			dragStart = null;
+			var diagram = (XRDiagramControl)SelectedItem.Owner;
+			var tool = new FieldListNodeXRTool(diagram, SelectedItem);
+			var data = new FieldListDragDropData(tool.CreateItem(diagram, ItemUsage.New), tool);
+			bool allowDrop = diagram.AllowDrop;
+			DragEventHandler drop = (s, args) => Drop(diagram, data, args);
+			diagram.AllowDrop = true;
+			diagram.Drop += drop;
+			try {
+				dragDropHelper.DoDragDrop(this, data, DragDropEffects.Copy, null, null);
+			} finally {
+				diagram.Drop -= drop;
+				diagram.AllowDrop = allowDrop;
+			}
+		}
+		static void Drop(XRDiagramControl diagram, FieldListDragDropData data, DragEventArgs e) {
+			var root = diagram.RootItem;
+			var position = e.GetPosition(root) + (Vector)root.Position;
+			IDiagramItem target = null;
+			for(var element = e.OriginalSource as DependencyObject; element != null && target == null; element = element is Visual ? VisualTreeHelper.GetParent(element) : LogicalTreeHelper.GetParent(element))
+				if(element is DiagramItem && ((IDiagramItem)element).Diagram == diagram)
+					target = (IDiagramItem)element;
+			diagram.Controller.DoCoercedInsertTargetAction(target, new[] { data.Item }, owner => diagram.DrawItem(data.Item, owner, new Rect(position, data.Item.Size)));
+			e.Handled = true;
 		}
 
 		void OnSelectedDiagramItemChanged() {

@@ -31,5 +31,20 @@ namespace DevExpress.Xpf.Reports.UserDesigner.FieldList {
 
 		protected virtual void OnSelectedItemChanged() {
 		}
+		TreeView tree;
+		/// <summary>
+		/// The template's tree (PART_Tree) chooses the selected node.
+		/// </summary>
+		public override void OnApplyTemplate() {
+			if(tree != null)
+				tree.SelectedItemChanged -= OnTreeSelectedItemChanged;
+			base.OnApplyTemplate();
+			tree = GetTemplateChild("PART_Tree") as TreeView;
+			if(tree != null)
+				tree.SelectedItemChanged += OnTreeSelectedItemChanged;
+		}
+		void OnTreeSelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+			SelectedItem = e.NewValue as FieldListNodeBase;
+		}
 	}
 }

@@ -2,6 +2,6 @@ using System.Windows;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.FieldList.Native {
 	public interface IDragDropHelper {
-		void DoDragDrop(ContentElement dragSource, object data, DragDropEffects allowedEffects, QueryContinueDragEventHandler queryContinueDragEventHandler, GiveFeedbackEventHandler giveFeedbackEventHandler);
+		void DoDragDrop(UIElement dragSource, object data, DragDropEffects allowedEffects, QueryContinueDragEventHandler queryContinueDragEventHandler, GiveFeedbackEventHandler giveFeedbackEventHandler);
 	}
 }
