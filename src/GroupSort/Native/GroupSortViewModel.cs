@@ -58,23 +58,9 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
 		public void Update() {
 			ActiveReport = reportModel.SelectedModel.GetSelectedReport() ?? reportModel.XRObject;
 			Items.Clear();
-			foreach(var item in GetItems(ActiveReport))
+			foreach(var item in GroupSortItem.GetItems(ActiveReport))
 				Items.Add(item);
 			RaisePropertyChanged("DataSources");
-		}
-		/// <summary>
-		/// The levels of a report, outermost first; each names the level above it as its parent.
-		/// </summary>
-		public static IEnumerable<GroupSortItem> GetItems(XtraReportBase report) {
-			var result = new List<GroupSortItem>();
-			if(report == null)
-				return result;
-			var headers = report.Bands.OfType<GroupHeaderBand>().OrderByDescending(x => x.Level);
-			var detail = report.Bands[BandKind.Detail];
-			foreach(var band in headers.Cast<Band>().Concat(detail != null ? new[] { detail } : new Band[0]))
-				for(int i = 0; i < band.SortFieldsInternal.Count; i++)
-					result.Add(new GroupSortItem(result.Count, result.Count - 1, band.SortFieldsInternal[i], band is GroupHeaderBand && i == band.SortFieldsInternal.Count - 1));
-			return result;
 		}
 		string GetFieldName(BindingData bindingData) {
 			if(bindingData == null || ActiveReport == null)
