@@ -60,6 +60,7 @@ namespace DevExpress.XtraReports.UI {
 		GroupFieldCollection sortFields;
 		public GroupFieldCollection SortFields { get { return sortFields ?? (sortFields = new GroupFieldCollection(this)); } }
 		public override GroupFieldCollection SortFieldsInternal { get { return SortFields; } }
+		public override int LevelInternal { get { return -1; } set { } }
 		public bool KeepTogetherWithDetailReports { get; set; }
 		public MultiColumn MultiColumn { get; } = new MultiColumn();
 	}
@@ -81,8 +82,10 @@ namespace DevExpress.XtraReports.UI {
 	public abstract class GroupBand : Band {
 		public int Level { get { return LevelInternal; } set { LevelInternal = value; } }
 		// The report numbers its groups 0 (innermost) up, with no gaps: a footer stays with the header it was
-		// paired with; a band set to a taken level goes before the group there (after it when moved outwards).
-		int level, tieBias; GroupHeaderBand partner;
+		// paired with; a band set to a taken level goes before the group there (after it when moved outwards);
+		// a band new to the report with no level set goes outermost, one coming back after the group at its level.
+		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<XtraReportBase, List<GroupBand>> numbered = new System.Runtime.CompilerServices.ConditionalWeakTable<XtraReportBase, List<GroupBand>>();
+		int level, tieBias; bool wasNumbered; GroupHeaderBand partner;
 		public override int LevelInternal {
 			get { Renumber(Parent as XtraReportBase); return level; }
 			set {
@@ -97,6 +100,10 @@ namespace DevExpress.XtraReports.UI {
 		static void Renumber(XtraReportBase report) {
 			if(report == null) return;
 			var bands = report.Bands.OfType<GroupBand>().ToList();
+			var last = numbered.GetOrCreateValue(report);
+			foreach(var band in bands.Where(x => !last.Contains(x) && x.tieBias == 0)) {
+				if(band.wasNumbered) band.tieBias = 1; else band.level = int.MaxValue;
+			}
 			var groups = bands.OfType<GroupHeaderBand>().Select(x => new List<GroupBand> { x }).ToList();
 			foreach(var footer in bands.OfType<GroupFooterBand>().OrderBy(x => x.level).ThenBy(x => x.tieBias)) {
 				var group = groups.FirstOrDefault(g => g.Count == 1 && g[0] == footer.partner)
@@ -104,8 +111,10 @@ namespace DevExpress.XtraReports.UI {
 				if(group != null) group.Add(footer); else groups.Add(new List<GroupBand> { footer });
 			}
 			var ordered = groups.OrderBy(g => g[0].level).ThenBy(g => g.Sum(x => x.tieBias)).ToList();
+			last.Clear();
+			last.AddRange(bands);
 			for(int i = 0; i < ordered.Count; i++) {
-				foreach(var band in ordered[i]) { band.level = i; band.tieBias = 0; }
+				foreach(var band in ordered[i]) { band.level = i; band.tieBias = 0; band.wasNumbered = true; }
 				if(ordered[i].Count == 2 && ordered[i][1].partner == null) ordered[i][1].partner = (GroupHeaderBand)ordered[i][0];
 			}
 		}

@@ -354,7 +354,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
                 AddRemoveDiagramItemActions.AddItems(transaction, Diagram, new ItemAddInfo(groupHeaderItem, GetReportContainer(), ActiveReport.OrderedBands.IndexOf(field.Band)).Yield());
                 PropertyDescriptor property = PropertyDescriptorHelper.GetProperty((GroupHeaderBand x) => x.Level);
                 transaction.SetProperty(field.Band.LevelInternal + 1, groupHeader, property, x => new FakeFinder<GroupHeaderBand>(x));
-                var redoState = new { CurrentBandFinder = new DiagramItemFinder(groupHeaderItem), GroupFinder = Utils.GetDiagramItemFinder(fieldBand, ReportModel), FieldsCount = field.Index + 1, Update = update };
+                var redoState = new { CurrentBandFinder = Utils.GetDiagramItemFinder(fieldBand, ReportModel), GroupFinder = (IItemFinder<IDiagramItem>)new DiagramItemFinder(groupHeaderItem), FieldsCount = field.Index + 1, Update = update };
                 transaction.Execute(redoState, redo => {
                     Band currentBand = Utils.GetControlFromFinder<Band>(redo.CurrentBandFinder);
                     GroupHeaderBand groupBand = Utils.GetControlFromFinder<GroupHeaderBand>(redo.GroupFinder);
