@@ -93,7 +93,6 @@ namespace DevExpress.XtraReports.UI {
 				int old = report != null ? LevelInternal : level;
 				tieBias = report != null && old < value ? 1 : -1;
 				level = value;
-				if(this is GroupFooterBand) partner = null;
 				Renumber(report);
 			}
 		}
