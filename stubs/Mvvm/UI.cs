@@ -29,7 +29,7 @@ namespace DevExpress.Mvvm.UI.Interactivity {
     }
     public abstract class Behavior<T> : Behavior where T : DependencyObject {
         protected Behavior() : base(typeof(T)) { }
-        public new T AssociatedObject { get { return (T)base.AssociatedObject; } }
+        public new T AssociatedObject { get { return base.AssociatedObject as T; } }
     }
     public class BehaviorCollection : ObservableCollection<Behavior> {
         internal DependencyObject Owner { get; set; }
