@@ -30,7 +30,7 @@ namespace DevExpress.Mvvm.UI.Interactivity {
     }
     public abstract class Behavior<T> : Behavior where T : DependencyObject {
         protected Behavior() : base(typeof(T)) { }
-        public new T AssociatedObject { get { return (T)base.AssociatedObject; } }
+        public new T AssociatedObject { get { return base.AssociatedObject as T; } }
     }
     // A Freezable collection held by its owner, so that its behaviors share the owner's inheritance context and their
     // bindings read the owner's DataContext.
