@@ -14,7 +14,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Editors {
 			var model = value as IMultiModel;
 			if(model == null)
 				return value;
-			return model.PropertiesProvider is PropertiesProvider<IDiagramItem, object> ? SelectionModelHelper<IDiagramItem, object>.GetUnderlyingItem(model) : null;
+			return model.PropertiesProvider is PropertiesProvider<IDiagramItem, IDiagramItem> ? model.GetUnderlyingXRObject<object>() : null;
 		}
 		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) {
 			throw new NotSupportedException();

@@ -55,7 +55,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 		/// A converter registered for the property's owner type (or a base of it) and name wins
 		/// over one registered for the property's type.
 		/// </summary>
-		static IXRPropertyConverter FindConverter(PropertyDescriptor property) {
+		internal static IXRPropertyConverter FindConverter(PropertyDescriptor property) {
 			lock(sync) {
 				IXRPropertyConverter converter;
 				for(Type type = property.ComponentType; type != null; type = type.BaseType)

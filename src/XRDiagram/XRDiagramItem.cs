@@ -197,26 +197,36 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		}
 	}
 	/// <summary>
-	/// A property descriptor of the report object that takes the item as its component.
+	/// A property descriptor of the report object that takes the item as its component; a property
+	/// converter registered for the property (XRConverterRegistrator) converts its value both ways.
 	/// </summary>
 	internal sealed class XRObjectPropertyDescriptor : PropertyDescriptor {
 		readonly PropertyDescriptor property;
+		readonly IXRPropertyConverter converter;
 		public XRObjectPropertyDescriptor(PropertyDescriptor property)
 			: base(property, property.Attributes.Cast<Attribute>().ToArray()) {
 			this.property = property;
+			converter = XRProxyPropertyDescriptor.FindConverter(property);
 		}
 		static object GetXRObject(object component) {
 			var item = component as IXRDiagramItem;
 			return item != null ? item.XRObject : component;
 		}
 		public override Type ComponentType { get { return typeof(IXRDiagramItem); } }
-		public override Type PropertyType { get { return property.PropertyType; } }
+		public override Type PropertyType { get { return converter != null ? converter.VirtualPropertyType : property.PropertyType; } }
 		public override bool IsReadOnly { get { return property.IsReadOnly; } }
-		public override TypeConverter Converter { get { return property.Converter; } }
+		public override TypeConverter Converter { get { return converter as TypeConverter ?? property.Converter; } }
 		public override bool CanResetValue(object component) { return property.CanResetValue(GetXRObject(component)); }
-		public override object GetValue(object component) { return property.GetValue(GetXRObject(component)); }
+		public override object GetValue(object component) {
+			object xrObject = GetXRObject(component);
+			object value = property.GetValue(xrObject);
+			return converter != null ? converter.Convert(value, xrObject) : value;
+		}
 		public override void ResetValue(object component) { property.ResetValue(GetXRObject(component)); }
-		public override void SetValue(object component, object value) { property.SetValue(GetXRObject(component), value); }
+		public override void SetValue(object component, object value) {
+			object xrObject = GetXRObject(component);
+			property.SetValue(xrObject, converter != null ? converter.ConvertBack(value, xrObject) : value);
+		}
 		public override bool ShouldSerializeValue(object component) { return property.ShouldSerializeValue(GetXRObject(component)); }
 		public override void AddValueChanged(object component, EventHandler handler) { property.AddValueChanged(GetXRObject(component), handler); }
 		public override void RemoveValueChanged(object component, EventHandler handler) { property.RemoveValueChanged(GetXRObject(component), handler); }

@@ -30,9 +30,16 @@ namespace DevExpress.Xpf.Diagram.Native {
         public DiagramItem GetCollectionOwner() { return model.OwnerObject as DiagramItem; }
         public ITransaction GetEditorTransaction() { return executeHelper != null ? executeHelper.Transaction : null; }
         public IEnumerable<IMultiModel> GetCollectionEditorItems() { return model; }
-        public void Add(object item) { model.InsertItem(model.Count, item); }
-        public void Insert(int index, object item) { model.InsertItem(index, item); }
-        public void RemoveAt(int index) { model.RemoveItemAt(index); }
+        public void Add(object item) { Insert(model.Count, item); }
+        public void Insert(int index, object item) { Execute(Tuple.Create(index, item), true); }
+        public void RemoveAt(int index) { Execute(Tuple.Create(index, ((System.Collections.IList)model.GetType().GetProperty("Collection").GetValue(model))[index]), false); }
+        // An edit is recorded in the editor's transaction, so a commit undoes as one step and a rollback restores the collection.
+        void Execute(Tuple<int, object> state, bool insert) {
+            Func<Tuple<int, object>, Tuple<int, object>> add = x => { model.InsertItem(x.Item1, x.Item2); return x; }, remove = x => { model.RemoveItemAt(x.Item1); return x; };
+            var transaction = GetEditorTransaction();
+            if(transaction == null) { (insert ? add : remove)(state); return; }
+            transaction.Execute(state, insert ? add : remove, insert ? remove : add);
+        }
         public void DoWithEditorItems(Action<int> action, Func<IMultiModel, bool> predicate, bool reverse, bool singleItem = false) {
             var indices = Enumerable.Range(0, model.Count).Where(i => predicate(model[i]));
             if(reverse) indices = indices.Reverse();
@@ -64,10 +71,34 @@ namespace DevExpress.Xpf.Diagram.Native {
         protected virtual void SetSelected(object item) { SelectedItem = item as IMultiModel; }
         protected virtual bool ItemIsSelected(object item) { return ReferenceEquals(item, SelectedItem); }
         protected virtual void OnSelectedItemChanged() { }
+        // A new collection ends the edit of the previous one and begins its own; Commit and Rollback
+        // (or their commands, which the editor's view binds) end it with or without its changes.
         protected virtual void OnEditValueChanged() {
+            EndEdit();
             EditableCollectionModel = EditValue;
             var model = EditValue as ICollectionModel;
             controller = model != null ? new CollectionEditorController(model) : null;
+            if(controller != null) OnBeginEditCollection();
+        }
+        public System.Windows.Input.ICommand CommitCommand { get { return commitCommand ?? (commitCommand = new DevExpress.Mvvm.DelegateCommand(Commit, () => controller != null && Validate())); } }
+        public System.Windows.Input.ICommand RollbackCommand { get { return rollbackCommand ?? (rollbackCommand = new DevExpress.Mvvm.DelegateCommand(Rollback, () => controller != null)); } }
+        System.Windows.Input.ICommand commitCommand, rollbackCommand;
+        public void Commit() {
+            if(controller == null || !Validate()) return;
+            BeforeCommitAction();
+            ((CollectionEditorController)controller).Commit();
+            EndEdit();
+        }
+        public void Rollback() {
+            if(controller == null) return;
+            BeforeRollBackAction();
+            ((CollectionEditorController)controller).Rollback();
+            EndEdit();
+        }
+        void EndEdit() {
+            if(controller == null) return;
+            OnEndEditCollection();
+            controller = null;
         }
         protected virtual bool CanExecuteRemoveItemCommand() { return SelectedItem != null; }
         protected virtual bool CanExecuteMoveUpCommand() { return SelectedItem != null; }

@@ -28,13 +28,43 @@ namespace DevExpress.Diagram.Core.Native {
         public TRoot MainComponent { get; private set; }
         public IEnumerable<TRoot> Components { get; private set; }
         public ComponentContext<TRoot, T> Context { get; private set; }
-        public PropertyDescriptorCollection Properties { get { var main = Context.GetComponent(MainComponent); return main == null ? PropertyDescriptorCollection.Empty : TypeDescriptor.GetProperties(main); } }
+        // The editable properties of the main component (a diagram item's come from its controller), each
+        // read on the main component and written on every component in one undoable transaction.
+        public PropertyDescriptorCollection Properties {
+            get {
+                var main = Context.GetComponent(MainComponent);
+                if(main == null) return PropertyDescriptorCollection.Empty;
+                var item = main as IDiagramItem;
+                var properties = item != null ? item.Controller.GetEditablePropertiesCore() : TypeDescriptor.GetProperties(main).Cast<PropertyDescriptor>();
+                return new PropertyDescriptorCollection(properties.Select(x => (PropertyDescriptor)new ModelPropertyDescriptor(this, x)).ToArray(), true);
+            }
+        }
+        // Runs the property's custom action when it has one (it records its own steps), else records each change.
+        internal void SetPropertyValue(PropertyDescriptor property, object value, Func<T, object> getTarget) {
+            var item = MainComponent as IDiagramItem;
+            var values = Components.Select(x => value).ToArray();
+            Func<TRoot, IItemFinder<TRoot>> getFinder = x => x is IDiagramItem ? (IItemFinder<TRoot>)new DiagramItemFinder((IDiagramItem)x) : new FakeFinder<TRoot>(x);
+            Func<TRoot, object> getComponent = x => getTarget(Context.GetComponent(x));
+            var customAction = property.Attributes.OfType<CustomActionAttribute>().FirstOrDefault();
+            ExecuteTransactionAction(transaction => {
+                if(customAction != null) customAction.SetPropertyValues(item != null ? item.Diagram : null, transaction, false, Components, property, values, getFinder, getComponent);
+                else PropertyActions.SetMultipleItemsPropertyValues(transaction, Components, property, values, getFinder, getComponent);
+            });
+        }
+        sealed class ModelPropertyDescriptor : PropertyDescriptorWrapper {
+            readonly PropertiesProvider<TRoot, T> provider;
+            public ModelPropertyDescriptor(PropertiesProvider<TRoot, T> provider, PropertyDescriptor property) : base(property) { this.provider = provider; }
+            public override object GetValue(object component) { return base.GetValue(provider.Context.GetComponent(provider.MainComponent)); }
+            public override void SetValue(object component, object value) { provider.SetPropertyValue(BaseDescriptor, value, x => x); }
+            public override bool CanResetValue(object component) { return base.CanResetValue(provider.Context.GetComponent(provider.MainComponent)); }
+            public override bool ShouldSerializeValue(object component) { return base.ShouldSerializeValue(provider.Context.GetComponent(provider.MainComponent)); }
+        }
         public event EventHandler PropertiesUpdated;
         public void UpdateProperties() { if(PropertiesUpdated != null) PropertiesUpdated(this, EventArgs.Empty); }
         public void ExecuteTransactionAction(Action<DevExpress.Utils.ITransaction> action) {
             var item = MainComponent as IDiagramItem;
             var diagram = item != null ? item.Diagram : null;
-            if(diagram != null) diagram.UndoManager.Execute(action);
+            (diagram != null ? diagram.UndoManager : new UndoManager()).Execute(action);
         }
     }
     public static class MultiPropertyHelper {
@@ -119,9 +149,19 @@ namespace DevExpress.Diagram.Core {
         }
         public void SetPropertyValueCore<TProperty>(Expression<Func<T, TProperty>> property, object value) { SetPropertyValueCore<T, TProperty>(property, value); }
         public void SetPropertyValueCore<TComponent, TProperty>(Expression<Func<TComponent, TProperty>> property, object value) {
-            var descriptor = PropertyDescriptorHelper.GetProperty(property);
-            foreach(var component in getComponents().Select(RealComponent).OfType<TComponent>()) descriptor.SetValue(component, value);
+            SetValues(PropertyDescriptorHelper.GetProperty(property), value, x => RealComponent(x) is TComponent ? RealComponent(x) : null);
+        }
+        // Through the diagram's properties provider the values are written in one undoable transaction.
+        void SetValues(PropertyDescriptor descriptor, object value, Func<T, object> getTarget) {
+            var provider = propertiesProvider as PropertiesProvider<IDiagramItem, T>;
+            if(provider != null) provider.SetPropertyValue(new SkipNullPropertyDescriptor(descriptor), value, getTarget);
+            else foreach(var target in getComponents().Select(getTarget).Where(x => x != null)) descriptor.SetValue(target, value);
             RaisePropertyChanged(descriptor.Name);
+        }
+        sealed class SkipNullPropertyDescriptor : PropertyDescriptorWrapper {
+            public SkipNullPropertyDescriptor(PropertyDescriptor property) : base(property) { }
+            public override object GetValue(object component) { return component == null ? null : base.GetValue(component); }
+            public override void SetValue(object component, object value) { if(component != null) base.SetValue(component, value); }
         }
         static object RealComponent(T component) {
             var property = component == null ? null : TypeDescriptor.GetProperties(component)["XRObject"];
@@ -129,9 +169,7 @@ namespace DevExpress.Diagram.Core {
         }
         public void RaisePropertyChanged(string propertyName) { if(PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs(propertyName)); }
         public void SetPropertyValue<TProperty>(Expression<Func<T, TProperty>> property, TProperty value) {
-            var descriptor = PropertyDescriptorHelper.GetProperty(property);
-            foreach(var component in getComponents()) descriptor.SetValue(component, value);
-            RaisePropertyChanged(descriptor.Name);
+            SetValues(PropertyDescriptorHelper.GetProperty(property), value, x => x);
         }
     }
     public class SelectionToolsModel<T> : SelectionModel<T> {
