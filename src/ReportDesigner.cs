@@ -224,6 +224,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
 			if(DocumentClosed != null)
 				DocumentClosed(this, new ReportDesignerDocumentEventArgs(document));
 		}
+		// The property grid shows the properties as the report elements' metadata says: it is registered before the first designer.
+		static readonly bool metadataRegistered = Native.Metadata.MetadataRegistrator.Register();
 		/// <summary>
 		/// Raised when a report item asks for its properties; the view shows its property grid.
 		/// </summary>

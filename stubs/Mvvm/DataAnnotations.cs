@@ -11,7 +11,7 @@ namespace DevExpress.Mvvm.DataAnnotations {
     public interface IMetadataProvider<T> { void BuildMetadata(MetadataBuilder<T> builder); }
     public interface IEnumMetadataProvider<TEnum> where TEnum : struct { void BuildMetadata(EnumMetadataBuilder<TEnum> builder); }
 
-    public abstract class AttributeBuilder<TBuilder> : IAttributeBuilderInternal<TBuilder> where TBuilder : AttributeBuilder<TBuilder> {
+    public abstract class AttributeBuilder<TBuilder> : IAttributeBuilderInternal<TBuilder>, IAttributeList where TBuilder : AttributeBuilder<TBuilder> {
         readonly List<Attribute> attributes = new List<Attribute>();
         public IEnumerable<Attribute> Attributes { get { return attributes; } }
         protected TBuilder AddOrReplace<TAttribute>(TAttribute attribute) where TAttribute : Attribute {
@@ -26,7 +26,7 @@ namespace DevExpress.Mvvm.DataAnnotations {
         TBuilder IAttributeBuilderInternal<TBuilder>.AddOrModifyAttribute<TAttribute>(Action<TAttribute> setValue) { return AddOrModify(setValue); }
         public TBuilder PropertyGridEditor(object templateKey) { return AddOrReplace(new PropertyGridEditorAttribute { TemplateKey = templateKey }); }
     }
-    public class ClassMetadataBuilder<T> : AttributeBuilder<ClassMetadataBuilder<T>> {
+    public class ClassMetadataBuilder<T> : AttributeBuilder<ClassMetadataBuilder<T>>, IPropertyBuilderList {
         readonly Dictionary<string, object> properties = new Dictionary<string, object>();
         public IEnumerable<KeyValuePair<string, object>> PropertyBuilders { get { return properties; } }
         public PropertyMetadataBuilder<T, TProperty> Property<TProperty>(Expression<Func<T, TProperty>> propertyExpression) { return Property<TProperty>(ExpressionHelper.GetPropertyName(propertyExpression)); }
@@ -94,5 +94,80 @@ namespace DevExpress.Mvvm.DataAnnotations {
         public bool IsServiceProperty { get; private set; }
         public string Key { get; set; }
         public ServiceSearchMode SearchMode { get; set; }
+    }
+
+    interface IAttributeList { IEnumerable<Attribute> Attributes { get; } }
+    // Registers metadata providers: what each builds (hidden properties, display names, editors, ...)
+    // is kept per type and laid over the type's descriptors, so TypeDescriptor hands it to every caller.
+    public sealed class MetadataLocator {
+        static MetadataLocator defaultLocator = new MetadataLocator();
+        public static MetadataLocator Default { get { return defaultLocator; } set { defaultLocator = value ?? new MetadataLocator(); } }
+        public static MetadataLocator Create() { return new MetadataLocator(); }
+        public MetadataLocator AddMetadata<TProvider>() { return AddMetadata(typeof(TProvider)); }
+        public MetadataLocator AddMetadata(Type providerType) {
+            foreach(var contract in providerType.GetInterfaces().Where(x => x.IsGenericType)) {
+                var definition = contract.GetGenericTypeDefinition();
+                Type builderDefinition = definition == typeof(IMetadataProvider<>) ? typeof(MetadataBuilder<>) : definition == typeof(IEnumMetadataProvider<>) ? typeof(EnumMetadataBuilder<>) : null;
+                if(builderDefinition == null) continue;
+                Type type = contract.GetGenericArguments()[0];
+                var builder = Activator.CreateInstance(builderDefinition.MakeGenericType(type), true);
+                contract.GetMethod("BuildMetadata").Invoke(Activator.CreateInstance(providerType), new[] { builder });
+                var properties = builder is IPropertyBuilderList ? ((IPropertyBuilderList)builder).PropertyBuilders : Enumerable.Empty<KeyValuePair<string, object>>();
+                MetadataStore.Add(type, ((IAttributeList)builder).Attributes, properties.Select(x => new KeyValuePair<string, IEnumerable<Attribute>>(x.Key, ((IAttributeList)x.Value).Attributes)));
+            }
+            return this;
+        }
+    }
+    interface IPropertyBuilderList { IEnumerable<KeyValuePair<string, object>> PropertyBuilders { get; } }
+    static class MetadataStore {
+        static readonly object sync = new object();
+        static readonly Dictionary<Type, List<Attribute>> classAttributes = new Dictionary<Type, List<Attribute>>();
+        static readonly Dictionary<Tuple<Type, string>, List<Attribute>> propertyAttributes = new Dictionary<Tuple<Type, string>, List<Attribute>>();
+        public static void Add(Type type, IEnumerable<Attribute> attributes, IEnumerable<KeyValuePair<string, IEnumerable<Attribute>>> properties) {
+            lock(sync) {
+                bool known = classAttributes.ContainsKey(type);
+                Merge(classAttributes, type, attributes);
+                foreach(var property in properties) Merge(propertyAttributes, Tuple.Create(type, property.Key), property.Value);
+                if(!known) TypeDescriptor.AddProvider(new MetadataTypeDescriptionProvider(TypeDescriptor.GetProvider(type)), type);
+            }
+        }
+        static void Merge<TKey>(Dictionary<TKey, List<Attribute>> store, TKey key, IEnumerable<Attribute> attributes) {
+            List<Attribute> list;
+            if(!store.TryGetValue(key, out list)) store[key] = list = new List<Attribute>();
+            foreach(var attribute in attributes) { list.RemoveAll(x => x.TypeId.Equals(attribute.TypeId)); list.Add(attribute); }
+        }
+        // The metadata of the type and of its base types; a derived type's wins.
+        static Attribute[] Collect(Type type, Func<Type, List<Attribute>> get) {
+            var result = new List<Attribute>();
+            lock(sync)
+                for(; type != null; type = type.BaseType)
+                    foreach(var attribute in get(type) ?? new List<Attribute>())
+                        if(!result.Any(x => x.TypeId.Equals(attribute.TypeId))) result.Add(attribute);
+            return result.ToArray();
+        }
+        public static Attribute[] GetClassAttributes(Type type) { return Collect(type, x => classAttributes.GetValueOrDefault(x)); }
+        public static Attribute[] GetPropertyAttributes(Type type, string name) { return Collect(type, x => propertyAttributes.GetValueOrDefault(Tuple.Create(x, name))); }
+        sealed class MetadataTypeDescriptionProvider : TypeDescriptionProvider {
+            public MetadataTypeDescriptionProvider(TypeDescriptionProvider parent) : base(parent) { }
+            public override ICustomTypeDescriptor GetTypeDescriptor(Type objectType, object instance) { return new MetadataTypeDescriptor(base.GetTypeDescriptor(objectType, instance), objectType); }
+        }
+        sealed class MetadataTypeDescriptor : CustomTypeDescriptor {
+            readonly Type type;
+            public MetadataTypeDescriptor(ICustomTypeDescriptor parent, Type type) : base(parent) { this.type = type; }
+            public override AttributeCollection GetAttributes() { return AttributeCollection.FromExisting(base.GetAttributes(), GetClassAttributes(type)); }
+            public override PropertyDescriptorCollection GetProperties() { return GetProperties(null); }
+            // Filters after the metadata is laid over, so a hidden property is not Browsable.Yes.
+            public override PropertyDescriptorCollection GetProperties(Attribute[] attributes) {
+                var properties = base.GetProperties().Cast<PropertyDescriptor>().Select(Apply)
+                    .Where(x => attributes == null || attributes.All(a => x.Attributes.Contains(a)));
+                return new PropertyDescriptorCollection(properties.ToArray(), true);
+            }
+            PropertyDescriptor Apply(PropertyDescriptor property) {
+                var metadata = GetPropertyAttributes(type, property.Name);
+                if(metadata.Length == 0) return property;
+                var attributes = property.Attributes.Cast<Attribute>().Where(x => !metadata.Any(m => m.TypeId.Equals(x.TypeId))).Concat(metadata).ToArray();
+                return new DevExpress.Diagram.Core.Native.PropertyDescriptorWrapper(property, attributes);
+            }
+        }
     }
 }

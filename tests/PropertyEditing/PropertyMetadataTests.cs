@@ -1,0 +1,28 @@
+using System;
+using System.ComponentModel;
+using System.Linq;
+using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
+using DevExpress.XtraCharts;
+using DevExpress.Mvvm.DataAnnotations;
+using DevExpress.Xpf.Reports.UserDesigner.Native.Metadata;
+using DevExpress.XtraReports.UI;
+using Xunit;
+
+namespace DevExpress.Xpf.Reports.UserDesigner.Tests.PropertyEditing {
+    public class PropertyMetadataTests {
+        // Most providers name editor templates by theme keys or actions on diagram items, which need WPF; these two build here.
+        [Fact]
+        public void RegisteredMetadataReachesTheDescriptorsOfDerivedReportElements() {
+            MetadataLocator.Default.AddMetadata<AxisBaseMetadata>().AddMetadata<SubreportBaseMetadata>();
+            var axis = new AxisX();
+            PropertyDescriptor minorCount = TypeDescriptor.GetProperties(axis)["MinorCount"];
+            Assert.Equal(PropertyGridKey.HideInChartDesignerOptionsTab, ((PropertyGridKeyAttribute)minorCount.Attributes[typeof(PropertyGridKeyAttribute)]).PropertyGridKey);
+            minorCount.SetValue(axis, 4);
+            Assert.Equal(4, axis.MinorCount);
+
+            PropertyDescriptor source = TypeDescriptor.GetProperties(new XRSubreport(), new Attribute[] { BrowsableAttribute.Yes })["ReportSource"];
+            Attribute display = source.Attributes.Cast<Attribute>().Single(x => x.GetType().Name == "DisplayAttribute");
+            Assert.Equal(false, display.GetType().GetMethod("GetAutoGenerateField").Invoke(display, null));
+        }
+    }
+}
