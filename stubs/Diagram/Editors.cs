@@ -80,6 +80,12 @@ namespace DevExpress.Xpf.Diagram.Native {
             controller = model != null ? new CollectionEditorController(model) : null;
             if(controller != null) OnBeginEditCollection();
         }
+        // The editor's view binds these: add a new item, remove or move the selected ones.
+        public System.Windows.Input.ICommand AddItemCommand { get { return addItemCommand ?? (addItemCommand = new DevExpress.Mvvm.DelegateCommand(() => AddItem(CreateItem()), () => controller != null)); } }
+        public System.Windows.Input.ICommand RemoveItemCommand { get { return removeItemCommand ?? (removeItemCommand = new DevExpress.Mvvm.DelegateCommand(RemoveItem, () => controller != null && CanExecuteRemoveItemCommand())); } }
+        public System.Windows.Input.ICommand MoveUpCommand { get { return moveUpCommand ?? (moveUpCommand = new DevExpress.Mvvm.DelegateCommand(() => MoveItems(false), () => controller != null && CanExecuteMoveUpCommand())); } }
+        public System.Windows.Input.ICommand MoveDownCommand { get { return moveDownCommand ?? (moveDownCommand = new DevExpress.Mvvm.DelegateCommand(() => MoveItems(true), () => controller != null && CanExecuteMoveDownCommand())); } }
+        System.Windows.Input.ICommand addItemCommand, removeItemCommand, moveUpCommand, moveDownCommand;
         public System.Windows.Input.ICommand CommitCommand { get { return commitCommand ?? (commitCommand = new DevExpress.Mvvm.DelegateCommand(Commit, () => controller != null && Validate())); } }
         public System.Windows.Input.ICommand RollbackCommand { get { return rollbackCommand ?? (rollbackCommand = new DevExpress.Mvvm.DelegateCommand(Rollback, () => controller != null)); } }
         System.Windows.Input.ICommand commitCommand, rollbackCommand;

@@ -51,10 +51,27 @@ namespace DevExpress.Diagram.Core.Native {
                 else PropertyActions.SetMultipleItemsPropertyValues(transaction, Components, property, values, getFinder, getComponent);
             });
         }
+        IMultiModel CreateValueModel<TValue>(PropertyDescriptor property) {
+            return new ValueModel<TValue>(new PropertiesProvider<TRoot, TValue>(MainComponent, Components, Context.ChangeType(x => (TValue)property.GetValue(x))), property);
+        }
+        sealed class ValueModel<TValue> : SelectionModel<TValue> {
+            readonly PropertyDescriptor property;
+            public ValueModel(PropertiesProvider<TRoot, TValue> provider, PropertyDescriptor property) : base(provider) { this.property = property; }
+            public override string ToString() {
+                var provider = (PropertiesProvider<TRoot, TValue>)PropertiesProvider;
+                return property.Converter.ConvertToString(provider.Context.GetComponent(provider.MainComponent));
+            }
+        }
         sealed class ModelPropertyDescriptor : PropertyDescriptorWrapper {
             readonly PropertiesProvider<TRoot, T> provider;
             public ModelPropertyDescriptor(PropertiesProvider<TRoot, T> provider, PropertyDescriptor property) : base(property) { this.provider = provider; }
-            public override object GetValue(object component) { return base.GetValue(provider.Context.GetComponent(provider.MainComponent)); }
+            // An object value comes as a model of it, over the same components, so its editor edits it undoably too.
+            public override object GetValue(object component) {
+                var value = base.GetValue(provider.Context.GetComponent(provider.MainComponent));
+                if(value == null || value is string || value is Type || value.GetType().IsValueType) return value;
+                return createValueModel.MakeGenericMethod(PropertyType).Invoke(provider, new object[] { BaseDescriptor });
+            }
+            static readonly System.Reflection.MethodInfo createValueModel = typeof(PropertiesProvider<TRoot, T>).GetMethod("CreateValueModel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
             public override void SetValue(object component, object value) { provider.SetPropertyValue(BaseDescriptor, value, x => x); }
             public override bool CanResetValue(object component) { return base.CanResetValue(provider.Context.GetComponent(provider.MainComponent)); }
             public override bool ShouldSerializeValue(object component) { return base.ShouldSerializeValue(provider.Context.GetComponent(provider.MainComponent)); }

@@ -72,7 +72,11 @@ namespace DevExpress.Xpf.Editors {
     }
     public class ListBoxEditItem : ListBoxItem { }
     public class DXListBox : ListBox { }
-    public class EditableDataObject : DependencyObject { public object Value { get; set; } }
+    public class EditableDataObject : DependencyObject {
+        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(object), typeof(EditableDataObject), new PropertyMetadata(null, (d, e) => ((EditableDataObject)d).OnValueChanged(e.OldValue, e.NewValue)));
+        public object Value { get { return GetValue(ValueProperty); } set { SetValue(ValueProperty, value); } }
+        protected virtual void OnValueChanged(object oldValue, object newValue) { }
+    }
     public enum EditorStringId { Parameters }
     public static class EditorLocalizer { public static string GetString(EditorStringId id) { return id.ToString(); } }
     public class ListBoxEdit : BaseEdit { }

@@ -1,16 +1,133 @@
 // Plain stand-in for the framework's types (DevExpress.Xpf.PropertyGrid), written from the library's calls.
 using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using DevExpress.Diagram.Core.Native;
+using DevExpress.Mvvm.DataAnnotations;
 
 namespace DevExpress.Xpf.PropertyGrid {
+    // A row of the grid: a category, or a property whose Value reads and writes the selected object's property.
     public class RowData : DevExpress.Xpf.Editors.EditableDataObject {
+        readonly PropertyGridControl grid;
+        bool refreshing;
+        public RowData() { Children = new ObservableCollection<RowData>(); }
+        internal RowData(PropertyGridControl grid, PropertyDescriptor descriptor, RowData parent) : this() {
+            this.grid = grid; Descriptor = descriptor; Parent = parent;
+            var display = descriptor.Attributes.OfType<DisplayAttribute>().FirstOrDefault();
+            Header = display != null && display.GetName() != null ? display.GetName() : descriptor.DisplayName;
+            Description = display != null && display.GetDescription() != null ? display.GetDescription() : descriptor.Description;
+            IsReadOnly = descriptor.IsReadOnly;
+            var editor = descriptor.Attributes.OfType<PropertyGridEditorAttribute>().FirstOrDefault() ?? TypeDescriptor.GetAttributes(descriptor.PropertyType).OfType<PropertyGridEditorAttribute>().FirstOrDefault();
+            EditorTemplateKey = editor != null ? editor.TemplateKey : null;
+            var converter = descriptor.Converter;
+            StandardValues = converter != null && converter.GetStandardValuesSupported() ? converter.GetStandardValues().Cast<object>().Select(x => converter.ConvertToString(x)).ToList() : null;
+            Refresh();
+        }
         public RowData Parent { get; set; }
         public RowData Root { get { var row = this; while(row.Parent != null) row = row.Parent; return row; } }
         public bool IsCategory { get; set; }
+        public string Header { get; set; }
+        public string Description { get; private set; }
+        public PropertyDescriptor Descriptor { get; private set; }
+        public bool IsReadOnly { get; private set; }
+        public object EditorTemplateKey { get; private set; }
+        // The texts of the values the property's converter offers, if it offers them.
+        public IList<string> StandardValues { get; private set; }
+        public DataTemplate EditorTemplate { get; internal set; }
+        public ObservableCollection<RowData> Children { get; private set; }
+        // An object whose converter lists its properties expands into rows of them, made when it is first expanded.
+        public bool IsExpandable { get { return Value is IMultiModel && Descriptor.Converter.GetPropertiesSupported(); } }
+        public static readonly DependencyProperty IsExpandedProperty = DependencyProperty.Register("IsExpanded", typeof(bool), typeof(RowData), new PropertyMetadata(false, (d, e) => ((RowData)d).OnIsExpandedChanged()));
+        public bool IsExpanded { get { return (bool)GetValue(IsExpandedProperty); } set { SetValue(IsExpandedProperty, value); } }
+        void OnIsExpandedChanged() {
+            Children.Clear();
+            if(!IsExpanded || !IsExpandable) return;
+            foreach(PropertyDescriptor property in ((IMultiModel)Value).PropertiesProvider.Properties)
+                if(PropertyGridControl.IsShown(property)) Children.Add(grid.CreateRow(property, this));
+        }
+        public static readonly DependencyProperty TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(RowData), new PropertyMetadata(null, (d, e) => ((RowData)d).OnTextChanged((string)e.NewValue)));
+        // The value as text, through the property's converter; text typed in converts back and is written.
+        public string Text { get { return (string)GetValue(TextProperty); } set { SetValue(TextProperty, value); } }
+        internal void Refresh() {
+            if(Descriptor == null) return;
+            refreshing = true;
+            try {
+                Value = Descriptor.GetValue(grid.SelectedObject);
+                Text = Value is string ? (string)Value : Value != null ? Descriptor.Converter.ConvertToString(Value) : null;
+            } finally { refreshing = false; }
+        }
+        protected override void OnValueChanged(object oldValue, object newValue) {
+            if(refreshing || Descriptor == null || IsReadOnly) return;
+            Descriptor.SetValue(grid.SelectedObject, newValue);
+            grid.RefreshRows();
+            Refresh();
+        }
+        void OnTextChanged(string text) {
+            if(refreshing || Descriptor == null || IsReadOnly) return;
+            Value = Descriptor.PropertyType == typeof(string) ? text : Descriptor.Converter.ConvertFromString(text);
+        }
     }
+    // Lists the properties of the selected object (a multi-object model gives them through its properties
+    // provider), by category; a row's editor is the template its PropertyGridEditor key names, else the default one.
     public class PropertyGridControl : Control {
         public static readonly RoutedEvent SelectionChangedEvent = EventManager.RegisterRoutedEvent("SelectionChanged", RoutingStrategy.Direct, typeof(RoutedEventHandler), typeof(PropertyGridControl));
+        public static readonly DependencyProperty SelectedObjectProperty = DependencyProperty.Register("SelectedObject", typeof(object), typeof(PropertyGridControl), new PropertyMetadata(null, (d, e) => ((PropertyGridControl)d).OnSelectedObjectChanged(e.OldValue)));
+        public static readonly DependencyProperty DefaultEditorTemplateProperty = DependencyProperty.Register("DefaultEditorTemplate", typeof(DataTemplate), typeof(PropertyGridControl), new PropertyMetadata(null));
+        public static readonly DependencyProperty SelectedRowProperty = DependencyProperty.Register("SelectedRow", typeof(RowData), typeof(PropertyGridControl), new PropertyMetadata(null, (d, e) => ((PropertyGridControl)d).RaiseEvent(new RoutedEventArgs(SelectionChangedEvent))));
+        static readonly DependencyPropertyKey RowsPropertyKey = DependencyProperty.RegisterReadOnly("Rows", typeof(IList<RowData>), typeof(PropertyGridControl), new PropertyMetadata(null));
+        public static readonly DependencyProperty RowsProperty = RowsPropertyKey.DependencyProperty;
         public event RoutedEventHandler SelectionChanged { add { AddHandler(SelectionChangedEvent, value); } remove { RemoveHandler(SelectionChangedEvent, value); } }
+        public object SelectedObject { get { return GetValue(SelectedObjectProperty); } set { SetValue(SelectedObjectProperty, value); } }
+        public DataTemplate DefaultEditorTemplate { get { return (DataTemplate)GetValue(DefaultEditorTemplateProperty); } set { SetValue(DefaultEditorTemplateProperty, value); } }
+        public RowData SelectedRow { get { return (RowData)GetValue(SelectedRowProperty); } set { SetValue(SelectedRowProperty, value); } }
+        public IList<RowData> Rows { get { return (IList<RowData>)GetValue(RowsProperty); } }
+        void OnSelectedObjectChanged(object oldValue) {
+            var notifying = oldValue as INotifyPropertyChanged;
+            if(notifying != null) notifying.PropertyChanged -= OnSelectedObjectPropertyChanged;
+            notifying = SelectedObject as INotifyPropertyChanged;
+            if(notifying != null) notifying.PropertyChanged += OnSelectedObjectPropertyChanged;
+            UpdateRows();
+        }
+        void OnSelectedObjectPropertyChanged(object sender, PropertyChangedEventArgs e) {
+            if(string.IsNullOrEmpty(e.PropertyName)) UpdateRows();
+            else foreach(var row in Rows.SelectMany(x => x.Children).Where(x => x.Descriptor.Name == e.PropertyName)) row.Refresh();
+        }
+        // After an edit the rows show the values again (an edit may change other properties too).
+        internal void RefreshRows() {
+            foreach(var row in Rows.SelectMany(x => x.Children)) row.Refresh();
+        }
+        // A property shows unless it is not browsable or its metadata keeps it out of the generated rows.
+        internal static bool IsShown(PropertyDescriptor property) {
+            var display = property.Attributes.OfType<DisplayAttribute>().FirstOrDefault();
+            return property.IsBrowsable && (display == null || display.GetAutoGenerateField() != false);
+        }
+        static int GetOrder(PropertyDescriptor property) {
+            var display = property.Attributes.OfType<DisplayAttribute>().FirstOrDefault();
+            return display != null && display.GetOrder().HasValue ? display.GetOrder().Value : int.MaxValue;
+        }
+        internal RowData CreateRow(PropertyDescriptor property, RowData parent) {
+            var row = new RowData(this, property, parent);
+            row.EditorTemplate = (row.EditorTemplateKey != null ? TryFindResource(row.EditorTemplateKey) as DataTemplate : null) ?? DefaultEditorTemplate;
+            return row;
+        }
+        public void UpdateRows() {
+            var rows = new List<RowData>();
+            if(SelectedObject != null) {
+                var model = SelectedObject as IMultiModel;
+                var properties = (model != null ? model.PropertiesProvider.Properties : TypeDescriptor.GetProperties(SelectedObject)).Cast<PropertyDescriptor>().Where(IsShown);
+                foreach(var category in properties.GroupBy(x => x.Category ?? string.Empty).OrderBy(x => x.Key)) {
+                    var categoryRow = new RowData { IsCategory = true, Header = category.Key };
+                    foreach(var property in category.OrderBy(GetOrder).ThenBy(x => x.DisplayName))
+                        categoryRow.Children.Add(CreateRow(property, categoryRow));
+                    rows.Add(categoryRow);
+                }
+            }
+            SetValue(RowsPropertyKey, rows);
+        }
     }
 }
