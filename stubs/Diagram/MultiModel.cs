@@ -51,6 +51,11 @@ namespace DevExpress.Diagram.Core.Native {
                 else PropertyActions.SetMultipleItemsPropertyValues(transaction, Components, property, values, getFinder, getComponent);
             });
         }
+        // A collection the metadata edits with a collection editor comes as a model of its items.
+        IMultiModel CreateCollectionModel<TItem>(IList<TItem> collection) {
+            var owner = MainComponent;
+            return new CollectionModel<TRoot, IList<TItem>, TItem>(owner, collection, item => MultiPropertyHelper.CreateMultimodel(owner, new[] { owner }, new ComponentContext<TRoot, TItem>(x => item)));
+        }
         IMultiModel CreateValueModel<TValue>(PropertyDescriptor property) {
             return new ValueModel<TValue>(new PropertiesProvider<TRoot, TValue>(MainComponent, Components, Context.ChangeType(x => (TValue)property.GetValue(x))), property);
         }
@@ -69,8 +74,14 @@ namespace DevExpress.Diagram.Core.Native {
             public override object GetValue(object component) {
                 var value = base.GetValue(provider.Context.GetComponent(provider.MainComponent));
                 if(value == null || value is string || value is Type || value.GetType().IsValueType) return value;
+                if(value is IList && (Attributes[typeof(UseCollectionEditorAttribute)] != null || TypeDescriptor.GetAttributes(PropertyType)[typeof(UseCollectionEditorAttribute)] != null)) {
+                    var list = value.GetType().GetInterfaces().FirstOrDefault(x => x.IsGenericType && x.GetGenericTypeDefinition() == typeof(IList<>));
+                    var itemType = list != null ? list.GetGenericArguments()[0] : typeof(object);
+                    return createCollectionModel.MakeGenericMethod(itemType).Invoke(provider, new[] { list != null ? value : DevExpress.Mvvm.Native.ListAdapter<object>.FromObjectList((IList)value) });
+                }
                 return createValueModel.MakeGenericMethod(PropertyType).Invoke(provider, new object[] { BaseDescriptor });
             }
+            static readonly System.Reflection.MethodInfo createCollectionModel = typeof(PropertiesProvider<TRoot, T>).GetMethod("CreateCollectionModel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
             static readonly System.Reflection.MethodInfo createValueModel = typeof(PropertiesProvider<TRoot, T>).GetMethod("CreateValueModel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
             public override void SetValue(object component, object value) { provider.SetPropertyValue(BaseDescriptor, value, x => x); }
             public override bool CanResetValue(object component) { return base.CanResetValue(provider.Context.GetComponent(provider.MainComponent)); }
