@@ -50,6 +50,8 @@ namespace DevExpress.Xpf.PropertyGrid {
             foreach(PropertyDescriptor property in ((IMultiModel)Value).PropertiesProvider.Properties)
                 if(PropertyGridControl.IsShown(property)) Children.Add(grid.CreateRow(property, this));
         }
+        public static readonly DependencyProperty ErrorProperty = DependencyProperty.Register("Error", typeof(string), typeof(RowData), new PropertyMetadata(null));
+        public string Error { get { return (string)GetValue(ErrorProperty); } private set { SetValue(ErrorProperty, value); } }
         public static readonly DependencyProperty TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(RowData), new PropertyMetadata(null, (d, e) => ((RowData)d).OnTextChanged((string)e.NewValue)));
         // The value as text, through the property's converter; text typed in converts back and is written.
         public string Text { get { return (string)GetValue(TextProperty); } set { SetValue(TextProperty, value); } }
@@ -61,8 +63,12 @@ namespace DevExpress.Xpf.PropertyGrid {
                 Text = Value is string ? (string)Value : Value != null ? Descriptor.Converter.ConvertToString(Value) : null;
             } finally { refreshing = false; }
         }
+        // A value the property's validation rule refuses is not written; the row tells why.
         protected override void OnValueChanged(object oldValue, object newValue) {
             if(refreshing || Descriptor == null || IsReadOnly) return;
+            var rule = Descriptor.Attributes.OfType<CustomValidationRuleAttribute>().FirstOrDefault();
+            Error = rule == null || rule.IsValid(newValue, grid.SelectedObject) ? null : rule.ErrorMessage ?? "The value is not valid.";
+            if(Error != null) return;
             Descriptor.SetValue(grid.SelectedObject, newValue);
             grid.RefreshRows();
             Refresh();
