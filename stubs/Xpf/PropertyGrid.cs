@@ -75,7 +75,11 @@ namespace DevExpress.Xpf.PropertyGrid {
         }
         void OnTextChanged(string text) {
             if(refreshing || Descriptor == null || IsReadOnly) return;
-            Value = Descriptor.PropertyType == typeof(string) ? text : Descriptor.Converter.ConvertFromString(text);
+            try {
+                Value = Descriptor.PropertyType == typeof(string) ? text : Descriptor.Converter.ConvertFromString(text);
+            } catch(Exception e) when(e is FormatException || e is NotSupportedException || e is ArgumentException || e.InnerException is FormatException) {
+                Error = e.Message;
+            }
         }
     }
     // Lists the properties of the selected object (a multi-object model gives them through its properties
