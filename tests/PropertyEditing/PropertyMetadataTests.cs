@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Linq;
 using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
 using DevExpress.XtraCharts;
-using DevExpress.Mvvm.DataAnnotations;
 using DevExpress.Xpf.Reports.UserDesigner.Native;
 using DevExpress.Xpf.Reports.UserDesigner.Native.Metadata;
 using DevExpress.XtraReports.UI;
@@ -11,10 +10,10 @@ using Xunit;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.Tests.PropertyEditing {
     public class PropertyMetadataTests {
-        // Most providers name editor templates by theme keys or actions on diagram items, which need WPF; these two build here.
+        // Most providers name editor templates by theme keys or actions on diagram items, which need WPF; these build here.
         [Fact]
         public void RegisteredMetadataReachesTheDescriptorsOfDerivedReportElements() {
-            MetadataLocator.Default.AddMetadata<AxisBaseMetadata>().AddMetadata<SubreportBaseMetadata>();
+            MetadataRegistrator.Register();
             var axis = new AxisX();
             PropertyDescriptor minorCount = TypeDescriptor.GetProperties(axis)["MinorCount"];
             Assert.Equal(PropertyGridKey.HideInChartDesignerOptionsTab, ((PropertyGridKeyAttribute)minorCount.Attributes[typeof(PropertyGridKeyAttribute)]).PropertyGridKey);

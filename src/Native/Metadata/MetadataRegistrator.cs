@@ -22,8 +22,15 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native.Metadata {
 					.Where(x => x.Namespace == typeof(MetadataRegistrator).Namespace && x.IsClass && !x.IsAbstract)
 					.Where(x => x.GetInterfaces().Any(IsProviderContract));
 				foreach(Type provider in providers)
-					MetadataLocator.Default.AddMetadata(provider);
+					AddMetadata(provider);
 				return true;
+			}
+		}
+		// A provider whose metadata names types the runtime can't load (WPF ones where WPF doesn't run) is left out.
+		static void AddMetadata(Type provider) {
+			try {
+				MetadataLocator.Default.AddMetadata(provider);
+			} catch(TargetInvocationException e) when(e.InnerException is System.IO.FileNotFoundException || e.InnerException is TypeLoadException) {
 			}
 		}
 		// The types that load; one whose base the runtime can't load (a WPF one where WPF doesn't run) is left out.
