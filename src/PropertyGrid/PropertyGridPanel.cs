@@ -1,7 +1,8 @@
 /*
  * The property grid panel's joints: the grid edits the diagram's selection model, taken again each
- * time the report's selected item changes, and it answers the designer's PropertiesRequested by
- * showing the properties of the current selection and taking the focus.
+ * time the report's selected item changes, shows the values again after an undo or a redo, and
+ * answers the designer's PropertiesRequested by showing the properties of the current selection and
+ * taking the focus.
  */
 using System;
 using System.Globalization;
@@ -29,6 +30,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.PropertyGrid {
 	/// </summary>
 	public class PropertiesRequestedBehavior : Behavior<PropertyGridControl> {
 		ReportDesigner designer;
+		DevExpress.Diagram.Core.UndoManager undoManager;
 		protected override void OnAttached() {
 			base.OnAttached();
 			AssociatedObject.DataContextChanged += OnDataContextChanged;
@@ -43,11 +45,32 @@ namespace DevExpress.Xpf.Reports.UserDesigner.PropertyGrid {
 			Subscribe(e.NewValue as ReportDesigner);
 		}
 		void Subscribe(ReportDesigner newDesigner) {
-			if(designer != null)
+			if(designer != null) {
 				designer.PropertiesRequested -= OnPropertiesRequested;
+				designer.ActiveDocumentChanged -= OnActiveDocumentChanged;
+			}
 			designer = newDesigner;
-			if(designer != null)
+			if(designer != null) {
 				designer.PropertiesRequested += OnPropertiesRequested;
+				designer.ActiveDocumentChanged += OnActiveDocumentChanged;
+			}
+			TrackUndo(designer != null ? designer.ActiveDocument : null);
+		}
+		void OnActiveDocumentChanged(object sender, DependencyPropertyChangedEventArgs e) {
+			TrackUndo(e.NewValue as ReportDesignerDocument);
+		}
+		/// <summary>
+		/// An undo or a redo in the active document changes the values the grid shows.
+		/// </summary>
+		void TrackUndo(ReportDesignerDocument document) {
+			if(undoManager != null)
+				undoManager.StateChanged -= OnUndoStateChanged;
+			undoManager = document != null ? document.Diagram.UndoManager : null;
+			if(undoManager != null)
+				undoManager.StateChanged += OnUndoStateChanged;
+		}
+		void OnUndoStateChanged(object sender, EventArgs e) {
+			AssociatedObject.RefreshRows();
 		}
 		void OnPropertiesRequested(object sender, ReportDesignerDocumentEventArgs e) {
 			AssociatedObject.UpdateRows();

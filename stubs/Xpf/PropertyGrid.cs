@@ -89,7 +89,7 @@ namespace DevExpress.Xpf.PropertyGrid {
         public static readonly DependencyProperty SelectedObjectProperty = DependencyProperty.Register("SelectedObject", typeof(object), typeof(PropertyGridControl), new PropertyMetadata(null, (d, e) => ((PropertyGridControl)d).OnSelectedObjectChanged(e.OldValue)));
         public static readonly DependencyProperty DefaultEditorTemplateProperty = DependencyProperty.Register("DefaultEditorTemplate", typeof(DataTemplate), typeof(PropertyGridControl), new PropertyMetadata(null));
         public static readonly DependencyProperty SelectedRowProperty = DependencyProperty.Register("SelectedRow", typeof(RowData), typeof(PropertyGridControl), new PropertyMetadata(null, (d, e) => ((PropertyGridControl)d).RaiseEvent(new RoutedEventArgs(SelectionChangedEvent))));
-        static readonly DependencyPropertyKey RowsPropertyKey = DependencyProperty.RegisterReadOnly("Rows", typeof(IList<RowData>), typeof(PropertyGridControl), new PropertyMetadata(null));
+        static readonly DependencyPropertyKey RowsPropertyKey = DependencyProperty.RegisterReadOnly("Rows", typeof(IList<RowData>), typeof(PropertyGridControl), new PropertyMetadata(new RowData[0]));
         public static readonly DependencyProperty RowsProperty = RowsPropertyKey.DependencyProperty;
         public event RoutedEventHandler SelectionChanged { add { AddHandler(SelectionChangedEvent, value); } remove { RemoveHandler(SelectionChangedEvent, value); } }
         public object SelectedObject { get { return GetValue(SelectedObjectProperty); } set { SetValue(SelectedObjectProperty, value); } }
@@ -107,8 +107,8 @@ namespace DevExpress.Xpf.PropertyGrid {
             if(string.IsNullOrEmpty(e.PropertyName)) UpdateRows();
             else foreach(var row in Rows.SelectMany(x => x.Children).Where(x => x.Descriptor.Name == e.PropertyName)) row.Refresh();
         }
-        // After an edit the rows show the values again (an edit may change other properties too).
-        internal void RefreshRows() {
+        // After an edit, an undo or a redo the rows show the values again (an edit may change other properties too).
+        public void RefreshRows() {
             foreach(var row in Rows.SelectMany(x => x.Children)) row.Refresh();
         }
         // A property shows unless it is not browsable or its metadata keeps it out of the generated rows.
