@@ -1,16 +1,17 @@
 using System;
 using System.ComponentModel;
 using System.Linq;
-using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
-using DevExpress.XtraCharts;
 using DevExpress.Xpf.Reports.UserDesigner.Native;
 using DevExpress.Xpf.Reports.UserDesigner.Native.Metadata;
+using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
+using DevExpress.XtraCharts;
 using DevExpress.XtraReports.UI;
 using Xunit;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.Tests.PropertyEditing {
     public class PropertyMetadataTests {
-        // Most providers name editor templates by theme keys or actions on diagram items, which need WPF; these build here.
+        // Most providers name editor templates by theme keys or actions on diagram items, which need WPF;
+        // the registration leaves those out here, and these build.
         [Fact]
         public void RegisteredMetadataReachesTheDescriptorsOfDerivedReportElements() {
             MetadataRegistrator.Register();
@@ -24,7 +25,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.PropertyEditing {
             Attribute display = source.Attributes.Cast<Attribute>().Single(x => x.GetType().Name == "DisplayAttribute");
             Assert.Equal(false, display.GetType().GetMethod("GetAutoGenerateField").Invoke(display, null));
         }
-    
+
         class Weight { public decimal Kilograms; }
         class Parcel { public Weight Weight { get; set; } }
         class WeightText : IXRPropertyConverter {
