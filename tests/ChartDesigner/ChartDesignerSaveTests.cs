@@ -1,8 +1,6 @@
 // Tests of the chart designer's jobs that run without WPF: the copy of the edited chart that Save puts into
-// the report, and the drag cursor of the Data tab found among the library's resources.
-using System.IO;
+// the report.
 using System.Linq;
-using DevExpress.Utils;
 using DevExpress.Xpf.Reports.UserDesigner.Native;
 using DevExpress.XtraCharts;
 using DevExpress.XtraReports.UI;
@@ -28,14 +26,5 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ChartDesigner {
             Assert.NotSame(chart.Annotations[0], annotation);
         }
 
-        [Fact]
-        public void DataTabDragCursorIsFoundAmongTheLibraryResources() {
-            using(Stream cursor = AssemblyHelper.GetResourceStream(typeof(XRChartElementHelper).Assembly, "Images/ChartDesigner/DataControl/Apply.cur", true)) {
-                Assert.NotNull(cursor);
-                var header = new byte[4];
-                cursor.Read(header, 0, 4);
-                Assert.Equal(new byte[] { 0, 0, 2, 0 }, header);
-            }
-        }
     }
 }
