@@ -336,6 +336,21 @@ namespace DevExpress.Xpf.Diagram {
             SetInputState(inputState.OnMouseUp(new MouseArgs(this, e, e.ChangedButton)));
             e.Handled = true;
         }
+        // A right click selects the item under the mouse unless it is selected, then shows the selection's context menu.
+        protected override void OnMouseRightButtonUp(MouseButtonEventArgs e) {
+            base.OnMouseRightButtonUp(e);
+            if(e.Handled || inputState != null) return;
+            for(var element = e.OriginalSource as DependencyObject; element != null && !(element is SelectionAdorner); element = GetParent(element)) {
+                var item = ItemOf(element);
+                if(item == null || !item.CanSelect || item.GetDiagramControl() != this) continue;
+                if(!item.IsSelected) SelectItem(item);
+                break;
+            }
+            var actions = CreateContextMenu();
+            if(actions == null) return;
+            new DiagramMenu(() => actions) { Placement = System.Windows.Controls.Primitives.PlacementMode.MousePoint }.ShowPopup(this);
+            e.Handled = true;
+        }
         protected override void OnMouseWheel(MouseWheelEventArgs e) {
             base.OnMouseWheel(e);
             if(e.Handled || (Keyboard.Modifiers & ModifierKeys.Control) == 0) return;
@@ -357,7 +372,7 @@ namespace DevExpress.Xpf.Diagram {
             Sides? handle = null;
             for(var element = source; element != null; element = GetParent(element)) {
                 var factory = DiagramInput.GetInputElementFactory(element);
-                var item = element as DiagramItem ?? itemAdorners.Where(x => x.Value.OfType<IElementAdorner>().Any(a => a.Element == element)).Select(x => (DiagramItem)x.Key).FirstOrDefault();
+                var item = ItemOf(element);
                 if(tool != null) {
                     if(item != null && item.GetDiagramControl() == this) return new ItemToolState(this, tool, args, item);
                     continue;
@@ -380,6 +395,10 @@ namespace DevExpress.Xpf.Diagram {
         InputState Press(DevExpress.Diagram.Core.Native.IInputElement element, MouseArgs args) {
             var itemElement = element as DiagramItemInputElement;
             return itemElement != null && element.IsPrimaryButton(args.ChangedButton) ? itemElement.CreatePressedState(this, args) : null;
+        }
+        // The item an element shows, or the item of the adorner the element is.
+        DiagramItem ItemOf(DependencyObject element) {
+            return element as DiagramItem ?? itemAdorners.Where(x => x.Value.OfType<IElementAdorner>().Any(a => a.Element == element)).Select(x => (DiagramItem)x.Key).FirstOrDefault();
         }
         static DependencyObject GetParent(DependencyObject element) {
             return element is Visual || element is System.Windows.Media.Media3D.Visual3D ? VisualTreeHelper.GetParent(element) : LogicalTreeHelper.GetParent(element);

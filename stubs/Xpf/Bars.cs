@@ -1,6 +1,8 @@
 // Plain stand-in for the framework's types (DevExpress.Xpf.Bars, DevExpress.Xpf.Ribbon), written from the library's calls.
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -28,6 +30,8 @@ namespace DevExpress.Xpf.Bars {
     public class BarButtonItem : BarItem { }
     public class BarItemSeparator : BarItem { }
     public class BarSubItem : BarItem, ILinksHolder {
+        // The sub-items are logical children, so they take the menu's data context.
+        public BarSubItem() { Items.CollectionChanged += (s, e) => { foreach(var item in e.NewItems ?? new object[0]) AddLogicalChild(item); }; }
         public BarItemCollection Items { get; } = new BarItemCollection();
         public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
     }
@@ -40,8 +44,29 @@ namespace DevExpress.Xpf.Bars {
     public class PopupMenuBase : BarPopupBase, ILinksHolder {
         public BarItemCollection Items { get; } = new BarItemCollection();
         public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
-        public void ShowPopup(UIElement control) { PlacementTarget = control; IsOpen = true; }
+        // Shows the items as a plain context menu at the control; the popup stays open (IsOpen) until the menu
+        // closes, and closing either closes both and raises Closed.
+        ContextMenu menu;
+        public void ShowPopup(UIElement control) {
+            PlacementTarget = control;
+            menu = new ContextMenu { PlacementTarget = control, Placement = Placement, ItemsSource = CreateMenuItems(Items) };
+            menu.Closed += (s, e) => ClosePopup();
+            IsOpen = true;
+            menu.IsOpen = true;
+        }
         public void ClosePopup() { IsOpen = false; }
+        protected override void OnClosed(EventArgs e) {
+            if(menu != null) menu.IsOpen = false;
+            base.OnClosed(e);
+        }
+        // A separator, or a menu item with the bar item's caption, glyph, command and sub-items.
+        static List<object> CreateMenuItems(BarItemCollection items) {
+            return items.OfType<BarItem>().Select(x => x is BarItemSeparator ? new Separator() : (object)new MenuItem {
+                Header = x.Content, Command = x.Command, CommandParameter = x.CommandParameter,
+                Icon = x.Glyph == null ? null : new Image { Source = x.Glyph },
+                ItemsSource = x is BarSubItem ? CreateMenuItems(((BarSubItem)x).Items) : null
+            }).ToList();
+        }
     }
     public class PopupMenu : PopupMenuBase { }
     public class PopupControlContainer : BarPopupBase {
