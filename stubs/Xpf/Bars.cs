@@ -34,6 +34,10 @@ namespace DevExpress.Xpf.Bars {
         public BarSubItem() { Items.CollectionChanged += (s, e) => { foreach(var item in e.NewItems ?? new object[0]) AddLogicalChild(item); }; }
         public BarItemCollection Items { get; } = new BarItemCollection();
         public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
+        // The bar items of the source become the sub-item's items.
+        public static readonly DependencyProperty ItemLinksSourceProperty = DependencyProperty.Register("ItemLinksSource", typeof(System.Collections.IEnumerable), typeof(BarSubItem),
+            new PropertyMetadata(null, (d, e) => { var items = ((BarSubItem)d).Items; items.Clear(); foreach(var item in (System.Collections.IEnumerable)e.NewValue ?? new object[0]) items.Add((IBarManagerControllerAction)item); }));
+        public System.Collections.IEnumerable ItemLinksSource { get { return (System.Collections.IEnumerable)GetValue(ItemLinksSourceProperty); } set { SetValue(ItemLinksSourceProperty, value); } }
     }
     public class BarSplitButtonItem : BarButtonItem {
         public static readonly DependencyProperty PopupControlProperty = DependencyProperty.Register("PopupControl", typeof(object), typeof(BarSplitButtonItem), new PropertyMetadata(null));
