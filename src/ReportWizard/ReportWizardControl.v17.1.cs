@@ -19,6 +19,7 @@ using DevExpress.Xpf.Reports.UserDesigner.ReportWizard.Native;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraReports.Wizards;
 using DevExpress.XtraReports.Wizards.Presenters;
+using DevExpress.XtraReports.Wizards.Views;
 using DevExpress.XtraReports.Native;
 using DevExpress.XtraReports.Native.Data;
 using DevExpress.XtraReports.Serialization;
@@ -66,6 +67,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ReportWizard {
 			reportModel = CreateDefaultReportWizardModel();
 			XtraReportWizardClient<XtraReportModel> client = CreateClient();
 			client.RegisterDependencies(container);
+			ReportWizardPageFactory<XtraReportModel>.RegisterViews(container);
 			var wizardCustomizationService = ServicesRegistry.GetWizardCustomizationService();
 			if(wizardCustomizationService != null) {
 				var model = new ReportWizardCustomizationModel(reportModel, StartPage);
@@ -98,6 +100,18 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ReportWizard {
 			return new ProxyWizardUIPageFactory(new ReportWizardPageFactory<TModel>());
 		}
 		protected ReportWizardPageFactory() {
+		}
+		/// <summary>
+		/// The wizard's pages show these views: each page view interface is served by its page here.
+		/// </summary>
+		public static void RegisterViews(IntegrityContainer container) {
+			container.RegisterType<IChooseReportTypePageView, Pages.ChooseReportTypePage>();
+			container.RegisterType<ISelectColumnsPageView, Pages.SelectColumnsPage>();
+			container.RegisterType<IAddGroupingLevelPageView, Pages.AddGroupingLevelPage>();
+			container.RegisterType<IChooseSummaryOptionsPageView, Pages.ChooseSummaryOptionsPage>();
+			container.RegisterType<IChooseReportLayoutPageView, Pages.ChooseReportLayoutPage>();
+			container.RegisterType<IChooseReportStylePageView, Pages.ChooseReportStylePage>();
+			container.RegisterType<ISetReportTitlePageView, Pages.SetReportTitlePage>();
 		}
 		class ProxyWizardUIPageFactory : WizardUIPageFactory<IDataSourceModel> {
 			readonly WizardUIPageFactory<TModel> factory;

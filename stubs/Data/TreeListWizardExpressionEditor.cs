@@ -21,10 +21,54 @@ namespace DevExpress.Data.WizardFramework {
         Type GetNextPageType();
         bool Validate(out string errorMessage);
     }
+    // Walks the pages: each page is made once by the given factory, begun on the model when shown and committed when left forward.
     public class Wizard<TModel> {
-        public Wizard(TModel model) { Model = model; }
+        readonly Func<Type, IWizardPage<TModel>> getPage;
+        readonly System.Collections.Generic.Dictionary<Type, IWizardPage<TModel>> pages = new System.Collections.Generic.Dictionary<Type, IWizardPage<TModel>>();
+        readonly System.Collections.Generic.Stack<IWizardPage<TModel>> history = new System.Collections.Generic.Stack<IWizardPage<TModel>>();
+        public Wizard(TModel model) : this(model, null) { }
+        public Wizard(TModel model, Func<Type, IWizardPage<TModel>> getPage) { Model = model; this.getPage = getPage; }
         public TModel Model { get; private set; }
         public IWizardPage<TModel> CurrentPage { get; set; }
+        public event EventHandler CurrentPageChanged;
+        public bool CanMoveBack { get { return history.Count > 0; } }
+        public bool CanMoveNext { get { return CurrentPage != null && CurrentPage.MoveNextEnabled && CurrentPage.GetNextPageType() != null; } }
+        public bool CanFinish { get { return CurrentPage != null && CurrentPage.FinishEnabled; } }
+        public void Start(Type startPage) { history.Clear(); Show(startPage); }
+        void Show(Type pageType) {
+            IWizardPage<TModel> page;
+            if(!pages.TryGetValue(pageType, out page))
+                pages[pageType] = page = getPage(pageType);
+            page.Model = Model;
+            page.Begin();
+            SetCurrentPage(page);
+        }
+        void SetCurrentPage(IWizardPage<TModel> page) {
+            CurrentPage = page;
+            CurrentPageChanged?.Invoke(this, EventArgs.Empty);
+        }
+        bool ValidateAndCommit(out string errorMessage) {
+            if(!CurrentPage.Validate(out errorMessage))
+                return false;
+            CurrentPage.Commit();
+            return true;
+        }
+        public bool MoveNext(out string errorMessage) {
+            errorMessage = null;
+            if(!CanMoveNext || !ValidateAndCommit(out errorMessage))
+                return false;
+            history.Push(CurrentPage);
+            Show(CurrentPage.GetNextPageType());
+            return true;
+        }
+        public void MoveBack() {
+            if(CanMoveBack)
+                SetCurrentPage(history.Pop());
+        }
+        public bool Finish(out string errorMessage) {
+            errorMessage = null;
+            return CanFinish && ValidateAndCommit(out errorMessage);
+        }
         public TModel GetResultModel() { return Model; }
     }
 }

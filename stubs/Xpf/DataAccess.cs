@@ -21,7 +21,14 @@ namespace DevExpress.Xpf.DataAccess.DataSourceWizard {
             DevExpress.Mvvm.POCO.POCOViewModelExtensions.RaiseCanExecuteChanged(this, System.Linq.Expressions.Expression.Lambda<Action<WizardPageBase>>(commandMethodExpression.Body, System.Linq.Expressions.Expression.Parameter(typeof(WizardPageBase), "x")));
         }
     }
-    public class ViewModelSourceIntegrityContainer : DevExpress.Utils.IoC.IntegrityContainer { }
+    // Makes POCO view models through ViewModelSource, so that views get their notifying properties and commands.
+    public class ViewModelSourceIntegrityContainer : DevExpress.Utils.IoC.IntegrityContainer {
+        protected override object CreateInstance(Type type, object[] arguments) {
+            if(arguments.Length == 0 && type.IsDefined(typeof(DevExpress.Mvvm.DataAnnotations.POCOViewModelAttribute), true))
+                return typeof(DevExpress.Mvvm.POCO.ViewModelSource).GetMethod("Create", Type.EmptyTypes).MakeGenericMethod(type).Invoke(null, null);
+            return base.CreateInstance(type, arguments);
+        }
+    }
     public class DataSourceWizardCustomizationModel {
         public DataSourceWizardCustomizationModel(IDataSourceModel model, Type startPage) { Model = model; StartPage = startPage; }
         public IDataSourceModel Model { get; set; }
@@ -42,6 +49,66 @@ namespace DevExpress.Xpf.DataAccess.DataSourceWizard {
         public Type StartPage { get { return (Type)GetValue(StartPageProperty); } set { SetValue(StartPageProperty, value); } }
         public IEnumerable<EntryBase> ServicesRegistry { get { return (IEnumerable<EntryBase>)GetValue(ServicesRegistryProperty); } set { SetValue(ServicesRegistryProperty, value); } }
         public DataSourceWizardSettings DataSourceWizardSettings { get { return (DataSourceWizardSettings)GetValue(DataSourceWizardSettingsProperty); } set { SetValue(DataSourceWizardSettingsProperty, value); } }
+        static readonly DependencyPropertyKey CurrentPagePropertyKey = DependencyProperty.RegisterReadOnly("CurrentPage", typeof(object), typeof(DataSourceWizardControlBase), new PropertyMetadata(null));
+        public static readonly DependencyProperty CurrentPageProperty = CurrentPagePropertyKey.DependencyProperty;
+        static readonly DependencyPropertyKey ErrorMessagePropertyKey = DependencyProperty.RegisterReadOnly("ErrorMessage", typeof(string), typeof(DataSourceWizardControlBase), new PropertyMetadata(null));
+        public static readonly DependencyProperty ErrorMessageProperty = ErrorMessagePropertyKey.DependencyProperty;
+        // The content (view) of the page shown, and the last error a page reported.
+        public object CurrentPage { get { return GetValue(CurrentPageProperty); } }
+        public string ErrorMessage { get { return (string)GetValue(ErrorMessageProperty); } }
+        public DelegateCommand BackCommand { get; private set; }
+        public DelegateCommand NextCommand { get; private set; }
+        public DelegateCommand FinishCommand { get; private set; }
+        public bool IsCompleted { get; private set; }
+        Wizard<IDataSourceModel> wizard;
+        protected DataSourceWizardControlBase() {
+            BackCommand = new DelegateCommand(() => wizard.MoveBack(), () => wizard != null && wizard.CanMoveBack);
+            NextCommand = new DelegateCommand(() => { RunStep(wizard.MoveNext); }, () => wizard != null && wizard.CanMoveNext);
+            FinishCommand = new DelegateCommand(Finish, () => wizard != null && !IsCompleted && wizard.CanFinish);
+            Loaded += (s, e) => { if(wizard == null) StartWizard(); };
+        }
+        // Registers the wizard's services and pages, makes its model and shows the start page.
+        protected void StartWizard() {
+            var container = new ViewModelSourceIntegrityContainer();
+            RegisterDependencies(container);
+            var factory = CreateWizardPageFactory();
+            if(factory == null || StartPage == null)
+                return;
+            factory.Container = container;
+            wizard = new Wizard<IDataSourceModel>(DataSourceModelBase ?? CreateDefaultWizardModel(), factory.GetPage);
+            var subscribed = new HashSet<IWizardPage<IDataSourceModel>>();
+            wizard.CurrentPageChanged += (s, e) => {
+                if(subscribed.Add(wizard.CurrentPage)) {
+                    wizard.CurrentPage.Changed += (sender, args) => UpdateCommands();
+                    wizard.CurrentPage.Error += (sender, args) => SetValue(ErrorMessagePropertyKey, args.Message);
+                }
+                SetValue(ErrorMessagePropertyKey, null);
+                SetValue(CurrentPagePropertyKey, wizard.CurrentPage.PageContent);
+                UpdateCommands();
+            };
+            wizard.Start(StartPage);
+        }
+        delegate bool Step(out string errorMessage);
+        bool RunStep(Step step) {
+            string errorMessage;
+            bool done = step(out errorMessage);
+            if(!done)
+                SetValue(ErrorMessagePropertyKey, errorMessage);
+            UpdateCommands();
+            return done;
+        }
+        void Finish() {
+            if(!IsCompleted && RunStep(wizard.Finish)) {
+                IsCompleted = true;
+                OnWizardCompleted(wizard);
+                UpdateCommands();
+            }
+        }
+        void UpdateCommands() {
+            BackCommand.RaiseCanExecuteChanged();
+            NextCommand.RaiseCanExecuteChanged();
+            FinishCommand.RaiseCanExecuteChanged();
+        }
         protected abstract IDataSourceModel CreateDefaultWizardModel();
         protected virtual IDataSourceModel DataSourceModelBase { get { return null; } }
         protected virtual void OnWizardCompleted(Wizard<IDataSourceModel> wizard) { }

@@ -26,7 +26,7 @@ namespace DevExpress.XtraReports.Wizards {
 	using DevExpress.Data.XtraReports.DataProviders;
 	using DevExpress.XtraReports.UI;
 
-	public enum ReportType { Empty, Standard, Label, DataBound = Standard, Tabular, Master, Cross }
+	public enum ReportType { Empty, Standard, Label, Tabular, Master, Cross, DataBound = Standard }
 	public enum ReportLayout { Columnar, Tabular, Justified, Outline1, Outline2, AlignLeft1, AlignLeft2, Stepped, Block }
 	public enum ReportStyleId { Bold, Casual, Compact, Corporate, Formal, ModernBlue, ModernOrange, Module, BackNav }
 
@@ -37,6 +37,10 @@ namespace DevExpress.XtraReports.Wizards {
 		public ReportStyleId ReportStyleId { get; set; }
 		public bool Portrait { get; set; } = true;
 		public bool AdjustFieldWidth { get; set; } = true;
+		public ColumnInfo[] Columns { get; set; } = new ColumnInfo[0];
+		public GroupingLevelInfo[] GroupingLevels { get; set; } = new GroupingLevelInfo[0];
+		public ColumnInfoSummaryOptions[] SummaryOptions { get; set; } = new ColumnInfoSummaryOptions[0];
+		public bool IgnoreNullValuesForSummary { get; set; }
 	}
 
 	public class GroupingLevelInfo {
@@ -76,7 +80,92 @@ namespace DevExpress.XtraReports.Wizards {
 		readonly object dataSource;
 		readonly string dataMember;
 		public ReportBuilder(object dataSource, string dataMember) { this.dataSource = dataSource; this.dataMember = dataMember; }
-		public void Build(XtraReport report, XtraReportModel model) { report.DataSource = dataSource; report.DataMember = dataMember; }
+		public void Build(XtraReport report, XtraReportModel model) {
+			report.DataSource = dataSource;
+			report.DataMember = dataMember;
+			if(model.ReportType == ReportType.Empty)
+				return;
+			report.Landscape = !model.Portrait;
+			AddStyles(report, model.ReportStyleId);
+			foreach(var band in report.Bands.OfType<GroupBand>().ToList())
+				report.Bands.Remove(band);
+			if(!string.IsNullOrEmpty(model.ReportTitle))
+				AddLabels(GetBand<ReportHeaderBand>(report), new[] { new XRLabel { Text = model.ReportTitle, StyleName = TitleStyle } }, report.WidthF);
+			var columns = model.Columns ?? new ColumnInfo[0];
+			var levels = model.GroupingLevels ?? new GroupingLevelInfo[0];
+			var grouped = new HashSet<string>(levels.SelectMany(x => x.Columns).Select(x => x.Name));
+			var detailColumns = columns.Where(x => !grouped.Contains(x.Name)).ToArray();
+			float width = model.AdjustFieldWidth && detailColumns.Length > 0 ? report.WidthF / detailColumns.Length : 100f;
+			for(int i = 0; i < levels.Length; i++) {
+				var header = new GroupHeaderBand { Level = levels.Length - 1 - i };
+				foreach(var column in levels[i].Columns)
+					header.GroupFields.Add(new GroupField(column.Name));
+				report.Bands.Add(header);
+				AddLabels(header, levels[i].Columns.Select(x => CreateFieldLabel(x, DataFieldStyle)), report.WidthF / levels[i].Columns.Length);
+				var footer = new GroupFooterBand { Level = levels.Length - 1 - i };
+				report.Bands.Add(footer);
+				AddLabels(footer, CreateSummaryLabels(model, SummaryRunning.Group), width);
+			}
+			var detail = GetBand<DetailBand>(report);
+			if(model.Layout == ReportLayout.Columnar) {
+				AddLabels(detail, detailColumns.SelectMany(x => new[] { new XRLabel { Text = x.ToString(), StyleName = FieldCaptionStyle }, CreateFieldLabel(x, DataFieldStyle) }), report.WidthF / 2);
+			} else {
+				AddLabels(GetBand<PageHeaderBand>(report), detailColumns.Select(x => new XRLabel { Text = x.ToString(), StyleName = FieldCaptionStyle }), width);
+				AddLabels(detail, detailColumns.Select(x => CreateFieldLabel(x, DataFieldStyle)), width);
+			}
+			AddLabels(GetBand<ReportFooterBand>(report), CreateSummaryLabels(model, SummaryRunning.Report), width);
+		}
+		public const string TitleStyle = "Title", FieldCaptionStyle = "FieldCaption", DataFieldStyle = "DataField";
+		static XRLabel CreateFieldLabel(ColumnInfo column, string styleName) {
+			var label = new XRLabel { StyleName = styleName };
+			label.DataBindings.Add("Text", null, column.Name);
+			return label;
+		}
+		static IEnumerable<XRLabel> CreateSummaryLabels(XtraReportModel model, SummaryRunning running) {
+			foreach(var options in model.SummaryOptions ?? new ColumnInfoSummaryOptions[0]) {
+				foreach(var func in options.Options) {
+					var label = CreateFieldLabel(options.ColumnInfo, DataFieldStyle);
+					label.Summary.Func = func;
+					label.Summary.Running = running;
+					label.Summary.IgnoreNullValues = model.IgnoreNullValuesForSummary;
+					yield return label;
+				}
+			}
+		}
+		static T GetBand<T>(XtraReport report) where T : Band, new() {
+			var band = report.Bands.OfType<T>().FirstOrDefault();
+			if(band == null)
+				report.Bands.Add(band = new T());
+			return band;
+		}
+		// Lays the labels out in rows of the band's width, each label as wide as given.
+		static void AddLabels(Band band, IEnumerable<XRLabel> labels, float width) {
+			const float height = 25f;
+			float x = 0, y = 0, right = Math.Max(width, band.WidthF);
+			foreach(var label in labels) {
+				if(x > 0 && x + width > right + 0.5f) { x = 0; y += height; }
+				label.BoundsF = new RectangleF(x, y, width, height);
+				band.Controls.Add(label);
+				x += width;
+				band.HeightF = y + height;
+			}
+		}
+		static void AddStyles(XtraReport report, ReportStyleId styleId) {
+			int index = (int)styleId;
+			string fontName = new[] { "Arial", "Comic Sans MS", "Tahoma", "Times New Roman", "Georgia", "Segoe UI", "Segoe UI", "Verdana", "Calibri" }[index];
+			var accent = new[] { Color.Black, Color.SaddleBrown, Color.DimGray, Color.Navy, Color.Maroon, Color.SteelBlue, Color.DarkOrange, Color.DarkGreen, Color.Teal }[index];
+			var styles = new[] {
+				new XRControlStyle { Name = TitleStyle, Font = new Font(fontName, 20f, FontStyle.Bold), ForeColor = accent },
+				new XRControlStyle { Name = FieldCaptionStyle, Font = new Font(fontName, 10f, FontStyle.Bold), ForeColor = Color.White, BackColor = accent },
+				new XRControlStyle { Name = DataFieldStyle, Font = new Font(fontName, 10f), ForeColor = Color.Black },
+			};
+			foreach(var style in styles) {
+				var old = report.StyleSheet[style.Name];
+				if(old != null)
+					report.StyleSheet.Remove(old);
+				report.StyleSheet.Add(style);
+			}
+		}
 	}
 }
 
@@ -151,14 +240,19 @@ namespace DevExpress.XtraReports.Wizards.Views {
 	}
 	public interface IChooseReportLayoutPageView {
 		bool IsGroupedReport { get; set; }
+		ReportLayout ReportLayout { get; set; }
+		bool Portrait { get; set; }
+		bool AdjustFieldWidth { get; set; }
 	}
 	public interface IChooseReportStylePageView {
 		ReportStyleId ReportStyleId { get; set; }
 	}
 	public interface IChooseReportTypePageView {
 		event EventHandler ReportTypeChanged;
+		ReportType ReportType { get; set; }
 	}
 	public interface IChooseSummaryOptionsPageView {
+		bool IgnoreNullValues { get; set; }
 		void FillSummaryOptions(ColumnInfoSummaryOptions[] summaryOptions);
 		void ShowWaitIndicator(bool show);
 	}
@@ -214,11 +308,167 @@ namespace DevExpress.XtraReports.Wizards.Views {
 		void FillLabelProducts(IEnumerable<LabelProduct> products);
 		void UpdateLabelInformation();
 	}
-	public interface ISetReportTitlePageView { }
+	public interface ISetReportTitlePageView { string Title { get; set; } }
 }
 
 namespace DevExpress.XtraReports.Wizards.Presenters {
-	public class ChooseReportTypePage<TModel> where TModel : DevExpress.XtraReports.Wizards.XtraReportModel { }
+	using DevExpress.Data.WizardFramework;
+	using DevExpress.Data.XtraReports.DataProviders;
+	using DevExpress.XtraReports.Wizards.Views;
+
+	// A page of the report wizard: it fills its view from the model on Begin, writes the view's choices back on Commit and names the page that follows.
+	public abstract class ReportWizardPageBase<TView, TModel> : IWizardPage<TModel> where TModel : XtraReportModel {
+		protected ReportWizardPageBase(TView view) { View = view; }
+		protected TView View { get; private set; }
+		public TModel Model { get; set; }
+		public virtual bool FinishEnabled { get { return true; } }
+		public virtual bool MoveNextEnabled { get { return GetNextPageType() != null; } }
+		public object PageContent { get { return View; } }
+		public event EventHandler Changed;
+		public event EventHandler<WizardPageErrorEventArgs> Error;
+		protected void RaiseChanged() { Changed?.Invoke(this, EventArgs.Empty); }
+		protected void RaiseError(string message) { Error?.Invoke(this, new WizardPageErrorEventArgs(message)); }
+		public virtual void Begin() { }
+		public virtual void Commit() { }
+		public abstract Type GetNextPageType();
+		public virtual bool Validate(out string errorMessage) { errorMessage = null; return true; }
+		// The fields of the model's data schema: a data view's column descriptors or a typed list's item properties.
+		protected static ColumnInfo[] GetSchemaColumns(object schema) {
+			var view = schema as DevExpress.DataAccess.Native.Data.DataView;
+			IEnumerable<PropertyDescriptor> properties = view != null ? view.ColumnDescriptors
+				: schema is ITypedList ? ((ITypedList)schema).GetItemProperties(null).Cast<PropertyDescriptor>() : Enumerable.Empty<PropertyDescriptor>();
+			return properties.Select(x => new ColumnInfo { Name = x.Name, DisplayName = x.DisplayName, TypeSpecifics = x.PropertyType }).ToArray();
+		}
+	}
+	public class ChooseReportTypePage<TModel> : ReportWizardPageBase<IChooseReportTypePageView, TModel> where TModel : XtraReportModel {
+		public ChooseReportTypePage(IChooseReportTypePageView view) : base(view) { view.ReportTypeChanged += (s, e) => RaiseChanged(); }
+		public override bool MoveNextEnabled { get { return View.ReportType != ReportType.Empty; } }
+		public override void Begin() { if(Model.ReportType != ReportType.Empty) View.ReportType = Model.ReportType; }
+		public override void Commit() { Model.ReportType = View.ReportType; }
+		public override Type GetNextPageType() { return View.ReportType == ReportType.Empty ? null : typeof(SelectColumnsPage<TModel>); }
+	}
+	public class SelectColumnsPage<TModel> : ReportWizardPageBase<ISelectColumnsPageView, TModel> where TModel : XtraReportModel {
+		List<ColumnInfo> available = new List<ColumnInfo>(), selected = new List<ColumnInfo>();
+		public SelectColumnsPage(ISelectColumnsPageView view) : base(view) {
+			view.AddColumnsClicked += (s, e) => Move(View.GetActiveAvailableColumns(), available, selected);
+			view.AddAllColumnsClicked += (s, e) => Move(available.ToArray(), available, selected);
+			view.RemoveColumnsClicked += (s, e) => Move(View.GetActiveSelectedColumns(), selected, available);
+			view.RemoveAllColumnsClicked += (s, e) => Move(selected.ToArray(), selected, available);
+			view.ActiveColumnsChanged += (s, e) => UpdateButtons();
+		}
+		public override bool MoveNextEnabled { get { return selected.Count > 0; } }
+		public override bool FinishEnabled { get { return selected.Count > 0; } }
+		public override void Begin() {
+			var names = new HashSet<string>((Model.Columns ?? new ColumnInfo[0]).Select(x => x.Name));
+			var columns = GetSchemaColumns(Model.DataSchema);
+			selected = columns.Where(x => names.Contains(x.Name)).ToList();
+			available = columns.Where(x => !names.Contains(x.Name)).ToList();
+			Fill();
+		}
+		void Move(ColumnInfo[] columns, List<ColumnInfo> from, List<ColumnInfo> to) {
+			foreach(var column in columns.Where(from.Contains)) {
+				from.Remove(column);
+				to.Add(column);
+			}
+			Fill();
+			RaiseChanged();
+		}
+		void Fill() {
+			View.FillAvailableColumns(available.ToArray());
+			View.FillSelectedColumns(selected.ToArray());
+			UpdateButtons();
+		}
+		void UpdateButtons() {
+			View.EnableAddColumnsButton(View.GetActiveAvailableColumns().Length > 0);
+			View.EnableAddAllColumnsButton(available.Count > 0);
+			View.EnableRemoveColumnsButton(selected.Count > 0);
+			View.EnableRemoveAllColumnsButton(selected.Count > 0);
+		}
+		public override void Commit() { Model.Columns = selected.ToArray(); }
+		public override Type GetNextPageType() { return typeof(AddGroupingLevelPage<TModel>); }
+	}
+	public class AddGroupingLevelPage<TModel> : ReportWizardPageBase<IAddGroupingLevelPageView, TModel> where TModel : XtraReportModel {
+		List<GroupingLevelInfo> levels = new List<GroupingLevelInfo>();
+		public AddGroupingLevelPage(IAddGroupingLevelPageView view) : base(view) {
+			view.AddGroupingLevelClicked += (s, e) => Change(() => levels.Add(new GroupingLevelInfo(View.GetActiveAvailableColumns())), levels.Count);
+			view.CombineGroupingLevelClicked += (s, e) => Change(() => levels[ActiveIndex] = new GroupingLevelInfo(levels[ActiveIndex].Columns.Concat(View.GetActiveAvailableColumns()).ToArray()), ActiveIndex);
+			view.RemoveGroupingLevelClicked += (s, e) => Change(() => levels.RemoveAt(ActiveIndex), ActiveIndex - 1);
+			view.GroupingLevelUpClicked += (s, e) => Change(() => Swap(ActiveIndex - 1), ActiveIndex - 1);
+			view.GroupingLevelDownClicked += (s, e) => Change(() => Swap(ActiveIndex), ActiveIndex + 1);
+			view.ActiveGroupingLevelChanged += (s, e) => UpdateButtons();
+			view.ActiveAvailableColumnsChanged += (s, e) => UpdateButtons();
+		}
+		int ActiveIndex { get { return levels.IndexOf(View.GetActiveGroupingLevel()); } }
+		void Swap(int index) { var level = levels[index]; levels[index] = levels[index + 1]; levels[index + 1] = level; }
+		void Change(Action action, int activeIndex) {
+			action();
+			Fill(activeIndex);
+			RaiseChanged();
+		}
+		public override void Begin() {
+			var names = new HashSet<string>((Model.Columns ?? new ColumnInfo[0]).Select(x => x.Name));
+			levels = (Model.GroupingLevels ?? new GroupingLevelInfo[0]).Where(x => x.Columns.All(c => names.Contains(c.Name))).ToList();
+			Fill(0);
+		}
+		void Fill(int activeIndex) {
+			var grouped = new HashSet<string>(levels.SelectMany(x => x.Columns).Select(x => x.Name));
+			View.FillAvailableColumns((Model.Columns ?? new ColumnInfo[0]).Where(x => !grouped.Contains(x.Name)).ToArray());
+			View.FillGroupingLevels(levels.ToArray());
+			View.SetActiveGroupingLevel(levels.ElementAtOrDefault(Math.Max(0, activeIndex)));
+			UpdateButtons();
+		}
+		void UpdateButtons() {
+			bool hasColumns = View.GetActiveAvailableColumns().Length > 0;
+			int index = ActiveIndex;
+			View.EnableAddGroupingLevelButton(hasColumns);
+			View.EnableCombineGroupingLevelButton(hasColumns && index >= 0);
+			View.EnableRemoveGroupingLevelButton(index >= 0);
+			View.EnableGroupingLevelUp(index > 0);
+			View.EnableGroupingLevelDown(index >= 0 && index < levels.Count - 1);
+		}
+		public override void Commit() { Model.GroupingLevels = levels.ToArray(); }
+		public override Type GetNextPageType() { return typeof(ChooseSummaryOptionsPage<TModel>); }
+	}
+	public class ChooseSummaryOptionsPage<TModel> : ReportWizardPageBase<IChooseSummaryOptionsPageView, TModel> where TModel : XtraReportModel {
+		ColumnInfoSummaryOptions[] options = new ColumnInfoSummaryOptions[0];
+		public ChooseSummaryOptionsPage(IChooseSummaryOptionsPageView view) : base(view) { }
+		public override void Begin() {
+			var chosen = Model.SummaryOptions ?? new ColumnInfoSummaryOptions[0];
+			options = (Model.Columns ?? new ColumnInfo[0]).Select(x => chosen.FirstOrDefault(o => o.ColumnInfo.Name == x.Name) ?? new ColumnInfoSummaryOptions(x)).ToArray();
+			View.FillSummaryOptions(options);
+			View.IgnoreNullValues = Model.IgnoreNullValuesForSummary;
+		}
+		public override void Commit() {
+			Model.SummaryOptions = options.Where(x => x.Options.Count > 0).ToArray();
+			Model.IgnoreNullValuesForSummary = View.IgnoreNullValues;
+		}
+		public override Type GetNextPageType() { return typeof(ChooseReportLayoutPage<TModel>); }
+	}
+	public class ChooseReportLayoutPage<TModel> : ReportWizardPageBase<IChooseReportLayoutPageView, TModel> where TModel : XtraReportModel {
+		public ChooseReportLayoutPage(IChooseReportLayoutPageView view) : base(view) { }
+		public override void Begin() {
+			View.IsGroupedReport = (Model.GroupingLevels ?? new GroupingLevelInfo[0]).Length > 0;
+			View.Portrait = Model.Portrait;
+			View.AdjustFieldWidth = Model.AdjustFieldWidth;
+		}
+		public override void Commit() {
+			Model.Layout = View.ReportLayout;
+			Model.Portrait = View.Portrait;
+			Model.AdjustFieldWidth = View.AdjustFieldWidth;
+		}
+		public override Type GetNextPageType() { return typeof(ChooseReportStylePage<TModel>); }
+	}
+	public class ChooseReportStylePage<TModel> : ReportWizardPageBase<IChooseReportStylePageView, TModel> where TModel : XtraReportModel {
+		public ChooseReportStylePage(IChooseReportStylePageView view) : base(view) { }
+		public override void Commit() { Model.ReportStyleId = View.ReportStyleId; }
+		public override Type GetNextPageType() { return typeof(SetReportTitlePage<TModel>); }
+	}
+	public class SetReportTitlePage<TModel> : ReportWizardPageBase<ISetReportTitlePageView, TModel> where TModel : XtraReportModel {
+		public SetReportTitlePage(ISetReportTitlePageView view) : base(view) { }
+		public override void Begin() { View.Title = Model.ReportTitle; }
+		public override void Commit() { Model.ReportTitle = View.Title; }
+		public override Type GetNextPageType() { return null; }
+	}
 }
 
 namespace DevExpress.XtraReports.Wizards {
