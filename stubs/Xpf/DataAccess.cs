@@ -24,9 +24,8 @@ namespace DevExpress.Xpf.DataAccess.DataSourceWizard {
     // Makes POCO view models through ViewModelSource, so that views get their notifying properties and commands.
     public class ViewModelSourceIntegrityContainer : DevExpress.Utils.IoC.IntegrityContainer {
         protected override object CreateInstance(Type type, object[] arguments) {
-            if(arguments.Length == 0 && type.IsDefined(typeof(DevExpress.Mvvm.DataAnnotations.POCOViewModelAttribute), true))
-                return typeof(DevExpress.Mvvm.POCO.ViewModelSource).GetMethod("Create", Type.EmptyTypes).MakeGenericMethod(type).Invoke(null, null);
-            return base.CreateInstance(type, arguments);
+            bool poco = type.IsDefined(typeof(DevExpress.Mvvm.DataAnnotations.POCOViewModelAttribute), true);
+            return base.CreateInstance(poco ? DevExpress.Mvvm.POCO.ViewModelSource.GetPOCOType(type) : type, arguments);
         }
     }
     public class DataSourceWizardCustomizationModel {

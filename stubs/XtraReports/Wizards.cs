@@ -90,7 +90,7 @@ namespace DevExpress.XtraReports.Wizards {
 			foreach(var band in report.Bands.OfType<GroupBand>().ToList())
 				report.Bands.Remove(band);
 			if(!string.IsNullOrEmpty(model.ReportTitle))
-				AddLabels(GetBand<ReportHeaderBand>(report), new[] { new XRLabel { Text = model.ReportTitle, StyleName = TitleStyle } }, report.WidthF);
+				AddLabels(() => GetBand<ReportHeaderBand>(report), new[] { new XRLabel { Text = model.ReportTitle, StyleName = TitleStyle } }, report.WidthF);
 			var columns = model.Columns ?? new ColumnInfo[0];
 			var levels = model.GroupingLevels ?? new GroupingLevelInfo[0];
 			var grouped = new HashSet<string>(levels.SelectMany(x => x.Columns).Select(x => x.Name));
@@ -101,19 +101,17 @@ namespace DevExpress.XtraReports.Wizards {
 				foreach(var column in levels[i].Columns)
 					header.GroupFields.Add(new GroupField(column.Name));
 				report.Bands.Add(header);
-				AddLabels(header, levels[i].Columns.Select(x => CreateFieldLabel(x, DataFieldStyle)), report.WidthF / levels[i].Columns.Length);
-				var footer = new GroupFooterBand { Level = levels.Length - 1 - i };
-				report.Bands.Add(footer);
-				AddLabels(footer, CreateSummaryLabels(model, SummaryRunning.Group), width);
+				AddLabels(() => header, levels[i].Columns.Select(x => CreateFieldLabel(x, DataFieldStyle)), report.WidthF / levels[i].Columns.Length);
+				int level = header.Level;
+				AddLabels(() => { var footer = new GroupFooterBand { Level = level }; report.Bands.Add(footer); return footer; }, CreateSummaryLabels(model, SummaryRunning.Group), width);
 			}
-			var detail = GetBand<DetailBand>(report);
 			if(model.Layout == ReportLayout.Columnar) {
-				AddLabels(detail, detailColumns.SelectMany(x => new[] { new XRLabel { Text = x.ToString(), StyleName = FieldCaptionStyle }, CreateFieldLabel(x, DataFieldStyle) }), report.WidthF / 2);
+				AddLabels(() => GetBand<DetailBand>(report), detailColumns.SelectMany(x => new[] { new XRLabel { Text = x.ToString(), StyleName = FieldCaptionStyle }, CreateFieldLabel(x, DataFieldStyle) }), report.WidthF / 2);
 			} else {
-				AddLabels(GetBand<PageHeaderBand>(report), detailColumns.Select(x => new XRLabel { Text = x.ToString(), StyleName = FieldCaptionStyle }), width);
-				AddLabels(detail, detailColumns.Select(x => CreateFieldLabel(x, DataFieldStyle)), width);
+				AddLabels(() => GetBand<PageHeaderBand>(report), detailColumns.Select(x => new XRLabel { Text = x.ToString(), StyleName = FieldCaptionStyle }), width);
+				AddLabels(() => GetBand<DetailBand>(report), detailColumns.Select(x => CreateFieldLabel(x, DataFieldStyle)), width);
 			}
-			AddLabels(GetBand<ReportFooterBand>(report), CreateSummaryLabels(model, SummaryRunning.Report), width);
+			AddLabels(() => GetBand<ReportFooterBand>(report), CreateSummaryLabels(model, SummaryRunning.Report), width);
 		}
 		public const string TitleStyle = "Title", FieldCaptionStyle = "FieldCaption", DataFieldStyle = "DataField";
 		static XRLabel CreateFieldLabel(ColumnInfo column, string styleName) {
@@ -138,11 +136,15 @@ namespace DevExpress.XtraReports.Wizards {
 				report.Bands.Add(band = new T());
 			return band;
 		}
-		// Lays the labels out in rows of the band's width, each label as wide as given.
-		static void AddLabels(Band band, IEnumerable<XRLabel> labels, float width) {
+		// Lays the labels out in rows of the band's width, each label as wide as given; a band is got only for labels to hold.
+		static void AddLabels(Func<Band> getBand, IEnumerable<XRLabel> labels, float width) {
 			const float height = 25f;
+			var all = labels.ToArray();
+			if(all.Length == 0)
+				return;
+			var band = getBand();
 			float x = 0, y = 0, right = Math.Max(width, band.WidthF);
-			foreach(var label in labels) {
+			foreach(var label in all) {
 				if(x > 0 && x + width > right + 0.5f) { x = 0; y += height; }
 				label.BoundsF = new RectangleF(x, y, width, height);
 				band.Controls.Add(label);

@@ -1,0 +1,72 @@
+// The report wizard run page by page, as its control runs it, and the report it builds.
+using System.Collections.Generic;
+using System.Linq;
+using DevExpress.Data.WizardFramework;
+using DevExpress.DataAccess.Wizard.Model;
+using DevExpress.Xpf.DataAccess.DataSourceWizard;
+using DevExpress.Xpf.Reports.UserDesigner.ReportWizard;
+using DevExpress.XtraReports.UI;
+using DevExpress.XtraReports.Wizards;
+using Pages = DevExpress.Xpf.Reports.UserDesigner.ReportWizard.Pages;
+using Xunit;
+
+namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
+    public class ReportWizardRunTests {
+        public class Order {
+            public string City { get; set; }
+            public decimal Price { get; set; }
+            public int Quantity { get; set; }
+        }
+
+        static T Next<T>(Wizard<IDataSourceModel> wizard) {
+            string error;
+            Assert.True(wizard.MoveNext(out error), error);
+            return (T)wizard.CurrentPage.PageContent;
+        }
+
+        [Fact]
+        public void ThePagesChoicesBuildTheReportTheyDescribe() {
+            var controller = new ReportCreationController();
+            controller.Initialize(new XtraReport { DataSource = new List<Order>() }, new EntryBase[0]);
+            var container = new ViewModelSourceIntegrityContainer();
+            ReportWizardPageFactory<XtraReportModel>.RegisterViews(container);
+            var factory = ReportWizardPageFactory<XtraReportModel>.Create();
+            factory.Container = container;
+            var wizard = new Wizard<IDataSourceModel>(controller.CreateReportModel(), factory.GetPage);
+            wizard.Start(typeof(DevExpress.XtraReports.Wizards.Presenters.ChooseReportTypePage<XtraReportModel>));
+
+            var typePage = (Pages.ChooseReportTypePage)wizard.CurrentPage.PageContent;
+            Assert.DoesNotContain(ReportType.Label, typePage.ReportTypes);
+            Assert.False(wizard.CanMoveNext);
+            typePage.ReportType = ReportType.Tabular;
+            var columnsPage = Next<Pages.SelectColumnsPage>(wizard);
+            Assert.False(wizard.CanMoveNext);
+            columnsPage.AddAll();
+            var groupPage = Next<Pages.AddGroupingLevelPage>(wizard);
+            groupPage.SelectedColumns = groupPage.AvailableColumns.Where(x => x.Name == "City").ToArray();
+            Assert.True(groupPage.CanAddLevel());
+            groupPage.AddLevel();
+            Assert.DoesNotContain(groupPage.AvailableColumns, x => x.Name == "City");
+            var summaryPage = Next<Pages.ChooseSummaryOptionsPage>(wizard);
+            summaryPage.SummaryOptions.Single(x => x.ColumnInfo.Name == "Price").Options.Add(SummaryFunc.Sum);
+            Next<Pages.ChooseReportLayoutPage>(wizard).Portrait = false;
+            var stylePage = Next<Pages.ChooseReportStylePage>(wizard);
+            stylePage.SelectedReportStyle = stylePage.ReportStyles.Single(x => x.StyleId == ReportStyleId.Corporate);
+            Next<Pages.SetReportTitlePage>(wizard).Title = "Orders";
+            Assert.False(wizard.CanMoveNext);
+            string finishError;
+            Assert.True(wizard.Finish(out finishError));
+
+            XtraReport report = controller.BuildReport((XtraReportModel)wizard.GetResultModel());
+            Assert.True(report.Landscape);
+            Assert.Equal(new[] { "Title", "FieldCaption", "DataField" }, report.StyleSheet.Select(x => x.Name));
+            XRControl title = report.Bands.OfType<ReportHeaderBand>().Single().Controls.Cast<XRControl>().Single();
+            Assert.Equal("Orders", title.Text);
+            Assert.Equal("City", report.Bands.OfType<GroupHeaderBand>().Single().GroupFields.Single().FieldName);
+            Assert.Equal(new[] { "Price", "Quantity" }, report.Bands.OfType<DetailBand>().Single().Controls.Cast<XRControl>().Select(x => x.DataBindings["Text"].DataMember));
+            var sum = (XRLabel)report.Bands.OfType<ReportFooterBand>().Single().Controls[0];
+            Assert.Equal(SummaryFunc.Sum, sum.Summary.Func);
+            Assert.Equal("Price", sum.DataBindings["Text"].DataMember);
+        }
+    }
+}
