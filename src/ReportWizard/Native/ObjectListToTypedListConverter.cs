@@ -14,7 +14,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ReportWizard.Native {
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) {
             var typedListType = typeof(List<>).MakeGenericType(ObjectType);
             var typedList = (IList)Activator.CreateInstance(typedListType);
-            var valueAsList = value as List<object>;
+            var valueAsList = value as List<object> ?? (ObjectType.IsInstanceOfType(value) ? new List<object> { value } : null);
             if(valueAsList != null) {
                 var wrongType = valueAsList.FirstOrDefault(x => !ObjectType.IsAssignableFrom(x.GetType()));
                 if(wrongType != null)

@@ -101,7 +101,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ReportWizard.Pages {
 		public void MoveDown() {
 			groupingLevelDownClicked.Raise(this);
 		}
-		public bool CanMoveGroupDown() {
+		public bool CanMoveDown() {
 			return canMoveDown;
 		}
 		public void MoveUp() {
