@@ -192,10 +192,13 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
 			var document = Designer.OpenDocument(source);
 			document.Tag = new SubreportDocumentTag(subreport, source);
 		}
+		DelegateCommand runWizardCommand;
+		public DelegateCommand RunWizardCommand { get { return runWizardCommand ?? (runWizardCommand = new DelegateCommand(((IReportModelOwner)this).RunWizard)); } }
 		/// <summary>
 		/// The wizard builds a new report from this one; it opens in a new document.
 		/// </summary>
 		void IReportModelOwner.RunWizard() {
+			Report.Extensions[ReportExtensionKeys.WizardContextKey] = WizardInitializationKeys.OpenedReport;
 			Designer.DoWithWizardDialogService(dialog => {
 				var viewModel = new ReportWizardViewModel(Designer.DataSourceWizardSettings, Designer.ServicesRegistry, Designer.ReportStorage) { Report = Report };
 				if(dialog.ShowDialog(MessageButton.OKCancel, "Report Wizard", viewModel) == MessageResult.OK && viewModel.Report != Report)
