@@ -115,7 +115,19 @@ namespace DevExpress.Data.ExpressionEditor {
         protected virtual void RefreshInputParameters() { }
         protected virtual IList<FunctionEditorCategory> GetFunctionsTypeNames() { return new List<FunctionEditorCategory> { FunctionEditorCategory.DateTime, FunctionEditorCategory.Logical, FunctionEditorCategory.Math, FunctionEditorCategory.String, FunctionEditorCategory.Aggregate }; }
         protected virtual object[] GetListOfInputTypesObjects() { return new object[] { editor.GetResourceString("Functions.Text"), editor.GetResourceString("Operators.Text"), editor.GetResourceString("Fields.Text"), editor.GetResourceString("Constants.Text") }; }
-        protected virtual bool ValidateExpression() { return true; }
+        // The memo's text must read as an expression; where it doesn't, the editor shows why.
+        protected virtual bool ValidateExpression() {
+            string text = ExpressionMemoEdit == null ? null : ExpressionMemoEdit.Text;
+            if(string.IsNullOrWhiteSpace(text)) return true;
+            try {
+                new ExpressionTypeResolver(x => null, x => null).Resolve(text);
+                return true;
+            } catch(FormatException e) {
+                editor.ShowError(e.Message);
+                return false;
+            }
+        }
+        public bool IsExpressionValid() { return ValidateExpression(); }
         protected virtual string GetExpressionMemoEditText() { return string.Empty; }
         public virtual string ConvertToFields(string expression) { return expression; }
         public void InsertTextInExpressionMemo(string text) {

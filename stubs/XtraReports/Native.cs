@@ -336,7 +336,27 @@ namespace DevExpress.XtraReports.Native {
 		public string DataMember { get; private set; }
 		public CalculatedFieldCollection CalculatedFields { get; private set; }
 		public DevExpress.XtraReports.Parameters.ParameterCollection Parameters { get; private set; }
-		public bool ValidateCondition(string condition) { return true; }
+		// True where the condition's result is Boolean, or of a type the condition's fields leave unknown.
+		public bool ValidateCondition(string condition) {
+			if(string.IsNullOrWhiteSpace(condition))
+				return true;
+			Type type;
+			try {
+				type = new DevExpress.Data.ExpressionEditor.ExpressionTypeResolver(GetFieldType, name => Parameters?.Cast<DevExpress.XtraReports.Parameters.Parameter>().FirstOrDefault(x => x.Name == name)?.Type).Resolve(condition);
+			} catch(FormatException) {
+				return false;
+			}
+			return type == typeof(bool) || type == typeof(bool?) || type == typeof(object);
+		}
+		Type GetFieldType(string name) {
+			var calculatedField = CalculatedFields?.Cast<CalculatedField>().FirstOrDefault(x => x.Name == name);
+			if(calculatedField != null)
+				return calculatedField.FieldType == FieldType.None ? typeof(object) : calculatedField.FieldType == FieldType.Float ? typeof(float) : Type.GetType("System." + calculatedField.FieldType);
+			int dot = name.LastIndexOf('.');
+			string member = dot < 0 ? DataMember : string.IsNullOrEmpty(DataMember) ? name.Substring(0, dot) : DataMember + "." + name.Substring(0, dot);
+			using(var context = new DevExpress.Data.Browsing.DataContext())
+				return context.GetListItemProperties(DataSource, member).Find(name.Substring(dot + 1), true)?.PropertyType;
+		}
 	}
 }
 
