@@ -34,7 +34,21 @@ namespace DevExpress.DataAccess {
 }
 
 namespace DevExpress.DataAccess.ConnectionParameters {
+    using System.Data.Common;
     public abstract class DataConnectionParametersBase { }
+    // A database by its ADO.NET provider ("SQLite", or an invariant name registered with DbProviderFactories) and connection string.
+    public class ConnectionStringParameters : DataConnectionParametersBase {
+        public ConnectionStringParameters() { }
+        public ConnectionStringParameters(string provider, string connectionString) { Provider = provider; ConnectionString = connectionString; }
+        public string Provider { get; set; }
+        public string ConnectionString { get; set; }
+        public DbConnection CreateConnection() {
+            DbProviderFactory factory = string.Equals(Provider, "SQLite", StringComparison.OrdinalIgnoreCase) ? Microsoft.Data.Sqlite.SqliteFactory.Instance : DbProviderFactories.GetFactory(Provider);
+            DbConnection connection = factory.CreateConnection();
+            connection.ConnectionString = ConnectionString;
+            return connection;
+        }
+    }
 }
 
 namespace DevExpress.DataAccess.Sql {
@@ -103,6 +117,14 @@ namespace DevExpress.DataAccess.Sql {
         public SqlDataConnection(string name, DataConnectionParametersBase connectionParameters) { Name = name; ConnectionParameters = connectionParameters; }
         public string Name { get; set; }
         public DataConnectionParametersBase ConnectionParameters { get; set; }
+        public System.Data.Common.DbConnection Open() {
+            var parameters = ConnectionParameters as ConnectionStringParameters;
+            if(parameters == null)
+                throw new InvalidOperationException("The connection " + Name + " names no provider and connection string.");
+            var connection = parameters.CreateConnection();
+            connection.Open();
+            return connection;
+        }
     }
     public class DBSchema {
         public DBSchema() : this(new DBTable[0], new DBTable[0]) { }
@@ -111,10 +133,68 @@ namespace DevExpress.DataAccess.Sql {
         public DBTable[] Views { get; private set; }
     }
     public interface IDBSchemaProviderEx { }
-    public class DBSchemaProviderEx : IDBSchemaProviderEx { }
+    // Reads tables, views and result columns from the database itself.
+    public class DBSchemaProviderEx : IDBSchemaProviderEx {
+        // The database's tables and views; those named (all, where none are) come with their columns.
+        public DBSchema GetSchema(SqlDataConnection connection, string[] tables) {
+            using(var db = connection.Open()) {
+                var names = GetTableNames(db);
+                Func<bool, DBTable[]> load = views => names.Where(x => x.Value == views).Select(x => new DBTable(x.Key)).ToArray();
+                var schema = new DBSchema(load(false), load(true));
+                foreach(var table in schema.Tables.Concat(schema.Views).Where(x => tables == null || tables.Length == 0 || tables.Contains(x.Name)))
+                    table.Columns.AddRange(ReadColumns(db, "SELECT * FROM " + Quote(table.Name), null));
+                return schema;
+            }
+        }
+        // The columns a query returns: its tables' columns, or those its SQL yields.
+        public DBColumn[] GetResultColumns(SqlDataConnection connection, SqlQuery query) {
+            var custom = query as CustomSqlQuery;
+            if(custom != null) {
+                using(var db = connection.Open())
+                    return ReadColumns(db, custom.Sql, custom.Parameters).ToArray();
+            }
+            var tables = query is SelectQuery ? ((SelectQuery)query).Tables.Select(x => x.Name) : query is TableQuery ? ((TableQuery)query).Tables.Select(x => x.Name) : Enumerable.Empty<string>();
+            var schema = GetSchema(connection, tables.ToArray());
+            return tables.SelectMany(x => schema.Tables.Concat(schema.Views).Where(t => t.Name == x).SelectMany(t => t.Columns)).GroupBy(x => x.Name).Select(x => x.First()).ToArray();
+        }
+        static List<KeyValuePair<string, bool>> GetTableNames(System.Data.Common.DbConnection db) {
+            var names = new List<KeyValuePair<string, bool>>();
+            if(db is Microsoft.Data.Sqlite.SqliteConnection) {
+                using(var command = db.CreateCommand()) {
+                    command.CommandText = "SELECT name, type FROM sqlite_master WHERE type IN ('table', 'view') AND name NOT LIKE 'sqlite_%' ORDER BY name";
+                    using(var reader = command.ExecuteReader())
+                        while(reader.Read())
+                            names.Add(new KeyValuePair<string, bool>(reader.GetString(0), reader.GetString(1) == "view"));
+                }
+            } else {
+                foreach(System.Data.DataRow row in db.GetSchema("Tables").Rows)
+                    names.Add(new KeyValuePair<string, bool>((string)row["TABLE_NAME"], Convert.ToString(row["TABLE_TYPE"]).IndexOf("VIEW", StringComparison.OrdinalIgnoreCase) >= 0));
+            }
+            return names;
+        }
+        static string Quote(string name) { return "\"" + name.Replace("\"", "\"\"") + "\""; }
+        static List<DBColumn> ReadColumns(System.Data.Common.DbConnection db, string sql, IEnumerable<QueryParameter> parameters) {
+            using(var command = db.CreateCommand()) {
+                command.CommandText = sql;
+                foreach(var parameter in parameters ?? Enumerable.Empty<QueryParameter>()) {
+                    var dbParameter = command.CreateParameter();
+                    dbParameter.ParameterName = "@" + parameter.Name;
+                    dbParameter.Value = parameter.Value ?? DBNull.Value;
+                    command.Parameters.Add(dbParameter);
+                }
+                using(var reader = command.ExecuteReader(System.Data.CommandBehavior.SchemaOnly))
+                    return Enumerable.Range(0, reader.FieldCount).Select(i => new DBColumn(reader.GetName(i), reader.GetFieldType(i))).ToList();
+            }
+        }
+    }
     public class DBSchemaProvider { }
-    public class SqlDataSource : DataComponentBase {
+    public class SqlDataSource : DataComponentBase, IListSource {
         readonly Dictionary<string, object> resultSchemaParts = new Dictionary<string, object>();
+        ResultSet resultSchema;
+        // A list per query with the query's result columns: what the field list shows of the data source.
+        public ResultSet ResultSchema { get { if(resultSchema == null) RebuildResultSchema(); return resultSchema; } }
+        bool IListSource.ContainsListCollection { get { return true; } }
+        System.Collections.IList IListSource.GetList() { return ResultSchema; }
         public SqlDataSource() { Queries = new SqlQueryCollection(this); }
         public SqlDataSource(string connectionName) : this() { ConnectionName = connectionName; }
         public string ConnectionName { get; set; }
@@ -124,7 +204,27 @@ namespace DevExpress.DataAccess.Sql {
         public SqlQueryCollection Queries { get; private set; }
         public MasterDetailInfoCollection Relations { get; } = new MasterDetailInfoCollection();
         public IDictionary<string, object> ResultSchemaParts { get { return resultSchemaParts; } }
-        public void RebuildResultSchema() { }
+        // Each query's columns come from the database where the connection opens, else from the schema part set for the query.
+        public void RebuildResultSchema() {
+            var schema = new ResultSet();
+            foreach(var query in Queries)
+                schema.Add(new ResultTable(query.Name, GetResultColumns(query)));
+            resultSchema = schema;
+        }
+        IEnumerable<DBColumn> GetResultColumns(SqlQuery query) {
+            var connection = Connection ?? (ConnectionParameters == null ? null : new SqlDataConnection(ConnectionName, ConnectionParameters));
+            if(connection != null && connection.ConnectionParameters != null) {
+                try {
+                    return new DBSchemaProviderEx().GetResultColumns(connection, query);
+                } catch(System.Data.Common.DbException) {
+                } catch(InvalidOperationException) { }
+            }
+            object part;
+            resultSchemaParts.TryGetValue(query.Name ?? string.Empty, out part);
+            var view = part as DevExpress.DataAccess.Native.Data.DataView;
+            IEnumerable<PropertyDescriptor> properties = view != null ? view.ColumnDescriptors : part is ITypedList ? ((ITypedList)part).GetItemProperties(null).Cast<PropertyDescriptor>() : Enumerable.Empty<PropertyDescriptor>();
+            return properties.Select(x => new DBColumn(x.Name, x.PropertyType));
+        }
         public void SetResultSchemaPart(string queryName, object schema) { if(queryName != null) resultSchemaParts[queryName] = schema; }
         public void RemoveResultSchemaPart(string queryName) { if(queryName != null) resultSchemaParts.Remove(queryName); }
         public void RenameResultSchemaPart(string oldName, string newName) {
@@ -142,6 +242,37 @@ namespace DevExpress.DataAccess.Sql {
     }
 }
 
+namespace DevExpress.DataAccess.Sql {
+    using DevExpress.Xpo.DB;
+    // A data source's result schema: one list per query, whose items have the query's columns.
+    public class ResultTable {
+        public ResultTable(string name, IEnumerable<DBColumn> columns) { Name = name; Columns = columns.ToArray(); }
+        public string Name { get; private set; }
+        public DBColumn[] Columns { get; private set; }
+    }
+    public class ResultSet : Collection<ResultTable>, ITypedList {
+        public PropertyDescriptorCollection GetItemProperties(PropertyDescriptor[] listAccessors) {
+            if(listAccessors == null || listAccessors.Length == 0)
+                return new PropertyDescriptorCollection(this.Select(x => (PropertyDescriptor)new ResultPropertyDescriptor(x.Name, typeof(System.Collections.IList))).ToArray());
+            var table = listAccessors.Length == 1 ? this.FirstOrDefault(x => x.Name == listAccessors[0].Name) : null;
+            return table == null ? PropertyDescriptorCollection.Empty : new PropertyDescriptorCollection(table.Columns.Select(x => (PropertyDescriptor)new ResultPropertyDescriptor(x.Name, x.Type)).ToArray());
+        }
+        public string GetListName(PropertyDescriptor[] listAccessors) { return listAccessors == null || listAccessors.Length == 0 ? string.Empty : listAccessors[listAccessors.Length - 1].Name; }
+        class ResultPropertyDescriptor : PropertyDescriptor {
+            readonly Type type;
+            public ResultPropertyDescriptor(string name, Type type) : base(name, null) { this.type = type; }
+            public override Type ComponentType { get { return typeof(ResultTable); } }
+            public override bool IsReadOnly { get { return true; } }
+            public override Type PropertyType { get { return type; } }
+            public override bool CanResetValue(object component) { return false; }
+            public override object GetValue(object component) { return null; }
+            public override void ResetValue(object component) { }
+            public override void SetValue(object component, object value) { }
+            public override bool ShouldSerializeValue(object component) { return false; }
+        }
+    }
+}
+
 namespace DevExpress.DataAccess.Sql.DataApi { internal static class NamespaceAnchor { } }
 
 namespace DevExpress.Xpo.DB {
@@ -149,6 +280,12 @@ namespace DevExpress.Xpo.DB {
         public DBTable() { }
         public DBTable(string name) { Name = name; }
         public string Name { get; set; }
+        public List<DBColumn> Columns { get; } = new List<DBColumn>();
+    }
+    public class DBColumn {
+        public DBColumn(string name, Type type) { Name = name; Type = type; }
+        public string Name { get; private set; }
+        public Type Type { get; private set; }
     }
 }
 

@@ -47,13 +47,13 @@ namespace DevExpress.DataAccess.Native.Sql.QueryBuilder {
         public string FilterString { get; set; }
         public IEnumerable<QueryParameter> Parameters { get; private set; }
     }
-    public class FilterPresenter<TModel, TView> {
+    public class FilterPresenter<TModel, TView> where TModel : FilterModel where TView : DevExpress.Xpf.DataAccess.Native.FiltersView {
         public FilterPresenter(TModel model, TView view, SelectQuery query, IDictionary<string, DBTable> tables) { Model = model; View = view; Query = query; Tables = tables; }
         public TModel Model { get; private set; }
         public TView View { get; private set; }
         public SelectQuery Query { get; private set; }
         public IDictionary<string, DBTable> Tables { get; private set; }
-        public virtual void InitView() { }
+        public virtual void InitView() { View.FilterString = Model.FilterString; }
     }
     public class ParameterCreatedEventArgs : EventArgs {
         public ParameterCreatedEventArgs(QueryParameter parameter) { Parameter = parameter; }
@@ -94,7 +94,7 @@ namespace DevExpress.DataAccess.Wizard {
         public UIDataLoader(IWaitFormActivator waitFormActivator, IExceptionHandler exceptionHandler) { WaitFormActivator = waitFormActivator; ExceptionHandler = exceptionHandler; }
         public IWaitFormActivator WaitFormActivator { get; private set; }
         public IExceptionHandler ExceptionHandler { get; private set; }
-        public DBSchema LoadSchema(IDBSchemaProviderEx schemaProvider, SqlDataConnection connection, string[] tables) { return new DBSchema(); }
+        public DBSchema LoadSchema(IDBSchemaProviderEx schemaProvider, SqlDataConnection connection, string[] tables) { return (schemaProvider as DBSchemaProviderEx ?? new DBSchemaProviderEx()).GetSchema(connection, tables); }
     }
     public class DataComponentCreator {
         public static void SaveConnectionIfShould(DevExpress.DataAccess.Wizard.Model.IDataComponentModelWithConnection model, IConnectionStorageService connectionStorageService) {
@@ -115,8 +115,19 @@ namespace DevExpress.DataAccess.Wizard.Native {
     using DevExpress.DataAccess.Wizard.Services;
     public static class ConnectionHelper {
         public static bool OpenConnection(object connection, IExceptionHandler exceptionHandler, IWaitFormActivator waitFormActivator) { return OpenConnection(connection, exceptionHandler, waitFormActivator, null); }
+        // Whether the connection's database opens.
         public static bool OpenConnection(object connection, IExceptionHandler exceptionHandler, IWaitFormActivator waitFormActivator, IDataConnectionParametersService connectionParametersService) {
-            return connection != null;
+            var sqlConnection = connection as SqlDataConnection;
+            if(sqlConnection == null)
+                return connection != null;
+            try {
+                sqlConnection.Open().Dispose();
+                return true;
+            } catch(System.Data.Common.DbException) {
+                return false;
+            } catch(InvalidOperationException) {
+                return false;
+            }
         }
     }
     public class PreviewContext {
