@@ -202,6 +202,7 @@ namespace DevExpress.DataAccess.Sql {
         public DataConnectionParametersBase ConnectionParameters { get; set; }
         public ConnectionOptions ConnectionOptions { get; } = new ConnectionOptions();
         public SqlQueryCollection Queries { get; private set; }
+        public override string DataMember { get { return Queries.Count == 0 ? null : Queries[0].Name; } }
         public MasterDetailInfoCollection Relations { get; } = new MasterDetailInfoCollection();
         public IDictionary<string, object> ResultSchemaParts { get { return resultSchemaParts; } }
         // Each query's columns come from the database where the connection opens, else from the schema part set for the query.
@@ -253,10 +254,11 @@ namespace DevExpress.DataAccess.Sql {
     public class ResultSet : Collection<ResultTable>, ITypedList {
         public PropertyDescriptorCollection GetItemProperties(PropertyDescriptor[] listAccessors) {
             if(listAccessors == null || listAccessors.Length == 0)
-                return new PropertyDescriptorCollection(this.Select(x => (PropertyDescriptor)new ResultPropertyDescriptor(x.Name, typeof(System.Collections.IList))).ToArray());
+                return new PropertyDescriptorCollection(this.Select(x => CreateProperty(x.Name, typeof(System.Collections.IList))).ToArray());
             var table = listAccessors.Length == 1 ? this.FirstOrDefault(x => x.Name == listAccessors[0].Name) : null;
-            return table == null ? PropertyDescriptorCollection.Empty : new PropertyDescriptorCollection(table.Columns.Select(x => (PropertyDescriptor)new ResultPropertyDescriptor(x.Name, x.Type)).ToArray());
+            return table == null ? PropertyDescriptorCollection.Empty : new PropertyDescriptorCollection(table.Columns.Select(x => CreateProperty(x.Name, x.Type)).ToArray());
         }
+        public static PropertyDescriptor CreateProperty(string name, Type type) { return new ResultPropertyDescriptor(name, type); }
         public string GetListName(PropertyDescriptor[] listAccessors) { return listAccessors == null || listAccessors.Length == 0 ? string.Empty : listAccessors[listAccessors.Length - 1].Name; }
         class ResultPropertyDescriptor : PropertyDescriptor {
             readonly Type type;

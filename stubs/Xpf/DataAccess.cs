@@ -111,7 +111,9 @@ namespace DevExpress.Xpf.DataAccess.DataSourceWizard {
         protected abstract IDataSourceModel CreateDefaultWizardModel();
         protected virtual IDataSourceModel DataSourceModelBase { get { return null; } }
         protected virtual void OnWizardCompleted(Wizard<IDataSourceModel> wizard) { }
-        protected virtual void RegisterDependencies(ViewModelSourceIntegrityContainer container) { }
+        protected virtual void RegisterDependencies(ViewModelSourceIntegrityContainer container) {
+            container.RegisterType<DevExpress.XtraReports.Wizards.Views.IChooseDataSourcePageView, ChooseDataSourcePageView>();
+        }
         protected abstract WizardUIPageFactory<IDataSourceModel> CreateWizardPageFactory();
     }
     public class DataSourceWizardControl : DataSourceWizardControlBase {
@@ -119,6 +121,20 @@ namespace DevExpress.Xpf.DataAccess.DataSourceWizard {
         protected override WizardUIPageFactory<IDataSourceModel> CreateWizardPageFactory() { return null; }
     }
     public class DataSourceWizardPageTemplateSelector : DataTemplateSelector { }
+    // The plain data source page: a provider, a connection string, and a table of the database connected to.
+    public class ChooseDataSourcePageView : BindableBase, DevExpress.XtraReports.Wizards.Views.IChooseDataSourcePageView {
+        string provider = "SQLite", connectionString, table;
+        IEnumerable<string> tables = new string[0];
+        public ChooseDataSourcePageView() { ConnectCommand = new DelegateCommand(() => ConnectClicked?.Invoke(this, EventArgs.Empty)); }
+        public string Description { get { return "Connect to a database and choose the table or view the report shows."; } }
+        public string Provider { get { return provider; } set { SetProperty(ref provider, value, "Provider"); } }
+        public string ConnectionString { get { return connectionString; } set { SetProperty(ref connectionString, value, "ConnectionString"); } }
+        public IEnumerable<string> Tables { get { return tables; } set { SetProperty(ref tables, value, "Tables"); } }
+        public string Table { get { return table; } set { SetProperty(ref table, value, "Table", () => TableChanged?.Invoke(this, EventArgs.Empty)); } }
+        public DelegateCommand ConnectCommand { get; private set; }
+        public event EventHandler ConnectClicked;
+        public event EventHandler TableChanged;
+    }
     public class ParameterViewModel : BindableBase, IParameter {
         protected ParameterViewModel(IParameter parameter, IEnumerable<IParameter> owner) { Parameter = parameter; Owner = owner; }
         public IParameter Parameter { get; private set; }

@@ -311,6 +311,14 @@ namespace DevExpress.XtraReports.Wizards.Views {
 		void UpdateLabelInformation();
 	}
 	public interface ISetReportTitlePageView { string Title { get; set; } }
+	public interface IChooseDataSourcePageView {
+		event EventHandler ConnectClicked;
+		event EventHandler TableChanged;
+		string Provider { get; set; }
+		string ConnectionString { get; set; }
+		IEnumerable<string> Tables { get; set; }
+		string Table { get; set; }
+	}
 }
 
 namespace DevExpress.XtraReports.Wizards.Presenters {
@@ -347,7 +355,49 @@ namespace DevExpress.XtraReports.Wizards.Presenters {
 		public override bool MoveNextEnabled { get { return View.ReportType != ReportType.Empty; } }
 		public override void Begin() { if(Model.ReportType != ReportType.Empty) View.ReportType = Model.ReportType; }
 		public override void Commit() { Model.ReportType = View.ReportType; }
-		public override Type GetNextPageType() { return View.ReportType == ReportType.Empty ? null : typeof(SelectColumnsPage<TModel>); }
+		public override Type GetNextPageType() { return View.ReportType == ReportType.Empty ? null : Model.DataSchema == null ? typeof(ChooseDataSourcePage<TModel>) : typeof(SelectColumnsPage<TModel>); }
+	}
+	// Connects to a database by provider and connection string and takes one of its tables as the report's data.
+	public class ChooseDataSourcePage<TModel> : ReportWizardPageBase<IChooseDataSourcePageView, TModel> where TModel : XtraReportModel {
+		DevExpress.DataAccess.Sql.DBSchema schema;
+		public ChooseDataSourcePage(IChooseDataSourcePageView view) : base(view) {
+			view.ConnectClicked += (s, e) => Connect();
+			view.TableChanged += (s, e) => RaiseChanged();
+		}
+		DevExpress.DataAccess.Sql.SqlDataConnection Connection { get { return new DevExpress.DataAccess.Sql.SqlDataConnection("Connection", new DevExpress.DataAccess.ConnectionParameters.ConnectionStringParameters(View.Provider, View.ConnectionString)); } }
+		public override bool MoveNextEnabled { get { return FindTable() != null; } }
+		public override bool FinishEnabled { get { return false; } }
+		public override void Begin() {
+			var parameters = Model.DataConnection == null ? null : Model.DataConnection.ConnectionParameters as DevExpress.DataAccess.ConnectionParameters.ConnectionStringParameters;
+			if(parameters != null) {
+				View.Provider = parameters.Provider;
+				View.ConnectionString = parameters.ConnectionString;
+			}
+		}
+		void Connect() {
+			try {
+				schema = new DevExpress.DataAccess.Sql.DBSchemaProviderEx().GetSchema(Connection, null);
+			} catch(Exception e) when(e is System.Data.Common.DbException || e is InvalidOperationException || e is ArgumentException) {
+				schema = null;
+				RaiseError(e.Message);
+			}
+			View.Tables = schema == null ? new string[0] : schema.Tables.Concat(schema.Views).Select(x => x.Name).ToArray();
+			View.Table = View.Tables.FirstOrDefault();
+			RaiseChanged();
+		}
+		DevExpress.Xpo.DB.DBTable FindTable() { return schema == null ? null : schema.Tables.Concat(schema.Views).FirstOrDefault(x => x.Name == View.Table); }
+		public override void Commit() {
+			var table = FindTable();
+			var query = new DevExpress.DataAccess.Sql.SelectQuery(table.Name);
+			query.Tables.Add(new DevExpress.DataAccess.Sql.Table { Name = table.Name });
+			var dataSchema = new DevExpress.DataAccess.Native.Data.DataView(new DevExpress.DataAccess.Native.Data.SelectStatementResultRow[0]);
+			dataSchema.ColumnDescriptors.AddRange(table.Columns.Select(x => DevExpress.DataAccess.Sql.ResultSet.CreateProperty(x.Name, x.Type)));
+			Model.DataConnection = Connection;
+			Model.ConnectionName = Model.DataConnection.Name;
+			Model.Query = query;
+			Model.DataSchema = dataSchema;
+		}
+		public override Type GetNextPageType() { return typeof(SelectColumnsPage<TModel>); }
 	}
 	public class SelectColumnsPage<TModel> : ReportWizardPageBase<ISelectColumnsPageView, TModel> where TModel : XtraReportModel {
 		List<ColumnInfo> available = new List<ColumnInfo>(), selected = new List<ColumnInfo>();

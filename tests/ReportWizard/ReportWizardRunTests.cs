@@ -1,7 +1,10 @@
-// The report wizard run page by page, as its control runs it, and the report it builds.
-using System.Collections.Generic;
+// The report wizard run page by page on a new report, as its control runs it, and the report it builds from a database's table.
+using System;
+using System.IO;
 using System.Linq;
 using DevExpress.Data.WizardFramework;
+using DevExpress.DataAccess.ConnectionParameters;
+using DevExpress.DataAccess.Sql;
 using DevExpress.DataAccess.Wizard.Model;
 using DevExpress.Xpf.DataAccess.DataSourceWizard;
 using DevExpress.Xpf.Reports.UserDesigner.ReportWizard;
@@ -12,12 +15,6 @@ using Xunit;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
     public class ReportWizardRunTests {
-        public class Order {
-            public string City { get; set; }
-            public decimal Price { get; set; }
-            public int Quantity { get; set; }
-        }
-
         static T Next<T>(Wizard<IDataSourceModel> wizard) {
             string error;
             Assert.True(wizard.MoveNext(out error), error);
@@ -26,9 +23,25 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
 
         [Fact]
         public void ThePagesChoicesBuildTheReportTheyDescribe() {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".sqlite");
+            try {
+                using(var db = new ConnectionStringParameters("SQLite", "Data Source=" + path).CreateConnection()) {
+                    db.Open();
+                    var command = db.CreateCommand();
+                    command.CommandText = "CREATE TABLE Orders (City TEXT, Price REAL, Quantity INTEGER)";
+                    command.ExecuteNonQuery();
+                }
+                RunWizard("Data Source=" + path);
+            } finally {
+                File.Delete(path);
+            }
+        }
+        static void RunWizard(string connectionString) {
+            var newReport = new XtraReport();
             var controller = new ReportCreationController();
-            controller.Initialize(new XtraReport { DataSource = new List<Order>() }, new EntryBase[0]);
+            controller.Initialize(newReport, new EntryBase[0]);
             var container = new ViewModelSourceIntegrityContainer();
+            container.RegisterType<DevExpress.XtraReports.Wizards.Views.IChooseDataSourcePageView, ChooseDataSourcePageView>();
             ReportWizardPageFactory<XtraReportModel>.RegisterViews(container);
             var factory = ReportWizardPageFactory<XtraReportModel>.Create();
             factory.Container = container;
@@ -39,6 +52,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
             Assert.DoesNotContain(ReportType.Label, typePage.ReportTypes);
             Assert.False(wizard.CanMoveNext);
             typePage.ReportType = ReportType.Tabular;
+            var dataPage = Next<ChooseDataSourcePageView>(wizard);
+            dataPage.ConnectionString = connectionString;
+            dataPage.ConnectCommand.Execute(null);
+            Assert.Equal("Orders", dataPage.Table);
             var columnsPage = Next<Pages.SelectColumnsPage>(wizard);
             Assert.False(wizard.CanMoveNext);
             columnsPage.AddAll();
@@ -58,6 +75,9 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
             Assert.True(wizard.Finish(out finishError));
 
             XtraReport report = controller.BuildReport((XtraReportModel)wizard.GetResultModel());
+            Assert.Same(newReport, report);
+            Assert.Equal("Orders", report.DataMember);
+            Assert.Equal("Orders", ((SqlDataSource)report.DataSource).Queries.Single().Name);
             Assert.True(report.Landscape);
             Assert.Equal(new[] { "Title", "FieldCaption", "DataField" }, report.StyleSheet.Select(x => x.Name));
             XRControl title = report.Bands.OfType<ReportHeaderBand>().Single().Controls.Cast<XRControl>().Single();
