@@ -112,6 +112,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ReportWizard {
 			container.RegisterType<IChooseReportLayoutPageView, Pages.ChooseReportLayoutPage>();
 			container.RegisterType<IChooseReportStylePageView, Pages.ChooseReportStylePage>();
 			container.RegisterType<ISetReportTitlePageView, Pages.SetReportTitlePage>();
+			container.RegisterType<IMasterDetailSelectDataMembersPageView, Pages.MasterDetailSelectDataMembersPage>();
 		}
 		class ProxyWizardUIPageFactory : WizardUIPageFactory<IDataSourceModel> {
 			readonly WizardUIPageFactory<TModel> factory;

@@ -41,6 +41,7 @@ namespace DevExpress.XtraReports.Wizards {
 		public GroupingLevelInfo[] GroupingLevels { get; set; } = new GroupingLevelInfo[0];
 		public ColumnInfoSummaryOptions[] SummaryOptions { get; set; } = new ColumnInfoSummaryOptions[0];
 		public bool IgnoreNullValuesForSummary { get; set; }
+		public MasterDetailQueryInfo[] MasterDetailQueries { get; set; } = new MasterDetailQueryInfo[0];
 	}
 
 	public class GroupingLevelInfo {
@@ -112,6 +113,21 @@ namespace DevExpress.XtraReports.Wizards {
 				AddLabels(() => GetBand<DetailBand>(report), detailColumns.Select(x => CreateFieldLabel(x, DataFieldStyle)), width);
 			}
 			AddLabels(() => GetBand<ReportFooterBand>(report), CreateSummaryLabels(model, SummaryRunning.Report), width);
+			foreach(var query in (model.MasterDetailQueries ?? new MasterDetailQueryInfo[0]).Where(x => x.Checked))
+				AddDetailReports(report, query, report, string.IsNullOrEmpty(dataMember) ? string.Empty : dataMember + ".");
+		}
+		// A detail report per checked list nested in the master's items: captions in its header, a label per checked field in its detail band.
+		static void AddDetailReports(XtraReport report, MasterDetailQueryInfo master, XtraReportBase owner, string path) {
+			int level = 0;
+			foreach(var query in master.Relations.Where(x => x.Checked)) {
+				var fields = query.Fields.Where(x => x.Checked).ToArray();
+				var detailReport = new DetailReportBand { DataMember = path + query.Name, Level = level++ };
+				owner.Bands.Add(detailReport);
+				float width = fields.Length == 0 ? 100f : report.WidthF / fields.Length;
+				AddLabels(() => GetBand<GroupHeaderBand>(detailReport), fields.Select(x => new XRLabel { Text = x.ToString(), StyleName = FieldCaptionStyle }), width);
+				AddLabels(() => GetBand<DetailBand>(detailReport), fields.Select(x => CreateFieldLabel(new ColumnInfo { Name = x.Name }, DataFieldStyle)), width);
+				AddDetailReports(report, query, detailReport, path + query.Name + ".");
+			}
 		}
 		public const string TitleStyle = "Title", FieldCaptionStyle = "FieldCaption", DataFieldStyle = "DataField";
 		static XRLabel CreateFieldLabel(ColumnInfo column, string styleName) {
@@ -130,7 +146,7 @@ namespace DevExpress.XtraReports.Wizards {
 				}
 			}
 		}
-		static T GetBand<T>(XtraReport report) where T : Band, new() {
+		static T GetBand<T>(XtraReportBase report) where T : Band, new() {
 			var band = report.Bands.OfType<T>().FirstOrDefault();
 			if(band == null)
 				report.Bands.Add(band = new T());
@@ -355,7 +371,8 @@ namespace DevExpress.XtraReports.Wizards.Presenters {
 		public override bool MoveNextEnabled { get { return View.ReportType != ReportType.Empty; } }
 		public override void Begin() { if(Model.ReportType != ReportType.Empty) View.ReportType = Model.ReportType; }
 		public override void Commit() { Model.ReportType = View.ReportType; }
-		public override Type GetNextPageType() { return View.ReportType == ReportType.Empty ? null : Model.DataSchema == null ? typeof(ChooseDataSourcePage<TModel>) : typeof(SelectColumnsPage<TModel>); }
+		public override Type GetNextPageType() { return View.ReportType == ReportType.Empty ? null : Model.DataSchema == null ? typeof(ChooseDataSourcePage<TModel>) : DataPageType(View.ReportType); }
+		internal static Type DataPageType(ReportType reportType) { return reportType == ReportType.Master ? typeof(MasterDetailSelectDataMembersPage<TModel>) : typeof(SelectColumnsPage<TModel>); }
 	}
 	// Connects to a database by provider and connection string and takes one of its tables as the report's data.
 	public class ChooseDataSourcePage<TModel> : ReportWizardPageBase<IChooseDataSourcePageView, TModel> where TModel : XtraReportModel {
@@ -397,7 +414,43 @@ namespace DevExpress.XtraReports.Wizards.Presenters {
 			Model.Query = query;
 			Model.DataSchema = dataSchema;
 		}
-		public override Type GetNextPageType() { return typeof(SelectColumnsPage<TModel>); }
+		public override Type GetNextPageType() { return ChooseReportTypePage<TModel>.DataPageType(Model.ReportType); }
+	}
+	// The lists of a master-detail report: the data's own list and the lists nested in its items, each with its fields.
+	public class MasterDetailSelectDataMembersPage<TModel> : ReportWizardPageBase<IMasterDetailSelectDataMembersPageView, TModel> where TModel : XtraReportModel {
+		MasterDetailQueryInfo[] queries = new MasterDetailQueryInfo[0];
+		object schema;
+		public MasterDetailSelectDataMembersPage(IMasterDetailSelectDataMembersPageView view) : base(view) { view.Changed += (s, e) => RaiseChanged(); }
+		public override bool MoveNextEnabled { get { return queries.Any(x => x.Checked && x.Fields.Any(f => f.Checked)); } }
+		public override bool FinishEnabled { get { return MoveNextEnabled; } }
+		public override void Begin() {
+			if(schema != Model.DataSchema) {
+				schema = Model.DataSchema;
+				queries = new[] { CreateQuery(string.Empty, string.Empty, GetSchemaColumns(schema), 0) };
+				queries[0].Checked = true;
+			}
+			View.Initialize(queries);
+		}
+		static MasterDetailQueryInfo CreateQuery(string name, string displayName, ColumnInfo[] columns, int depth) {
+			Func<ColumnInfo, bool> isList = x => x.TypeSpecifics != typeof(string) && typeof(System.Collections.IEnumerable).IsAssignableFrom(x.TypeSpecifics);
+			return new MasterDetailQueryInfo {
+				Name = name, DisplayName = displayName, Checked = false,
+				Fields = columns.Where(x => !isList(x)).Select(x => new MasterDetailFieldInfo { Name = x.Name, DisplayName = x.ToString() }).ToArray(),
+				Relations = depth > 1 ? new MasterDetailQueryInfo[0] : columns.Where(isList).Select(x => CreateQuery(x.Name, x.ToString(), GetItemColumns(x.TypeSpecifics), depth + 1)).ToArray()
+			};
+		}
+		static ColumnInfo[] GetItemColumns(Type listType) {
+			var enumerable = listType.GetInterfaces().Concat(new[] { listType }).FirstOrDefault(x => x.IsGenericType && x.GetGenericTypeDefinition() == typeof(IEnumerable<>));
+			return enumerable == null ? new ColumnInfo[0] : TypeDescriptor.GetProperties(enumerable.GetGenericArguments()[0]).Cast<PropertyDescriptor>()
+				.Select(x => new ColumnInfo { Name = x.Name, DisplayName = x.DisplayName, TypeSpecifics = x.PropertyType }).ToArray();
+		}
+		public override void Commit() {
+			Model.MasterDetailQueries = queries;
+			Model.Columns = queries[0].Fields.Where(x => x.Checked).Select(x => new ColumnInfo { Name = x.Name, DisplayName = x.DisplayName }).ToArray();
+			Model.GroupingLevels = new GroupingLevelInfo[0];
+			Model.SummaryOptions = new ColumnInfoSummaryOptions[0];
+		}
+		public override Type GetNextPageType() { return typeof(ChooseReportLayoutPage<TModel>); }
 	}
 	public class SelectColumnsPage<TModel> : ReportWizardPageBase<ISelectColumnsPageView, TModel> where TModel : XtraReportModel {
 		List<ColumnInfo> available = new List<ColumnInfo>(), selected = new List<ColumnInfo>();

@@ -15,6 +15,22 @@ using Xunit;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
     public class ReportWizardRunTests {
+        public class Line { public int Quantity { get; set; } }
+        public class Order {
+            public string Number { get; set; }
+            public System.Collections.Generic.List<Line> Lines { get; set; }
+        }
+
+        static Wizard<IDataSourceModel> StartWizard(ReportCreationController controller) {
+            var container = new ViewModelSourceIntegrityContainer();
+            container.RegisterType<DevExpress.XtraReports.Wizards.Views.IChooseDataSourcePageView, ChooseDataSourcePageView>();
+            ReportWizardPageFactory<XtraReportModel>.RegisterViews(container);
+            var factory = ReportWizardPageFactory<XtraReportModel>.Create();
+            factory.Container = container;
+            var wizard = new Wizard<IDataSourceModel>(controller.CreateReportModel(), factory.GetPage);
+            wizard.Start(typeof(DevExpress.XtraReports.Wizards.Presenters.ChooseReportTypePage<XtraReportModel>));
+            return wizard;
+        }
         static T Next<T>(Wizard<IDataSourceModel> wizard) {
             string error;
             Assert.True(wizard.MoveNext(out error), error);
@@ -40,14 +56,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
             var newReport = new XtraReport();
             var controller = new ReportCreationController();
             controller.Initialize(newReport, new EntryBase[0]);
-            var container = new ViewModelSourceIntegrityContainer();
-            container.RegisterType<DevExpress.XtraReports.Wizards.Views.IChooseDataSourcePageView, ChooseDataSourcePageView>();
-            ReportWizardPageFactory<XtraReportModel>.RegisterViews(container);
-            var factory = ReportWizardPageFactory<XtraReportModel>.Create();
-            factory.Container = container;
-            var wizard = new Wizard<IDataSourceModel>(controller.CreateReportModel(), factory.GetPage);
-            wizard.Start(typeof(DevExpress.XtraReports.Wizards.Presenters.ChooseReportTypePage<XtraReportModel>));
-
+            var wizard = StartWizard(controller);
             var typePage = (Pages.ChooseReportTypePage)wizard.CurrentPage.PageContent;
             Assert.DoesNotContain(ReportType.Label, typePage.ReportTypes);
             Assert.False(wizard.CanMoveNext);
@@ -87,6 +96,30 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
             var sum = (XRLabel)report.Bands.OfType<ReportFooterBand>().Single().Controls[0];
             Assert.Equal(SummaryFunc.Sum, sum.Summary.Func);
             Assert.Equal("Price", sum.DataBindings["Text"].DataMember);
+        }
+
+        [Fact]
+        public void AMasterDetailReportHasADetailReportPerCheckedNestedList() {
+            var controller = new ReportCreationController();
+            controller.Initialize(new XtraReport { DataSource = new System.Collections.Generic.List<Order>() }, new EntryBase[0]);
+            var wizard = StartWizard(controller);
+            ((Pages.ChooseReportTypePage)wizard.CurrentPage.PageContent).ReportType = ReportType.Master;
+            var page = Next<Pages.MasterDetailSelectDataMembersPage>(wizard);
+            Assert.False(wizard.CanMoveNext);
+            var lines = page.AvailableQueries.Single(x => x.Name == "Lines");
+            lines.Checked = true;
+            page.OnQueryChanged(lines);
+            foreach(var field in page.AvailableFields.OfType<Pages.Native.MasterDetailFieldModel>())
+                field.Checked = true;
+            Next<Pages.ChooseReportLayoutPage>(wizard);
+            string error;
+            Assert.True(wizard.Finish(out error));
+
+            XtraReport report = controller.BuildReport((XtraReportModel)wizard.GetResultModel());
+            Assert.Equal("Number", report.Bands.OfType<DetailBand>().Single().Controls.Cast<XRControl>().Single(x => x.DataBindings.Count > 0).DataBindings["Text"].DataMember);
+            var detailReport = report.Bands.OfType<DetailReportBand>().Single();
+            Assert.Equal("Lines", detailReport.DataMember);
+            Assert.Equal("Quantity", detailReport.Bands.OfType<DetailBand>().Single().Controls.Cast<XRControl>().Single().DataBindings["Text"].DataMember);
         }
     }
 }
