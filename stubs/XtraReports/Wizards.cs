@@ -88,7 +88,7 @@ namespace DevExpress.XtraReports.Wizards {
 				return;
 			report.Landscape = !model.Portrait;
 			AddStyles(report, model.ReportStyleId);
-			foreach(var band in report.Bands.OfType<GroupBand>().ToList())
+			foreach(var band in report.Bands.Where(x => x is GroupBand || x is DetailReportBand).ToList())
 				report.Bands.Remove(band);
 			if(!string.IsNullOrEmpty(model.ReportTitle))
 				AddLabels(() => GetBand<ReportHeaderBand>(report), new[] { new XRLabel { Text = model.ReportTitle, StyleName = TitleStyle } }, report.WidthF);
