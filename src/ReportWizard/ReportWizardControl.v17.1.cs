@@ -113,6 +113,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ReportWizard {
 			container.RegisterType<IChooseReportStylePageView, Pages.ChooseReportStylePage>();
 			container.RegisterType<ISetReportTitlePageView, Pages.SetReportTitlePage>();
 			container.RegisterType<IMasterDetailSelectDataMembersPageView, Pages.MasterDetailSelectDataMembersPage>();
+			container.RegisterType<IMasterDetailAddGroupingLevelPageView, Pages.MasterDetailAddGroupingLevelPage>();
 		}
 		class ProxyWizardUIPageFactory : WizardUIPageFactory<IDataSourceModel> {
 			readonly WizardUIPageFactory<TModel> factory;

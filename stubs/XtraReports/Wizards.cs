@@ -69,6 +69,7 @@ namespace DevExpress.XtraReports.Wizards {
 		public bool Checked { get { return CheckedState != false; } set { CheckedState = value; } }
 		public MasterDetailFieldInfo[] Fields { get; set; } = new MasterDetailFieldInfo[0];
 		public MasterDetailQueryInfo[] Relations { get; set; } = new MasterDetailQueryInfo[0];
+		public GroupingLevelInfo[] GroupingLevels { get; set; } = new GroupingLevelInfo[0];
 		public override string ToString() { return DisplayName ?? Name; }
 	}
 	public class MasterDetailFieldInfo {
@@ -98,12 +99,7 @@ namespace DevExpress.XtraReports.Wizards {
 			var detailColumns = columns.Where(x => !grouped.Contains(x.Name)).ToArray();
 			float width = model.AdjustFieldWidth && detailColumns.Length > 0 ? report.WidthF / detailColumns.Length : 100f;
 			for(int i = 0; i < levels.Length; i++) {
-				var header = new GroupHeaderBand { Level = levels.Length - 1 - i };
-				foreach(var column in levels[i].Columns)
-					header.GroupFields.Add(new GroupField(column.Name));
-				report.Bands.Add(header);
-				AddLabels(() => header, levels[i].Columns.Select(x => CreateFieldLabel(x, DataFieldStyle)), report.WidthF / levels[i].Columns.Length);
-				int level = header.Level;
+				int level = AddGroupHeader(report, levels, i);
 				AddLabels(() => { var footer = new GroupFooterBand { Level = level }; report.Bands.Add(footer); return footer; }, CreateSummaryLabels(model, SummaryRunning.Group), width);
 			}
 			if(model.Layout == ReportLayout.Columnar) {
@@ -116,15 +112,28 @@ namespace DevExpress.XtraReports.Wizards {
 			foreach(var query in (model.MasterDetailQueries ?? new MasterDetailQueryInfo[0]).Where(x => x.Checked))
 				AddDetailReports(report, query, report, string.IsNullOrEmpty(dataMember) ? string.Empty : dataMember + ".");
 		}
-		// A detail report per checked list nested in the master's items: captions in its header, a label per checked field in its detail band.
+		// A group header per level, the outermost first, with a label per grouped column; gives the header's band level.
+		static int AddGroupHeader(XtraReportBase owner, GroupingLevelInfo[] levels, int index) {
+			var header = new GroupHeaderBand { Level = levels.Length - 1 - index };
+			foreach(var column in levels[index].Columns)
+				header.GroupFields.Add(new GroupField(column.Name));
+			owner.Bands.Add(header);
+			AddLabels(() => header, levels[index].Columns.Select(x => CreateFieldLabel(x, DataFieldStyle)), owner.WidthF / levels[index].Columns.Length);
+			return header.Level;
+		}
+		// A detail report per checked list nested in the master's items: its groups, captions in its header, a label per checked field in its detail band.
 		static void AddDetailReports(XtraReport report, MasterDetailQueryInfo master, XtraReportBase owner, string path) {
 			int level = 0;
 			foreach(var query in master.Relations.Where(x => x.Checked)) {
-				var fields = query.Fields.Where(x => x.Checked).ToArray();
+				var levels = query.GroupingLevels ?? new GroupingLevelInfo[0];
+				var grouped = new HashSet<string>(levels.SelectMany(x => x.Columns).Select(x => x.Name));
+				var fields = query.Fields.Where(x => x.Checked && !grouped.Contains(x.Name)).ToArray();
 				var detailReport = new DetailReportBand { DataMember = path + query.Name, Level = level++ };
 				owner.Bands.Add(detailReport);
+				for(int i = 0; i < levels.Length; i++)
+					AddGroupHeader(detailReport, levels, i);
 				float width = fields.Length == 0 ? 100f : report.WidthF / fields.Length;
-				AddLabels(() => GetBand<GroupHeaderBand>(detailReport), fields.Select(x => new XRLabel { Text = x.ToString(), StyleName = FieldCaptionStyle }), width);
+				AddLabels(() => GetBand<ReportHeaderBand>(detailReport), fields.Select(x => new XRLabel { Text = x.ToString(), StyleName = FieldCaptionStyle }), width);
 				AddLabels(() => GetBand<DetailBand>(detailReport), fields.Select(x => CreateFieldLabel(new ColumnInfo { Name = x.Name }, DataFieldStyle)), width);
 				AddDetailReports(report, query, detailReport, path + query.Name + ".");
 			}
@@ -283,6 +292,7 @@ namespace DevExpress.XtraReports.Wizards.Views {
 	}
 	public interface IMasterDetailAddGroupingLevelPageView {
 		event EventHandler SelectedQueryChanged;
+		MasterDetailQueryInfo SelectedQuery { get; set; }
 		void Initialize(IEnumerable<MasterDetailQueryInfo> queries);
 	}
 	public interface IMasterDetailChooseSummaryOptionsPageView {
@@ -450,7 +460,7 @@ namespace DevExpress.XtraReports.Wizards.Presenters {
 			Model.GroupingLevels = new GroupingLevelInfo[0];
 			Model.SummaryOptions = new ColumnInfoSummaryOptions[0];
 		}
-		public override Type GetNextPageType() { return typeof(ChooseReportLayoutPage<TModel>); }
+		public override Type GetNextPageType() { return typeof(MasterDetailAddGroupingLevelPage<TModel>); }
 	}
 	public class SelectColumnsPage<TModel> : ReportWizardPageBase<ISelectColumnsPageView, TModel> where TModel : XtraReportModel {
 		List<ColumnInfo> available = new List<ColumnInfo>(), selected = new List<ColumnInfo>();
@@ -492,47 +502,92 @@ namespace DevExpress.XtraReports.Wizards.Presenters {
 		public override void Commit() { Model.Columns = selected.ToArray(); }
 		public override Type GetNextPageType() { return typeof(AddGroupingLevelPage<TModel>); }
 	}
-	public class AddGroupingLevelPage<TModel> : ReportWizardPageBase<IAddGroupingLevelPageView, TModel> where TModel : XtraReportModel {
+	// Edits the grouping levels of some columns through a grouping view, whose buttons add, combine, remove and move levels.
+	class GroupingLevelsEditor {
+		readonly IAddGroupingLevelPageView view;
+		readonly Action changed;
 		List<GroupingLevelInfo> levels = new List<GroupingLevelInfo>();
-		public AddGroupingLevelPage(IAddGroupingLevelPageView view) : base(view) {
-			view.AddGroupingLevelClicked += (s, e) => Change(() => levels.Add(new GroupingLevelInfo(View.GetActiveAvailableColumns())), levels.Count);
-			view.CombineGroupingLevelClicked += (s, e) => Change(() => levels[ActiveIndex] = new GroupingLevelInfo(levels[ActiveIndex].Columns.Concat(View.GetActiveAvailableColumns()).ToArray()), ActiveIndex);
+		ColumnInfo[] columns = new ColumnInfo[0];
+		public GroupingLevelsEditor(IAddGroupingLevelPageView view, Action changed) {
+			this.view = view;
+			this.changed = changed;
+			view.AddGroupingLevelClicked += (s, e) => Change(() => levels.Add(new GroupingLevelInfo(view.GetActiveAvailableColumns())), levels.Count);
+			view.CombineGroupingLevelClicked += (s, e) => Change(() => levels[ActiveIndex] = new GroupingLevelInfo(levels[ActiveIndex].Columns.Concat(view.GetActiveAvailableColumns()).ToArray()), ActiveIndex);
 			view.RemoveGroupingLevelClicked += (s, e) => Change(() => levels.RemoveAt(ActiveIndex), ActiveIndex - 1);
 			view.GroupingLevelUpClicked += (s, e) => Change(() => Swap(ActiveIndex - 1), ActiveIndex - 1);
 			view.GroupingLevelDownClicked += (s, e) => Change(() => Swap(ActiveIndex), ActiveIndex + 1);
 			view.ActiveGroupingLevelChanged += (s, e) => UpdateButtons();
 			view.ActiveAvailableColumnsChanged += (s, e) => UpdateButtons();
 		}
-		int ActiveIndex { get { return levels.IndexOf(View.GetActiveGroupingLevel()); } }
+		public GroupingLevelInfo[] Levels { get { return levels.ToArray(); } }
+		// Shows the columns and those of the given levels that group only these columns.
+		public void Edit(ColumnInfo[] columns, GroupingLevelInfo[] levels) {
+			this.columns = columns ?? new ColumnInfo[0];
+			var names = new HashSet<string>(this.columns.Select(x => x.Name));
+			this.levels = (levels ?? new GroupingLevelInfo[0]).Where(x => x.Columns.All(c => names.Contains(c.Name))).ToList();
+			Fill(0);
+		}
+		int ActiveIndex { get { return levels.IndexOf(view.GetActiveGroupingLevel()); } }
 		void Swap(int index) { var level = levels[index]; levels[index] = levels[index + 1]; levels[index + 1] = level; }
 		void Change(Action action, int activeIndex) {
 			action();
 			Fill(activeIndex);
-			RaiseChanged();
-		}
-		public override void Begin() {
-			var names = new HashSet<string>((Model.Columns ?? new ColumnInfo[0]).Select(x => x.Name));
-			levels = (Model.GroupingLevels ?? new GroupingLevelInfo[0]).Where(x => x.Columns.All(c => names.Contains(c.Name))).ToList();
-			Fill(0);
+			changed();
 		}
 		void Fill(int activeIndex) {
 			var grouped = new HashSet<string>(levels.SelectMany(x => x.Columns).Select(x => x.Name));
-			View.FillAvailableColumns((Model.Columns ?? new ColumnInfo[0]).Where(x => !grouped.Contains(x.Name)).ToArray());
-			View.FillGroupingLevels(levels.ToArray());
-			View.SetActiveGroupingLevel(levels.ElementAtOrDefault(Math.Max(0, activeIndex)));
+			view.FillAvailableColumns(columns.Where(x => !grouped.Contains(x.Name)).ToArray());
+			view.FillGroupingLevels(levels.ToArray());
+			view.SetActiveGroupingLevel(levels.ElementAtOrDefault(Math.Max(0, activeIndex)));
 			UpdateButtons();
 		}
 		void UpdateButtons() {
-			bool hasColumns = View.GetActiveAvailableColumns().Length > 0;
+			bool hasColumns = view.GetActiveAvailableColumns().Length > 0;
 			int index = ActiveIndex;
-			View.EnableAddGroupingLevelButton(hasColumns);
-			View.EnableCombineGroupingLevelButton(hasColumns && index >= 0);
-			View.EnableRemoveGroupingLevelButton(index >= 0);
-			View.EnableGroupingLevelUp(index > 0);
-			View.EnableGroupingLevelDown(index >= 0 && index < levels.Count - 1);
+			view.EnableAddGroupingLevelButton(hasColumns);
+			view.EnableCombineGroupingLevelButton(hasColumns && index >= 0);
+			view.EnableRemoveGroupingLevelButton(index >= 0);
+			view.EnableGroupingLevelUp(index > 0);
+			view.EnableGroupingLevelDown(index >= 0 && index < levels.Count - 1);
 		}
-		public override void Commit() { Model.GroupingLevels = levels.ToArray(); }
+	}
+	public class AddGroupingLevelPage<TModel> : ReportWizardPageBase<IAddGroupingLevelPageView, TModel> where TModel : XtraReportModel {
+		readonly GroupingLevelsEditor editor;
+		public AddGroupingLevelPage(IAddGroupingLevelPageView view) : base(view) { editor = new GroupingLevelsEditor(view, RaiseChanged); }
+		public override void Begin() { editor.Edit(Model.Columns, Model.GroupingLevels); }
+		public override void Commit() { Model.GroupingLevels = editor.Levels; }
 		public override Type GetNextPageType() { return typeof(ChooseSummaryOptionsPage<TModel>); }
+	}
+	// Groups each checked list of a master-detail report by its checked fields, one list at a time.
+	public class MasterDetailAddGroupingLevelPage<TModel> : ReportWizardPageBase<IMasterDetailAddGroupingLevelPageView, TModel> where TModel : XtraReportModel {
+		readonly GroupingLevelsEditor editor;
+		MasterDetailQueryInfo current;
+		public MasterDetailAddGroupingLevelPage(IMasterDetailAddGroupingLevelPageView view) : base(view) {
+			editor = new GroupingLevelsEditor((IAddGroupingLevelPageView)view, RaiseChanged);
+			view.SelectedQueryChanged += (s, e) => Select();
+		}
+		public override void Begin() {
+			current = null;
+			var queries = Flatten(Model.MasterDetailQueries ?? new MasterDetailQueryInfo[0]).Where(x => x.Checked && x.Fields.Any(f => f.Checked)).ToArray();
+			View.Initialize(queries);
+			View.SelectedQuery = queries.FirstOrDefault();
+			Select();
+		}
+		static IEnumerable<MasterDetailQueryInfo> Flatten(IEnumerable<MasterDetailQueryInfo> queries) { return queries.SelectMany(x => new[] { x }.Concat(Flatten(x.Relations))); }
+		void Select() {
+			if(current == View.SelectedQuery)
+				return;
+			Store();
+			current = View.SelectedQuery;
+			if(current != null)
+				editor.Edit(current.Fields.Where(x => x.Checked).Select(x => new ColumnInfo { Name = x.Name, DisplayName = x.DisplayName }).ToArray(), current.GroupingLevels);
+		}
+		void Store() { if(current != null) current.GroupingLevels = editor.Levels; }
+		public override void Commit() {
+			Store();
+			Model.GroupingLevels = Model.MasterDetailQueries[0].GroupingLevels;
+		}
+		public override Type GetNextPageType() { return typeof(ChooseReportLayoutPage<TModel>); }
 	}
 	public class ChooseSummaryOptionsPage<TModel> : ReportWizardPageBase<IChooseSummaryOptionsPageView, TModel> where TModel : XtraReportModel {
 		ColumnInfoSummaryOptions[] options = new ColumnInfoSummaryOptions[0];

@@ -15,7 +15,10 @@ using Xunit;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
     public class ReportWizardRunTests {
-        public class Line { public int Quantity { get; set; } }
+        public class Line {
+            public string Product { get; set; }
+            public int Quantity { get; set; }
+        }
         public class Order {
             public string Number { get; set; }
             public System.Collections.Generic.List<Line> Lines { get; set; }
@@ -111,6 +114,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
             page.OnQueryChanged(lines);
             foreach(var field in page.AvailableFields.OfType<Pages.Native.MasterDetailFieldModel>())
                 field.Checked = true;
+            var groupPage = Next<Pages.MasterDetailAddGroupingLevelPage>(wizard);
+            groupPage.SelectedQuery = groupPage.AvailableQueries.Single(x => x.Name == "Lines");
+            groupPage.SelectedColumns = groupPage.AvailableColumns.Where(x => x.Name == "Product").ToArray();
+            groupPage.AddLevel();
             Next<Pages.ChooseReportLayoutPage>(wizard);
             string error;
             Assert.True(wizard.Finish(out error));
@@ -119,6 +126,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
             Assert.Equal("Number", report.Bands.OfType<DetailBand>().Single().Controls.Cast<XRControl>().Single(x => x.DataBindings.Count > 0).DataBindings["Text"].DataMember);
             var detailReport = report.Bands.OfType<DetailReportBand>().Single();
             Assert.Equal("Lines", detailReport.DataMember);
+            Assert.Equal("Product", detailReport.Bands.OfType<GroupHeaderBand>().Single().GroupFields.Single().FieldName);
             Assert.Equal("Quantity", detailReport.Bands.OfType<DetailBand>().Single().Controls.Cast<XRControl>().Single().DataBindings["Text"].DataMember);
         }
     }
