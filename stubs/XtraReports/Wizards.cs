@@ -436,7 +436,7 @@ namespace DevExpress.XtraReports.Wizards.Presenters {
 		public override void Begin() {
 			if(schema != Model.DataSchema) {
 				schema = Model.DataSchema;
-				queries = new[] { CreateQuery(string.Empty, string.Empty, GetSchemaColumns(schema), 0) };
+				queries = new[] { CreateQuery(string.Empty, "Master", GetSchemaColumns(schema), 0) };
 				queries[0].Checked = true;
 			}
 			View.Initialize(queries);
