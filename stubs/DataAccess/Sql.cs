@@ -192,6 +192,7 @@ namespace DevExpress.DataAccess.Sql {
         readonly Dictionary<string, object> resultSchemaParts = new Dictionary<string, object>();
         ResultSet resultSchema;
         // A list per query with the query's result columns: what the field list shows of the data source.
+        [Browsable(false)]
         public ResultSet ResultSchema { get { if(resultSchema == null) RebuildResultSchema(); return resultSchema; } }
         bool IListSource.ContainsListCollection { get { return true; } }
         System.Collections.IList IListSource.GetList() { return ResultSchema; }
