@@ -26,7 +26,7 @@ namespace DevExpress.XtraReports.Wizards {
 	using DevExpress.Data.XtraReports.DataProviders;
 	using DevExpress.XtraReports.UI;
 
-	public enum ReportType { Empty, Standard, Label, DataBound = Standard, Tabular, Master, Cross }
+	public enum ReportType { Empty, Standard, Label, Tabular, Master, Cross, DataBound = Standard }
 	public enum ReportLayout { Columnar, Tabular, Justified, Outline1, Outline2, AlignLeft1, AlignLeft2, Stepped, Block }
 	public enum ReportStyleId { Bold, Casual, Compact, Corporate, Formal, ModernBlue, ModernOrange, Module, BackNav }
 
@@ -37,6 +37,11 @@ namespace DevExpress.XtraReports.Wizards {
 		public ReportStyleId ReportStyleId { get; set; }
 		public bool Portrait { get; set; } = true;
 		public bool AdjustFieldWidth { get; set; } = true;
+		public ColumnInfo[] Columns { get; set; } = new ColumnInfo[0];
+		public GroupingLevelInfo[] GroupingLevels { get; set; } = new GroupingLevelInfo[0];
+		public ColumnInfoSummaryOptions[] SummaryOptions { get; set; } = new ColumnInfoSummaryOptions[0];
+		public bool IgnoreNullValuesForSummary { get; set; }
+		public MasterDetailQueryInfo[] MasterDetailQueries { get; set; } = new MasterDetailQueryInfo[0];
 	}
 
 	public class GroupingLevelInfo {
@@ -64,6 +69,7 @@ namespace DevExpress.XtraReports.Wizards {
 		public bool Checked { get { return CheckedState != false; } set { CheckedState = value; } }
 		public MasterDetailFieldInfo[] Fields { get; set; } = new MasterDetailFieldInfo[0];
 		public MasterDetailQueryInfo[] Relations { get; set; } = new MasterDetailQueryInfo[0];
+		public GroupingLevelInfo[] GroupingLevels { get; set; } = new GroupingLevelInfo[0];
 		public override string ToString() { return DisplayName ?? Name; }
 	}
 	public class MasterDetailFieldInfo {
@@ -76,7 +82,117 @@ namespace DevExpress.XtraReports.Wizards {
 		readonly object dataSource;
 		readonly string dataMember;
 		public ReportBuilder(object dataSource, string dataMember) { this.dataSource = dataSource; this.dataMember = dataMember; }
-		public void Build(XtraReport report, XtraReportModel model) { report.DataSource = dataSource; report.DataMember = dataMember; }
+		public void Build(XtraReport report, XtraReportModel model) {
+			report.DataSource = dataSource;
+			report.DataMember = dataMember;
+			if(model.ReportType == ReportType.Empty)
+				return;
+			report.Landscape = !model.Portrait;
+			AddStyles(report, model.ReportStyleId);
+			foreach(var band in report.Bands.Where(x => x is GroupBand || x is DetailReportBand).ToList())
+				report.Bands.Remove(band);
+			if(!string.IsNullOrEmpty(model.ReportTitle))
+				AddLabels(() => GetBand<ReportHeaderBand>(report), new[] { new XRLabel { Text = model.ReportTitle, StyleName = TitleStyle } }, report.WidthF);
+			var columns = model.Columns ?? new ColumnInfo[0];
+			var levels = model.GroupingLevels ?? new GroupingLevelInfo[0];
+			var grouped = new HashSet<string>(levels.SelectMany(x => x.Columns).Select(x => x.Name));
+			var detailColumns = columns.Where(x => !grouped.Contains(x.Name)).ToArray();
+			float width = model.AdjustFieldWidth && detailColumns.Length > 0 ? report.WidthF / detailColumns.Length : 100f;
+			for(int i = 0; i < levels.Length; i++) {
+				int level = AddGroupHeader(report, levels, i);
+				AddLabels(() => { var footer = new GroupFooterBand { Level = level }; report.Bands.Add(footer); return footer; }, CreateSummaryLabels(model, SummaryRunning.Group), width);
+			}
+			if(model.Layout == ReportLayout.Columnar) {
+				AddLabels(() => GetBand<DetailBand>(report), detailColumns.SelectMany(x => new[] { new XRLabel { Text = x.ToString(), StyleName = FieldCaptionStyle }, CreateFieldLabel(x, DataFieldStyle) }), report.WidthF / 2);
+			} else {
+				AddLabels(() => GetBand<PageHeaderBand>(report), detailColumns.Select(x => new XRLabel { Text = x.ToString(), StyleName = FieldCaptionStyle }), width);
+				AddLabels(() => GetBand<DetailBand>(report), detailColumns.Select(x => CreateFieldLabel(x, DataFieldStyle)), width);
+			}
+			AddLabels(() => GetBand<ReportFooterBand>(report), CreateSummaryLabels(model, SummaryRunning.Report), width);
+			foreach(var query in (model.MasterDetailQueries ?? new MasterDetailQueryInfo[0]).Where(x => x.Checked))
+				AddDetailReports(report, query, report, string.IsNullOrEmpty(dataMember) ? string.Empty : dataMember + ".");
+		}
+		// A group header per level, the outermost first, with a label per grouped column; gives the header's band level.
+		static int AddGroupHeader(XtraReportBase owner, GroupingLevelInfo[] levels, int index) {
+			var header = new GroupHeaderBand { Level = levels.Length - 1 - index };
+			foreach(var column in levels[index].Columns)
+				header.GroupFields.Add(new GroupField(column.Name));
+			owner.Bands.Add(header);
+			AddLabels(() => header, levels[index].Columns.Select(x => CreateFieldLabel(x, DataFieldStyle)), owner.WidthF / levels[index].Columns.Length);
+			return header.Level;
+		}
+		// A detail report per checked list nested in the master's items: its groups, captions in its header, a label per checked field in its detail band.
+		static void AddDetailReports(XtraReport report, MasterDetailQueryInfo master, XtraReportBase owner, string path) {
+			int level = 0;
+			foreach(var query in master.Relations.Where(x => x.Checked)) {
+				var levels = query.GroupingLevels ?? new GroupingLevelInfo[0];
+				var grouped = new HashSet<string>(levels.SelectMany(x => x.Columns).Select(x => x.Name));
+				var fields = query.Fields.Where(x => x.Checked && !grouped.Contains(x.Name)).ToArray();
+				var detailReport = new DetailReportBand { DataMember = path + query.Name, Level = level++ };
+				owner.Bands.Add(detailReport);
+				for(int i = 0; i < levels.Length; i++)
+					AddGroupHeader(detailReport, levels, i);
+				float width = fields.Length == 0 ? 100f : report.WidthF / fields.Length;
+				AddLabels(() => GetBand<ReportHeaderBand>(detailReport), fields.Select(x => new XRLabel { Text = x.ToString(), StyleName = FieldCaptionStyle }), width);
+				AddLabels(() => GetBand<DetailBand>(detailReport), fields.Select(x => CreateFieldLabel(new ColumnInfo { Name = x.Name }, DataFieldStyle)), width);
+				AddDetailReports(report, query, detailReport, path + query.Name + ".");
+			}
+		}
+		public const string TitleStyle = "Title", FieldCaptionStyle = "FieldCaption", DataFieldStyle = "DataField";
+		static XRLabel CreateFieldLabel(ColumnInfo column, string styleName) {
+			var label = new XRLabel { StyleName = styleName };
+			label.DataBindings.Add("Text", null, column.Name);
+			return label;
+		}
+		static IEnumerable<XRLabel> CreateSummaryLabels(XtraReportModel model, SummaryRunning running) {
+			foreach(var options in model.SummaryOptions ?? new ColumnInfoSummaryOptions[0]) {
+				foreach(var func in options.Options) {
+					var label = CreateFieldLabel(options.ColumnInfo, DataFieldStyle);
+					label.Summary.Func = func;
+					label.Summary.Running = running;
+					label.Summary.IgnoreNullValues = model.IgnoreNullValuesForSummary;
+					yield return label;
+				}
+			}
+		}
+		static T GetBand<T>(XtraReportBase report) where T : Band, new() {
+			var band = report.Bands.OfType<T>().FirstOrDefault();
+			if(band == null)
+				report.Bands.Add(band = new T());
+			return band;
+		}
+		// Lays the labels out in rows of the band's width, each label as wide as given; a band is got only for labels to hold.
+		static void AddLabels(Func<Band> getBand, IEnumerable<XRLabel> labels, float width) {
+			const float height = 25f;
+			var all = labels.ToArray();
+			if(all.Length == 0)
+				return;
+			var band = getBand();
+			float x = 0, y = 0, right = Math.Max(width, band.WidthF);
+			foreach(var label in all) {
+				if(x > 0 && x + width > right + 0.5f) { x = 0; y += height; }
+				label.BoundsF = new RectangleF(x, y, width, height);
+				band.Controls.Add(label);
+				x += width;
+				band.HeightF = y + height;
+			}
+		}
+		static void AddStyles(XtraReport report, ReportStyleId styleId) {
+			int index = (int)styleId;
+			string fontName = new[] { "Arial", "Comic Sans MS", "Tahoma", "Times New Roman", "Georgia", "Segoe UI", "Segoe UI", "Verdana", "Calibri" }[index];
+			var accent = new[] { Color.Black, Color.SaddleBrown, Color.DimGray, Color.Navy, Color.Maroon, Color.SteelBlue, Color.DarkOrange, Color.DarkGreen, Color.Teal }[index];
+			var styles = new[] {
+				new XRControlStyle { Name = TitleStyle, Font = new Font(fontName, 20f, FontStyle.Bold), ForeColor = accent },
+				new XRControlStyle { Name = FieldCaptionStyle, Font = new Font(fontName, 10f, FontStyle.Bold), ForeColor = Color.White, BackColor = accent },
+				new XRControlStyle { Name = DataFieldStyle, Font = new Font(fontName, 10f), ForeColor = Color.Black },
+			};
+			foreach(var style in styles) {
+				var old = report.StyleSheet[style.Name];
+				if(old != null)
+					report.StyleSheet.Remove(old);
+				report.StyleSheet.Add(style);
+			}
+		}
 	}
 }
 
@@ -151,14 +267,19 @@ namespace DevExpress.XtraReports.Wizards.Views {
 	}
 	public interface IChooseReportLayoutPageView {
 		bool IsGroupedReport { get; set; }
+		ReportLayout ReportLayout { get; set; }
+		bool Portrait { get; set; }
+		bool AdjustFieldWidth { get; set; }
 	}
 	public interface IChooseReportStylePageView {
 		ReportStyleId ReportStyleId { get; set; }
 	}
 	public interface IChooseReportTypePageView {
 		event EventHandler ReportTypeChanged;
+		ReportType ReportType { get; set; }
 	}
 	public interface IChooseSummaryOptionsPageView {
+		bool IgnoreNullValues { get; set; }
 		void FillSummaryOptions(ColumnInfoSummaryOptions[] summaryOptions);
 		void ShowWaitIndicator(bool show);
 	}
@@ -171,6 +292,7 @@ namespace DevExpress.XtraReports.Wizards.Views {
 	}
 	public interface IMasterDetailAddGroupingLevelPageView {
 		event EventHandler SelectedQueryChanged;
+		MasterDetailQueryInfo SelectedQuery { get; set; }
 		void Initialize(IEnumerable<MasterDetailQueryInfo> queries);
 	}
 	public interface IMasterDetailChooseSummaryOptionsPageView {
@@ -214,11 +336,299 @@ namespace DevExpress.XtraReports.Wizards.Views {
 		void FillLabelProducts(IEnumerable<LabelProduct> products);
 		void UpdateLabelInformation();
 	}
-	public interface ISetReportTitlePageView { }
+	public interface ISetReportTitlePageView { string Title { get; set; } }
+	public interface IChooseDataSourcePageView {
+		event EventHandler ConnectClicked;
+		event EventHandler TableChanged;
+		string Provider { get; set; }
+		string ConnectionString { get; set; }
+		IEnumerable<string> Tables { get; set; }
+		string Table { get; set; }
+	}
 }
 
 namespace DevExpress.XtraReports.Wizards.Presenters {
-	public class ChooseReportTypePage<TModel> where TModel : DevExpress.XtraReports.Wizards.XtraReportModel { }
+	using DevExpress.Data.WizardFramework;
+	using DevExpress.Data.XtraReports.DataProviders;
+	using DevExpress.XtraReports.Wizards.Views;
+
+	// A page of the report wizard: it fills its view from the model on Begin, writes the view's choices back on Commit and names the page that follows.
+	public abstract class ReportWizardPageBase<TView, TModel> : IWizardPage<TModel> where TModel : XtraReportModel {
+		protected ReportWizardPageBase(TView view) { View = view; }
+		protected TView View { get; private set; }
+		public TModel Model { get; set; }
+		public virtual bool FinishEnabled { get { return true; } }
+		public virtual bool MoveNextEnabled { get { return GetNextPageType() != null; } }
+		public object PageContent { get { return View; } }
+		public event EventHandler Changed;
+		public event EventHandler<WizardPageErrorEventArgs> Error;
+		protected void RaiseChanged() { Changed?.Invoke(this, EventArgs.Empty); }
+		protected void RaiseError(string message) { Error?.Invoke(this, new WizardPageErrorEventArgs(message)); }
+		public virtual void Begin() { }
+		public virtual void Commit() { }
+		public abstract Type GetNextPageType();
+		public virtual bool Validate(out string errorMessage) { errorMessage = null; return true; }
+		// The fields of the model's data schema: a data view's column descriptors or a typed list's item properties.
+		protected static ColumnInfo[] GetSchemaColumns(object schema) {
+			var view = schema as DevExpress.DataAccess.Native.Data.DataView;
+			IEnumerable<PropertyDescriptor> properties = view != null ? view.ColumnDescriptors
+				: schema is ITypedList ? ((ITypedList)schema).GetItemProperties(null).Cast<PropertyDescriptor>() : Enumerable.Empty<PropertyDescriptor>();
+			return properties.Select(x => new ColumnInfo { Name = x.Name, DisplayName = x.DisplayName, TypeSpecifics = x.PropertyType }).ToArray();
+		}
+	}
+	public class ChooseReportTypePage<TModel> : ReportWizardPageBase<IChooseReportTypePageView, TModel> where TModel : XtraReportModel {
+		public ChooseReportTypePage(IChooseReportTypePageView view) : base(view) { view.ReportTypeChanged += (s, e) => RaiseChanged(); }
+		public override bool MoveNextEnabled { get { return View.ReportType != ReportType.Empty; } }
+		public override void Begin() { if(Model.ReportType != ReportType.Empty) View.ReportType = Model.ReportType; }
+		public override void Commit() { Model.ReportType = View.ReportType; }
+		public override Type GetNextPageType() { return View.ReportType == ReportType.Empty ? null : Model.DataSchema == null ? typeof(ChooseDataSourcePage<TModel>) : DataPageType(View.ReportType); }
+		internal static Type DataPageType(ReportType reportType) { return reportType == ReportType.Master ? typeof(MasterDetailSelectDataMembersPage<TModel>) : typeof(SelectColumnsPage<TModel>); }
+	}
+	// Connects to a database by provider and connection string and takes one of its tables as the report's data.
+	public class ChooseDataSourcePage<TModel> : ReportWizardPageBase<IChooseDataSourcePageView, TModel> where TModel : XtraReportModel {
+		DevExpress.DataAccess.Sql.DBSchema schema;
+		public ChooseDataSourcePage(IChooseDataSourcePageView view) : base(view) {
+			view.ConnectClicked += (s, e) => Connect();
+			view.TableChanged += (s, e) => RaiseChanged();
+		}
+		DevExpress.DataAccess.Sql.SqlDataConnection Connection { get { return new DevExpress.DataAccess.Sql.SqlDataConnection("Connection", new DevExpress.DataAccess.ConnectionParameters.ConnectionStringParameters(View.Provider, View.ConnectionString)); } }
+		public override bool MoveNextEnabled { get { return FindTable() != null; } }
+		public override bool FinishEnabled { get { return false; } }
+		public override void Begin() {
+			var parameters = Model.DataConnection == null ? null : Model.DataConnection.ConnectionParameters as DevExpress.DataAccess.ConnectionParameters.ConnectionStringParameters;
+			if(parameters != null) {
+				View.Provider = parameters.Provider;
+				View.ConnectionString = parameters.ConnectionString;
+			}
+		}
+		void Connect() {
+			try {
+				schema = new DevExpress.DataAccess.Sql.DBSchemaProviderEx().GetSchema(Connection, null);
+			} catch(Exception e) when(e is System.Data.Common.DbException || e is InvalidOperationException || e is ArgumentException) {
+				schema = null;
+				RaiseError(e.Message);
+			}
+			View.Tables = schema == null ? new string[0] : schema.Tables.Concat(schema.Views).Select(x => x.Name).ToArray();
+			View.Table = View.Tables.FirstOrDefault();
+			RaiseChanged();
+		}
+		DevExpress.Xpo.DB.DBTable FindTable() { return schema == null ? null : schema.Tables.Concat(schema.Views).FirstOrDefault(x => x.Name == View.Table); }
+		public override void Commit() {
+			var table = FindTable();
+			var query = new DevExpress.DataAccess.Sql.SelectQuery(table.Name);
+			query.Tables.Add(new DevExpress.DataAccess.Sql.Table { Name = table.Name });
+			var dataSchema = new DevExpress.DataAccess.Native.Data.DataView(new DevExpress.DataAccess.Native.Data.SelectStatementResultRow[0]);
+			dataSchema.ColumnDescriptors.AddRange(table.Columns.Select(x => DevExpress.DataAccess.Sql.ResultSet.CreateProperty(x.Name, x.Type)));
+			Model.DataConnection = Connection;
+			Model.ConnectionName = Model.DataConnection.Name;
+			Model.Query = query;
+			Model.DataSchema = dataSchema;
+		}
+		public override Type GetNextPageType() { return ChooseReportTypePage<TModel>.DataPageType(Model.ReportType); }
+	}
+	// The lists of a master-detail report: the data's own list and the lists nested in its items, each with its fields.
+	public class MasterDetailSelectDataMembersPage<TModel> : ReportWizardPageBase<IMasterDetailSelectDataMembersPageView, TModel> where TModel : XtraReportModel {
+		MasterDetailQueryInfo[] queries = new MasterDetailQueryInfo[0];
+		object schema;
+		public MasterDetailSelectDataMembersPage(IMasterDetailSelectDataMembersPageView view) : base(view) { view.Changed += (s, e) => RaiseChanged(); }
+		public override bool MoveNextEnabled { get { return queries.Any(x => x.Checked && x.Fields.Any(f => f.Checked)); } }
+		public override bool FinishEnabled { get { return MoveNextEnabled; } }
+		public override void Begin() {
+			if(schema != Model.DataSchema) {
+				schema = Model.DataSchema;
+				queries = new[] { CreateQuery(string.Empty, "Master", GetSchemaColumns(schema), 0) };
+				queries[0].Checked = true;
+			}
+			View.Initialize(queries);
+		}
+		static MasterDetailQueryInfo CreateQuery(string name, string displayName, ColumnInfo[] columns, int depth) {
+			Func<ColumnInfo, bool> isList = x => x.TypeSpecifics != typeof(string) && typeof(System.Collections.IEnumerable).IsAssignableFrom(x.TypeSpecifics);
+			return new MasterDetailQueryInfo {
+				Name = name, DisplayName = displayName, Checked = false,
+				Fields = columns.Where(x => !isList(x)).Select(x => new MasterDetailFieldInfo { Name = x.Name, DisplayName = x.ToString() }).ToArray(),
+				Relations = depth > 1 ? new MasterDetailQueryInfo[0] : columns.Where(isList).Select(x => CreateQuery(x.Name, x.ToString(), GetItemColumns(x.TypeSpecifics), depth + 1)).ToArray()
+			};
+		}
+		static ColumnInfo[] GetItemColumns(Type listType) {
+			var enumerable = listType.GetInterfaces().Concat(new[] { listType }).FirstOrDefault(x => x.IsGenericType && x.GetGenericTypeDefinition() == typeof(IEnumerable<>));
+			return enumerable == null ? new ColumnInfo[0] : TypeDescriptor.GetProperties(enumerable.GetGenericArguments()[0]).Cast<PropertyDescriptor>()
+				.Select(x => new ColumnInfo { Name = x.Name, DisplayName = x.DisplayName, TypeSpecifics = x.PropertyType }).ToArray();
+		}
+		public override void Commit() {
+			Model.MasterDetailQueries = queries;
+			Model.Columns = queries[0].Fields.Where(x => x.Checked).Select(x => new ColumnInfo { Name = x.Name, DisplayName = x.DisplayName }).ToArray();
+			Model.GroupingLevels = new GroupingLevelInfo[0];
+			Model.SummaryOptions = new ColumnInfoSummaryOptions[0];
+		}
+		public override Type GetNextPageType() { return typeof(MasterDetailAddGroupingLevelPage<TModel>); }
+	}
+	public class SelectColumnsPage<TModel> : ReportWizardPageBase<ISelectColumnsPageView, TModel> where TModel : XtraReportModel {
+		List<ColumnInfo> available = new List<ColumnInfo>(), selected = new List<ColumnInfo>();
+		public SelectColumnsPage(ISelectColumnsPageView view) : base(view) {
+			view.AddColumnsClicked += (s, e) => Move(View.GetActiveAvailableColumns(), available, selected);
+			view.AddAllColumnsClicked += (s, e) => Move(available.ToArray(), available, selected);
+			view.RemoveColumnsClicked += (s, e) => Move(View.GetActiveSelectedColumns(), selected, available);
+			view.RemoveAllColumnsClicked += (s, e) => Move(selected.ToArray(), selected, available);
+			view.ActiveColumnsChanged += (s, e) => UpdateButtons();
+		}
+		public override bool MoveNextEnabled { get { return selected.Count > 0; } }
+		public override bool FinishEnabled { get { return selected.Count > 0; } }
+		public override void Begin() {
+			var names = new HashSet<string>((Model.Columns ?? new ColumnInfo[0]).Select(x => x.Name));
+			var columns = GetSchemaColumns(Model.DataSchema);
+			selected = columns.Where(x => names.Contains(x.Name)).ToList();
+			available = columns.Where(x => !names.Contains(x.Name)).ToList();
+			Fill();
+		}
+		void Move(ColumnInfo[] columns, List<ColumnInfo> from, List<ColumnInfo> to) {
+			foreach(var column in columns.Where(from.Contains)) {
+				from.Remove(column);
+				to.Add(column);
+			}
+			Fill();
+			RaiseChanged();
+		}
+		void Fill() {
+			View.FillAvailableColumns(available.ToArray());
+			View.FillSelectedColumns(selected.ToArray());
+			UpdateButtons();
+		}
+		void UpdateButtons() {
+			View.EnableAddColumnsButton(View.GetActiveAvailableColumns().Length > 0);
+			View.EnableAddAllColumnsButton(available.Count > 0);
+			View.EnableRemoveColumnsButton(selected.Count > 0);
+			View.EnableRemoveAllColumnsButton(selected.Count > 0);
+		}
+		public override void Commit() { Model.Columns = selected.ToArray(); }
+		public override Type GetNextPageType() { return typeof(AddGroupingLevelPage<TModel>); }
+	}
+	// Edits the grouping levels of some columns through a grouping view, whose buttons add, combine, remove and move levels.
+	class GroupingLevelsEditor {
+		readonly IAddGroupingLevelPageView view;
+		readonly Action changed;
+		List<GroupingLevelInfo> levels = new List<GroupingLevelInfo>();
+		ColumnInfo[] columns = new ColumnInfo[0];
+		public GroupingLevelsEditor(IAddGroupingLevelPageView view, Action changed) {
+			this.view = view;
+			this.changed = changed;
+			view.AddGroupingLevelClicked += (s, e) => Change(() => levels.Add(new GroupingLevelInfo(view.GetActiveAvailableColumns())), levels.Count);
+			view.CombineGroupingLevelClicked += (s, e) => Change(() => levels[ActiveIndex] = new GroupingLevelInfo(levels[ActiveIndex].Columns.Concat(view.GetActiveAvailableColumns()).ToArray()), ActiveIndex);
+			view.RemoveGroupingLevelClicked += (s, e) => Change(() => levels.RemoveAt(ActiveIndex), ActiveIndex - 1);
+			view.GroupingLevelUpClicked += (s, e) => Change(() => Swap(ActiveIndex - 1), ActiveIndex - 1);
+			view.GroupingLevelDownClicked += (s, e) => Change(() => Swap(ActiveIndex), ActiveIndex + 1);
+			view.ActiveGroupingLevelChanged += (s, e) => UpdateButtons();
+			view.ActiveAvailableColumnsChanged += (s, e) => UpdateButtons();
+		}
+		public GroupingLevelInfo[] Levels { get { return levels.ToArray(); } }
+		// Shows the columns and those of the given levels that group only these columns.
+		public void Edit(ColumnInfo[] columns, GroupingLevelInfo[] levels) {
+			this.columns = columns ?? new ColumnInfo[0];
+			var names = new HashSet<string>(this.columns.Select(x => x.Name));
+			this.levels = (levels ?? new GroupingLevelInfo[0]).Where(x => x.Columns.All(c => names.Contains(c.Name))).ToList();
+			Fill(0);
+		}
+		int ActiveIndex { get { return levels.IndexOf(view.GetActiveGroupingLevel()); } }
+		void Swap(int index) { var level = levels[index]; levels[index] = levels[index + 1]; levels[index + 1] = level; }
+		void Change(Action action, int activeIndex) {
+			action();
+			Fill(activeIndex);
+			changed();
+		}
+		void Fill(int activeIndex) {
+			var grouped = new HashSet<string>(levels.SelectMany(x => x.Columns).Select(x => x.Name));
+			view.FillAvailableColumns(columns.Where(x => !grouped.Contains(x.Name)).ToArray());
+			view.FillGroupingLevels(levels.ToArray());
+			view.SetActiveGroupingLevel(levels.ElementAtOrDefault(Math.Max(0, activeIndex)));
+			UpdateButtons();
+		}
+		void UpdateButtons() {
+			bool hasColumns = view.GetActiveAvailableColumns().Length > 0;
+			int index = ActiveIndex;
+			view.EnableAddGroupingLevelButton(hasColumns);
+			view.EnableCombineGroupingLevelButton(hasColumns && index >= 0);
+			view.EnableRemoveGroupingLevelButton(index >= 0);
+			view.EnableGroupingLevelUp(index > 0);
+			view.EnableGroupingLevelDown(index >= 0 && index < levels.Count - 1);
+		}
+	}
+	public class AddGroupingLevelPage<TModel> : ReportWizardPageBase<IAddGroupingLevelPageView, TModel> where TModel : XtraReportModel {
+		readonly GroupingLevelsEditor editor;
+		public AddGroupingLevelPage(IAddGroupingLevelPageView view) : base(view) { editor = new GroupingLevelsEditor(view, RaiseChanged); }
+		public override void Begin() { editor.Edit(Model.Columns, Model.GroupingLevels); }
+		public override void Commit() { Model.GroupingLevels = editor.Levels; }
+		public override Type GetNextPageType() { return typeof(ChooseSummaryOptionsPage<TModel>); }
+	}
+	// Groups each checked list of a master-detail report by its checked fields, one list at a time.
+	public class MasterDetailAddGroupingLevelPage<TModel> : ReportWizardPageBase<IMasterDetailAddGroupingLevelPageView, TModel> where TModel : XtraReportModel {
+		readonly GroupingLevelsEditor editor;
+		MasterDetailQueryInfo current;
+		public MasterDetailAddGroupingLevelPage(IMasterDetailAddGroupingLevelPageView view) : base(view) {
+			editor = new GroupingLevelsEditor((IAddGroupingLevelPageView)view, RaiseChanged);
+			view.SelectedQueryChanged += (s, e) => Select();
+		}
+		public override void Begin() {
+			current = null;
+			var queries = Flatten(Model.MasterDetailQueries ?? new MasterDetailQueryInfo[0]).Where(x => x.Checked && x.Fields.Any(f => f.Checked)).ToArray();
+			View.Initialize(queries);
+			View.SelectedQuery = queries.FirstOrDefault();
+			Select();
+		}
+		static IEnumerable<MasterDetailQueryInfo> Flatten(IEnumerable<MasterDetailQueryInfo> queries) { return queries.SelectMany(x => new[] { x }.Concat(Flatten(x.Relations))); }
+		void Select() {
+			if(current == View.SelectedQuery)
+				return;
+			Store();
+			current = View.SelectedQuery;
+			if(current != null)
+				editor.Edit(current.Fields.Where(x => x.Checked).Select(x => new ColumnInfo { Name = x.Name, DisplayName = x.DisplayName }).ToArray(), current.GroupingLevels);
+		}
+		void Store() { if(current != null) current.GroupingLevels = editor.Levels; }
+		public override void Commit() {
+			Store();
+			Model.GroupingLevels = Model.MasterDetailQueries[0].GroupingLevels;
+		}
+		public override Type GetNextPageType() { return typeof(ChooseReportLayoutPage<TModel>); }
+	}
+	public class ChooseSummaryOptionsPage<TModel> : ReportWizardPageBase<IChooseSummaryOptionsPageView, TModel> where TModel : XtraReportModel {
+		ColumnInfoSummaryOptions[] options = new ColumnInfoSummaryOptions[0];
+		public ChooseSummaryOptionsPage(IChooseSummaryOptionsPageView view) : base(view) { }
+		public override void Begin() {
+			var chosen = Model.SummaryOptions ?? new ColumnInfoSummaryOptions[0];
+			options = (Model.Columns ?? new ColumnInfo[0]).Select(x => chosen.FirstOrDefault(o => o.ColumnInfo.Name == x.Name) ?? new ColumnInfoSummaryOptions(x)).ToArray();
+			View.FillSummaryOptions(options);
+			View.IgnoreNullValues = Model.IgnoreNullValuesForSummary;
+		}
+		public override void Commit() {
+			Model.SummaryOptions = options.Where(x => x.Options.Count > 0).ToArray();
+			Model.IgnoreNullValuesForSummary = View.IgnoreNullValues;
+		}
+		public override Type GetNextPageType() { return typeof(ChooseReportLayoutPage<TModel>); }
+	}
+	public class ChooseReportLayoutPage<TModel> : ReportWizardPageBase<IChooseReportLayoutPageView, TModel> where TModel : XtraReportModel {
+		public ChooseReportLayoutPage(IChooseReportLayoutPageView view) : base(view) { }
+		public override void Begin() {
+			View.IsGroupedReport = (Model.GroupingLevels ?? new GroupingLevelInfo[0]).Length > 0;
+			View.Portrait = Model.Portrait;
+			View.AdjustFieldWidth = Model.AdjustFieldWidth;
+		}
+		public override void Commit() {
+			Model.Layout = View.ReportLayout;
+			Model.Portrait = View.Portrait;
+			Model.AdjustFieldWidth = View.AdjustFieldWidth;
+		}
+		public override Type GetNextPageType() { return typeof(ChooseReportStylePage<TModel>); }
+	}
+	public class ChooseReportStylePage<TModel> : ReportWizardPageBase<IChooseReportStylePageView, TModel> where TModel : XtraReportModel {
+		public ChooseReportStylePage(IChooseReportStylePageView view) : base(view) { }
+		public override void Commit() { Model.ReportStyleId = View.ReportStyleId; }
+		public override Type GetNextPageType() { return typeof(SetReportTitlePage<TModel>); }
+	}
+	public class SetReportTitlePage<TModel> : ReportWizardPageBase<ISetReportTitlePageView, TModel> where TModel : XtraReportModel {
+		public SetReportTitlePage(ISetReportTitlePageView view) : base(view) { }
+		public override void Begin() { View.Title = Model.ReportTitle; }
+		public override void Commit() { Model.ReportTitle = View.Title; }
+		public override Type GetNextPageType() { return null; }
+	}
 }
 
 namespace DevExpress.XtraReports.Wizards {
