@@ -25,7 +25,7 @@ namespace DevExpress.Xpf.DataAccess.DataSourceWizard {
     public class ViewModelSourceIntegrityContainer : DevExpress.Utils.IoC.IntegrityContainer {
         protected override object CreateInstance(Type type, object[] arguments) {
             bool poco = type.IsDefined(typeof(DevExpress.Mvvm.DataAnnotations.POCOViewModelAttribute), true);
-            return base.CreateInstance(poco ? DevExpress.Mvvm.POCO.ViewModelSource.GetPOCOType(type) : type, arguments);
+            return base.CreateInstance(poco ? DevExpress.Mvvm.POCO.POCOTypeBuilder.GetType(type) : type, arguments);
         }
     }
     public class DataSourceWizardCustomizationModel {
