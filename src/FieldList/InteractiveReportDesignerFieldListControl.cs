@@ -55,6 +55,14 @@ namespace DevExpress.Xpf.Reports.UserDesigner.FieldList {
 			}
 		}
 
+		/// <summary>
+		/// A right click selects the node under the mouse before its row shows the node's context menu.
+		/// </summary>
+		protected override void OnPreviewMouseRightButtonDown(MouseButtonEventArgs e) {
+			base.OnPreviewMouseRightButtonDown(e);
+			ReportExplorer.Native.ReportExplorerHelper.SelectTreeViewItem(e);
+		}
+
 		readonly IDragDropHelper dragDropHelper = new FieldListDragDropHelper();
 		Point? dragStart;
 		protected override void OnPreviewMouseLeftButtonDown(MouseButtonEventArgs e) {

@@ -2,7 +2,7 @@
  * The report explorer panel's tree: the report, its bands with their controls, the cross-band
  * controls, the style and formatting-rule groups and the other components (IReportExplorerItem,
  * children from IReportExplorerContainerItem.ChildItems). Choosing an element selects it on the
- * design surface; the Delete key deletes it.
+ * design surface, and so does a right click, before the row's context menu; the Delete key deletes it.
  */
 using System.Collections.Generic;
 using System.Windows;
@@ -49,6 +49,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ReportExplorer {
 			var item = SelectedItem as IDiagramItem;
 			if(item != null && ReportModel != null && ReportModel.Diagram != null)
 				ReportModel.Diagram.SelectItem(item);
+		}
+		protected override void OnPreviewMouseRightButtonDown(MouseButtonEventArgs e) {
+			base.OnPreviewMouseRightButtonDown(e);
+			Native.ReportExplorerHelper.SelectTreeViewItem(e);
 		}
 		protected override void OnPreviewKeyDown(KeyEventArgs e) {
 			base.OnPreviewKeyDown(e);

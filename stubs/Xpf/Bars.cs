@@ -49,9 +49,10 @@ namespace DevExpress.Xpf.Bars {
         public BarItemCollection Items { get; } = new BarItemCollection();
         public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
         // Shows the items as a plain context menu at the control; the popup stays open (IsOpen) until the menu
-        // closes, and closing either closes both and raises Closed.
+        // closes, and closing either closes both and raises Closed. A menu with no items stays closed.
         ContextMenu menu;
         public void ShowPopup(UIElement control) {
+            if(Items.Count == 0) return;
             PlacementTarget = control;
             menu = new ContextMenu { PlacementTarget = control, Placement = Placement, ItemsSource = CreateMenuItems(Items) };
             menu.Closed += (s, e) => ClosePopup();

@@ -75,7 +75,8 @@ namespace DevExpress.Xpf.Grid {
         public RowHandle RowHandle { get; set; }
     }
     public class EditGridCellData : DependencyObject { public RowData RowData { get; set; } }
-    public class RowControl : Control { }
+    // A grid row's element: it shows its content (the row's cells).
+    public class RowControl : ContentControl { }
     public class LightweightCellEditor : Control { public RowData RowData { get; set; } }
     public class EventArgsToDataRowConverter : DevExpress.Mvvm.UI.IEventArgsConverter {
         public object Convert(object sender, object args) {

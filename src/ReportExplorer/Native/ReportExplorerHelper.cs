@@ -4,6 +4,8 @@ using DevExpress.Xpf.Reports.UserDesigner.Native;
 using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
 using DevExpress.XtraReports.UI;
 using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.ReportExplorer.Native {
     public static class ReportExplorerHelper {
@@ -21,6 +23,17 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ReportExplorer.Native {
             controls.Add(item);
             var sortedControls = controls.OrderBy(x => x.XRObject, new ControlComparer()).ToList();
             return sortedControls.IndexOf(item);
+        }
+
+        /// <summary>
+        /// Selects the tree's row under the mouse, so that the row's context menu acts on its item.
+        /// </summary>
+        internal static void SelectTreeViewItem(RoutedEventArgs e) {
+            var element = e.OriginalSource as DependencyObject;
+            while(element != null && !(element is TreeViewItem))
+                element = element is Visual ? VisualTreeHelper.GetParent(element) : LogicalTreeHelper.GetParent(element);
+            if(element != null)
+                ((TreeViewItem)element).IsSelected = true;
         }
 
         public static bool IsComponentGroup(object value) {
