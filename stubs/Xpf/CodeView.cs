@@ -36,17 +36,49 @@ namespace DevExpress.Xpf.CodeView.Categorized {
     public static class CategorizedColorMap { public const string ErrorValidationKey = "ErrorValidation"; }
 }
 namespace DevExpress.Xpf.CodeView.Selection {
+    using DevExpress.Xpf.CodeView.View;
     public interface ISelectionViewModel { int CursorPosition { get; set; } }
-    public class SelectionViewModel { public const string nameofCopySelectedText = "CopySelectedText"; }
+    // The selection of a view: its cursor is the view's.
+    public class SelectionViewModel : ISelectionViewModel {
+        public const string nameofCopySelectedText = "CopySelectedText";
+        readonly ScrollableView view;
+        public SelectionViewModel(ScrollableView view) { this.view = view; }
+        public int CursorPosition { get { return view.CursorPosition; } set { view.CursorPosition = value; } }
+    }
 }
 namespace DevExpress.Xpf.CodeView.Editing {
     using DevExpress.Xpf.CodeView.Selection;
     using DevExpress.Xpf.CodeView.View;
     public class EditingViewModel { public const string nameofCutToClipboard = "CutToClipboard"; public const string nameofInsertFromClipboard = "InsertFromClipboard"; }
-    public class EditingBehavior : DevExpress.Mvvm.UI.Interactivity.Behavior<ScrollableView> { public ISelectionViewModel SelectionModel { get; set; } }
+    // The editing of a view: without a selection model set, it takes the view's own.
+    public class EditingBehavior : DevExpress.Mvvm.UI.Interactivity.Behavior<ScrollableView> {
+        public ISelectionViewModel SelectionModel { get; set; }
+        protected override void OnAttached() {
+            base.OnAttached();
+            if(SelectionModel == null) SelectionModel = new SelectionViewModel(AssociatedObject);
+        }
+    }
 }
 namespace DevExpress.Xpf.CodeView.View {
-    public class ScrollableView : Control { }
+    using System.Windows.Input;
+    // A view of text: the text box PART_Editor of its template holds the cursor, and the focus given to the view.
+    public class ScrollableView : Control {
+        TextBox editor;
+        int cursorPosition;
+        public override void OnApplyTemplate() {
+            base.OnApplyTemplate();
+            editor = GetTemplateChild("PART_Editor") as TextBox;
+            if(editor != null) editor.CaretIndex = cursorPosition;
+        }
+        internal int CursorPosition {
+            get { return editor != null ? editor.CaretIndex : cursorPosition; }
+            set { cursorPosition = value; if(editor != null) editor.CaretIndex = value; }
+        }
+        protected override void OnGotKeyboardFocus(KeyboardFocusChangedEventArgs e) {
+            base.OnGotKeyboardFocus(e);
+            if(e.NewFocus == this && editor != null) editor.Focus();
+        }
+    }
     public class DocumentView : ScrollableView {
         public static readonly DependencyProperty ContentProperty = DependencyProperty.Register("Content", typeof(object), typeof(DocumentView), new PropertyMetadata(null));
         public object Content { get { return GetValue(ContentProperty); } set { SetValue(ContentProperty, value); } }

@@ -100,7 +100,7 @@ namespace DevExpress.Xpf.Grid {
         public virtual int FindRow(object value) { var list = ItemsSource as IList; return list != null && list.Contains(value) ? list.IndexOf(value) : InvalidRowHandle; }
         public virtual object GetRowByListIndex(int listSourceRowIndex) { var list = ItemsSource as IList; return list != null && listSourceRowIndex >= 0 && listSourceRowIndex < list.Count ? list[listSourceRowIndex] : null; }
     }
-    public class GridControl : DataControlBase {
+    public partial class GridControl : DataControlBase {
         public const int NewItemRowHandle = -2147483647;
         public static readonly DependencyProperty ViewProperty = DependencyProperty.Register("View", typeof(DataViewBase), typeof(GridControl), new PropertyMetadata(null, (d, e) => { if(e.NewValue != null) ((DataViewBase)e.NewValue).DataControl = (GridControl)d; }));
         public DataViewBase View { get { return (DataViewBase)GetValue(ViewProperty); } set { SetValue(ViewProperty, value); } }
