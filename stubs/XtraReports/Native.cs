@@ -67,7 +67,7 @@ namespace DevExpress.XtraReports.Localization {
 		UD_DeleteWithContentsLabel, UD_EmptyXRPanelDesignerMessage, UD_ErrorCaption, UD_MessageThereAreChildControls, UD_NoRelation, UD_PropertyCategory_Scripts,
 		UD_SecurityMaliciousCodeMessage, UD_SecurityReportLoadingLimitationCaption, UD_SecurityReportLoadingLimitationMessage, UD_TOC_ActionFailed
 	}
-	public static class ReportLocalizer {
+	public static partial class ReportLocalizer {
 		static readonly Dictionary<ReportStringId, string> strings = new Dictionary<ReportStringId, string>();
 		public static void SetString(ReportStringId id, string value) { strings[id] = value; }
 		public static string GetString(ReportStringId id) { string value; return strings.TryGetValue(id, out value) ? value : id.ToString(); }
