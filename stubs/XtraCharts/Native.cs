@@ -181,10 +181,11 @@ namespace DevExpress.XtraCharts.Native {
 		}
 		public static void SetPaletteName(Palette palette, string name) { IPalette p = palette; p.SetName(name); p.SetDisplayName(name); }
 	}
+	// The chart's element images are missing art: a blank placeholder of the asked size.
 	public static class ImageResourcesUtils {
-		public static Image GetImageFromResources(SeriesViewBase view, SeriesViewImageType imageType) { return null; }
-		public static Image GetImageFromResources(object item) { return null; }
-		public static Image GetImageFromResources(object item, bool enabled) { return null; }
+		public static Image GetImageFromResources(SeriesViewBase view, SeriesViewImageType imageType) { return imageType == SeriesViewImageType.Large ? new Bitmap(32, 32) : new Bitmap(16, 16); }
+		public static Image GetImageFromResources(object item) { return new Bitmap(16, 16); }
+		public static Image GetImageFromResources(object item, bool enabled) { return new Bitmap(16, 16); }
 	}
 	public static class PivotGridDataSourceUtils { public static bool IsAutoBindingSettingsUsed(PivotGridDataSourceOptions options, SeriesBase series) { return options != null && options.AutoBindingSettingsEnabled && series is Series && ((Series)series).IsAutoCreated; } }
 	public static class StringResourcesUtils { public static string GetStringId(object item) { return item == null ? null : item.GetType().Name; } }
