@@ -76,7 +76,7 @@ namespace DevExpress.Xpf.Grid {
     }
     public class EditGridCellData : DependencyObject { public RowData RowData { get; set; } }
     public class RowControl : Control { }
-    public class LightweightCellEditor : Control { public RowData RowData { get; set; } }
+    public partial class LightweightCellEditor : Control { public RowData RowData { get; set; } }
     public class EventArgsToDataRowConverter : DevExpress.Mvvm.UI.IEventArgsConverter {
         public object Convert(object sender, object args) {
             for(var element = (args as RoutedEventArgs)?.OriginalSource as DependencyObject; element != null; element = System.Windows.Media.VisualTreeHelper.GetParent(element)) {
