@@ -1,5 +1,5 @@
 namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner.Native {
-	enum ChartElementNodeData {
+	public enum ChartElementNodeData {
 		None,
 		DataSource,
 		Points,

@@ -6,7 +6,7 @@ using DevExpress.XtraCharts;
 namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner.Native
 {
 	public class NodeDataTypeVisibilityConverterExtension : MarkupExtension {
-		internal ChartElementNodeData Data { get; set; }
+		public ChartElementNodeData Data { get; set; }
 		public override object ProvideValue(IServiceProvider serviceProvider) {
 			return new NodeDataTypeVisibilityConverter() {
 	   			Data = Data
