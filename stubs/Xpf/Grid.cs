@@ -77,7 +77,7 @@ namespace DevExpress.Xpf.Grid {
     public class EditGridCellData : DependencyObject { public RowData RowData { get; set; } }
     // A grid row's element: it shows its content (the row's cells).
     public class RowControl : ContentControl { }
-    public class LightweightCellEditor : Control { public RowData RowData { get; set; } }
+    public partial class LightweightCellEditor : Control { public RowData RowData { get; set; } }
     public class EventArgsToDataRowConverter : DevExpress.Mvvm.UI.IEventArgsConverter {
         public object Convert(object sender, object args) {
             for(var element = (args as RoutedEventArgs)?.OriginalSource as DependencyObject; element != null; element = System.Windows.Media.VisualTreeHelper.GetParent(element)) {
