@@ -4,7 +4,8 @@
  * objects (ItemFactory), keeps the selected item of the report model, uses the designer's selection
  * adorners, builds the context menu of the selected item from its template and the designer's
  * customizations, keeps the stack of the collection editors opened from the property grid, and
- * tells the items in which property-grid mode (PropertyGridKey) their properties are shown.
+ * tells the items in which property-grid mode (PropertyGridKey) their properties are shown. Its
+ * rulers place the ruler scales and band headers beside the page; its default tool is the pointer.
  */
 using System;
 using System.Collections.Generic;
@@ -82,6 +83,15 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		}
 		internal override IAdornerFactory CreateAdornerFactory() {
 			return new XRAdornerFactory(this);
+		}
+		internal override HorizontalRuler CreateHorizontalRuler() {
+			return new XRHorizontalRuler(this);
+		}
+		internal override VerticalRuler CreateVerticalRuler() {
+			return new XRVerticalRuler(this);
+		}
+		protected override DiagramTool CreateDefaultTool() {
+			return new XRPoinerTool(this);
 		}
 		protected override void OnSelectionChanged(DiagramSelectionChangedEventArgs e) {
 			base.OnSelectionChanged(e);

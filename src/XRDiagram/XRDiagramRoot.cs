@@ -114,6 +114,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 				yield return Diagram.CreateAdorner(marginsAdorner);
 				yield return Diagram.CreateHRulerAdorner(new XRHorizontalRulerScale(Diagram)).MakeTopmostEx();
 				yield return Diagram.CreateHRulerAdorner(new XRHorizontalRulerScaleBackground(Diagram));
+				yield return Diagram.CreateVRulerAdorner(new XRVerticalRulerScaleBackground(Diagram));
+				yield return Diagram.CreateVRulerAdorner(new XRVerticalRulerScale(Diagram)).MakeTopmostEx();
 			}
 			MultiBinding GetMarginToZoomBinding(XRDiagramZoomToMarginsConverter multiBindingConverter, string propertyName) {
 				var argumentsConverter = new MultiBinding { Converter = multiBindingConverter};

@@ -168,7 +168,7 @@ namespace DevExpress.Xpf.Diagram {
         public static readonly DependencyProperty MeasureUnitProperty = DependencyProperty.Register("MeasureUnit", typeof(MeasureUnit), typeof(DiagramControl), new PropertyMetadata(MeasureUnits.Pixels));
         public static readonly DependencyProperty ScrollMarginProperty = DependencyProperty.Register("ScrollMargin", typeof(ThicknessInfo), typeof(DiagramControl), new PropertyMetadata(default(ThicknessInfo)));
         public static readonly DependencyProperty SnapToGridProperty = DependencyProperty.Register("SnapToGrid", typeof(bool), typeof(DiagramControl), new PropertyMetadata(true));
-        public static readonly DependencyProperty ActiveToolProperty = DependencyProperty.Register("ActiveTool", typeof(DiagramTool), typeof(DiagramControl), new PropertyMetadata(null));
+        public static readonly DependencyProperty ActiveToolProperty = DependencyProperty.Register("ActiveTool", typeof(DiagramTool), typeof(DiagramControl), new PropertyMetadata(null, null, (d, value) => value ?? ((DiagramControl)d).DefaultTool));
         readonly UndoManager undoManager = new UndoManager();
         readonly List<IAdorner> adorners = new List<IAdorner>();
         DiagramRoot rootItem;
@@ -176,8 +176,11 @@ namespace DevExpress.Xpf.Diagram {
         readonly List<IDiagramItem> selectedItems = new List<IDiagramItem>();
         DiagramController controller;
         public double ZoomFactor { get { return (double)GetValue(ZoomFactorProperty); } set { SetValue(ZoomFactorProperty, value); } }
-        // The tool a press on the surface uses; null (or a pointer tool) selects, moves and resizes.
+        // The tool a press on the surface uses; no tool set is the default one, a pointer tool that selects, moves and resizes.
         public DiagramTool ActiveTool { get { return (DiagramTool)GetValue(ActiveToolProperty); } set { SetValue(ActiveToolProperty, value); } }
+        DiagramTool defaultTool;
+        DiagramTool DefaultTool { get { return defaultTool ?? (defaultTool = CreateDefaultTool()); } }
+        protected virtual DiagramTool CreateDefaultTool() { return new PointerTool(); }
         public Size PageSize { get { return (Size)GetValue(PageSizeProperty); } set { SetValue(PageSizeProperty, value); } }
         public MeasureUnit MeasureUnit { get { return (MeasureUnit)GetValue(MeasureUnitProperty); } set { SetValue(MeasureUnitProperty, value); } }
         public UndoManager UndoManager { get { return undoManager; } }
@@ -214,7 +217,16 @@ namespace DevExpress.Xpf.Diagram {
             if(adornerLayer != null) adornerLayer.Children.Remove(element);
             return adorners.Remove(adorner);
         }
-        public IAdorner<T> CreateHRulerAdorner<T>(T element) where T : FrameworkElement { return CreateAdorner(element); }
+        // The rulers above and left of the page: an adorner put on one is shown where the ruler places it.
+        HorizontalRuler horizontalRuler;
+        VerticalRuler verticalRuler;
+        internal virtual HorizontalRuler CreateHorizontalRuler() { return new HorizontalRuler(this); }
+        internal virtual VerticalRuler CreateVerticalRuler() { return new VerticalRuler(this); }
+        public IAdorner<T> CreateHRulerAdorner<T>(T element) where T : FrameworkElement { return CreateRulerAdorner(element, horizontalRuler ?? (horizontalRuler = CreateHorizontalRuler())); }
+        public IAdorner<T> CreateVRulerAdorner<T>(T element) where T : FrameworkElement { return CreateRulerAdorner(element, verticalRuler ?? (verticalRuler = CreateVerticalRuler())); }
+        IAdorner<T> CreateRulerAdorner<T>(T element, RulerBase ruler) where T : FrameworkElement {
+            return AddAdorner(new ElementAdorner<T>(element, x => RemoveAdorner(x, element), bounds => ruler.GetBounds(new AdornerLayer.Adorner(element) { Bounds = bounds })), element);
+        }
         IDiagramRoot IDiagramControl.RootItem { get { return RootItem; } }
         public ReadOnlyCollection<DiagramItem> SelectedItems { get { return selectedItems.OfType<DiagramItem>().ToList().AsReadOnly(); } }
         IEnumerable<IDiagramItem> IDiagramControl.SelectedItems { get { return selectedItems; } }
@@ -276,6 +288,7 @@ namespace DevExpress.Xpf.Diagram {
             UpdateAdorners();
         }
         public DiagramControl() {
+            CoerceValue(ActiveToolProperty);
             undoManager.StateChanged += (s, x) => UpdateAdorners();
             LayoutUpdated += (s, x) => UpdateAdorners();
         }
@@ -451,11 +464,12 @@ namespace DevExpress.Xpf.Diagram {
         }
     }
     interface IElementAdorner { FrameworkElement Element { get; } }
-    // An adorner's element sits in the adorner layer (a Canvas) at the adorner's bounds.
+    // An adorner's element sits in the adorner layer (a Canvas) at the adorner's bounds, or where its ruler places them.
     public class ElementAdorner<TElement, TModel> : IAdorner<TModel>, IElementAdorner where TElement : FrameworkElement, TModel {
         readonly Func<IAdorner, bool> remove;
+        readonly Func<Rect, Rect> place;
         Rect bounds = Rect.Empty;
-        public ElementAdorner(TElement element, Func<IAdorner, bool> remove) { Element = element; this.remove = remove; }
+        public ElementAdorner(TElement element, Func<IAdorner, bool> remove, Func<Rect, Rect> place = null) { Element = element; this.remove = remove; this.place = place; }
         public TElement Element { get; private set; }
         FrameworkElement IElementAdorner.Element { get { return Element; } }
         public TModel Model { get { return Element; } }
@@ -464,6 +478,7 @@ namespace DevExpress.Xpf.Diagram {
             set {
                 bounds = value;
                 if(value.IsEmpty) return;
+                if(place != null) value = place(value);
                 Canvas.SetLeft(Element, value.X);
                 Canvas.SetTop(Element, value.Y);
                 Element.Width = value.Width;
@@ -474,7 +489,7 @@ namespace DevExpress.Xpf.Diagram {
         public void Destroy() { remove(this); }
     }
     public sealed class ElementAdorner<T> : ElementAdorner<T, T> where T : FrameworkElement {
-        public ElementAdorner(T element, Func<IAdorner, bool> remove) : base(element, remove) { }
+        public ElementAdorner(T element, Func<IAdorner, bool> remove, Func<Rect, Rect> place = null) : base(element, remove, place) { }
     }
     public static class AdornerExtensions {
         public static IAdorner MakeTopmostEx(this IAdorner adorner) { adorner.IsTopmost = true; return adorner; }
