@@ -53,6 +53,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 			: base(diagram) {
 			LayoutProperties = new RootLayoutProperties(this);
 			XRDiagramItemBase.SetLayoutProperties(this, LayoutProperties);
+			diagram.MeasureUnit = ReportUnit.ToMeasureUnit();
 		}
 		public XRDiagramControl Diagram { get { return (XRDiagramControl)diagramCore; } }
 		internal static ImageSource GetBandIcon(BandKind bandKind) {
