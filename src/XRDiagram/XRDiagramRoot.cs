@@ -53,6 +53,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 			: base(diagram) {
 			LayoutProperties = new RootLayoutProperties(this);
 			XRDiagramItemBase.SetLayoutProperties(this, LayoutProperties);
+			diagram.MeasureUnit = ReportUnit.ToMeasureUnit();
 		}
 		public XRDiagramControl Diagram { get { return (XRDiagramControl)diagramCore; } }
 		internal static ImageSource GetBandIcon(BandKind bandKind) {
@@ -114,6 +115,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 				yield return Diagram.CreateAdorner(marginsAdorner);
 				yield return Diagram.CreateHRulerAdorner(new XRHorizontalRulerScale(Diagram)).MakeTopmostEx();
 				yield return Diagram.CreateHRulerAdorner(new XRHorizontalRulerScaleBackground(Diagram));
+				yield return Diagram.CreateVRulerAdorner(new XRVerticalRulerScaleBackground(Diagram));
+				yield return Diagram.CreateVRulerAdorner(new XRVerticalRulerScale(Diagram)).MakeTopmostEx();
 			}
 			MultiBinding GetMarginToZoomBinding(XRDiagramZoomToMarginsConverter multiBindingConverter, string propertyName) {
 				var argumentsConverter = new MultiBinding { Converter = multiBindingConverter};
