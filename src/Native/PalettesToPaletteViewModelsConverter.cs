@@ -26,7 +26,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
             throw new NotSupportedException();
         }
     }
-    internal class PalettesToPaletteViewModelsConverterExtension : MarkupExtension {
+    public class PalettesToPaletteViewModelsConverterExtension : MarkupExtension {
         public ChartRepository ChartRepository { get; set; }
 
         public override object ProvideValue(IServiceProvider serviceProvider) {

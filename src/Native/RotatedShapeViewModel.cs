@@ -11,7 +11,7 @@ using DevExpress.XtraPrinting.Shape;
 using DevExpress.XtraPrinting.Shape.Native;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.Native {
-	internal class RotatedShapeViewModel : ImmutableObject {
+	public class RotatedShapeViewModel : ImmutableObject {
 		readonly string displayName;
 		readonly ImageSource icon;
 
@@ -56,7 +56,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 		}
 	}
 
-	internal static class RotatedShapeViewModelHelper {
+	public static class RotatedShapeViewModelHelper {
 		static readonly System.Collections.Generic.IDictionary<RotatedShape, RotatedShapeViewModel> ShapesData;
 		static RotatedShapeViewModelHelper() {
 			ShapesData = new System.Collections.Generic.Dictionary<RotatedShape, RotatedShapeViewModel>();
