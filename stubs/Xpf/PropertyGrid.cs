@@ -140,4 +140,21 @@ namespace DevExpress.Xpf.PropertyGrid {
             SetValue(RowsPropertyKey, rows);
         }
     }
+    // A row's dialog editor: shows the custom dialog service over the row's value and the content the service
+    // needs, and takes the dialog's value when it confirms.
+    public class DialogEditButton : Button {
+        static DialogEditButton() { DefaultStyleKeyProperty.OverrideMetadata(typeof(DialogEditButton), new FrameworkPropertyMetadata(typeof(Button))); }
+        public static readonly DependencyProperty EditValueProperty = DependencyProperty.Register("EditValue", typeof(object), typeof(DialogEditButton), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public static readonly DependencyProperty DialogContentProperty = DependencyProperty.Register("DialogContent", typeof(object), typeof(DialogEditButton), new PropertyMetadata(null));
+        public object EditValue { get { return GetValue(EditValueProperty); } set { SetValue(EditValueProperty, value); } }
+        public object DialogContent { get { return GetValue(DialogContentProperty); } set { SetValue(DialogContentProperty, value); } }
+        public DevExpress.Xpf.Core.ICustomDialogService DialogService { get; set; }
+        public string DialogTitle { get; set; }
+        protected override void OnClick() {
+            base.OnClick();
+            if(DialogService == null) return;
+            var value = new DevExpress.Xpf.Editors.UITypeEditorValue(EditValue, DialogContent);
+            if(DialogService.ShowDialog(DialogTitle, value)) EditValue = value.Value;
+        }
+    }
 }
