@@ -114,6 +114,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ReportWizard {
 			container.RegisterType<ISetReportTitlePageView, Pages.SetReportTitlePage>();
 			container.RegisterType<IMasterDetailSelectDataMembersPageView, Pages.MasterDetailSelectDataMembersPage>();
 			container.RegisterType<IMasterDetailAddGroupingLevelPageView, Pages.MasterDetailAddGroupingLevelPage>();
+			container.RegisterType<IMasterDetailChooseSummaryOptionsPageView, Pages.MasterDetailChooseSummaryOptionsPage>();
 		}
 		class ProxyWizardUIPageFactory : WizardUIPageFactory<IDataSourceModel> {
 			readonly WizardUIPageFactory<TModel> factory;

@@ -61,7 +61,12 @@ namespace DevExpress.XtraReports.Wizards {
 		public ColumnInfo Column { get; set; }
 		public HashSet<SummaryFunc> Summaries { get; } = new HashSet<SummaryFunc>();
 	}
-	public class ColumnSummariesSet : Collection<ColumnSummaries> { }
+	public class ColumnSummariesSet : Collection<ColumnSummaries> {
+		// The rows that name a column, as the summary options of their columns.
+		internal ColumnInfoSummaryOptions[] ToSummaryOptions() {
+			return this.Where(x => x.Column != null && x.Summaries.Count > 0).Select(x => { var options = new ColumnInfoSummaryOptions(x.Column); options.Options.UnionWith(x.Summaries); return options; }).ToArray();
+		}
+	}
 	public class MasterDetailQueryInfo {
 		public string Name { get; set; }
 		public string DisplayName { get; set; }
@@ -70,6 +75,7 @@ namespace DevExpress.XtraReports.Wizards {
 		public MasterDetailFieldInfo[] Fields { get; set; } = new MasterDetailFieldInfo[0];
 		public MasterDetailQueryInfo[] Relations { get; set; } = new MasterDetailQueryInfo[0];
 		public GroupingLevelInfo[] GroupingLevels { get; set; } = new GroupingLevelInfo[0];
+		public ColumnSummariesSet Summaries { get; set; } = new ColumnSummariesSet();
 		public override string ToString() { return DisplayName ?? Name; }
 	}
 	public class MasterDetailFieldInfo {
@@ -100,7 +106,7 @@ namespace DevExpress.XtraReports.Wizards {
 			float width = model.AdjustFieldWidth && detailColumns.Length > 0 ? report.WidthF / detailColumns.Length : 100f;
 			for(int i = 0; i < levels.Length; i++) {
 				int level = AddGroupHeader(report, levels, i);
-				AddLabels(() => { var footer = new GroupFooterBand { Level = level }; report.Bands.Add(footer); return footer; }, CreateSummaryLabels(model, SummaryRunning.Group), width);
+				AddLabels(() => { var footer = new GroupFooterBand { Level = level }; report.Bands.Add(footer); return footer; }, CreateSummaryLabels(model.SummaryOptions, model.IgnoreNullValuesForSummary, SummaryRunning.Group), width);
 			}
 			if(model.Layout == ReportLayout.Columnar) {
 				AddLabels(() => GetBand<DetailBand>(report), detailColumns.SelectMany(x => new[] { new XRLabel { Text = x.ToString(), StyleName = FieldCaptionStyle }, CreateFieldLabel(x, DataFieldStyle) }), report.WidthF / 2);
@@ -108,9 +114,9 @@ namespace DevExpress.XtraReports.Wizards {
 				AddLabels(() => GetBand<PageHeaderBand>(report), detailColumns.Select(x => new XRLabel { Text = x.ToString(), StyleName = FieldCaptionStyle }), width);
 				AddLabels(() => GetBand<DetailBand>(report), detailColumns.Select(x => CreateFieldLabel(x, DataFieldStyle)), width);
 			}
-			AddLabels(() => GetBand<ReportFooterBand>(report), CreateSummaryLabels(model, SummaryRunning.Report), width);
+			AddLabels(() => GetBand<ReportFooterBand>(report), CreateSummaryLabels(model.SummaryOptions, model.IgnoreNullValuesForSummary, SummaryRunning.Report), width);
 			foreach(var query in (model.MasterDetailQueries ?? new MasterDetailQueryInfo[0]).Where(x => x.Checked))
-				AddDetailReports(report, query, report, string.IsNullOrEmpty(dataMember) ? string.Empty : dataMember + ".");
+				AddDetailReports(report, query, report, string.IsNullOrEmpty(dataMember) ? string.Empty : dataMember + ".", model.IgnoreNullValuesForSummary);
 		}
 		// A group header per level, the outermost first, with a label per grouped column; gives the header's band level.
 		static int AddGroupHeader(XtraReportBase owner, GroupingLevelInfo[] levels, int index) {
@@ -121,8 +127,8 @@ namespace DevExpress.XtraReports.Wizards {
 			AddLabels(() => header, levels[index].Columns.Select(x => CreateFieldLabel(x, DataFieldStyle)), owner.WidthF / levels[index].Columns.Length);
 			return header.Level;
 		}
-		// A detail report per checked list nested in the master's items: its groups, captions in its header, a label per checked field in its detail band.
-		static void AddDetailReports(XtraReport report, MasterDetailQueryInfo master, XtraReportBase owner, string path) {
+		// A detail report per checked list nested in the master's items: its groups, captions in its header, a label per checked field in its detail band, its summaries in its footer.
+		static void AddDetailReports(XtraReport report, MasterDetailQueryInfo master, XtraReportBase owner, string path, bool ignoreNullValues) {
 			int level = 0;
 			foreach(var query in master.Relations.Where(x => x.Checked)) {
 				var levels = query.GroupingLevels ?? new GroupingLevelInfo[0];
@@ -135,7 +141,8 @@ namespace DevExpress.XtraReports.Wizards {
 				float width = fields.Length == 0 ? 100f : report.WidthF / fields.Length;
 				AddLabels(() => GetBand<ReportHeaderBand>(detailReport), fields.Select(x => new XRLabel { Text = x.ToString(), StyleName = FieldCaptionStyle }), width);
 				AddLabels(() => GetBand<DetailBand>(detailReport), fields.Select(x => CreateFieldLabel(new ColumnInfo { Name = x.Name }, DataFieldStyle)), width);
-				AddDetailReports(report, query, detailReport, path + query.Name + ".");
+				AddLabels(() => GetBand<ReportFooterBand>(detailReport), CreateSummaryLabels(query.Summaries.ToSummaryOptions(), ignoreNullValues, SummaryRunning.Report), width);
+				AddDetailReports(report, query, detailReport, path + query.Name + ".", ignoreNullValues);
 			}
 		}
 		public const string TitleStyle = "Title", FieldCaptionStyle = "FieldCaption", DataFieldStyle = "DataField";
@@ -144,13 +151,13 @@ namespace DevExpress.XtraReports.Wizards {
 			label.DataBindings.Add("Text", null, column.Name);
 			return label;
 		}
-		static IEnumerable<XRLabel> CreateSummaryLabels(XtraReportModel model, SummaryRunning running) {
-			foreach(var options in model.SummaryOptions ?? new ColumnInfoSummaryOptions[0]) {
+		static IEnumerable<XRLabel> CreateSummaryLabels(ColumnInfoSummaryOptions[] summaryOptions, bool ignoreNullValues, SummaryRunning running) {
+			foreach(var options in summaryOptions ?? new ColumnInfoSummaryOptions[0]) {
 				foreach(var func in options.Options) {
 					var label = CreateFieldLabel(options.ColumnInfo, DataFieldStyle);
 					label.Summary.Func = func;
 					label.Summary.Running = running;
-					label.Summary.IgnoreNullValues = model.IgnoreNullValuesForSummary;
+					label.Summary.IgnoreNullValues = ignoreNullValues;
 					yield return label;
 				}
 			}
@@ -298,6 +305,8 @@ namespace DevExpress.XtraReports.Wizards.Views {
 	public interface IMasterDetailChooseSummaryOptionsPageView {
 		event EventHandler ColumnSummariesChanged;
 		event EventHandler SelectedQueryChanged;
+		MasterDetailQueryInfo SelectedQuery { get; set; }
+		bool IgnoreNullValues { get; set; }
 		void Initialize(IEnumerable<MasterDetailQueryInfo> queries);
 		void FillColumnSummaries(ColumnSummariesSet summaries);
 		void SetAvailableColumns(ColumnInfo[] columns);
@@ -573,7 +582,7 @@ namespace DevExpress.XtraReports.Wizards.Presenters {
 			View.SelectedQuery = queries.FirstOrDefault();
 			Select();
 		}
-		static IEnumerable<MasterDetailQueryInfo> Flatten(IEnumerable<MasterDetailQueryInfo> queries) { return queries.SelectMany(x => new[] { x }.Concat(Flatten(x.Relations))); }
+		internal static IEnumerable<MasterDetailQueryInfo> Flatten(IEnumerable<MasterDetailQueryInfo> queries) { return queries.SelectMany(x => new[] { x }.Concat(Flatten(x.Relations))); }
 		void Select() {
 			if(current == View.SelectedQuery)
 				return;
@@ -586,6 +595,38 @@ namespace DevExpress.XtraReports.Wizards.Presenters {
 		public override void Commit() {
 			Store();
 			Model.GroupingLevels = Model.MasterDetailQueries[0].GroupingLevels;
+		}
+		public override Type GetNextPageType() { return typeof(MasterDetailChooseSummaryOptionsPage<TModel>); }
+	}
+	// The summaries of each checked list of a master-detail report, one list at a time: rows of a checked field and its functions.
+	public class MasterDetailChooseSummaryOptionsPage<TModel> : ReportWizardPageBase<IMasterDetailChooseSummaryOptionsPageView, TModel> where TModel : XtraReportModel {
+		MasterDetailQueryInfo current;
+		public MasterDetailChooseSummaryOptionsPage(IMasterDetailChooseSummaryOptionsPageView view) : base(view) {
+			view.SelectedQueryChanged += (s, e) => Select();
+			view.ColumnSummariesChanged += (s, e) => RaiseChanged();
+		}
+		public override void Begin() {
+			current = null;
+			var queries = MasterDetailAddGroupingLevelPage<TModel>.Flatten(Model.MasterDetailQueries ?? new MasterDetailQueryInfo[0]).Where(x => x.Checked && x.Fields.Any(f => f.Checked)).ToArray();
+			View.Initialize(queries);
+			View.SelectedQuery = queries.FirstOrDefault();
+			Select();
+			View.IgnoreNullValues = Model.IgnoreNullValuesForSummary;
+		}
+		// The list's checked fields are offered, each as the column its rows already name where one does.
+		void Select() {
+			if(current == View.SelectedQuery)
+				return;
+			current = View.SelectedQuery;
+			if(current == null)
+				return;
+			var named = current.Summaries.Select(x => x.Column).Where(x => x != null).ToArray();
+			View.SetAvailableColumns(current.Fields.Where(x => x.Checked).Select(x => named.FirstOrDefault(c => c.Name == x.Name) ?? new ColumnInfo { Name = x.Name, DisplayName = x.DisplayName }).ToArray());
+			View.FillColumnSummaries(current.Summaries);
+		}
+		public override void Commit() {
+			Model.IgnoreNullValuesForSummary = View.IgnoreNullValues;
+			Model.SummaryOptions = Model.MasterDetailQueries[0].Summaries.ToSummaryOptions();
 		}
 		public override Type GetNextPageType() { return typeof(ChooseReportLayoutPage<TModel>); }
 	}

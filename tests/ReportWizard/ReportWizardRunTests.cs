@@ -118,6 +118,11 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
             groupPage.SelectedQuery = groupPage.AvailableQueries.Single(x => x.Name == "Lines");
             groupPage.SelectedColumns = groupPage.AvailableColumns.Where(x => x.Name == "Product").ToArray();
             groupPage.AddLevel();
+            var summaryPage = Next<Pages.MasterDetailChooseSummaryOptionsPage>(wizard);
+            summaryPage.SelectedQuery = summaryPage.AvailableQueries.Single(x => x.Name == "Lines");
+            var total = new ColumnSummaries { Column = summaryPage.AvailableColumns.Single(x => x.Name == "Quantity") };
+            total.Summaries.Add(SummaryFunc.Sum);
+            summaryPage.Summaries.Add(total);
             Next<Pages.ChooseReportLayoutPage>(wizard);
             string error;
             Assert.True(wizard.Finish(out error));
@@ -128,6 +133,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
             Assert.Equal("Lines", detailReport.DataMember);
             Assert.Equal("Product", detailReport.Bands.OfType<GroupHeaderBand>().Single().GroupFields.Single().FieldName);
             Assert.Equal("Quantity", detailReport.Bands.OfType<DetailBand>().Single().Controls.Cast<XRControl>().Single().DataBindings["Text"].DataMember);
+            var sum = (XRLabel)detailReport.Bands.OfType<ReportFooterBand>().Single().Controls.Cast<XRControl>().Single();
+            Assert.Equal(SummaryFunc.Sum, sum.Summary.Func);
+            Assert.Equal("Quantity", sum.DataBindings["Text"].DataMember);
+            Assert.Empty(report.Bands.OfType<ReportFooterBand>());
         }
     }
 }

@@ -1,8 +1,9 @@
 /*
- * Shows a column's summary options as one checkable item per summary function: checking an item
- * adds its function to the column's options, unchecking removes it.
+ * Shows a column's summary options (or a master-detail summary row) as one checkable item per
+ * summary function: checking an item adds its function to the column's set, unchecking removes it.
  */
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Data;
@@ -13,20 +14,20 @@ using DevExpress.XtraReports.Wizards;
 namespace DevExpress.Xpf.Reports.UserDesigner.ReportWizard.Native {
     public class SummaryFunctionsConverter : MarkupExtension, IValueConverter {
         public class SummaryFunctionOption {
-            readonly ColumnInfoSummaryOptions options;
-            public SummaryFunctionOption(ColumnInfoSummaryOptions options, SummaryFunc function) {
+            readonly HashSet<SummaryFunc> options;
+            public SummaryFunctionOption(HashSet<SummaryFunc> options, SummaryFunc function) {
                 this.options = options;
                 Function = function;
             }
             public SummaryFunc Function { get; private set; }
             public bool IsChecked {
-                get { return options.Options.Contains(Function); }
-                set { if(value) options.Options.Add(Function); else options.Options.Remove(Function); }
+                get { return options.Contains(Function); }
+                set { if(value) options.Add(Function); else options.Remove(Function); }
             }
         }
         static readonly SummaryFunc[] functions = { SummaryFunc.Sum, SummaryFunc.Avg, SummaryFunc.Min, SummaryFunc.Max, SummaryFunc.Count };
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture) {
-            var options = value as ColumnInfoSummaryOptions;
+            var options = value is ColumnInfoSummaryOptions ? ((ColumnInfoSummaryOptions)value).Options : value is ColumnSummaries ? ((ColumnSummaries)value).Summaries : null;
             return options == null ? null : functions.Select(x => new SummaryFunctionOption(options, x)).ToArray();
         }
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) {
