@@ -25,7 +25,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.FieldList.Native {
 		public FieldListNodeBase Node { get { return node; } }
 		/// <summary>
 		/// Add Parameter: the parameter editor (the view model the menu item's parameter gives) in a dialog; OK saves
-		/// the new parameter into the report as one undoable step, and stays disabled while the editor has errors.
+		/// the new parameter into the report as one undoable step, and does nothing while the editor can't save.
 		/// </summary>
 		public ICommand AddParameterCommand { get; private set; }
 		/// <summary>
