@@ -11,7 +11,8 @@ using DevExpress.Diagram.Core.Native;
 using DevExpress.Mvvm.DataAnnotations;
 
 namespace DevExpress.Xpf.PropertyGrid {
-    // A row of the grid: a category, or a property whose Value reads and writes the selected object's property.
+    // A row of the grid: a category (its Value the selected object, which its rows edit), or a property whose
+    // Value reads and writes the selected object's property.
     public class RowData : DevExpress.Xpf.Editors.EditableDataObject {
         readonly PropertyGridControl grid;
         bool refreshing;
@@ -131,7 +132,7 @@ namespace DevExpress.Xpf.PropertyGrid {
                 var model = SelectedObject as IMultiModel;
                 var properties = (model != null ? model.PropertiesProvider.Properties : TypeDescriptor.GetProperties(SelectedObject)).Cast<PropertyDescriptor>().Where(IsShown);
                 foreach(var category in properties.GroupBy(x => x.Category ?? string.Empty).OrderBy(x => x.Key)) {
-                    var categoryRow = new RowData { IsCategory = true, Header = category.Key };
+                    var categoryRow = new RowData { IsCategory = true, Header = category.Key, Value = SelectedObject };
                     foreach(var property in category.OrderBy(GetOrder).ThenBy(x => x.DisplayName))
                         categoryRow.Children.Add(CreateRow(property, categoryRow));
                     rows.Add(categoryRow);
