@@ -60,7 +60,7 @@ namespace DevExpress.Xpf.Diagram.Native {
         public virtual Predicate<IMultiModel> IsEditorItem { get { return x => true; } }
         public virtual IAddRemoveActions AddRemoveActions { get { return null; } }
         public virtual object CreateItem() { return null; }
-        protected virtual void AddItem(object item) { if(controller != null) controller.Add(item); }
+        protected virtual void AddItem(object item) { if(controller != null) controller.Add(item ?? CreateItem()); }
         protected virtual void RemoveItem() {
             if(controller == null || SelectedItem == null) return;
             var index = controller.GetCollectionEditorItems().ToList().IndexOf(SelectedItem);
@@ -80,8 +80,8 @@ namespace DevExpress.Xpf.Diagram.Native {
             controller = model != null ? new CollectionEditorController(model) : null;
             if(controller != null) OnBeginEditCollection();
         }
-        // The editor's view binds these: add a new item, remove or move the selected ones.
-        public System.Windows.Input.ICommand AddItemCommand { get { return addItemCommand ?? (addItemCommand = new DevExpress.Mvvm.DelegateCommand(() => AddItem(CreateItem()), () => controller != null)); } }
+        // The editor's view binds these: add a new item (the editor's AddItem makes it, or CreateItem), remove or move the selected ones.
+        public System.Windows.Input.ICommand AddItemCommand { get { return addItemCommand ?? (addItemCommand = new DevExpress.Mvvm.DelegateCommand(() => AddItem(null), () => controller != null)); } }
         public System.Windows.Input.ICommand RemoveItemCommand { get { return removeItemCommand ?? (removeItemCommand = new DevExpress.Mvvm.DelegateCommand(RemoveItem, () => controller != null && CanExecuteRemoveItemCommand())); } }
         public System.Windows.Input.ICommand MoveUpCommand { get { return moveUpCommand ?? (moveUpCommand = new DevExpress.Mvvm.DelegateCommand(() => MoveItems(false), () => controller != null && CanExecuteMoveUpCommand())); } }
         public System.Windows.Input.ICommand MoveDownCommand { get { return moveDownCommand ?? (moveDownCommand = new DevExpress.Mvvm.DelegateCommand(() => MoveItems(true), () => controller != null && CanExecuteMoveDownCommand())); } }
