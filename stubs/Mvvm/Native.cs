@@ -145,14 +145,6 @@ namespace DevExpress.Mvvm.Native {
         public override void Insert(int index, object value) { set(value); }
         public override void RemoveAt(int index) { set(null); }
     }
-    class TwoLists : ListBase {
-        readonly IList first, second; readonly Func<object, bool> belongsToFirst;
-        public TwoLists(IList first, IList second, Func<object, bool> belongsToFirst) { this.first = first; this.second = second; this.belongsToFirst = belongsToFirst; }
-        public override int Count { get { return first.Count + second.Count; } }
-        public override object this[int index] { get { return index < first.Count ? first[index] : second[index - first.Count]; } set { if(index < first.Count) first[index] = value; else second[index - first.Count] = value; } }
-        public override void Insert(int index, object value) { if(belongsToFirst(value)) first.Insert(Math.Min(index, first.Count), value); else second.Insert(Math.Max(0, Math.Min(index - first.Count, second.Count)), value); }
-        public override void RemoveAt(int index) { if(index < first.Count) first.RemoveAt(index); else second.RemoveAt(index - first.Count); }
-    }
     class SortedView : ListBase {
         readonly IList inner; readonly Func<object, int> getIndex;
         public SortedView(IList inner, Func<object, int> getIndex) { this.inner = inner; this.getIndex = getIndex; }
