@@ -106,6 +106,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
 			Diagram.UndoManager.StateChanged += (s, e) => HasChanges = true;
 			scriptContent.ValueChanged += OnScriptContentChanged;
 			ScriptingModel = new ScriptingModel(Diagram.RootItem.DesignerHost, Diagram.UndoManager, Diagram.RootItem, x => x == Report ? (DevExpress.Xpf.Diagram.DiagramItem)Diagram.RootItem : Diagram.RootItem.Factory.GetModel(x), scriptContent);
+			ScriptingModel.ChangeCursorPosition += position => ViewKind = ReportDesignerDocumentViewKind.ScriptEditor;
 			RefreshScripts();
 			UpdateTitle();
 		}

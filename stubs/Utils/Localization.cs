@@ -22,12 +22,17 @@ namespace DevExpress.Utils.Localization {
     using DevExpress.Utils.Localization.Internal;
     public abstract class XtraLocalizer<T> where T : struct {
         static ActiveLocalizerProvider<T> provider;
+        static XtraLocalizer<T> pending;
+        // A localizer set before its provider is kept and handed to the provider when that is set.
         public static XtraLocalizer<T> Active {
-            get { return provider == null ? null : provider.GetActiveLocalizer(); }
-            set { if(provider != null) provider.SetActiveLocalizer(value); }
+            get { return provider == null ? pending : provider.GetActiveLocalizer(); }
+            set { if(provider != null) provider.SetActiveLocalizer(value); else pending = value; }
         }
         public static ActiveLocalizerProvider<T> GetActiveLocalizerProvider() { return provider; }
-        public static void SetActiveLocalizerProvider(ActiveLocalizerProvider<T> value) { provider = value; }
+        public static void SetActiveLocalizerProvider(ActiveLocalizerProvider<T> value) {
+            provider = value;
+            if(provider != null && pending != null) { provider.SetActiveLocalizer(pending); pending = null; }
+        }
         public abstract string GetLocalizedString(T id);
         public abstract XtraLocalizer<T> CreateResXLocalizer();
         public virtual string Language { get { return "English"; } }

@@ -18,7 +18,7 @@ namespace DevExpress.XtraReports.Serialization {
 			"Parent", "Report", "RootReport", "Band", "Site", "Container", "LocationParent", "RightBottomParent", "InnerStyle", "PrintingSystem", "Owner", "Table", "Row",
 			"MasterReport", "Component", "Chart", "PivotGrid", "Control", "Collection", "Rows", "Cells", "Groups", "AllBands", "OrderedBands", "DetailReportBands",
 			"ParametersDataSource", "SortFieldsInternal", "LeftF", "TopF", "WidthF", "HeightF", "SizeF", "LocationF", "LocationFloat", "Lines", "PageSize", "ClientRectangleF",
-			"RightF", "BottomF", "IsDisposed", "ReportIsLoading", "Dpi", "ScriptLanguage", "Level", "IsSetFont", "IsSetForeColor", "IsSetBackColor", "IsSetBorderColor", "IsSetBorderWidth", "IsSetPadding", "IsSetTextAlignment", "IsSetBorders", "IsSetBorderDashStyle", "Index", "StartPointFloat", "EndPointFloat", "Width", "Checked", "Group", "DefaultWidth", "DefaultHeight" };
+			"RightF", "BottomF", "IsDisposed", "ReportIsLoading", "Dpi", "Level", "IsSetFont", "IsSetForeColor", "IsSetBackColor", "IsSetBorderColor", "IsSetBorderWidth", "IsSetPadding", "IsSetTextAlignment", "IsSetBorders", "IsSetBorderDashStyle", "Index", "StartPointFloat", "EndPointFloat", "Width", "Checked", "Group", "DefaultWidth", "DefaultHeight" };
 		static readonly CultureInfo inv = CultureInfo.InvariantCulture;
 		readonly List<Tuple<object, PropertyDescriptor, string>> fixups = new List<Tuple<object, PropertyDescriptor, string>>();
 		readonly HashSet<object> visited = new HashSet<object>();

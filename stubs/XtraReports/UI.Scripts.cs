@@ -26,11 +26,28 @@ namespace DevExpress.XtraReports.UI {
 		public string GetProcNameOrDefault(string eventName) { var value = TypeDescriptor.GetProperties(this)[eventName]?.GetValue(this) as string; return string.IsNullOrEmpty(value) ? GetDefaultPropertyValue(eventName) : value; }
 		public string GenerateDefaultEventScript(string eventName) { return GenerateDefaultEventScript(eventName, GetProcNameOrDefault(eventName)); }
 		public string GenerateDefaultEventScript(string eventName, string methodName) {
+			string args = GetEventArgsType(eventName).FullName;
 			switch(ScriptLanguage) {
-				case ScriptLanguage.VisualBasic: return "Private Sub " + methodName + "(ByVal sender As Object, ByVal e As System.EventArgs)" + Environment.NewLine + Environment.NewLine + "End Sub" + Environment.NewLine;
+				case ScriptLanguage.VisualBasic: return "Private Sub " + methodName + "(ByVal sender As Object, ByVal e As " + args + ")" + Environment.NewLine + Environment.NewLine + "End Sub" + Environment.NewLine;
 				case ScriptLanguage.JScript: return "function " + methodName + "(sender, e) {" + Environment.NewLine + Environment.NewLine + "}" + Environment.NewLine;
-				default: return "private void " + methodName + "(object sender, System.EventArgs e) {" + Environment.NewLine + Environment.NewLine + "}" + Environment.NewLine;
+				default: return "private void " + methodName + "(object sender, " + args + " e) {" + Environment.NewLine + Environment.NewLine + "}" + Environment.NewLine;
 			}
+		}
+		// The arguments each event hands its handler; an event not named here hands plain EventArgs.
+		static readonly Dictionary<string, Type> eventArgs = new Dictionary<string, Type> {
+			{ "BeforePrint", typeof(System.Drawing.Printing.PrintEventArgs) }, { "PrintOnPage", typeof(PrintOnPageEventArgs) },
+			{ "Draw", typeof(DrawEventArgs) }, { "EvaluateBinding", typeof(BindingEventArgs) }, { "HtmlItemCreated", typeof(HtmlEventArgs) },
+			{ "PreviewClick", typeof(PreviewMouseEventArgs) }, { "PreviewDoubleClick", typeof(PreviewMouseEventArgs) }, { "PreviewMouseDown", typeof(PreviewMouseEventArgs) },
+			{ "PreviewMouseMove", typeof(PreviewMouseEventArgs) }, { "PreviewMouseUp", typeof(PreviewMouseEventArgs) },
+			{ "SummaryCalculated", typeof(TextFormatEventArgs) }, { "SummaryGetResult", typeof(CustomSummaryEventArgs) }, { "GetResult", typeof(CustomSummaryEventArgs) },
+			{ "SortingSummaryGetResult", typeof(GroupSortingSummaryEventArgs) }, { "FillEmptySpace", typeof(BandEventArgs) },
+			{ "ParametersRequestBeforeShow", typeof(ParametersRequestEventArgs) }, { "ParametersRequestSubmit", typeof(ParametersRequestEventArgs) },
+			{ "ParametersRequestValueChanged", typeof(ParametersRequestValueChangedEventArgs) }, { "PrintProgress", typeof(PrintProgressEventArgs) },
+			{ "GetValue", typeof(GetValueEventArgs) }
+		};
+		public static Type GetEventArgsType(string eventName) {
+			Type type;
+			return eventName != null && eventArgs.TryGetValue(eventName.StartsWith("On") ? eventName.Substring(2) : eventName, out type) ? type : typeof(EventArgs);
 		}
 		public override string ToString() { return string.Empty; }
 	}
@@ -124,6 +141,19 @@ namespace DevExpress.XtraReports.UI {
 		public string OnPrintFieldValue { get; set; }
 		public string OnPrintHeader { get; set; }
 	}
+	public class PrintOnPageEventArgs : EventArgs { }
+	public class DrawEventArgs : EventArgs { }
+	public class BindingEventArgs : EventArgs { }
+	public class HtmlEventArgs : EventArgs { }
+	public class PreviewMouseEventArgs : EventArgs { }
+	public class TextFormatEventArgs : EventArgs { }
+	public class CustomSummaryEventArgs : EventArgs { }
+	public class GroupSortingSummaryEventArgs : EventArgs { }
+	public class BandEventArgs : EventArgs { }
+	public class ParametersRequestEventArgs : EventArgs { }
+	public class ParametersRequestValueChangedEventArgs : EventArgs { }
+	public class PrintProgressEventArgs : EventArgs { }
+	public class GetValueEventArgs : EventArgs { }
 	public class SubreportBaseScripts : XRControlScripts { public SubreportBaseScripts() { } public SubreportBaseScripts(IComponent component) : base(component) { } }
 	public class CalculatedFieldScripts : XRScriptsBase { public CalculatedFieldScripts() { } public CalculatedFieldScripts(IComponent component) : base(component) { } public string OnGetValue { get; set; } }
 	public class SummaryCalculatedFieldScripts : CalculatedFieldScripts { public SummaryCalculatedFieldScripts() { } public SummaryCalculatedFieldScripts(IComponent component) : base(component) { } }

@@ -54,7 +54,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Design {
             Assert.Equal("TotalLabel", shown);
             Assert.Equal("label2", host.CreateValidName(typeof(XRLabel)));
             host.DestroyComponent(first);
-            Assert.Equal(new IComponent[] { second }, host.Container.Components.Cast<IComponent>());
+            Assert.Equal(new IComponent[] { report, second }, host.Container.Components.Cast<IComponent>());
         }
         [Fact]
         public void DesignModeLastsOnlyForTheAction() {

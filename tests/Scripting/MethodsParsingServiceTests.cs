@@ -26,7 +26,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Scripting {
             var detail = new DetailBand();
             detail.Controls.Add(label);
             report.Bands.Add(detail);
-            Assert.Equal(new[] { "label1_BeforePrint", "SharedHandler" }, service.GetCompatibleMethodsNames(content, label, "OnBeforePrint"));
+            Assert.Equal(new[] { "SharedHandler", "PrintHandler" }, service.GetCompatibleMethodsNames(content, label, "OnBeforePrint"));
+            Assert.Equal(new[] { "label1_BeforePrint", "SharedHandler" }, service.GetCompatibleMethodsNames(content, label, "OnAfterPrint"));
         }
 
         [Fact]

@@ -118,6 +118,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions {
 				DevExpress.Utils.Guard.ArgumentNotNull(report, "report");
 				this.report = report;
 				container = new DesignerContainer(this);
+				container.AddCore(report);
 			}
 			public IContainer Container { get { return container; } }
 			public IComponent RootComponent { get { return report; } }

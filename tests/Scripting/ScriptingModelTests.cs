@@ -1,0 +1,44 @@
+using System.Linq;
+using DevExpress.Diagram.Core;
+using DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions;
+using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
+using DevExpress.XtraReports;
+using DevExpress.XtraReports.UI;
+using Xunit;
+
+namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Scripting {
+    public class ScriptingModelTests {
+        class RootItem : IDiagramItem {
+            public IDiagramItem Owner { get { return null; } }
+            public bool CanCopy { get { return false; } }
+            public bool CanResize { get { return false; } }
+            public Sides Anchors { get { return default(Sides); } }
+            public System.Collections.Generic.IList<IDiagramItem> NestedItems { get { return new IDiagramItem[0]; } }
+            public DiagramItemController Controller { get { return null; } }
+            public IDiagramControl Diagram { get { return null; } }
+            public System.Windows.Size Size { get { return default(System.Windows.Size); } }
+            public double Angle { get { return 0; } }
+        }
+
+        [Fact]
+        public void TheScriptsViewListsTheReportWithItsEventsAndOffersTheHandlersThatFitEachEvent() {
+            var report = new XtraReport { Name = "report1" };
+            var detail = new DetailBand();
+            var label = new XRLabel { Name = "label1" };
+            detail.Controls.Add(label);
+            report.Bands.Add(detail);
+            var host = new DesignSite.DesignerHost(report);
+            DesignSite.EnableDesignMode(report, false, host);
+            host.Container.Add(label);
+            const string script = "private void Print(object sender, System.Drawing.Printing.PrintEventArgs e) {\n}\nprivate void Plain(object sender, System.EventArgs e) {\n}\n";
+            var model = new ScriptingModel(host, new UndoManager(), new RootItem(), x => null, new Observable<ScriptContent>(new ScriptContent(ScriptLanguage.CSharp, script)));
+
+            model.Refresh(report);
+            Assert.Equal(new[] { "report1", "label1" }, model.ComponentModels.Select(x => x.Name));
+            Assert.Same(report, model.SelectedComponentModel.Scriptable);
+            Assert.Contains(model.SelectedComponentEventModels, x => x.EventName == "OnDataSourceDemanded");
+            Assert.Equal(new[] { "Print" }, model.GetCompatibleMethodsNames(label, "OnBeforePrint"));
+            Assert.Equal(new[] { "Plain" }, model.GetCompatibleMethodsNames(label, "OnAfterPrint"));
+        }
+    }
+}
