@@ -196,15 +196,27 @@ namespace DevExpress.XtraReports.UI {
 		FormattingRuleSheet formattingRuleSheet;
 		public FormattingRuleSheet FormattingRuleSheet { get { return formattingRuleSheet ?? (formattingRuleSheet = new FormattingRuleSheet(this)); } }
 		public ComponentCollection ComponentStorage { get; } = new ComponentCollection();
-		public System.Drawing.Printing.PaperKind PaperKind { get; set; } = System.Drawing.Printing.PaperKind.Letter;
+		// The paper's size in the report's unit, upright: a paper kind other than Custom sets it, the orientation turns the page
+		// (as the designer's Page does), and a new unit converts it and the margins, except while a saved layout loads.
+		Size paperSize = DefaultPageSize;
+		System.Drawing.Printing.PaperKind paperKind = System.Drawing.Printing.PaperKind.Letter;
+		public System.Drawing.Printing.PaperKind PaperKind { get { return paperKind; } set { paperKind = value; if(value != System.Drawing.Printing.PaperKind.Custom) paperSize = DevExpress.XtraPrinting.Native.PageSizeInfo.GetPageSize(value, Dpi); } }
 		public string PaperName { get; set; }
-		public int PageWidth { get; set; } = 850;
-		public int PageHeight { get; set; } = 1100;
+		public bool Landscape { get; set; }
+		public int PageWidth { get { return Landscape ? paperSize.Height : paperSize.Width; } set { if(PaperKind == System.Drawing.Printing.PaperKind.Custom) paperSize = Landscape ? new Size(paperSize.Width, value) : new Size(value, paperSize.Height); } }
+		public int PageHeight { get { return Landscape ? paperSize.Width : paperSize.Height; } set { if(PaperKind == System.Drawing.Printing.PaperKind.Custom) paperSize = Landscape ? new Size(value, paperSize.Height) : new Size(paperSize.Width, value); } }
 		public Size PageSize { get { return new Size(PageWidth, PageHeight); } set { PageWidth = value.Width; PageHeight = value.Height; } }
 		public System.Drawing.Printing.Margins Margins { get; set; } = new System.Drawing.Printing.Margins(100, 100, 100, 100);
-		public bool Landscape { get; set; }
 		ReportUnit reportUnit;
-		public ReportUnit ReportUnit { get { return reportUnit; } set { reportUnit = value; Dpi = value.ToDpi(); } }
+		public ReportUnit ReportUnit { get { return reportUnit; } set {
+			float oldDpi = Dpi, dpi = value.ToDpi();
+			reportUnit = value; Dpi = dpi;
+			if(PaperKind != System.Drawing.Printing.PaperKind.Custom) paperSize = DevExpress.XtraPrinting.Native.PageSizeInfo.GetPageSize(PaperKind, dpi);
+			if(ReportIsLoading || oldDpi == dpi) return;
+			if(PaperKind == System.Drawing.Printing.PaperKind.Custom) paperSize = DevExpress.XtraPrinting.GraphicsUnitConverter.Convert(paperSize, oldDpi, dpi);
+			Func<int, int> convert = x => (int)Math.Round(DevExpress.XtraPrinting.GraphicsUnitConverter.Convert((float)x, oldDpi, dpi));
+			Margins = new System.Drawing.Printing.Margins(convert(Margins.Left), convert(Margins.Right), convert(Margins.Top), convert(Margins.Bottom));
+		} }
 		public SizeF GridSizeF { get; set; } = new SizeF(12.5f, 12.5f);
 		public SnappingMode SnappingMode { get; set; } = SnappingMode.SnapLines;
 		public float SnapGridSize { get; set; } = 12.5f;

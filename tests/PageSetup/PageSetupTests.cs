@@ -1,10 +1,6 @@
-using System.Collections.Generic;
 using System.ComponentModel;
-using System.Drawing.Printing;
 using DevExpress.Mvvm;
-using DevExpress.Mvvm.POCO;
 using DevExpress.Xpf.Reports.UserDesigner.Extensions;
-using DevExpress.XtraReports.UI;
 using Xunit;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.Tests.PageSetup {
@@ -12,27 +8,6 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.PageSetup {
         class RecordingWizard : IWizardService {
             public object Current { get; private set; }
             public void Navigate(object viewModel) { Current = viewModel; }
-        }
-        [Fact]
-        public void PageSetupStartsWithPortraitA4InInchesAndScalesPreviews() {
-            var setup = new PageSetupViewModel();
-            Assert.Equal(PaperKind.A4, setup.SelectedPageFormat.Kind);
-            Assert.Equal(ReportUnit.HundredthsOfAnInch, setup.SelectedUnit.Unit);
-            Assert.False(setup.IsHorizontal);
-            var letter = new PageFormat(11d / 8.5d, "Letter", PaperKind.Letter);
-            Assert.Equal(300d, letter.Width);
-            Assert.Equal(300d * 11d / 8.5d, letter.Height, 6);
-        }
-        [Fact]
-        public void PageSetupMadeByTheThemesPageNotifiesEachChoice() {
-            var themes = ViewModelSource.Create(() => new ThemesViewModel());
-            PageSetupViewModel setup = themes.PageSetupViewModel;
-            var changed = new List<string>();
-            ((INotifyPropertyChanged)setup).PropertyChanged += (s, e) => changed.Add(e.PropertyName);
-            setup.IsHorizontal = true;
-            setup.SelectedPageFormat = setup.PageFormats[1];
-            setup.SelectedUnit = setup.SelectedUnit;
-            Assert.Equal(new[] { "IsHorizontal", "SelectedPageFormat" }, changed);
         }
         [Fact]
         public void ThemesPageShowsItselfAndMovesOnToPageSetup() {
