@@ -1,7 +1,7 @@
 /*
  * Turns an office theme into what the report manager's wizard shows and applies: the shades of
  * the theme's colors for the theme's preview, and the report styles painted in the theme's colors
- * and written in its font.
+ * and written in its heading and body typefaces; odd detail rows are banded with a tint of the first accent.
  */
 using System.Collections.Generic;
 using System.Drawing;
@@ -17,16 +17,18 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Extensions {
 		}
 		public static void ConvertTheme(object documentModel, OfficeThemeColors colors, OfficeThemeFonts fonts, ReportStyles styles) {
 			foreach(XRControlStyle style in new[] { styles.Header, styles.Footer })
-				Paint(style, colors.Accent1, colors.Light1, fonts);
+				Paint(style, colors.Accent1, colors.Light1, fonts.MajorFont);
 			foreach(XRControlStyle style in new[] { styles.GroupHeader, styles.GroupFooter })
-				Paint(style, colors.Accent2, colors.Light1, fonts);
-			Paint(styles.DetailEven, colors.Light1, colors.Dark1, fonts);
-			Paint(styles.DetailOdd, colors.Light1, colors.Dark1, fonts);
+				Paint(style, colors.Accent2, colors.Light1, fonts.MajorFont);
+			Paint(styles.DetailEven, colors.Light1, colors.Dark1, fonts.MinorFont);
+			// Odd rows are banded with a light tint of the first accent.
+			Color band = Color.FromArgb((colors.Accent1.R + 4 * colors.Light1.R) / 5, (colors.Accent1.G + 4 * colors.Light1.G) / 5, (colors.Accent1.B + 4 * colors.Light1.B) / 5);
+			Paint(styles.DetailOdd, band, colors.Dark1, fonts.MinorFont);
 		}
-		static void Paint(XRControlStyle style, Color backColor, Color foreColor, OfficeThemeFonts fonts) {
+		static void Paint(XRControlStyle style, Color backColor, Color foreColor, string fontFamily) {
 			style.BackColor = backColor;
 			style.ForeColor = foreColor;
-			style.Font = new Font(fonts.Name, (style.Font ?? XRControlStyle.DefaultFont).Size);
+			style.Font = new Font(fontFamily, (style.Font ?? XRControlStyle.DefaultFont).Size);
 		}
 	}
 }

@@ -40,6 +40,10 @@ namespace DevExpress.XtraExport.Helpers {
 namespace DevExpress.XtraRichEdit.Model {
     public class OfficeThemeColors {
         public OfficeThemeColors(string name) { Name = name; }
+        public OfficeThemeColors(string name, int dark1, int light1, int accent1, int accent2) : this(name) {
+            Dark1 = System.Drawing.Color.FromArgb(255, System.Drawing.Color.FromArgb(dark1)); Light1 = System.Drawing.Color.FromArgb(255, System.Drawing.Color.FromArgb(light1));
+            Accent1 = System.Drawing.Color.FromArgb(255, System.Drawing.Color.FromArgb(accent1)); Accent2 = System.Drawing.Color.FromArgb(255, System.Drawing.Color.FromArgb(accent2));
+        }
         public string Name { get; private set; }
         public System.Drawing.Color Dark1 { get; set; }
         public System.Drawing.Color Light1 { get; set; }
@@ -68,7 +72,11 @@ namespace DevExpress.XtraRichEdit.Model {
     }
     public class OfficeThemeFonts {
         public OfficeThemeFonts(string name) { Name = name; }
+        public OfficeThemeFonts(string name, string majorFont, string minorFont) : this(name) { MajorFont = majorFont; MinorFont = minorFont; }
         public string Name { get; private set; }
+        // The typefaces of headings and of body text.
+        public string MajorFont { get; private set; }
+        public string MinorFont { get; private set; }
         public static readonly OfficeThemeFonts Office = new OfficeThemeFonts("Office");
         public static readonly OfficeThemeFonts Arial = new OfficeThemeFonts("Arial");
         public static readonly OfficeThemeFonts Corbel = new OfficeThemeFonts("Corbel");
@@ -94,30 +102,31 @@ namespace DevExpress.XtraRichEdit.Model {
         public static readonly OfficeThemeFonts Presidio = new OfficeThemeFonts("Presidio");
         public static readonly OfficeThemeFonts Traditional = new OfficeThemeFonts("Traditional");
     }
+    // The built-in themes with the colours (dark 1, light 1, accents 1 and 2) and the heading and body typefaces Office gives them.
     public class OfficeTheme {
         public OfficeTheme(string name, OfficeThemeColors colors, OfficeThemeFonts fonts) { Name = name; Colors = colors; Fonts = fonts; }
         public string Name { get; private set; }
         public OfficeThemeColors Colors { get; private set; }
         public OfficeThemeFonts Fonts { get; private set; }
-        public static readonly OfficeTheme Apex = new OfficeTheme("Apex", new OfficeThemeColors("Apex"), new OfficeThemeFonts("Apex"));
-        public static readonly OfficeTheme Civic = new OfficeTheme("Civic", new OfficeThemeColors("Civic"), new OfficeThemeFonts("Civic"));
-        public static readonly OfficeTheme Concourse = new OfficeTheme("Concourse", new OfficeThemeColors("Concourse"), new OfficeThemeFonts("Concourse"));
-        public static readonly OfficeTheme Equity = new OfficeTheme("Equity", new OfficeThemeColors("Equity"), new OfficeThemeFonts("Equity"));
-        public static readonly OfficeTheme Flow = new OfficeTheme("Flow", new OfficeThemeColors("Flow"), new OfficeThemeFonts("Flow"));
-        public static readonly OfficeTheme Foundry = new OfficeTheme("Foundry", new OfficeThemeColors("Foundry"), new OfficeThemeFonts("Foundry"));
-        public static readonly OfficeTheme Grid = new OfficeTheme("Grid", new OfficeThemeColors("Grid"), new OfficeThemeFonts("Grid"));
-        public static readonly OfficeTheme Median = new OfficeTheme("Median", new OfficeThemeColors("Median"), new OfficeThemeFonts("Median"));
-        public static readonly OfficeTheme Metropolitan = new OfficeTheme("Metropolitan", new OfficeThemeColors("Metropolitan"), new OfficeThemeFonts("Metropolitan"));
-        public static readonly OfficeTheme Module = new OfficeTheme("Module", new OfficeThemeColors("Module"), new OfficeThemeFonts("Module"));
-        public static readonly OfficeTheme Office = new OfficeTheme("Office", new OfficeThemeColors("Office"), new OfficeThemeFonts("Office"));
-        public static readonly OfficeTheme Opulent = new OfficeTheme("Opulent", new OfficeThemeColors("Opulent"), new OfficeThemeFonts("Opulent"));
-        public static readonly OfficeTheme Oriel = new OfficeTheme("Oriel", new OfficeThemeColors("Oriel"), new OfficeThemeFonts("Oriel"));
-        public static readonly OfficeTheme Origin = new OfficeTheme("Origin", new OfficeThemeColors("Origin"), new OfficeThemeFonts("Origin"));
-        public static readonly OfficeTheme Paper = new OfficeTheme("Paper", new OfficeThemeColors("Paper"), new OfficeThemeFonts("Paper"));
-        public static readonly OfficeTheme Solstice = new OfficeTheme("Solstice", new OfficeThemeColors("Solstice"), new OfficeThemeFonts("Solstice"));
-        public static readonly OfficeTheme Technic = new OfficeTheme("Technic", new OfficeThemeColors("Technic"), new OfficeThemeFonts("Technic"));
-        public static readonly OfficeTheme Trek = new OfficeTheme("Trek", new OfficeThemeColors("Trek"), new OfficeThemeFonts("Trek"));
-        public static readonly OfficeTheme Urban = new OfficeTheme("Urban", new OfficeThemeColors("Urban"), new OfficeThemeFonts("Urban"));
-        public static readonly OfficeTheme Verve = new OfficeTheme("Verve", new OfficeThemeColors("Verve"), new OfficeThemeFonts("Verve"));
+        public static readonly OfficeTheme Apex = new OfficeTheme("Apex", new OfficeThemeColors("Apex", 0x000000, 0xFFFFFF, 0xCEB966, 0x9CB084), new OfficeThemeFonts("Apex", "Lucida Sans", "Book Antiqua"));
+        public static readonly OfficeTheme Civic = new OfficeTheme("Civic", new OfficeThemeColors("Civic", 0x000000, 0xFFFFFF, 0xD16349, 0xCCB400), new OfficeThemeFonts("Civic", "Georgia", "Georgia"));
+        public static readonly OfficeTheme Concourse = new OfficeTheme("Concourse", new OfficeThemeColors("Concourse", 0x000000, 0xFFFFFF, 0x2DA2BF, 0xDA1F28), new OfficeThemeFonts("Concourse", "Lucida Sans Unicode", "Lucida Sans Unicode"));
+        public static readonly OfficeTheme Equity = new OfficeTheme("Equity", new OfficeThemeColors("Equity", 0x000000, 0xFFFFFF, 0xD34817, 0x9B2D1F), new OfficeThemeFonts("Equity", "Franklin Gothic Book", "Perpetua"));
+        public static readonly OfficeTheme Flow = new OfficeTheme("Flow", new OfficeThemeColors("Flow", 0x000000, 0xFFFFFF, 0x0F6FC6, 0x009DD9), new OfficeThemeFonts("Flow", "Calibri", "Constantia"));
+        public static readonly OfficeTheme Foundry = new OfficeTheme("Foundry", new OfficeThemeColors("Foundry", 0x000000, 0xFFFFFF, 0x72A376, 0xB0CCB0), new OfficeThemeFonts("Foundry", "Rockwell", "Rockwell"));
+        public static readonly OfficeTheme Grid = new OfficeTheme("Grid", new OfficeThemeColors("Grid", 0x000000, 0xFFFFFF, 0xC66951, 0xBF974D), new OfficeThemeFonts("Grid", "Franklin Gothic Medium", "Franklin Gothic Book"));
+        public static readonly OfficeTheme Median = new OfficeTheme("Median", new OfficeThemeColors("Median", 0x000000, 0xFFFFFF, 0x94B6D2, 0xDD8047), new OfficeThemeFonts("Median", "Tw Cen MT", "Tw Cen MT"));
+        public static readonly OfficeTheme Metropolitan = new OfficeTheme("Metropolitan", new OfficeThemeColors("Metropolitan", 0x000000, 0xFFFFFF, 0x7FD13B, 0xEA157A), new OfficeThemeFonts("Metropolitan", "Consolas", "Corbel"));
+        public static readonly OfficeTheme Module = new OfficeTheme("Module", new OfficeThemeColors("Module", 0x000000, 0xFFFFFF, 0xF0AD00, 0x60B5CC), new OfficeThemeFonts("Module", "Corbel", "Corbel"));
+        public static readonly OfficeTheme Office = new OfficeTheme("Office", new OfficeThemeColors("Office", 0x000000, 0xFFFFFF, 0x4F81BD, 0xC0504D), new OfficeThemeFonts("Office", "Cambria", "Calibri"));
+        public static readonly OfficeTheme Opulent = new OfficeTheme("Opulent", new OfficeThemeColors("Opulent", 0x000000, 0xFFFFFF, 0xB83D68, 0xAC66BB), new OfficeThemeFonts("Opulent", "Trebuchet MS", "Trebuchet MS"));
+        public static readonly OfficeTheme Oriel = new OfficeTheme("Oriel", new OfficeThemeColors("Oriel", 0x000000, 0xFFFFFF, 0xFE8637, 0x7598D9), new OfficeThemeFonts("Oriel", "Century Schoolbook", "Century Schoolbook"));
+        public static readonly OfficeTheme Origin = new OfficeTheme("Origin", new OfficeThemeColors("Origin", 0x000000, 0xFFFFFF, 0x727CA3, 0x9FB8CD), new OfficeThemeFonts("Origin", "Bookman Old Style", "Gill Sans MT"));
+        public static readonly OfficeTheme Paper = new OfficeTheme("Paper", new OfficeThemeColors("Paper", 0x000000, 0xFFFFFF, 0xA5B592, 0xF3A447), new OfficeThemeFonts("Paper", "Constantia", "Constantia"));
+        public static readonly OfficeTheme Solstice = new OfficeTheme("Solstice", new OfficeThemeColors("Solstice", 0x000000, 0xFFFFFF, 0x3891A7, 0xFEB80A), new OfficeThemeFonts("Solstice", "Gill Sans MT", "Gill Sans MT"));
+        public static readonly OfficeTheme Technic = new OfficeTheme("Technic", new OfficeThemeColors("Technic", 0x000000, 0xFFFFFF, 0x6EA0B0, 0xCCAF0A), new OfficeThemeFonts("Technic", "Franklin Gothic Book", "Arial"));
+        public static readonly OfficeTheme Trek = new OfficeTheme("Trek", new OfficeThemeColors("Trek", 0x000000, 0xFFFFFF, 0xF0A22E, 0xA5644E), new OfficeThemeFonts("Trek", "Franklin Gothic Medium", "Franklin Gothic Book"));
+        public static readonly OfficeTheme Urban = new OfficeTheme("Urban", new OfficeThemeColors("Urban", 0x000000, 0xFFFFFF, 0x53548A, 0x438086), new OfficeThemeFonts("Urban", "Trebuchet MS", "Georgia"));
+        public static readonly OfficeTheme Verve = new OfficeTheme("Verve", new OfficeThemeColors("Verve", 0x000000, 0xFFFFFF, 0xFF388C, 0xE40059), new OfficeThemeFonts("Verve", "Century Gothic", "Century Gothic"));
     }
 }
