@@ -96,7 +96,7 @@ namespace DevExpress.XtraReports.Serialization {
 				var type = pd.PropertyType;
 				var typeAttribute = element.Attribute(pd.Name + ".Type");
 				if(type == typeof(object)) type = typeAttribute != null ? Type.GetType(typeAttribute.Value, false) ?? typeof(string) : typeof(string);
-				try { pd.SetValue(obj, Parse(attribute.Value, type)); } catch { }
+				try { pd.SetValue(obj, Parse(attribute.Value, type)); } catch(Exception e) { Trace(new FormatException(string.Format("{0}.{1}: the value \"{2}\" can't be read.", obj.GetType().Name, pd.Name, attribute.Value), e)); }
 			}
 			foreach(var child in element.Elements()) {
 				var pd = properties[child.Name.LocalName];
@@ -112,8 +112,11 @@ namespace DevExpress.XtraReports.Serialization {
 				else if(!pd.IsReadOnly) { var created = Create(child); if(created is XtraReport) LayoutStorage.Load(child, (XtraReport)created); else if(created != null) Read(child, created); if(created != null) try { pd.SetValue(obj, created); } catch { } }
 			}
 		}
+		// A value or a type that can't be read goes to the reporting trace source, as an error, and the rest of the layout loads.
+		static void Trace(Exception e) { DevExpress.XtraPrinting.Tracer.GetSource("DXperience.Reporting", System.Diagnostics.SourceLevels.Error).TraceData(System.Diagnostics.TraceEventType.Error, 0, e); }
 		static object Create(XElement element) {
 			var type = Type.GetType((string)element.Attribute("ControlType") ?? string.Empty, false) ?? AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(((string)element.Attribute("ControlType") ?? string.Empty).Split(',')[0], false)).FirstOrDefault(t => t != null);
+			if(type == null) Trace(new TypeLoadException(string.Format("The type \"{0}\" of {1} can't be found; it is skipped.", (string)element.Attribute("ControlType"), element.Name.LocalName)));
 			if(type == null || type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) return null;
 			return Activator.CreateInstance(type);
 		}
