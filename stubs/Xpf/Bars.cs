@@ -126,6 +126,13 @@ namespace DevExpress.Xpf.WindowsUI {
     public class AppBarButton : Button {
         public static readonly DependencyProperty FlyoutProperty = DependencyProperty.Register("Flyout", typeof(FlyoutBase), typeof(AppBarButton), new PropertyMetadata(null));
         public FlyoutBase Flyout { get { return (FlyoutBase)GetValue(FlyoutProperty); } set { SetValue(FlyoutProperty, value); } }
+        // A press opens the menu flyout below the button as a context menu: a menu item a flyout item, which runs its command.
+        protected override void OnClick() {
+            base.OnClick();
+            var menu = Flyout as MenuFlyout;
+            if(menu == null || menu.Items.Count == 0) return;
+            new ContextMenu { PlacementTarget = this, Placement = PlacementMode.Bottom, ItemsSource = menu.Items.Select(x => new MenuItem { Header = x.Content, Command = x.Command }).ToList(), IsOpen = true };
+        }
     }
 }
 namespace DevExpress.Xpf.LayoutControl {
