@@ -173,7 +173,14 @@ namespace DevExpress.DataAccess.UI.Wizard {
 
 namespace DevExpress.DataAccess.UI.Localization {
     public enum DataAccessUIStringId { PreviewDataWindowCaption, PreviewResultTitle }
-    public static class DataAccessUILocalizer { public static string GetString(DataAccessUIStringId id) { return id.ToString(); } }
+    // English defaults of the preview windows' titles.
+    public static class DataAccessUILocalizer {
+        static readonly Dictionary<DataAccessUIStringId, string> strings = new Dictionary<DataAccessUIStringId, string> {
+            { DataAccessUIStringId.PreviewDataWindowCaption, "Data Preview" },
+            { DataAccessUIStringId.PreviewResultTitle, "Query Result" },
+        };
+        public static string GetString(DataAccessUIStringId id) { string value; return strings.TryGetValue(id, out value) ? value : id.ToString(); }
+    }
 }
 
 namespace DevExpress.DataAccess.Native.Data {

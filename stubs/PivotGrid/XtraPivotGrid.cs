@@ -215,5 +215,20 @@ namespace DevExpress.XtraPivotGrid.Data {
 
 namespace DevExpress.XtraPivotGrid.Localization {
     public enum PivotGridStringId { PrintOptions_ShowHorizontalLines, PrintOptions_ShowVerticalLines, PrintOptions_ShowFilterHeaders, PrintOptions_ShowDataHeaders, PrintOptions_ShowColumnHeaders, PrintOptions_ShowRowHeaders, PrintOptions_PrintHeadersOnEveryPage, PrintOptions_PrintUnusedFilterFields, PrintOptions_MergeColumnFieldValues, PrintOptions_MergeRowFieldValues }
-    public static class PivotGridLocalizer { public static string GetString(PivotGridStringId id) { return id.ToString(); } }
+    // English defaults of the print options' captions.
+    public static class PivotGridLocalizer {
+        static readonly Dictionary<PivotGridStringId, string> strings = new Dictionary<PivotGridStringId, string> {
+            { PivotGridStringId.PrintOptions_ShowHorizontalLines, "Show Horizontal Lines" },
+            { PivotGridStringId.PrintOptions_ShowVerticalLines, "Show Vertical Lines" },
+            { PivotGridStringId.PrintOptions_ShowFilterHeaders, "Show Filter Headers" },
+            { PivotGridStringId.PrintOptions_ShowDataHeaders, "Show Data Headers" },
+            { PivotGridStringId.PrintOptions_ShowColumnHeaders, "Show Column Headers" },
+            { PivotGridStringId.PrintOptions_ShowRowHeaders, "Show Row Headers" },
+            { PivotGridStringId.PrintOptions_PrintHeadersOnEveryPage, "Print Headers on Every Page" },
+            { PivotGridStringId.PrintOptions_PrintUnusedFilterFields, "Print Unused Filter Fields" },
+            { PivotGridStringId.PrintOptions_MergeColumnFieldValues, "Merge Column Field Values" },
+            { PivotGridStringId.PrintOptions_MergeRowFieldValues, "Merge Row Field Values" },
+        };
+        public static string GetString(PivotGridStringId id) { string value; return strings.TryGetValue(id, out value) ? value : id.ToString(); }
+    }
 }

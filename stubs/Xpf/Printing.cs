@@ -7,7 +7,22 @@ using System.Windows;
 namespace DevExpress.Xpf.Printing {
     public interface IPrintableControl { }
     public enum PrintingStringId { ChangeName, Cmd_DeleteReport, ConfirmationDeleteReport, CreateCatalogReportFillerMenuItemCaption, FileType_Print, MsgError, NewReportWizardCaption, OpenInDesigner, PreviewReportSource, RenameDialogEnterName }
-    public static class PrintingLocalizer { public static string GetString(PrintingStringId id) { return id.ToString(); } }
+    // English defaults of the strings the library shows; the delete confirmation takes the report's name.
+    public static class PrintingLocalizer {
+        static readonly System.Collections.Generic.Dictionary<PrintingStringId, string> strings = new System.Collections.Generic.Dictionary<PrintingStringId, string> {
+            { PrintingStringId.ChangeName, "Rename" },
+            { PrintingStringId.Cmd_DeleteReport, "Delete" },
+            { PrintingStringId.ConfirmationDeleteReport, "Are you sure you want to delete the \"{0}\" report?" },
+            { PrintingStringId.CreateCatalogReportFillerMenuItemCaption, "New Report..." },
+            { PrintingStringId.FileType_Print, "Print" },
+            { PrintingStringId.MsgError, "Error" },
+            { PrintingStringId.NewReportWizardCaption, "New Report" },
+            { PrintingStringId.OpenInDesigner, "Edit" },
+            { PrintingStringId.PreviewReportSource, "Preview" },
+            { PrintingStringId.RenameDialogEnterName, "Enter the report name" },
+        };
+        public static string GetString(PrintingStringId id) { string value; return strings.TryGetValue(id, out value) ? value : id.ToString(); }
+    }
     public class InplaceEditorInfo {
         public InplaceEditorInfo(string editorName, string category) { EditorName = editorName; Category = category; }
         public string EditorName { get; private set; }

@@ -35,6 +35,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportManager {
             dialog.Name = "Invoice";
             Assert.True(dialog.IsOKEnabled);
             Assert.Equal(new[] { "Name", "AreYouSureMessage", "IsOKEnabled" }, changed);
+            Assert.Contains("\"Invoice\"", dialog.AreYouSureMessage);
             dialog.Name = "  ";
             Assert.False(dialog.IsOKEnabled);
             Command(dialog, "OKCommand").Execute(null);
