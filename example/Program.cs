@@ -3,10 +3,10 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using DevExpress.Mvvm.UI.Interactivity;
+using DevExpress.Xpf.Bars;
 using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.Reports.UserDesigner;
 using DevExpress.Xpf.Reports.UserDesigner.Extensions;
-using DevExpress.Xpf.WindowsUI;
 using DevExpress.XtraReports.UI;
 
 namespace ReportDesignerExample {
@@ -21,7 +21,7 @@ namespace ReportDesignerExample {
 
             var designer = new ReportDesigner();
 
-            // A grid whose reports the report manager keeps: its button lists them and makes new ones.
+            // A grid whose reports the report manager keeps: the bar's button lists them and makes new ones.
             var grid = new GridControl { ItemsSource = new[] {
                 new { Product = "Chai", Category = "Beverages", Price = 18m },
                 new { Product = "Aniseed Syrup", Category = "Condiments", Price = 10m },
@@ -36,8 +36,10 @@ namespace ReportDesignerExample {
             grid.View = view;
             var service = new GridReportManagerService { Name = "ProductReports" };
             Interaction.GetBehaviors(view).Add(service);
-            var reports = new AppBarButton { Content = "Reports" };
-            Interaction.GetBehaviors(reports).Add(new ReportManagerBehavior { Service = service });
+            var reportsButton = new BarSplitButtonItem { Content = "Reports" };
+            Interaction.GetBehaviors(reportsButton).Add(new ReportManagerBehavior { Service = service });
+            var reports = new ToolBarControl();
+            reports.Items.Add(reportsButton);
             var manager = new DockPanel { Width = 320 };
             DockPanel.SetDock(reports, Dock.Top);
             manager.Children.Add(reports);

@@ -74,6 +74,23 @@ namespace DevExpress.Xpf.Bars {
         }
     }
     public class PopupMenu : PopupMenuBase { }
+    // A bar of the items it holds, a button an item: a pressed button runs its item's command, and a split button's press
+    // shows the popup menu the item carries.
+    public class ToolBarControl : ContentControl, ILinksHolder {
+        public BarItemCollection Items { get; } = new BarItemCollection();
+        public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
+        public ToolBarControl() {
+            var panel = new StackPanel { Orientation = Orientation.Horizontal };
+            Content = panel;
+            Items.CollectionChanged += (s, e) => { panel.Children.Clear(); foreach(var item in Items.OfType<BarItem>()) panel.Children.Add(CreateButton(item)); };
+        }
+        static Button CreateButton(BarItem item) {
+            var button = new Button { Content = item.Content, Command = item.Command, CommandParameter = item.CommandParameter };
+            var split = item as BarSplitButtonItem;
+            if(split != null) button.Click += (s, e) => (split.PopupControl as PopupMenuBase)?.ShowPopup(button);
+            return button;
+        }
+    }
     public class PopupControlContainer : BarPopupBase {
         public void ClosePopup() { IsOpen = false; }
     }
