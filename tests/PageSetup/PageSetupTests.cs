@@ -12,7 +12,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.PageSetup {
             public void Navigate(object viewModel) { Current = viewModel; }
         }
         [Fact]
-        public void ThemesPageShowsItselfAndMovesOnToPageSetup() {
+        public void ThemesPageMovesOnToPageSetupAndTheChosenThemePaintsTheReportStyles() {
             var themes = new ThemesViewModel();
             var wizard = new RecordingWizard();
             ((ISupportServices)themes).ServiceContainer.RegisterService(wizard);
@@ -23,9 +23,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.PageSetup {
             themes.OnGoForward(args);
             Assert.True(args.Cancel);
             Assert.Same(themes.PageSetupViewModel, wizard.Current);
-        }
-        [Fact]
-        public void ThemePaintsBandsInItsAccentsAndFontsAndSetsOddRowsApart() {
+            // The chosen theme paints the generated report's styles: bands in its accents and typefaces, odd rows set apart.
             var styles = new ReportStyles { Header = new XRControlStyle(), GroupHeader = new XRControlStyle(), Footer = new XRControlStyle(),
                 GroupFooter = new XRControlStyle(), DetailEven = new XRControlStyle(), DetailOdd = new XRControlStyle() };
             OfficeTheme theme = OfficeTheme.Civic;
