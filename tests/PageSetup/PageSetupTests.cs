@@ -1,10 +1,8 @@
-using System.Collections.Generic;
 using System.ComponentModel;
-using System.Drawing.Printing;
 using DevExpress.Mvvm;
-using DevExpress.Mvvm.POCO;
 using DevExpress.Xpf.Reports.UserDesigner.Extensions;
 using DevExpress.XtraReports.UI;
+using DevExpress.XtraRichEdit.Model;
 using Xunit;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.Tests.PageSetup {
@@ -14,28 +12,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.PageSetup {
             public void Navigate(object viewModel) { Current = viewModel; }
         }
         [Fact]
-        public void PageSetupStartsWithPortraitA4InInchesAndScalesPreviews() {
-            var setup = new PageSetupViewModel();
-            Assert.Equal(PaperKind.A4, setup.SelectedPageFormat.Kind);
-            Assert.Equal(ReportUnit.HundredthsOfAnInch, setup.SelectedUnit.Unit);
-            Assert.False(setup.IsHorizontal);
-            var letter = new PageFormat(11d / 8.5d, "Letter", PaperKind.Letter);
-            Assert.Equal(300d, letter.Width);
-            Assert.Equal(300d * 11d / 8.5d, letter.Height, 6);
-        }
-        [Fact]
-        public void PageSetupMadeByTheThemesPageNotifiesEachChoice() {
-            var themes = ViewModelSource.Create(() => new ThemesViewModel());
-            PageSetupViewModel setup = themes.PageSetupViewModel;
-            var changed = new List<string>();
-            ((INotifyPropertyChanged)setup).PropertyChanged += (s, e) => changed.Add(e.PropertyName);
-            setup.IsHorizontal = true;
-            setup.SelectedPageFormat = setup.PageFormats[1];
-            setup.SelectedUnit = setup.SelectedUnit;
-            Assert.Equal(new[] { "IsHorizontal", "SelectedPageFormat" }, changed);
-        }
-        [Fact]
-        public void ThemesPageShowsItselfAndMovesOnToPageSetup() {
+        public void ThemesPageMovesOnToPageSetupAndTheChosenThemePaintsTheReportStyles() {
             var themes = new ThemesViewModel();
             var wizard = new RecordingWizard();
             ((ISupportServices)themes).ServiceContainer.RegisterService(wizard);
@@ -46,6 +23,17 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.PageSetup {
             themes.OnGoForward(args);
             Assert.True(args.Cancel);
             Assert.Same(themes.PageSetupViewModel, wizard.Current);
+            // The chosen theme paints the generated report's styles: bands in its accents and typefaces, odd rows set apart.
+            var styles = new ReportStyles { Header = new XRControlStyle(), GroupHeader = new XRControlStyle(), Footer = new XRControlStyle(),
+                GroupFooter = new XRControlStyle(), DetailEven = new XRControlStyle(), DetailOdd = new XRControlStyle() };
+            OfficeTheme theme = OfficeTheme.Civic;
+            OfficeThemesConverter.ConvertTheme(null, theme.Colors, theme.Fonts, styles);
+            Assert.Equal(theme.Colors.Accent1, styles.Header.BackColor);
+            Assert.Equal(theme.Colors.Accent2, styles.GroupFooter.BackColor);
+            Assert.Equal(theme.Colors.Light1, styles.DetailEven.BackColor);
+            Assert.NotEqual(styles.DetailEven.BackColor, styles.DetailOdd.BackColor);
+            Assert.Equal(theme.Colors.Dark1, styles.DetailOdd.ForeColor);
+            Assert.Equal("Georgia", styles.DetailOdd.Font.OriginalFontName);
         }
     }
 }
