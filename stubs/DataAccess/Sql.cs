@@ -135,16 +135,33 @@ namespace DevExpress.DataAccess.Sql {
     public interface IDBSchemaProviderEx { }
     // Reads tables, views and result columns from the database itself.
     public class DBSchemaProviderEx : IDBSchemaProviderEx {
-        // The database's tables and views; those named (all, where none are) come with their columns.
+        // The database's tables and views; those named (all, where none are) come with their columns and, in SQLite, their foreign keys.
         public DBSchema GetSchema(SqlDataConnection connection, string[] tables) {
             using(var db = connection.Open()) {
                 var names = GetTableNames(db);
                 Func<bool, DBTable[]> load = views => names.Where(x => x.Value == views).Select(x => new DBTable(x.Key)).ToArray();
                 var schema = new DBSchema(load(false), load(true));
-                foreach(var table in schema.Tables.Concat(schema.Views).Where(x => tables == null || tables.Length == 0 || tables.Contains(x.Name)))
+                foreach(var table in schema.Tables.Concat(schema.Views).Where(x => tables == null || tables.Length == 0 || tables.Contains(x.Name))) {
                     table.Columns.AddRange(ReadColumns(db, "SELECT * FROM " + Quote(table.Name), null));
+                    if(db is Microsoft.Data.Sqlite.SqliteConnection)
+                        table.ForeignKeys.AddRange(ReadForeignKeys(db, table.Name));
+                }
                 return schema;
             }
+        }
+        static List<DBForeignKey> ReadForeignKeys(System.Data.Common.DbConnection db, string tableName) {
+            var keys = new List<DBForeignKey>();
+            using(var command = db.CreateCommand()) {
+                command.CommandText = "SELECT DISTINCT \"table\" FROM pragma_foreign_key_list(@table)";
+                var parameter = command.CreateParameter();
+                parameter.ParameterName = "@table";
+                parameter.Value = tableName;
+                command.Parameters.Add(parameter);
+                using(var reader = command.ExecuteReader())
+                    while(reader.Read())
+                        keys.Add(new DBForeignKey { PrimaryKeyTable = reader.GetString(0) });
+            }
+            return keys;
         }
         // The columns a query returns: its tables' columns, or those its SQL yields.
         public DBColumn[] GetResultColumns(SqlDataConnection connection, SqlQuery query) {
@@ -209,6 +226,8 @@ namespace DevExpress.DataAccess.Sql {
         // Each query's columns come from the database where the connection opens, else from the schema part set for the query.
         public void RebuildResultSchema() {
             var schema = new ResultSet();
+            foreach(var relation in Relations)
+                schema.Relations.Add(relation);
             foreach(var query in Queries)
                 schema.Add(new ResultTable(query.Name, GetResultColumns(query)));
             resultSchema = schema;
@@ -252,12 +271,19 @@ namespace DevExpress.DataAccess.Sql {
         public string Name { get; private set; }
         public DBColumn[] Columns { get; private set; }
     }
+    // A master query's items list the details of its relations.
     public class ResultSet : Collection<ResultTable>, ITypedList {
+        public List<MasterDetailInfo> Relations { get; } = new List<MasterDetailInfo>();
         public PropertyDescriptorCollection GetItemProperties(PropertyDescriptor[] listAccessors) {
             if(listAccessors == null || listAccessors.Length == 0)
                 return new PropertyDescriptorCollection(this.Select(x => CreateProperty(x.Name, typeof(System.Collections.IList))).ToArray());
-            var table = listAccessors.Length == 1 ? this.FirstOrDefault(x => x.Name == listAccessors[0].Name) : null;
-            return table == null ? PropertyDescriptorCollection.Empty : new PropertyDescriptorCollection(table.Columns.Select(x => CreateProperty(x.Name, x.Type)).ToArray());
+            var table = this.FirstOrDefault(x => x.Name == listAccessors[0].Name);
+            foreach(var accessor in listAccessors.Skip(1)) {
+                var relation = table == null ? null : Relations.FirstOrDefault(x => x.MasterQueryName == table.Name && x.Name == accessor.Name);
+                table = relation == null ? null : this.FirstOrDefault(x => x.Name == relation.DetailQueryName);
+            }
+            return table == null ? PropertyDescriptorCollection.Empty : new PropertyDescriptorCollection(table.Columns.Select(x => CreateProperty(x.Name, x.Type))
+                .Concat(Relations.Where(x => x.MasterQueryName == table.Name).Select(x => CreateProperty(x.Name, typeof(System.Collections.IList)))).ToArray());
         }
         public static PropertyDescriptor CreateProperty(string name, Type type) { return new ResultPropertyDescriptor(name, type); }
         public string GetListName(PropertyDescriptor[] listAccessors) { return listAccessors == null || listAccessors.Length == 0 ? string.Empty : listAccessors[listAccessors.Length - 1].Name; }
@@ -284,7 +310,10 @@ namespace DevExpress.Xpo.DB {
         public DBTable(string name) { Name = name; }
         public string Name { get; set; }
         public List<DBColumn> Columns { get; } = new List<DBColumn>();
+        public List<DBForeignKey> ForeignKeys { get; } = new List<DBForeignKey>();
     }
+    // A table's reference to another (the primary key table).
+    public class DBForeignKey { public string PrimaryKeyTable { get; set; } }
     public class DBColumn {
         public DBColumn(string name, Type type) { Name = name; Type = type; }
         public string Name { get; private set; }

@@ -102,9 +102,11 @@ namespace DevExpress.DataAccess.Wizard {
         }
         public virtual IDataComponent CreateDataComponent(DevExpress.DataAccess.Wizard.Model.IDataSourceModel model) {
             var sqlModel = model as DevExpress.DataAccess.Wizard.Model.ISqlDataSourceModel;
-            if(sqlModel == null) return null;
+            if(sqlModel == null || sqlModel.DataConnection == null && sqlModel.Query == null) return null;
             var dataSource = new SqlDataSource(sqlModel.ConnectionName) { Connection = sqlModel.DataConnection };
             if(sqlModel.Query != null) dataSource.Queries.Add(sqlModel.Query);
+            foreach(var query in sqlModel.Queries.Where(x => x != sqlModel.Query)) dataSource.Queries.Add(query);
+            foreach(var relation in sqlModel.Relations) dataSource.Relations.Add(relation);
             return dataSource;
         }
     }
@@ -152,13 +154,16 @@ namespace DevExpress.DataAccess.Wizard.Native {
 namespace DevExpress.DataAccess.Wizard.Model {
     public interface IDataComponentModel { object DataSchema { get; set; } }
     public interface IDataComponentModelWithConnection : IDataComponentModel { string ConnectionName { get; set; } SqlDataConnection DataConnection { get; set; } }
-    public interface ISqlDataSourceModel : IDataComponentModelWithConnection { SqlQuery Query { get; set; } }
+    // A data source of several queries (a multi-query wizard's) has them all in Queries, and their relations; Query is the one a report shows.
+    public interface ISqlDataSourceModel : IDataComponentModelWithConnection { SqlQuery Query { get; set; } List<SqlQuery> Queries { get; } MasterDetailInfoCollection Relations { get; } }
     public interface IDataSourceModel : ISqlDataSourceModel { }
     public class DataSourceModel : IDataSourceModel {
         public object DataSchema { get; set; }
         public string ConnectionName { get; set; }
         public SqlDataConnection DataConnection { get; set; }
         public SqlQuery Query { get; set; }
+        public List<SqlQuery> Queries { get; } = new List<SqlQuery>();
+        public MasterDetailInfoCollection Relations { get; } = new MasterDetailInfoCollection();
     }
 }
 

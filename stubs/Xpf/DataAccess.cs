@@ -121,16 +121,18 @@ namespace DevExpress.Xpf.DataAccess.DataSourceWizard {
         protected override WizardUIPageFactory<IDataSourceModel> CreateWizardPageFactory() { return null; }
     }
     public class DataSourceWizardPageTemplateSelector : DataTemplateSelector { }
-    // The plain data source page: a provider, a connection string, and a table of the database connected to.
+    // The plain data source page: a provider, a connection string, a table of the database connected to and, for a multi-query wizard, relations between its tables.
     public class ChooseDataSourcePageView : BindableBase, DevExpress.XtraReports.Wizards.Views.IChooseDataSourcePageView {
         string provider = "SQLite", connectionString, table;
         IEnumerable<string> tables = new string[0];
+        IEnumerable<DevExpress.XtraReports.Wizards.Views.RelationChoice> relations = new DevExpress.XtraReports.Wizards.Views.RelationChoice[0];
         public ChooseDataSourcePageView() { ConnectCommand = new DelegateCommand(() => ConnectClicked?.Invoke(this, EventArgs.Empty)); }
         public string Description { get { return "Connect to a database and choose the table or view the report shows."; } }
         public string Provider { get { return provider; } set { SetProperty(ref provider, value, "Provider"); } }
         public string ConnectionString { get { return connectionString; } set { SetProperty(ref connectionString, value, "ConnectionString"); } }
         public IEnumerable<string> Tables { get { return tables; } set { SetProperty(ref tables, value, "Tables"); } }
         public string Table { get { return table; } set { SetProperty(ref table, value, "Table", () => TableChanged?.Invoke(this, EventArgs.Empty)); } }
+        public IEnumerable<DevExpress.XtraReports.Wizards.Views.RelationChoice> Relations { get { return relations; } set { SetProperty(ref relations, value, "Relations"); } }
         public DelegateCommand ConnectCommand { get; private set; }
         public event EventHandler ConnectClicked;
         public event EventHandler TableChanged;

@@ -103,29 +103,61 @@ namespace DevExpress.XtraReports.Wizards {
 			var levels = model.GroupingLevels ?? new GroupingLevelInfo[0];
 			var grouped = new HashSet<string>(levels.SelectMany(x => x.Columns).Select(x => x.Name));
 			var detailColumns = columns.Where(x => !grouped.Contains(x.Name)).ToArray();
-			float width = model.AdjustFieldWidth && detailColumns.Length > 0 ? report.WidthF / detailColumns.Length : 100f;
-			for(int i = 0; i < levels.Length; i++) {
-				int level = AddGroupHeader(report, levels, i);
-				AddLabels(() => { var footer = new GroupFooterBand { Level = level }; report.Bands.Add(footer); return footer; }, CreateSummaryLabels(model.SummaryOptions, model.IgnoreNullValuesForSummary, SummaryRunning.Group), width);
-			}
-			if(model.Layout == ReportLayout.Columnar) {
-				AddLabels(() => GetBand<DetailBand>(report), detailColumns.SelectMany(x => new[] { new XRLabel { Text = x.ToString(), StyleName = FieldCaptionStyle }, CreateFieldLabel(x, DataFieldStyle) }), report.WidthF / 2);
+			// Stepped and Outline indent each group level; Outline and Align Left put a caption beside the group's field;
+			// Outline 2 and Align Left 2 repeat the captions over each group's rows, the others show them once in the page header.
+			var layout = model.Layout;
+			bool indented = layout == ReportLayout.Stepped || layout == ReportLayout.Outline1 || layout == ReportLayout.Outline2;
+			bool groupCaptions = layout == ReportLayout.Outline1 || layout == ReportLayout.Outline2 || layout == ReportLayout.AlignLeft1 || layout == ReportLayout.AlignLeft2;
+			bool repeatCaptions = levels.Length > 0 && (layout == ReportLayout.Outline2 || layout == ReportLayout.AlignLeft2);
+			float offset = indented ? levels.Length * Indent : 0, space = report.WidthF - offset;
+			float width = model.AdjustFieldWidth && detailColumns.Length > 0 ? space / detailColumns.Length : 100f;
+			Band captionBand = null;
+			for(int i = 0; i < levels.Length; i++)
+				captionBand = AddGroupHeader(report, levels, i, indented ? i * Indent : 0, groupCaptions);
+			float captionTop = repeatCaptions ? captionBand.HeightF : 0;
+			if(!repeatCaptions && detailColumns.Length > 0 && layout != ReportLayout.Columnar && layout != ReportLayout.Justified)
+				captionBand = GetBand<PageHeaderBand>(report);
+			if(layout == ReportLayout.Columnar) {
+				for(int i = 0; i < detailColumns.Length; i++) {
+					Place(GetBand<DetailBand>(report), new XRLabel { Text = detailColumns[i].ToString(), StyleName = FieldCaptionStyle }, offset, i * LabelHeight, space / 2);
+					Place(GetBand<DetailBand>(report), CreateFieldLabel(detailColumns[i], DataFieldStyle), offset + space / 2, i * LabelHeight, space / 2);
+				}
+			} else if(layout == ReportLayout.Justified) {
+				int perRow = Math.Max(1, (int)(space / 100f));
+				for(int i = 0; i < detailColumns.Length; i++) {
+					int row = i / perRow, inRow = Math.Min(perRow, detailColumns.Length - row * perRow);
+					float blockWidth = space / inRow, x = offset + i % perRow * blockWidth;
+					Place(GetBand<DetailBand>(report), new XRLabel { Text = detailColumns[i].ToString(), StyleName = FieldCaptionStyle }, x, row * 2 * LabelHeight, blockWidth);
+					Place(GetBand<DetailBand>(report), CreateFieldLabel(detailColumns[i], DataFieldStyle), x, (row * 2 + 1) * LabelHeight, blockWidth);
+				}
 			} else {
-				AddLabels(() => GetBand<PageHeaderBand>(report), detailColumns.Select(x => new XRLabel { Text = x.ToString(), StyleName = FieldCaptionStyle }), width);
-				AddLabels(() => GetBand<DetailBand>(report), detailColumns.Select(x => CreateFieldLabel(x, DataFieldStyle)), width);
+				int perRow = Math.Max(1, (int)(space / width + 0.01f));
+				for(int i = 0; i < detailColumns.Length; i++) {
+					float x = offset + i % perRow * width, y = i / perRow * LabelHeight;
+					Place(captionBand, new XRLabel { Text = detailColumns[i].ToString(), StyleName = FieldCaptionStyle }, x, captionTop + y, width);
+					Place(GetBand<DetailBand>(report), CreateFieldLabel(detailColumns[i], DataFieldStyle), x, y, width);
+				}
 			}
-			AddLabels(() => GetBand<ReportFooterBand>(report), CreateSummaryLabels(model.SummaryOptions, model.IgnoreNullValuesForSummary, SummaryRunning.Report), width);
-			foreach(var query in (model.MasterDetailQueries ?? new MasterDetailQueryInfo[0]).Where(x => x.Checked))
+			var detail = report.Bands.OfType<DetailBand>().FirstOrDefault();
+			for(int i = 0; i < levels.Length; i++) {
+				int level = levels.Length - 1 - i;
+				AddSummaries(() => { var footer = new GroupFooterBand { Level = level }; report.Bands.Add(footer); return footer; }, CreateSummaryLabels(model.SummaryOptions, model.IgnoreNullValuesForSummary, SummaryRunning.Group), detail);
+			}
+			AddSummaries(() => GetBand<ReportFooterBand>(report), CreateSummaryLabels(model.SummaryOptions, model.IgnoreNullValuesForSummary, SummaryRunning.Report), detail);
+			foreach(var query in (model.ReportType == ReportType.Master ? model.MasterDetailQueries ?? new MasterDetailQueryInfo[0] : new MasterDetailQueryInfo[0]).Where(x => x.Checked))
 				AddDetailReports(report, query, report, string.IsNullOrEmpty(dataMember) ? string.Empty : dataMember + ".", model.IgnoreNullValuesForSummary);
 		}
-		// A group header per level, the outermost first, with a label per grouped column; gives the header's band level.
-		static int AddGroupHeader(XtraReportBase owner, GroupingLevelInfo[] levels, int index) {
+		// A group header per level, the outermost first, with a label per grouped column (after its caption where asked) from the given indent.
+		static Band AddGroupHeader(XtraReportBase owner, GroupingLevelInfo[] levels, int index, float indent, bool captions) {
 			var header = new GroupHeaderBand { Level = levels.Length - 1 - index };
 			foreach(var column in levels[index].Columns)
 				header.GroupFields.Add(new GroupField(column.Name));
 			owner.Bands.Add(header);
-			AddLabels(() => header, levels[index].Columns.Select(x => CreateFieldLabel(x, DataFieldStyle)), owner.WidthF / levels[index].Columns.Length);
-			return header.Level;
+			var labels = levels[index].Columns.SelectMany(x => captions ? new[] { new XRLabel { Text = x.ToString(), StyleName = FieldCaptionStyle }, CreateFieldLabel(x, DataFieldStyle) } : new[] { CreateFieldLabel(x, DataFieldStyle) }).ToArray();
+			float width = (owner.WidthF - indent) / labels.Length;
+			for(int i = 0; i < labels.Length; i++)
+				Place(header, labels[i], indent + i * width, 0, width);
+			return header;
 		}
 		// A detail report per checked list nested in the master's items: its groups, captions in its header, a label per checked field in its detail band, its summaries in its footer.
 		static void AddDetailReports(XtraReport report, MasterDetailQueryInfo master, XtraReportBase owner, string path, bool ignoreNullValues) {
@@ -137,15 +169,16 @@ namespace DevExpress.XtraReports.Wizards {
 				var detailReport = new DetailReportBand { DataMember = path + query.Name, Level = level++ };
 				owner.Bands.Add(detailReport);
 				for(int i = 0; i < levels.Length; i++)
-					AddGroupHeader(detailReport, levels, i);
+					AddGroupHeader(detailReport, levels, i, 0, false);
 				float width = fields.Length == 0 ? 100f : report.WidthF / fields.Length;
 				AddLabels(() => GetBand<ReportHeaderBand>(detailReport), fields.Select(x => new XRLabel { Text = x.ToString(), StyleName = FieldCaptionStyle }), width);
 				AddLabels(() => GetBand<DetailBand>(detailReport), fields.Select(x => CreateFieldLabel(new ColumnInfo { Name = x.Name }, DataFieldStyle)), width);
-				AddLabels(() => GetBand<ReportFooterBand>(detailReport), CreateSummaryLabels(query.Summaries.ToSummaryOptions(), ignoreNullValues, SummaryRunning.Report), width);
+				AddSummaries(() => GetBand<ReportFooterBand>(detailReport), CreateSummaryLabels(query.Summaries.ToSummaryOptions(), ignoreNullValues, SummaryRunning.Report), detailReport.Bands.OfType<DetailBand>().FirstOrDefault());
 				AddDetailReports(report, query, detailReport, path + query.Name + ".", ignoreNullValues);
 			}
 		}
 		public const string TitleStyle = "Title", FieldCaptionStyle = "FieldCaption", DataFieldStyle = "DataField";
+		const float LabelHeight = 25f, Indent = 20f;
 		static XRLabel CreateFieldLabel(ColumnInfo column, string styleName) {
 			var label = new XRLabel { StyleName = styleName };
 			label.DataBindings.Add("Text", null, column.Name);
@@ -167,6 +200,26 @@ namespace DevExpress.XtraReports.Wizards {
 			if(band == null)
 				report.Bands.Add(band = new T());
 			return band;
+		}
+		// Puts the label at the given place in the band, which grows to hold its labels.
+		static void Place(Band band, XRLabel label, float x, float y, float width) {
+			label.BoundsF = new RectangleF(x, y, width, LabelHeight);
+			band.Controls.Add(label);
+			band.HeightF = band.Controls.Cast<XRControl>().Max(c => c.BottomF);
+		}
+		// Puts each summary under the detail's label of the field it sums, several of a field one under another; a summary of a field the detail doesn't show goes at the left.
+		static void AddSummaries(Func<Band> getBand, IEnumerable<XRLabel> labels, Band detail) {
+			var fields = detail == null ? new XRLabel[0] : detail.Controls.OfType<XRLabel>().Where(x => x.StyleName == DataFieldStyle && x.DataBindings["Text"] != null).ToArray();
+			var rows = new Dictionary<float, int>();
+			Band band = null;
+			foreach(var label in labels) {
+				var field = fields.FirstOrDefault(x => x.DataBindings["Text"].DataMember == label.DataBindings["Text"].DataMember);
+				float left = field == null ? 0 : field.LeftF;
+				int row;
+				rows.TryGetValue(left, out row);
+				rows[left] = row + 1;
+				Place(band = band ?? getBand(), label, left, row * LabelHeight, field == null ? 100f : field.WidthF);
+			}
 		}
 		// Lays the labels out in rows of the band's width, each label as wide as given; a band is got only for labels to hold.
 		static void AddLabels(Func<Band> getBand, IEnumerable<XRLabel> labels, float width) {
@@ -353,6 +406,14 @@ namespace DevExpress.XtraReports.Wizards.Views {
 		string ConnectionString { get; set; }
 		IEnumerable<string> Tables { get; set; }
 		string Table { get; set; }
+		IEnumerable<RelationChoice> Relations { get; set; }
+	}
+	// A relation the data page offers: a detail table's foreign key to its master table, and whether the user takes it.
+	public class RelationChoice {
+		public string MasterTable { get; set; }
+		public string DetailTable { get; set; }
+		public bool Checked { get; set; }
+		public override string ToString() { return MasterTable + " - " + DetailTable; }
 	}
 }
 
@@ -384,19 +445,24 @@ namespace DevExpress.XtraReports.Wizards.Presenters {
 				: schema is ITypedList ? ((ITypedList)schema).GetItemProperties(null).Cast<PropertyDescriptor>() : Enumerable.Empty<PropertyDescriptor>();
 			return properties.Select(x => new ColumnInfo { Name = x.Name, DisplayName = x.DisplayName, TypeSpecifics = x.PropertyType }).ToArray();
 		}
+		// A list-typed member (an invoice's items) is a detail list, not a field.
+		protected static bool IsList(ColumnInfo column) { return column.TypeSpecifics != typeof(string) && column.TypeSpecifics != typeof(byte[]) && typeof(System.Collections.IEnumerable).IsAssignableFrom(column.TypeSpecifics); }
 	}
 	public class ChooseReportTypePage<TModel> : ReportWizardPageBase<IChooseReportTypePageView, TModel> where TModel : XtraReportModel {
 		public ChooseReportTypePage(IChooseReportTypePageView view) : base(view) { view.ReportTypeChanged += (s, e) => RaiseChanged(); }
 		public override bool MoveNextEnabled { get { return View.ReportType != ReportType.Empty; } }
 		public override void Begin() { if(Model.ReportType != ReportType.Empty) View.ReportType = Model.ReportType; }
 		public override void Commit() { Model.ReportType = View.ReportType; }
-		public override Type GetNextPageType() { return View.ReportType == ReportType.Empty ? null : Model.DataSchema == null ? typeof(ChooseDataSourcePage<TModel>) : DataPageType(View.ReportType); }
+		public override Type GetNextPageType() { return View.ReportType == ReportType.Empty ? null : Model.DataSchema == null || Model.DataConnection != null ? typeof(ChooseDataSourcePage<TModel>) : DataPageType(View.ReportType); }
 		internal static Type DataPageType(ReportType reportType) { return reportType == ReportType.Master ? typeof(MasterDetailSelectDataMembersPage<TModel>) : typeof(SelectColumnsPage<TModel>); }
 	}
-	// Connects to a database by provider and connection string and takes one of its tables as the report's data.
+	// Connects to a database by provider and connection string and takes one of its tables as the report's data;
+	// a multi-query wizard's master-detail report also takes the relations (foreign keys) the user checks, with their tables.
 	public class ChooseDataSourcePage<TModel> : ReportWizardPageBase<IChooseDataSourcePageView, TModel> where TModel : XtraReportModel {
 		DevExpress.DataAccess.Sql.DBSchema schema;
-		public ChooseDataSourcePage(IChooseDataSourcePageView view) : base(view) {
+		readonly DevExpress.Xpf.DataAccess.DataSourceWizard.DataSourceWizardSettings settings;
+		public ChooseDataSourcePage(IChooseDataSourcePageView view, DevExpress.Xpf.DataAccess.DataSourceWizard.DataSourceWizardSettings settings) : base(view) {
+			this.settings = settings;
 			view.ConnectClicked += (s, e) => Connect();
 			view.TableChanged += (s, e) => RaiseChanged();
 		}
@@ -409,33 +475,66 @@ namespace DevExpress.XtraReports.Wizards.Presenters {
 				View.Provider = parameters.Provider;
 				View.ConnectionString = parameters.ConnectionString;
 			}
+			FillRelations();
 		}
+		bool MultiQuery { get { return settings != null && settings.SqlWizardSettings.MultiQueryWizard && Model.ReportType == ReportType.Master; } }
+		// The database's foreign keys, each checked as the user left it.
+		void FillRelations() {
+			var old = View.Relations ?? new RelationChoice[0];
+			View.Relations = !MultiQuery || schema == null ? new RelationChoice[0] : schema.Tables.SelectMany(x => x.ForeignKeys.Select(k => new RelationChoice {
+				MasterTable = k.PrimaryKeyTable, DetailTable = x.Name, Checked = old.Any(o => o.Checked && o.MasterTable == k.PrimaryKeyTable && o.DetailTable == x.Name) })).ToArray();
+		}
+		// A failed connection reports its message; a good one clears the message of an earlier failure.
 		void Connect() {
+			string error = null;
 			try {
 				schema = new DevExpress.DataAccess.Sql.DBSchemaProviderEx().GetSchema(Connection, null);
 			} catch(Exception e) when(e is System.Data.Common.DbException || e is InvalidOperationException || e is ArgumentException) {
 				schema = null;
-				RaiseError(e.Message);
+				error = e.Message;
 			}
+			RaiseError(error);
 			View.Tables = schema == null ? new string[0] : schema.Tables.Concat(schema.Views).Select(x => x.Name).ToArray();
 			View.Table = View.Tables.FirstOrDefault();
+			FillRelations();
 			RaiseChanged();
 		}
-		DevExpress.Xpo.DB.DBTable FindTable() { return schema == null ? null : schema.Tables.Concat(schema.Views).FirstOrDefault(x => x.Name == View.Table); }
+		DevExpress.Xpo.DB.DBTable FindTable() { return FindTable(View.Table); }
+		DevExpress.Xpo.DB.DBTable FindTable(string name) { return schema == null ? null : schema.Tables.Concat(schema.Views).FirstOrDefault(x => x.Name == name); }
+		static DevExpress.DataAccess.Sql.SelectQuery CreateQuery(string table) {
+			var query = new DevExpress.DataAccess.Sql.SelectQuery(table);
+			query.Tables.Add(new DevExpress.DataAccess.Sql.Table { Name = table });
+			return query;
+		}
+		// The chosen table's query; with checked relations, a query per table they join, and the relations, whose result schema nests each detail in its master.
 		public override void Commit() {
 			var table = FindTable();
-			var query = new DevExpress.DataAccess.Sql.SelectQuery(table.Name);
-			query.Tables.Add(new DevExpress.DataAccess.Sql.Table { Name = table.Name });
-			var dataSchema = new DevExpress.DataAccess.Native.Data.DataView(new DevExpress.DataAccess.Native.Data.SelectStatementResultRow[0]);
-			dataSchema.ColumnDescriptors.AddRange(table.Columns.Select(x => DevExpress.DataAccess.Sql.ResultSet.CreateProperty(x.Name, x.Type)));
+			var query = CreateQuery(table.Name);
+			var relations = MultiQuery ? View.Relations.Where(x => x.Checked).ToArray() : new RelationChoice[0];
+			Model.Queries.Clear();
+			Model.Relations.Clear();
+			if(relations.Length > 0) {
+				var results = new DevExpress.DataAccess.Sql.ResultSet();
+				Model.Queries.Add(query);
+				Model.Queries.AddRange(relations.SelectMany(x => new[] { x.MasterTable, x.DetailTable }).Distinct().Where(x => x != table.Name).Select(CreateQuery));
+				foreach(var relation in relations)
+					Model.Relations.Add(new DevExpress.DataAccess.Sql.MasterDetailInfo(relation.MasterTable, relation.DetailTable));
+				results.Relations.AddRange(Model.Relations);
+				foreach(var item in Model.Queries)
+					results.Add(new DevExpress.DataAccess.Sql.ResultTable(item.Name, FindTable(item.Name).Columns));
+				Model.DataSchema = results;
+			} else {
+				var dataSchema = new DevExpress.DataAccess.Native.Data.DataView(new DevExpress.DataAccess.Native.Data.SelectStatementResultRow[0]);
+				dataSchema.ColumnDescriptors.AddRange(table.Columns.Select(x => DevExpress.DataAccess.Sql.ResultSet.CreateProperty(x.Name, x.Type)));
+				Model.DataSchema = dataSchema;
+			}
 			Model.DataConnection = Connection;
 			Model.ConnectionName = Model.DataConnection.Name;
 			Model.Query = query;
-			Model.DataSchema = dataSchema;
 		}
 		public override Type GetNextPageType() { return ChooseReportTypePage<TModel>.DataPageType(Model.ReportType); }
 	}
-	// The lists of a master-detail report: the data's own list and the lists nested in its items, each with its fields.
+	// The lists of a master-detail report: the data's own list (or the data source's query the report shows) and the lists nested in its items (or the query's relations), each with its fields.
 	public class MasterDetailSelectDataMembersPage<TModel> : ReportWizardPageBase<IMasterDetailSelectDataMembersPageView, TModel> where TModel : XtraReportModel {
 		MasterDetailQueryInfo[] queries = new MasterDetailQueryInfo[0];
 		object schema;
@@ -445,18 +544,30 @@ namespace DevExpress.XtraReports.Wizards.Presenters {
 		public override void Begin() {
 			if(schema != Model.DataSchema) {
 				schema = Model.DataSchema;
-				queries = new[] { CreateQuery(string.Empty, "Master", GetSchemaColumns(schema), 0) };
+				var master = schema is DevExpress.DataAccess.Sql.ResultSet ? Model.Query.Name : null;
+				queries = new[] { master == null ? CreateQuery(string.Empty, "Master", new string[0], 0) : CreateQuery(master, master, new[] { master }, 0) };
 				queries[0].Checked = true;
 			}
 			View.Initialize(queries);
 		}
-		static MasterDetailQueryInfo CreateQuery(string name, string displayName, ColumnInfo[] columns, int depth) {
-			Func<ColumnInfo, bool> isList = x => x.TypeSpecifics != typeof(string) && typeof(System.Collections.IEnumerable).IsAssignableFrom(x.TypeSpecifics);
+		MasterDetailQueryInfo CreateQuery(string name, string displayName, string[] path, int depth) {
+			var columns = GetColumns(path);
 			return new MasterDetailQueryInfo {
 				Name = name, DisplayName = displayName, Checked = false,
-				Fields = columns.Where(x => !isList(x)).Select(x => new MasterDetailFieldInfo { Name = x.Name, DisplayName = x.ToString() }).ToArray(),
-				Relations = depth > 1 ? new MasterDetailQueryInfo[0] : columns.Where(isList).Select(x => CreateQuery(x.Name, x.ToString(), GetItemColumns(x.TypeSpecifics), depth + 1)).ToArray()
+				Fields = columns.Where(x => !IsList(x)).Select(x => new MasterDetailFieldInfo { Name = x.Name, DisplayName = x.ToString() }).ToArray(),
+				Relations = depth > 1 ? new MasterDetailQueryInfo[0] : columns.Where(IsList).Select(x => CreateQuery(x.Name, x.ToString(), path.Concat(new[] { x.Name }).ToArray(), depth + 1)).ToArray()
 			};
+		}
+		// The fields and lists of the list the names lead to: through a result set's query and relations, or through the types of the data's lists.
+		ColumnInfo[] GetColumns(string[] path) {
+			var results = schema as DevExpress.DataAccess.Sql.ResultSet;
+			if(results != null)
+				return results.GetItemProperties(path.Select(x => DevExpress.DataAccess.Sql.ResultSet.CreateProperty(x, typeof(System.Collections.IList))).ToArray()).Cast<PropertyDescriptor>()
+					.Select(x => new ColumnInfo { Name = x.Name, DisplayName = x.DisplayName, TypeSpecifics = x.PropertyType }).ToArray();
+			var columns = GetSchemaColumns(schema);
+			foreach(var name in path)
+				columns = GetItemColumns(columns.First(x => x.Name == name).TypeSpecifics);
+			return columns;
 		}
 		static ColumnInfo[] GetItemColumns(Type listType) {
 			var enumerable = listType.GetInterfaces().Concat(new[] { listType }).FirstOrDefault(x => x.IsGenericType && x.GetGenericTypeDefinition() == typeof(IEnumerable<>));
@@ -484,7 +595,7 @@ namespace DevExpress.XtraReports.Wizards.Presenters {
 		public override bool FinishEnabled { get { return selected.Count > 0; } }
 		public override void Begin() {
 			var names = new HashSet<string>((Model.Columns ?? new ColumnInfo[0]).Select(x => x.Name));
-			var columns = GetSchemaColumns(Model.DataSchema);
+			var columns = GetSchemaColumns(Model.DataSchema).Where(x => !IsList(x)).ToArray();
 			selected = columns.Where(x => names.Contains(x.Name)).ToList();
 			available = columns.Where(x => !names.Contains(x.Name)).ToList();
 			Fill();
