@@ -478,10 +478,10 @@ namespace DevExpress.XtraReports.Wizards.Presenters {
 			FillRelations();
 		}
 		bool MultiQuery { get { return settings != null && settings.SqlWizardSettings.MultiQueryWizard && Model.ReportType == ReportType.Master; } }
-		// The database's foreign keys, each checked as the user left it.
+		// The database's foreign keys to its tables, each checked as the user left it.
 		void FillRelations() {
 			var old = View.Relations ?? new RelationChoice[0];
-			View.Relations = !MultiQuery || schema == null ? new RelationChoice[0] : schema.Tables.SelectMany(x => x.ForeignKeys.Select(k => new RelationChoice {
+			View.Relations = !MultiQuery || schema == null ? new RelationChoice[0] : schema.Tables.SelectMany(x => x.ForeignKeys.Where(k => FindTable(k.PrimaryKeyTable) != null).Select(k => new RelationChoice {
 				MasterTable = k.PrimaryKeyTable, DetailTable = x.Name, Checked = old.Any(o => o.Checked && o.MasterTable == k.PrimaryKeyTable && o.DetailTable == x.Name) })).ToArray();
 		}
 		// A failed connection reports its message; a good one clears the message of an earlier failure.
