@@ -31,7 +31,9 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Scripting {
             DesignSite.EnableDesignMode(report, false, host);
             host.Container.Add(label);
             const string script = "private void Print(object sender, System.Drawing.Printing.PrintEventArgs e) {\n}\nprivate void Plain(object sender, System.EventArgs e) {\n}\n";
-            var model = new ScriptingModel(host, new UndoManager(), new RootItem(), x => null, new Observable<ScriptContent>(new ScriptContent(ScriptLanguage.CSharp, script)));
+            var root = new RootItem();
+            // The factory captures a local: a cached static delegate over the WPF item type fails to load under Mono.
+            var model = new ScriptingModel(host, new UndoManager(), root, x => { Assert.NotNull(root); return null; }, new Observable<ScriptContent>(new ScriptContent(ScriptLanguage.CSharp, script)));
 
             model.Refresh(report);
             Assert.Equal(new[] { "report1", "label1" }, model.ComponentModels.Select(x => x.Name));
