@@ -75,6 +75,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 			if(source != null && !IsNew(source))
 				newObjects.Add(source, null);
 		}
+		public void UnmarkAsNew(TSource source) {
+			if(source != null)
+				newObjects.Remove(source);
+		}
 		public bool IsNew(TSource source) {
 			object marker;
 			return source != null && newObjects.TryGetValue(source, out marker);

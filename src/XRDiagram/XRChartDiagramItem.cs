@@ -57,13 +57,18 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		protected override void OnAttachItem() {
 			base.OnAttachItem();
 			if(Report.Factory.IsNew(XRObject) && ChartDesignerDialogServiceTemplate != null) {
+				Report.Factory.UnmarkAsNew(XRObject);
 				Dispatcher.BeginInvoke(new Action(RunDesigner));
 			}
 		}
 
-		// Opens the chart designer on this chart (the item's "Run Designer..." command).
+		// Opens the chart designer on a copy of this chart (the item's "Run Designer..." command); OK puts the copy in its place, Cancel drops it.
 		public void RunDesigner() {
-			DoWithChartDesignerDialogService(dialog => dialog.ShowDialog(MessageButton.OKCancel, ReportDesignerLocalizer.GetString(ReportDesignerStringId.ChartDesigner_Dialog_Title), new ChartDesignerWindowViewModel(Report, this)));
+			DoWithChartDesignerDialogService(dialog => {
+				var viewModel = new ChartDesignerWindowViewModel(Report, this);
+				if(dialog.ShowDialog(MessageButton.OKCancel, ReportDesignerLocalizer.GetString(ReportDesignerStringId.ChartDesigner_Dialog_Title), viewModel) == MessageResult.OK)
+					viewModel.Apply.Do(x => x());
+			});
 		}
 		ICommand runDesignerCommand;
 		public ICommand RunDesignerCommand { get { return runDesignerCommand ?? (runDesignerCommand = DelegateCommandFactory.Create(RunDesigner, () => ChartDesignerDialogServiceTemplate != null)); } }

@@ -131,6 +131,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 			styles = new ComponentGroup<XRControlStyle>(this, ReportDesignerImageLoader.GetImageSource("ReportExplorer16x16/Style"), ReportDesignerLocalizer.GetString(ReportDesignerStringId.ReportExplorer_Styles), ListAdapter<XRControlStyle>.FromObjectList(XRObject.StyleSheet));
 			formattingRules = new ComponentGroup<FormattingRule>(this, ReportDesignerImageLoader.GetImageSource("ReportExplorer16x16/FormattingRule"), ReportDesignerLocalizer.GetString(ReportDesignerStringId.ReportExplorer_FormattingRules), ListAdapter<FormattingRule>.FromObjectList(XRObject.FormattingRuleSheet));
 			InitializeBands();
+			if(Bands == null) {
+				Bands = XRObjectModelCollection<XRControlDiagramItem>.Create<XRControl, IComponent, XRDiagramItem>(ListAdapter<XRControl>.FromObjectList(XRObject.Bands), Factory);
+				XRObjectDiagramItem.BindDiagramItems(Bands, Items, false, false);
+			}
 			XRObjectDiagramItem.BindDiagramItems(Components, Items, () => Bands != null ? Bands.Count : 0, x => !(x is XRControlDiagramItem));
 			new FieldListComponentTracker(ExplorerItems, UpdateDataSources);
 			UpdateSelectedModel();
@@ -167,6 +171,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		/// <summary>
 		/// Shows the bands in the order the report prints them, followed by the cross-band
 		/// controls; a new band goes to the band list, anything else to the cross-band controls.
+		/// A root that overrides it with nothing (the chart designer's) gets the report's bands as they stand.
 		/// </summary>
 		protected virtual void InitializeBands() {
 			var bands = (IList<XRControl>)ListAdapter<XRControl>.FromObjectList(XRObject.Bands);

@@ -112,9 +112,9 @@ namespace DevExpress.Xpf.Diagram {
             if(host != null) foreach(var item in this) host.Children.Add(item);
         }
         protected override void InsertItem(int index, DiagramItem item) {
+            if(host != null) host.Children.Add(item);
             item.Owner = owner;
             base.InsertItem(index, item);
-            if(host != null) host.Children.Add(item);
         }
         protected override void RemoveItem(int index) {
             var item = this[index];

@@ -13,44 +13,63 @@ namespace DevExpress.Mvvm.Native {
         List<object> view;
         public MappedTwoLists(IList first, IList second, Func<object, bool> belongsToFirst) { this.first = first; this.second = second; this.belongsToFirst = belongsToFirst; }
         public IList<int> Map {
-            get { return View().Select(InnerIndexOf).ToList(); }
-            set { view = value == null || value.Count != Count ? null : value.Select(Inner).ToList(); }
+            get { var items = Items(); var index = IndexOf(items); return View(items).Select(x => index[x]).ToList(); }
+            set { var items = Items(); view = value == null || value.Count != items.Count ? null : value.Select(x => items[x]).ToList(); }
         }
-        object Inner(int index) { return index < first.Count ? first[index] : second[index - first.Count]; }
-        int InnerIndexOf(object item) {
-            for(int i = 0; i < Count; i++) if(ReferenceEquals(Inner(i), item)) return i;
-            return -1;
+        // The items of the two lists taken one after the other; each inner list is read once.
+        List<object> Items() {
+            var items = first.Cast<object>().ToList();
+            items.AddRange(second.Cast<object>());
+            return items;
+        }
+        static Dictionary<object, int> IndexOf(List<object> items) {
+            var index = new Dictionary<object, int>(ReferenceComparer.Instance);
+            for(int i = 0; i < items.Count; i++) index[items[i]] = i;
+            return index;
         }
         // The items in their shown order; items the lists gained or lost by other means are added at their own place or dropped.
-        List<object> View() {
-            if(view == null) view = Enumerable.Range(0, Count).Select(Inner).ToList();
-            view.RemoveAll(x => InnerIndexOf(x) < 0);
-            for(int i = 0; i < Count; i++) {
-                object item = Inner(i);
-                if(!view.Any(x => ReferenceEquals(x, item))) view.Insert(Math.Min(i, view.Count), item);
-            }
+        List<object> View(List<object> items) {
+            if(view == null) view = items.ToList();
+            var present = new HashSet<object>(items, ReferenceComparer.Instance);
+            view.RemoveAll(x => !present.Contains(x));
+            var shown = new HashSet<object>(view, ReferenceComparer.Instance);
+            for(int i = 0; i < items.Count; i++)
+                if(!shown.Contains(items[i])) view.Insert(Math.Min(i, view.Count), items[i]);
             return view;
         }
         public override int Count { get { return first.Count + second.Count; } }
+        public override IEnumerator GetEnumerator() { return View(Items()).ToList().GetEnumerator(); }
         public override object this[int index] {
-            get { return View()[index]; }
+            get { return View(Items())[index]; }
             set {
-                int inner = InnerIndexOf(View()[index]);
+                var items = Items();
+                int inner = IndexOf(items)[View(items)[index]];
                 if(inner < first.Count) first[inner] = value; else second[inner - first.Count] = value;
                 view[index] = value;
             }
         }
+        // The view index maps to the position after the items of the same list shown before it.
         public override void Insert(int index, object value) {
-            var current = View();
-            if(belongsToFirst(value)) first.Insert(Math.Min(index, first.Count), value);
-            else second.Insert(Math.Max(0, Math.Min(index - first.Count, second.Count)), value);
-            current.Insert(Math.Min(index, current.Count), value);
+            var items = Items();
+            var current = View(items);
+            index = Math.Min(index, current.Count);
+            var positions = IndexOf(items);
+            bool toFirst = belongsToFirst(value);
+            int before = current.Take(index).Count(x => positions[x] < first.Count == toFirst);
+            if(toFirst) first.Insert(before, value); else second.Insert(before, value);
+            current.Insert(index, value);
         }
         public override void RemoveAt(int index) {
-            var current = View();
-            int inner = InnerIndexOf(current[index]);
+            var items = Items();
+            var current = View(items);
+            int inner = IndexOf(items)[current[index]];
             current.RemoveAt(index);
             if(inner < first.Count) first.RemoveAt(inner); else second.RemoveAt(inner - first.Count);
+        }
+        sealed class ReferenceComparer : IEqualityComparer<object> {
+            public static readonly ReferenceComparer Instance = new ReferenceComparer();
+            bool IEqualityComparer<object>.Equals(object x, object y) { return ReferenceEquals(x, y); }
+            int IEqualityComparer<object>.GetHashCode(object obj) { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(obj); }
         }
     }
     sealed class MappedListAdapter<T> : ObjectListAdapter<T>, IMappedList {

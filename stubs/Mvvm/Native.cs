@@ -95,7 +95,7 @@ namespace DevExpress.Mvvm.Native {
     class ObjectListAdapter<T> : IList<T>, IList {
         readonly IList inner;
         public ObjectListAdapter(IList inner) { this.inner = inner; }
-        public ObjectListAdapter(IList<T> inner) { this.inner = inner as IList ?? new List<T>(inner); }
+        public ObjectListAdapter(IList<T> inner) { this.inner = inner as IList ?? new GenericList(inner); }
         public T this[int index] { get { return (T)inner[index]; } set { inner[index] = value; } }
         object IList.this[int index] { get { return inner[index]; } set { inner[index] = value; } }
         public int Count { get { return inner.Count; } }
@@ -119,6 +119,15 @@ namespace DevExpress.Mvvm.Native {
         public bool Remove(T item) { int i = inner.IndexOf(item); if(i < 0) return false; inner.RemoveAt(i); return true; }
         void IList.Remove(object value) { inner.Remove(value); }
         public void RemoveAt(int index) { inner.RemoveAt(index); }
+        // A list that is only an IList<T>: calls pass through to it, so edits reach it.
+        sealed class GenericList : ListBase {
+            readonly IList<T> list;
+            public GenericList(IList<T> list) { this.list = list; }
+            public override int Count { get { return list.Count; } }
+            public override object this[int index] { get { return list[index]; } set { list[index] = (T)value; } }
+            public override void Insert(int index, object value) { list.Insert(index, (T)value); }
+            public override void RemoveAt(int index) { list.RemoveAt(index); }
+        }
     }
     abstract class ListBase : IList {
         public abstract int Count { get; }
@@ -132,10 +141,10 @@ namespace DevExpress.Mvvm.Native {
         public int Add(object value) { Insert(Count, value); return Count - 1; }
         public void Clear() { while(Count > 0) RemoveAt(Count - 1); }
         public bool Contains(object value) { return IndexOf(value) >= 0; }
-        public int IndexOf(object value) { for(int i = 0; i < Count; i++) if(Equals(this[i], value)) return i; return -1; }
+        public int IndexOf(object value) { int i = 0; foreach(object item in this) { if(Equals(item, value)) return i; i++; } return -1; }
         public void Remove(object value) { int i = IndexOf(value); if(i >= 0) RemoveAt(i); }
-        public void CopyTo(Array array, int index) { for(int i = 0; i < Count; i++) array.SetValue(this[i], index + i); }
-        public IEnumerator GetEnumerator() { for(int i = 0; i < Count; i++) yield return this[i]; }
+        public void CopyTo(Array array, int index) { foreach(object item in this) array.SetValue(item, index++); }
+        public virtual IEnumerator GetEnumerator() { for(int i = 0; i < Count; i++) yield return this[i]; }
     }
     class SingleItemList : ListBase {
         readonly Func<object> get; readonly Action<object> set;
@@ -153,6 +162,7 @@ namespace DevExpress.Mvvm.Native {
         public override object this[int index] { get { return Sorted[index]; } set { inner[inner.IndexOf(Sorted[index])] = value; } }
         public override void Insert(int index, object value) { inner.Add(value); }
         public override void RemoveAt(int index) { inner.Remove(Sorted[index]); }
+        public override IEnumerator GetEnumerator() { return Sorted.GetEnumerator(); }
     }
     public class Observable<T> {
         T value;

@@ -186,8 +186,9 @@ namespace DevExpress.Mvvm.POCO {
             if(!map.TryGetValue(method.MethodHandle, out command)) {
                 bool hasParameter = method.GetParameters().Length == 1;
                 var canExecute = method.DeclaringType.GetMethod(method.GetCustomAttribute<CommandAttribute>()?.CanExecuteMethodName ?? "Can" + method.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                // Like the framework's POCO commands, it requeries its state through the command manager.
                 map[method.MethodHandle] = command = new DelegateCommand<object>(p => method.Invoke(viewModel, hasParameter ? new[] { p } : null),
-                    canExecute == null ? (Func<object, bool>)null : p => (bool)canExecute.Invoke(viewModel, canExecute.GetParameters().Length == 1 ? new[] { p } : null));
+                    canExecute == null ? (Func<object, bool>)null : p => (bool)canExecute.Invoke(viewModel, canExecute.GetParameters().Length == 1 ? new[] { p } : null), true);
             }
             return command;
         }

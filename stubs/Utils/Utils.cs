@@ -97,7 +97,9 @@ namespace DevExpress.Utils.Serializing {
         public virtual void SerializeObject(object obj, string path, string appName, DevExpress.Utils.OptionsLayoutBase options) { using(var stream = File.Create(path)) SerializeObject(obj, stream, appName, options); }
         public virtual void DeserializeObject(object obj, Stream stream, string appName) { DeserializeObject(obj, stream, appName, null); }
         public virtual void DeserializeObject(object obj, Stream stream, string appName, DevExpress.Utils.OptionsLayoutBase options) {
-            var element = XElement.Load(stream).Element("Object");
+            XElement root;
+            try { root = XElement.Load(stream); } catch(System.Xml.XmlException) { return; }
+            var element = root.Element("Object");
             if(element != null) Read(element, obj, options, true);
         }
         protected virtual bool IsLayoutProperty(PropertyInfo property, DevExpress.Utils.OptionsLayoutBase options, bool isRoot) {

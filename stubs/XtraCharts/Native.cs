@@ -94,6 +94,9 @@ namespace DevExpress.XtraCharts.Native {
 			base.Assign(obj);
 			Chart chart = obj as Chart;
 			if(chart == null) return;
+			Border.Visibility = chart.Border.Visibility;
+			Border.Color = chart.Border.Color;
+			Border.Thickness = chart.Border.Thickness;
 			Series.Clear();
 			foreach(Series series in chart.Series) Series.Add((Series)series.Clone());
 			seriesTemplate = Own((SeriesBase)chart.SeriesTemplate.Clone());

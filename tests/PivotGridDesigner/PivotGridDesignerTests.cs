@@ -44,6 +44,28 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.PivotGridDesigner {
             Assert.Equal("reportGrid", grid.Name);
         }
         [Fact]
+        public void TheCopyListsTheFieldsOfTheGridsDataMemberAndABrokenLayoutFileReadsNothing() {
+            var data = new System.Data.DataSet();
+            data.Tables.Add("Sales").Columns.Add("Amount", typeof(decimal));
+            data.Tables["Sales"].Columns.Add("Region");
+            data.Tables.Add("Regions").Columns.Add("Name");
+            var grid = new XRPivotGrid { DataSource = data, DataMember = "Sales" };
+            grid.Fields.Add("Amount", PivotArea.DataArea).Name = "fieldAmount";
+            var copy = new XRPivotGrid();
+            PivotGridHelper.Copy(grid, copy);
+            Assert.Equal(new[] { "Amount", "Region" }, PivotGridHelper.GetData(copy).GetFieldList());
+
+            var path = Path.GetTempFileName();
+            try {
+                File.WriteAllText(path, "<XtraSerializer><Object DataMember=\"Regions\"><Fields>");
+                grid.RestoreLayoutCore(PivotGridHelper.GetData(grid).CreateXmlXtraSerializer(), path, new PivotGridOptionsLayout());
+                Assert.Equal("Sales", grid.DataMember);
+                Assert.Equal("fieldAmount", grid.Fields.Single().Name);
+            } finally {
+                File.Delete(path);
+            }
+        }
+        [Fact]
         public void ALoadedLayoutUpdatesTheGridsOwnFieldsAndItsAppearanceOnlyWhenAsked() {
             var path = Path.GetTempFileName();
             try {

@@ -16,5 +16,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner.Native
 
         public XtraReportDiagramItem ReportModel { get { return reportModel; } }
         public XRChartDiagramItem XRChartDiagramItem { get { return xrChartDiagramItem; } }
+        // Set by the designer shown on this view model: puts the edited copy of the chart into the report.
+        internal System.Action Apply { get; set; }
     }
 }
