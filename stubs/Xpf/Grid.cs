@@ -73,6 +73,7 @@ namespace DevExpress.Xpf.Grid {
     public class RowData : DependencyObject {
         public object Row { get; set; }
         public RowHandle RowHandle { get; set; }
+        public IList<GridCellData> Cells { get; internal set; }
     }
     public class EditGridCellData : DependencyObject { public RowData RowData { get; set; } }
     // A grid row's element: it shows its content (the row's cells).
@@ -122,6 +123,8 @@ namespace DevExpress.Xpf.Grid {
         public virtual RowData GetRowData(int rowHandle) { return null; }
         public event RowEventHandler RowUpdated;
         public event CellValueChangedEventHandler CellValueChanged;
+        internal void RaiseRowUpdated(RowEventArgs e) { RowUpdated?.Invoke(this, e); }
+        internal void RaiseCellValueChanged(CellValueChangedEventArgs e) { CellValueChanged?.Invoke(this, e); }
     }
     public abstract class GridDataViewBase : DataViewBase {
         public GridColumnCollection Columns { get; } = new GridColumnCollection();

@@ -79,7 +79,8 @@ namespace DevExpress.XtraCharts {
 		IEnumerator<DevExpress.Charts.Native.ISeries> IEnumerable<DevExpress.Charts.Native.ISeries>.GetEnumerator() { return InnerList.Cast<DevExpress.Charts.Native.ISeries>().GetEnumerator(); }
 	}
 	public class SeriesPoint : ChartElement {
-		public SeriesPoint() { Annotations = new AnnotationCollection(this); Values = new double[0]; DateTimeValues = new DateTime[0]; }
+		// A new point has a slot for each value the widest view (a stock view) reads.
+		public SeriesPoint() { Annotations = new AnnotationCollection(this); Values = new double[4]; DateTimeValues = new DateTime[0]; }
 		public SeriesPoint(string argument, params double[] values) : this() { Argument = argument; Values = values; }
 		public string Argument { get; set; }
 		public double[] Values { get; set; }

@@ -1,4 +1,5 @@
-// The series points editor's value cells: a cell edit writes one value of the point through its accessor.
+// The series points editor's value cells: a cell edit writes one value of the point through its accessor, also for the
+// new point of the new-item row.
 using System;
 using DevExpress.Xpf.Reports.UserDesigner.ChartDesigner.Native;
 using DevExpress.XtraCharts;
@@ -20,6 +21,12 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ChartDesigner {
             IPointValuesAccessor dates = new DateTimePointValuesAccessor(point);
             dates[0] = "2021-03-04";
             Assert.Equal(new DateTime(2021, 3, 4), point.DateTimeValues[0]);
+
+            var added = new SeriesPoint();
+            IPointValuesAccessor newRow = new NumericPointValuesAccessor(added);
+            Assert.Equal(0d, newRow[0]);
+            newRow[0] = "3";
+            Assert.Equal(3d, added.Values[0]);
         }
     }
 }
