@@ -51,10 +51,11 @@ namespace DevExpress.Diagram.Core.Native {
                 else PropertyActions.SetMultipleItemsPropertyValues(transaction, Components, property, values, getFinder, getComponent);
             });
         }
-        // A collection the metadata edits with a collection editor comes as a model of its items.
-        IMultiModel CreateCollectionModel<TItem>(IList<TItem> collection) {
+        // A collection the metadata edits with a collection editor comes as a model of its items, typed by the property's
+        // own collection class when it declares one (the palette editor's palettes).
+        IMultiModel CreateCollectionModel<TCollection, TItem>(TCollection collection) where TCollection : IList<TItem> {
             var owner = MainComponent;
-            return new CollectionModel<TRoot, IList<TItem>, TItem>(owner, collection, item => MultiPropertyHelper.CreateMultimodel(owner, new[] { owner }, new ComponentContext<TRoot, TItem>(x => item)));
+            return new EditCollectionHelper.StandaloneCollectionModel<TRoot, TCollection, TItem>(owner, collection, item => MultiPropertyHelper.CreateMultimodel(owner, new[] { owner }, new ComponentContext<TRoot, TItem>(x => item)));
         }
         IMultiModel CreateValueModel<TValue>(PropertyDescriptor property) {
             return new ValueModel<TValue>(new PropertiesProvider<TRoot, TValue>(MainComponent, Components, Context.ChangeType(x => (TValue)property.GetValue(x))), property);
@@ -77,7 +78,8 @@ namespace DevExpress.Diagram.Core.Native {
                 if(value is IList && (Attributes[typeof(UseCollectionEditorAttribute)] != null || TypeDescriptor.GetAttributes(PropertyType)[typeof(UseCollectionEditorAttribute)] != null)) {
                     var list = value.GetType().GetInterfaces().FirstOrDefault(x => x.IsGenericType && x.GetGenericTypeDefinition() == typeof(IList<>));
                     var itemType = list != null ? list.GetGenericArguments()[0] : typeof(object);
-                    return createCollectionModel.MakeGenericMethod(itemType).Invoke(provider, new[] { list != null ? value : DevExpress.Mvvm.Native.ListAdapter<object>.FromObjectList((IList)value) });
+                    var collectionType = list == null ? typeof(IList<object>) : PropertyType.IsClass && list.IsAssignableFrom(PropertyType) ? PropertyType : list;
+                    return createCollectionModel.MakeGenericMethod(collectionType, itemType).Invoke(provider, new[] { list != null ? value : DevExpress.Mvvm.Native.ListAdapter<object>.FromObjectList((IList)value) });
                 }
                 return createValueModel.MakeGenericMethod(PropertyType).Invoke(provider, new object[] { BaseDescriptor });
             }
