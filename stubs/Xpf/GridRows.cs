@@ -20,7 +20,7 @@ namespace DevExpress.Xpf.Grid {
         public GridControl() { Columns.CollectionChanged += (s, e) => UpdateRows(); }
         // One row a source item, in the source's order, made again as the source or the columns change: the template shows them.
         public ObservableCollection<RowData> Rows { get; } = new ObservableCollection<RowData>();
-        // The row below the others that adds an item to an editable list source.
+        // The row below the others that adds an item to the list source of an editable grid.
         public RowData NewItemRow { get { return (RowData)GetValue(NewItemRowProperty); } private set { SetValue(NewItemRowProperty, value); } }
         public static readonly DependencyProperty NewItemRowProperty = DependencyProperty.Register("NewItemRow", typeof(RowData), typeof(GridControl), new PropertyMetadata(null));
         void OnItemsSourceChanged(DependencyPropertyChangedEventArgs e) {
@@ -37,7 +37,7 @@ namespace DevExpress.Xpf.Grid {
             foreach(var item in (ItemsSource as IEnumerable) ?? new object[0])
                 Rows.Add(CreateRow(item, handle++));
             var list = ItemsSource as IList;
-            NewItemRow = list != null && !list.IsFixedSize && !list.IsReadOnly && ItemType(list) != null ? CreateRow(null, NewItemRowHandle) : null;
+            NewItemRow = AllowEditing && list != null && !list.IsFixedSize && !list.IsReadOnly && ItemType(list) != null ? CreateRow(null, NewItemRowHandle) : null;
         }
         RowData CreateRow(object item, int handle) {
             var row = new RowData { Row = item, RowHandle = new RowHandle(handle) };
@@ -52,7 +52,7 @@ namespace DevExpress.Xpf.Grid {
         internal object GetCellValue(RowData row, GridColumn column) {
             if(row.Row == null) return null;
             if(!column.IsUnbound) return TypeDescriptor.GetProperties(row.Row)[column.FieldName]?.GetValue(row.Row);
-            var e = new GridColumnDataEventArgs(column, ((IList)ItemsSource).IndexOf(row.Row), true, null);
+            var e = new GridColumnDataEventArgs(column, (ItemsSource as IList)?.IndexOf(row.Row) ?? -1, true, null);
             CustomUnboundColumnData?.Invoke(this, e);
             return e.Value;
         }
