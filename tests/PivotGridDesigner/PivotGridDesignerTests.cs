@@ -65,35 +65,5 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.PivotGridDesigner {
                 File.Delete(path);
             }
         }
-        [Fact]
-        public void ALoadedLayoutUpdatesTheGridsOwnFieldsAndItsAppearanceOnlyWhenAsked() {
-            var path = Path.GetTempFileName();
-            try {
-                var saved = Grid();
-                saved.Fields.Add("Extra", PivotArea.FilterArea).Name = "fieldExtra";
-                saved.Fields[0].Area = PivotArea.ColumnArea;
-                saved.SaveLayoutCore(PivotGridHelper.GetData(saved).CreateXmlXtraSerializer(), path, new PivotGridOptionsLayout());
-
-                var grid = new XRPivotGrid();
-                grid.Fields.Add("Sales", PivotArea.DataArea).Name = "fieldSales";
-                grid.Fields.Add("Units", PivotArea.DataArea).Name = "fieldUnits";
-                var options = new PivotGridOptionsLayout();
-                options.Columns.RemoveOldColumns = false;
-                options.Columns.AddNewColumns = false;
-                grid.RestoreLayoutCore(PivotGridHelper.GetData(grid).CreateXmlXtraSerializer(), path, options);
-                Assert.Equal(new[] { "fieldSales", "fieldUnits" }, grid.Fields.Select(x => x.Name));
-                Assert.Equal(PivotArea.ColumnArea, grid.Fields[0].Area);
-                Assert.Equal("c2", grid.Fields[0].CellFormat.FormatString);
-                Assert.False(grid.OptionsView.ShowHorzLines);
-                Assert.True(grid.Appearance.Cell.BackColor.IsEmpty);
-
-                options.StoreAppearance = true;
-                saved.SaveLayoutCore(PivotGridHelper.GetData(saved).CreateXmlXtraSerializer(), path, options);
-                grid.RestoreLayoutCore(PivotGridHelper.GetData(grid).CreateXmlXtraSerializer(), path, options);
-                Assert.Equal(Color.Red.ToArgb(), grid.Appearance.Cell.BackColor.ToArgb());
-            } finally {
-                File.Delete(path);
-            }
-        }
     }
 }

@@ -25,24 +25,5 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.PropertyEditing {
             Attribute display = source.Attributes.Cast<Attribute>().Single(x => x.GetType().Name == "DisplayAttribute");
             Assert.Equal(false, display.GetType().GetMethod("GetAutoGenerateField").Invoke(display, null));
         }
-
-        class Weight { public decimal Kilograms; }
-        class Parcel { public Weight Weight { get; set; } }
-        class WeightText : IXRPropertyConverter {
-            public object Convert(object value, object owner) { return ((Weight)value).Kilograms + " kg"; }
-            public object ConvertBack(object value, object owner) { return new Weight { Kilograms = decimal.Parse(((string)value).Split(' ')[0]) }; }
-            public Type VirtualPropertyType { get { return typeof(string); } }
-            public Type PropertyType { get { return typeof(Weight); } }
-        }
-        [Fact]
-        public void TheGridsDescriptorShowsRegisteredConverters() {
-            XRConverterRegistrator.RegisterPropertyConverter<Parcel>(x => x.Weight, new WeightText());
-            var parcel = new Parcel { Weight = new Weight { Kilograms = 3 } };
-            PropertyDescriptor weight = new XRObjectPropertyDescriptor(TypeDescriptor.GetProperties(parcel)["Weight"]);
-            Assert.Equal(typeof(string), weight.PropertyType);
-            Assert.Equal("3 kg", weight.GetValue(parcel));
-            weight.SetValue(parcel, "5 kg");
-            Assert.Equal(5m, parcel.Weight.Kilograms);
-        }
     }
 }

@@ -34,8 +34,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
             wizard.Start(typeof(DevExpress.XtraReports.Wizards.Presenters.ChooseReportTypePage<XtraReportModel>));
             return wizard;
         }
+        // As the Next button does: it is enabled only while the wizard can move on.
         static T Next<T>(Wizard<IDataSourceModel> wizard) {
             string error;
+            Assert.True(wizard.CanMoveNext);
             Assert.True(wizard.MoveNext(out error), error);
             return (T)wizard.CurrentPage.PageContent;
         }

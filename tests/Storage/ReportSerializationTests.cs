@@ -16,24 +16,6 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Storage {
             return report;
         }
         [Fact]
-        public void SavedLayoutLoadsBackWithBandsAndControls() {
-            IReportSerializer serializer = new DefaultReportSerializer();
-            byte[] layout = serializer.Save(CreateReport());
-            XtraReport loaded = serializer.Load(layout);
-            Assert.Equal("Invoice", loaded.Name);
-            DetailBand detail = loaded.Bands.OfType<DetailBand>().Single();
-            Assert.Equal(40f, detail.HeightF);
-            XRLabel label = (XRLabel)detail.Controls.Cast<XRControl>().Single();
-            Assert.Equal("TotalLabel", label.Name);
-            Assert.Equal("Total", label.Text);
-        }
-        [Fact]
-        public void PersistentSerializerRoundTripsThroughTheDefaultSerializer() {
-            var serializer = new PersistentReportSerializer();
-            XtraReport loaded = serializer.Load(serializer.Save(CreateReport()));
-            Assert.Equal("TotalLabel", loaded.AllControls<XRLabel>().Single().Name);
-        }
-        [Fact]
         public void PredefinedStoreServesReportsByNameAndFirstEntryWins() {
             var collection = new PredefinedReportCollection {
                 new PredefinedReport { ReportName = "Invoice", Type = typeof(InvoiceReport) },

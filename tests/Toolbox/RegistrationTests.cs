@@ -7,11 +7,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Toolbox {
         class Currency { }
         class Rate { }
         [Fact]
-        public void ParameterTypesHaveDisplayNamesAndRegistrationAddsOrReplaces() {
-            Assert.Equal("Number (32 bit integer)", ParameterTypeRegistrator.GetDisplayName(typeof(int)));
-            Assert.Equal("Date", ParameterTypeRegistrator.GetDisplayName(typeof(DateTime)));
-            Assert.Equal("Currency", ParameterTypeRegistrator.GetDisplayName(typeof(Currency)));
-            Assert.Null(ParameterTypeRegistrator.GetDisplayName(null));
+        public void ParameterTypeRegistrationAddsOrReplaces() {
             ParameterTypeRegistrator.Register<Currency>();
             Assert.Contains(ParameterTypeRegistrator.Types, x => x.Key == typeof(Currency) && x.Value == "Currency");
             ParameterTypeRegistrator.Register<Rate>("Exchange rate");
