@@ -19,6 +19,7 @@ using DevExpress.Xpf.Core;
 using DevExpress.Xpf.DataAccess.DataSourceWizard;
 using DevExpress.Xpf.Diagram;
 using DevExpress.Xpf.Reports.UserDesigner.Native;
+using DevExpress.Xpf.Reports.UserDesigner.Localization;
 using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
 using DevExpress.XtraReports.UI;
 
@@ -74,6 +75,34 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
 			ActualCommands.Attach(this);
 			keyboardController = new ReportDesignerKeyboardController(ActualCommands);
 			ActualCommands.RegisterHotKeys(keyboardController);
+			Loaded += (s, e) => AttachHostWindow(Window.GetWindow(this));
+			Unloaded += (s, e) => AttachHostWindow(null);
+		}
+		Window hostWindow;
+		/// <summary>
+		/// The window that hosts the designer closes only after each document has closed, asking to
+		/// save its changes.
+		/// </summary>
+		void AttachHostWindow(Window window) {
+			if(hostWindow != null)
+				hostWindow.Closing -= OnHostWindowClosing;
+			hostWindow = window;
+			if(hostWindow != null)
+				hostWindow.Closing += OnHostWindowClosing;
+		}
+		void OnHostWindowClosing(object sender, CancelEventArgs e) {
+			if(!e.Cancel && !CloseDocuments())
+				e.Cancel = true;
+		}
+		/// <summary>
+		/// Closes the documents one by one as their closing rules say; false when one refuses.
+		/// </summary>
+		internal bool CloseDocuments() {
+			foreach(var document in documents.ToArray()) {
+				if(!document.Close(false))
+					return false;
+			}
+			return true;
 		}
 		readonly ReportDesignerKeyboardController keyboardController;
 		/// <summary>
@@ -194,7 +223,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
 		}
 		/// <summary>
 		/// A report that is already open is activated instead of opened twice. A failed load is
-		/// reported through DocumentLoadFailed, which may rethrow it or show its message.
+		/// reported through DocumentLoadFailed; unless its handler says otherwise, the message is
+		/// shown (not for a report the user refused to load) and null is returned.
 		/// </summary>
 		public ReportDesignerDocument OpenDocument(string reportID) {
 			var opened = documents.FirstOrDefault(x => string.Equals(x.ReportID, reportID, StringComparison.Ordinal));
@@ -207,13 +237,16 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
 			try {
 				report = ReportStorage.LoadOrFail(reportID, ReportSerializer);
 			} catch(Exception e) {
-				var args = new ReportDesignerDocumentLoadFailedEventArgs(document, e, reportID) { ErrorMessage = ReportStorage.GetErrorMessageOrDefault(e) };
+				var loading = e as ReportLoadingException;
+				var args = new ReportDesignerDocumentLoadFailedEventArgs(document, e, reportID) {
+					ErrorMessage = ReportStorage.GetErrorMessageOrDefault(e), Rethrow = false, ShowErrorMessage = loading == null || loading.ShowError
+				};
 				if(DocumentLoadFailed != null)
 					DocumentLoadFailed(this, args);
 				if(args.Rethrow)
 					throw;
 				if(args.ShowErrorMessage)
-					DoWithMessageBoxService(x => x.ShowMessage(args.ErrorMessage, "Error", MessageButton.OK, MessageIcon.Error));
+					DoWithMessageBoxService(x => x.ShowMessage(args.ErrorMessage, ReportDesignerStringId.Error.GetString(), MessageButton.OK, MessageIcon.Error));
 				return args.ShowOpenFileDialogToSelectNewSource ? OpenDocument() : null;
 			}
 			document.Load(report, reportID);
@@ -279,9 +312,12 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
 			ActualView.ShowWindow(owner);
 		}
 		/// <summary>
-		/// Closes the window that holds the designer; its documents ask to be saved as they close.
+		/// Closes each document, asking to save its changes, then the window that holds the
+		/// designer; a document that refuses to close stops it.
 		/// </summary>
 		public void Exit() {
+			if(!CloseDocuments())
+				return;
 			var window = Window.GetWindow(this);
 			if(window != null)
 				window.Close();

@@ -12,6 +12,7 @@ using System.ComponentModel;
 using System.Windows;
 using DevExpress.Mvvm;
 using DevExpress.Xpf.Reports.UserDesigner.Native;
+using DevExpress.Xpf.Reports.UserDesigner.Localization;
 using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
 using DevExpress.XtraReports.UI;
 
@@ -142,7 +143,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
 		/// <summary>
 		/// The storage decides where the report goes (for example by asking for a file name) and
 		/// returns its key, or null when the user cancels. A failure is reported through the
-		/// designer's DocumentSaveFailed event.
+		/// designer's DocumentSaveFailed event and, unless its handler says otherwise, shown.
 		/// </summary>
 		bool SaveCore(bool saveAs) {
 			var storage = Designer.ReportStorage;
@@ -150,12 +151,12 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
 			try {
 				reportID = storage.Save(ReportID, this, saveAs, Title, Designer);
 			} catch(Exception e) {
-				var args = new ReportDesignerDocumentSaveFailedEventArgs(this, e, storage) { ErrorMessage = storage.GetErrorMessageOrDefault(e) };
+				var args = new ReportDesignerDocumentSaveFailedEventArgs(this, e, storage) { ErrorMessage = storage.GetErrorMessageOrDefault(e), Rethrow = false, ShowErrorMessage = true };
 				Designer.RaiseDocumentSaveFailed(args);
 				if(args.Rethrow)
 					throw;
 				if(args.ShowErrorMessage)
-					Designer.DoWithMessageBoxService(x => x.ShowMessage(args.ErrorMessage, "Error", MessageButton.OK, MessageIcon.Error));
+					Designer.DoWithMessageBoxService(x => x.ShowMessage(args.ErrorMessage, ReportDesignerStringId.Error.GetString(), MessageButton.OK, MessageIcon.Error));
 				return args.ShowSaveFileDialogToSelectNewStorage && SaveCore(true);
 			}
 			if(reportID == null)
@@ -191,7 +192,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
 			if(!args.ShowConfirmationMessageIfDocumentContainsUnsavedChanges || !HasChanges)
 				return;
 			var result = MessageResult.No;
-			Designer.DoWithMessageBoxService(x => result = x.ShowMessage(string.Format("Do you want to save the changes made to {0}?", Title), "Report Designer", MessageButton.YesNoCancel, MessageIcon.Warning));
+			Designer.DoWithMessageBoxService(x => result = x.ShowMessage(string.Format("Do you want to save the changes made to {0}?", Title), ReportDesignerStringId.RibbonPage_Designer.GetString(), MessageButton.YesNoCancel, MessageIcon.Warning));
 			if(result == MessageResult.Cancel || (result == MessageResult.Yes && !Save()))
 				e.Cancel = true;
 		}

@@ -7,6 +7,7 @@
  */
 using DevExpress.Xpf.Reports.UserDesigner;
 using DevExpress.Xpf.Reports.UserDesigner.Native;
+using DevExpress.Xpf.Reports.UserDesigner.Localization;
 using DevExpress.XtraReports.UI;
 using DevExpress.Utils;
 using System;
@@ -54,11 +55,12 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
                 try {
                     loadedReport = storage.LoadOrFail(subreport.ReportSourceUrl, designerReportSerializer);
                 } catch (Exception ex) {
-                    // Defaults are no rethrow and a shown message, with text from the storage or
-                    // else the exception's inner message; the callback may change any of these.
+                    // Defaults are no rethrow and a shown message (none for a report the user refused to
+                    // load), with text from the storage or else the exception's inner message; the
+                    // callback may change any of these.
                     ReportStorageSubreportLoadFailedEventArgs args = new ReportStorageSubreportLoadFailedEventArgs(ex, subreport.ReportSourceUrl) {
                         Rethrow = false,
-                        ShowErrorMessage = true,
+                        ShowErrorMessage = !(ex is ReportLoadingException) || ((ReportLoadingException)ex).ShowError,
                         ErrorMessage = storage.GetErrorMessageOrDefault(ex)
                     };
                     if (onLoadError != null) {
@@ -71,7 +73,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
                     // Shows an OK error box through the handler's service callback if one was set,
                     // otherwise through a new DXMessageBoxService.
                     if (args.ShowErrorMessage) {
-                        (args.MessageBoxService ?? (x => x(new DXMessageBoxService())))(x => x.ShowMessage(args.ErrorMessage, "Error", MessageButton.OK, MessageIcon.Error));
+                        (args.MessageBoxService ?? (x => x(new DXMessageBoxService())))(x => x.ShowMessage(args.ErrorMessage, ReportDesignerStringId.Error.GetString(), MessageButton.OK, MessageIcon.Error));
                     }
                     loadedReport = new XtraReport();
                 }

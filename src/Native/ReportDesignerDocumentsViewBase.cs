@@ -74,7 +74,12 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 			window.Content = window.DataContext;
 			window.ContentTemplate = ReportDesignerWindowViewTemplateExtension.Template;
 			window.Owner = owner == null ? null : Window.GetWindow(owner);
-			window.Closed += (s, e) => window = null;
+			// The closed window lets the designer go, so that the next window can show it.
+			window.Closed += (s, e) => {
+				((Window)s).Content = null;
+				((Window)s).DataContext = null;
+				window = null;
+			};
 			window.Show();
 		}
 		protected virtual Window CreateWindow() {

@@ -40,14 +40,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 		}
 		void OnClosing(object sender, CancelEventArgs e) {
 			var context = AssociatedObject.DataContext as ReportDesignerWindowDataContext;
-			if(context == null)
-				return;
-			foreach(var document in context.Designer.Documents.ToArray()) {
-				if(!document.Close(false)) {
-					e.Cancel = true;
-					return;
-				}
-			}
+			if(context != null && !e.Cancel && !context.Designer.CloseDocuments())
+				e.Cancel = true;
 		}
 	}
 }

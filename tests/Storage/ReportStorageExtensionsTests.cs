@@ -98,6 +98,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Storage {
             Exception thrown = Assert.Throws<Exception>(() => storage.ResolveSubreports(other, null, e => e.Rethrow = true));
             Assert.Same(inner, thrown);
             Assert.Null(Subreports(other)[0].ReportSource);
+
+            storage.Loader = id => { throw new ReportLoadingException("refused", id) { ShowError = false }; };
+            storage.ResolveSubreports(ReportWith("c"), null, e => e.MessageBoxService = show => show(box));
+            Assert.Single(box.Shown);
         }
     }
 }
