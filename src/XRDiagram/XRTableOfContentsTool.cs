@@ -19,7 +19,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 	public class XRTableOfContentsTool : XRControlTool<XRTableOfContents> {
 		public XRTableOfContentsTool(XRDiagramControl diagram, Func<XRDiagramControl, Size> getSizeFunc) : base(diagram, getSizeFunc) { }
 		public override void DefaultAction(IDiagramControl diagram) {
-			BandDiagramItem band = diagram.RootItem().NestedItems.OfType<BandDiagramItem>().Where(x => ((int)x.BandKind & (int)(BandKind.PageHeader | BandKind.PageFooter)) > 0).Where(x => x.XRObject.CanAddControl(typeof(XRTableOfContents), new XRTableOfContents())).FirstOrDefault();
+			BandDiagramItem band = diagram.RootItem().NestedItems.OfType<BandDiagramItem>().Where(x => ((int)x.BandKind & (int)(BandKind.ReportHeader | BandKind.ReportFooter)) > 0).Where(x => x.XRObject.CanAddControl(typeof(XRTableOfContents), new XRTableOfContents())).FirstOrDefault();
 			if(band == null) {
 				BandKind? bandKind = GetInsertBandKind(diagram);
 				if(!bandKind.HasValue) {
@@ -58,9 +58,9 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 			return (XRDiagramControl)diagram;
 		}
 		BandKind? GetInsertBandKind(IDiagramControl diagram) {
-			var headerBands = diagram.Items().OfType<BandDiagramItem>().Where(x => x.BandKind == BandKind.PageHeader || x.BandKind == BandKind.PageFooter);
-			if(!headerBands.Any(x => x.BandKind == BandKind.PageHeader)) return BandKind.PageHeader;
-			if(!headerBands.Any(x => x.BandKind == BandKind.PageFooter)) return BandKind.PageFooter;
+			var headerBands = diagram.Items().OfType<BandDiagramItem>().Where(x => x.BandKind == BandKind.ReportHeader || x.BandKind == BandKind.ReportFooter);
+			if(!headerBands.Any(x => x.BandKind == BandKind.ReportHeader)) return BandKind.ReportHeader;
+			if(!headerBands.Any(x => x.BandKind == BandKind.ReportFooter)) return BandKind.ReportFooter;
 			return null;
 		}
 		public static Size GetDefaultSize(IDiagramControl control) {

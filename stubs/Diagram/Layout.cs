@@ -126,7 +126,15 @@ namespace DevExpress.Diagram.Core.InteractiveLayout {
         public IMeasureInfo MeasureInfo(IDiagramList item, ItemBoundsInfo info, IDesiredDiagram desiredDiagram) { return null; }
         public ItemsAdjustment ArrangeNestedItems(IDiagramList item, ItemAdjustmentInfo info, IMeasuredDiagram measuredDiagram) { return new ItemsAdjustment(Enumerable.Empty<ItemAdjustmentInfo>()); }
         public RectArea GetMaxChildBounds(IDiagramList item, IDiagramItem child, Side side, IMeasuredDiagram measuredDiagram) { return RectArea.Infinite; }
-        public Size? GetMinResizingSize(IDiagramList item, Sides sides, IMeasuredDiagram measuredDiagram) { return null; }
+        public Size? GetMinResizingSize(IDiagramList item, Sides sides, IMeasuredDiagram measuredDiagram) { return NestedItemsBounds.MinSize(item, sides); }
+    }
+    static class NestedItemsBounds {
+        // The least size that still holds the item's nested items (their bounds in the item's coordinates), in the directions the resized sides move.
+        public static Size MinSize(IDiagramItem item, Sides sides) {
+            var bounds = item.NestedItems.Select(x => x.ActualBounds()).Where(x => !x.IsEmpty).ToList();
+            double width = bounds.Select(x => x.Right).DefaultIfEmpty(0).Max(), height = bounds.Select(x => x.Bottom).DefaultIfEmpty(0).Max();
+            return new Size((sides & (Sides.Left | Sides.Right)) != 0 ? Math.Max(width, 0) : 0, (sides & (Sides.Top | Sides.Bottom)) != 0 ? Math.Max(height, 0) : 0);
+        }
     }
     public enum AdjustBoundaryBehavior { None, AutoAdjust, DisableOutOfBounds }
     public sealed class ItemMoveInfo {
@@ -150,7 +158,7 @@ namespace DevExpress.Diagram.Core.InteractiveLayout.Native {
         public IMeasureInfo MeasureInfo(IDiagramStack item, ItemBoundsInfo info, IDesiredDiagram desiredDiagram) { return null; }
         public ItemsAdjustment ArrangeNestedItems(IDiagramStack item, ItemAdjustmentInfo info, IMeasuredDiagram measuredDiagram) { return new ItemsAdjustment(Enumerable.Empty<ItemAdjustmentInfo>()); }
         public RectArea GetMaxChildBounds(IDiagramStack item, IDiagramItem child, Side side, IMeasuredDiagram measuredDiagram) { return RectArea.Infinite; }
-        public Size? GetMinResizingSize(IDiagramStack item, Sides sides, IMeasuredDiagram measuredDiagram) { return null; }
+        public Size? GetMinResizingSize(IDiagramStack item, Sides sides, IMeasuredDiagram measuredDiagram) { return NestedItemsBounds.MinSize(item, sides); }
     }
     public class ContainerLayoutBehavior : ILayoutBehavior<IDiagramContainerBase> {
         public void UpdateLayout(IDiagramContainerBase item) { }
@@ -158,7 +166,7 @@ namespace DevExpress.Diagram.Core.InteractiveLayout.Native {
         public IMeasureInfo MeasureInfo(IDiagramContainerBase item, ItemBoundsInfo info, IDesiredDiagram desiredDiagram) { return null; }
         public ItemsAdjustment ArrangeNestedItems(IDiagramContainerBase item, ItemAdjustmentInfo info, IMeasuredDiagram measuredDiagram) { return new ItemsAdjustment(Enumerable.Empty<ItemAdjustmentInfo>()); }
         public RectArea GetMaxChildBounds(IDiagramContainerBase item, IDiagramItem child, Side side, IMeasuredDiagram measuredDiagram) { return RectArea.Infinite; }
-        public Size? GetMinResizingSize(IDiagramContainerBase item, Sides sides, IMeasuredDiagram measuredDiagram) { return null; }
+        public Size? GetMinResizingSize(IDiagramContainerBase item, Sides sides, IMeasuredDiagram measuredDiagram) { return NestedItemsBounds.MinSize(item, sides); }
     }
     public sealed class CombinedAdjustment : IAdjustment {
         readonly IAdjustment[] adjustments;

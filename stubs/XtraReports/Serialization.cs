@@ -22,6 +22,19 @@ namespace DevExpress.XtraReports.Serialization {
 		static readonly CultureInfo inv = CultureInfo.InvariantCulture;
 		readonly List<Tuple<object, PropertyDescriptor, string>> fixups = new List<Tuple<object, PropertyDescriptor, string>>();
 		readonly HashSet<object> visited = new HashSet<object>();
+		// The data serializer the root names (copy and paste): the components it knows are written as its references and read back through it.
+		internal DevExpress.XtraReports.Native.IDataSerializer DataSerializer;
+		internal object ExtensionProvider;
+		readonly Dictionary<object, string> data = new Dictionary<object, string>();
+		const string DataPrefix = "#Data-";
+		bool TryWriteData(object value, out string text) {
+			text = null;
+			if(DataSerializer == null || data.TryGetValue(value, out text)) return text != null;
+			if(!DataSerializer.CanSerialize(value, ExtensionProvider)) return false;
+			data[value] = text = DataSerializer.Serialize(value, ExtensionProvider);
+			return true;
+		}
+		object ReadData(string text, string typeName) { return DataSerializer != null && DataSerializer.CanDeserialize(text, typeName, ExtensionProvider) ? DataSerializer.Deserialize(text, typeName, ExtensionProvider) : null; }
 
 		static IEnumerable<PropertyDescriptor> Properties(object obj) { return TypeDescriptor.GetProperties(obj).Cast<PropertyDescriptor>().Where(p => p.IsBrowsable && !skipped.Contains(p.Name) && p.SerializationVisibility != DesignerSerializationVisibility.Hidden); }
 		static string TypeName(Type t) { return t.FullName + ", " + t.Assembly.GetName().Name; }
@@ -58,13 +71,16 @@ namespace DevExpress.XtraReports.Serialization {
 
 		public XElement Write(object obj, string name) {
 			var element = new XElement(name, new XAttribute("ControlType", TypeName(obj.GetType())));
+			string text;
+			if(TryWriteData(obj, out text)) { element.SetAttributeValue("Data", text); return element; }
 			if(!visited.Add(obj)) return element;
 			foreach(var pd in Properties(obj)) {
 				object value;
 				try { value = pd.GetValue(obj); } catch { continue; }
 				if(value == null) continue;
-				string text;
-				if(!pd.IsReadOnly && value is XtraReport) {
+				if(!pd.IsReadOnly && TryWriteData(value, out text)) {
+					element.SetAttributeValue(pd.Name, DataPrefix + text);
+				} else if(!pd.IsReadOnly && value is XtraReport) {
 					element.Add(new LayoutSerializer().Write(value, pd.Name));
 				} else if(!pd.IsReadOnly && IsNamedReference(value)) {
 					var refName = TypeDescriptor.GetProperties(value)["Name"]?.GetValue(value) as string;
@@ -92,6 +108,7 @@ namespace DevExpress.XtraReports.Serialization {
 			foreach(var attribute in element.Attributes()) {
 				var pd = properties[attribute.Name.LocalName];
 				if(pd == null || pd.IsReadOnly) continue;
+				if(attribute.Value.StartsWith(DataPrefix)) { var component = ReadData(attribute.Value.Substring(DataPrefix.Length), pd.PropertyType.FullName); if(pd.PropertyType.IsInstanceOfType(component)) pd.SetValue(obj, component); continue; }
 				if(attribute.Value.StartsWith("#Ref-")) { fixups.Add(Tuple.Create(obj, pd, attribute.Value.Substring(5))); continue; }
 				var type = pd.PropertyType;
 				var typeAttribute = element.Attribute(pd.Name + ".Type");
@@ -104,10 +121,10 @@ namespace DevExpress.XtraReports.Serialization {
 				if((string)child.Attribute("ControlType") == "string[]") { if(!pd.IsReadOnly) pd.SetValue(obj, child.Elements("Item").Select(x => x.Value).ToArray()); continue; }
 				var value = pd.GetValue(obj);
 				if(value is IEnumerable && !(value is string) && child.Attribute("ControlType") == null) {
-					var items = child.Elements("Item").Select(x => Tuple.Create(x, Create(x))).ToList();
+					var items = child.Elements("Item").Select(x => Tuple.Create(x, x.Attribute("Data") != null ? ReadData((string)x.Attribute("Data"), (string)x.Attribute("ControlType")) : Create(x))).ToList();
 					// The saved items replace what the constructor put there, when each of them can be made again.
 					if(value is IList && !((IList)value).IsReadOnly && items.All(x => x.Item2 != null)) ((IList)value).Clear();
-					foreach(var item in items.Where(x => x.Item2 != null)) { Read(item.Item1, item.Item2); Add(value, item.Item2); }
+					foreach(var item in items.Where(x => x.Item2 != null)) { if(item.Item1.Attribute("Data") == null) Read(item.Item1, item.Item2); Add(value, item.Item2); }
 				} else if(value != null && (pd.IsReadOnly || TypeName(value.GetType()) == (string)child.Attribute("ControlType"))) Read(child, value);
 				else if(!pd.IsReadOnly) { var created = Create(child); if(created is XtraReport) LayoutStorage.Load(child, (XtraReport)created); else if(created != null) Read(child, created); if(created != null) try { pd.SetValue(obj, created); } catch { } }
 			}
@@ -157,13 +174,24 @@ namespace DevExpress.XtraReports.Serialization {
 	}
 	public class XRControlXmlSerializer : DevExpress.Utils.Serializing.XmlXtraSerializer {
 		public virtual void SerializeRootObject(object root, Stream stream) { SerializeObject(root, stream, string.Empty); }
-		public override void SerializeObject(object obj, Stream stream, string appName) {
+		static LayoutSerializer CreateSerializer(object obj) {
 			var serializer = new LayoutSerializer();
+			var provider = obj as DevExpress.XtraReports.Native.IExtensionsProvider;
+			string name;
+			DevExpress.XtraReports.Native.IDataSerializer data;
+			if(provider != null && provider.Extensions.TryGetValue("DataSerializationExtension", out name) && DevExpress.XtraReports.Native.SerializationService.TryGetSerializer(name, out data)) {
+				serializer.DataSerializer = data;
+				serializer.ExtensionProvider = provider;
+			}
+			return serializer;
+		}
+		public override void SerializeObject(object obj, Stream stream, string appName) {
+			var serializer = CreateSerializer(obj);
 			var element = obj is RootXmlObject ? new XElement("Root", ((RootXmlObject)obj).Controls.Select(x => serializer.Write(x, "Item"))) : serializer.Write(obj, "Root");
 			element.Save(stream);
 		}
 		public override void DeserializeObject(object obj, Stream stream, string appName) {
-			var serializer = new LayoutSerializer();
+			var serializer = CreateSerializer(obj);
 			var element = XElement.Load(stream);
 			var root = obj as RootXmlObject;
 			if(root == null) { serializer.Read(element, obj); serializer.ResolveReferences(new[] { obj }); return; }

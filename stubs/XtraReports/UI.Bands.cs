@@ -42,7 +42,7 @@ namespace DevExpress.XtraReports.UI {
 		GroupFieldCollection sortFieldsInternal;
 		public virtual GroupFieldCollection SortFieldsInternal { get { return sortFieldsInternal ?? (sortFieldsInternal = new GroupFieldCollection(this)); } }
 		public virtual bool CanChangeBandHeight(float height) { return height >= 0; }
-		public virtual bool CanAddControl(Type controlType, XRControl control) { return true; }
+		public virtual bool CanAddControl(Type controlType, XRControl control) { return !typeof(XRTableOfContents).IsAssignableFrom(controlType) || BandKind == BandKind.ReportHeader || BandKind == BandKind.ReportFooter; }
 		public RectangleF GetClientRectangle() { return new RectangleF(0, 0, WidthF, HeightF); }
 		public int GetWeightingFactor() { int k = 0; for(int v = (int)BandKind; v > 1; v >>= 1) k++; return k * 100000 + (BandKind == BandKind.GroupHeader ? -LevelInternal : LevelInternal); }
 		public bool PageBreak { get; set; }

@@ -117,7 +117,7 @@ namespace DevExpress.XtraReports.UI {
 		public virtual DevExpress.XtraPrinting.BorderDashStyle BorderDashStyle { get { return GetEffectiveBorderDashStyle(); } set { innerStyle.BorderDashStyle = value; } }
 		T GetEffective<T>(Func<XRControlStyle, bool> isSet, Func<XRControlStyle, T> get, Func<XRControl, T> parentValue, T defaultValue) {
 			if(isSet(innerStyle)) return get(innerStyle);
-			var style = Styles.Style;
+			var style = Styles.Style ?? (string.IsNullOrEmpty(StyleName) || RootReport == null ? null : RootReport.StyleSheet[StyleName]);
 			if(style != null && isSet(style)) return get(style);
 			return Parent != null ? parentValue(Parent) : defaultValue;
 		}
