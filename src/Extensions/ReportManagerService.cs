@@ -129,6 +129,9 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Extensions {
 				AssignDataSource(report);
 			}
 			ReportDesignerDocument document = info == null ? designer.NewDocument(report) : designer.OpenDocument(info.Key);
+			// A report that failed to open has shown its error already.
+			if(document == null)
+				return;
 			if(!forceEdit) {
 				if(forcePreview || (info != null && info.IsReadOnly)) {
 					document.ViewKind = ReportDesignerDocumentViewKind.Preview;

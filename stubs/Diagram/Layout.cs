@@ -132,7 +132,10 @@ namespace DevExpress.Diagram.Core.InteractiveLayout {
         // The least size that still holds the item's nested items (their bounds in the item's coordinates), in the directions the resized sides move.
         public static Size MinSize(IDiagramItem item, Sides sides) {
             var bounds = item.NestedItems.Select(x => x.ActualBounds()).Where(x => !x.IsEmpty).ToList();
-            double width = bounds.Select(x => x.Right).DefaultIfEmpty(0).Max(), height = bounds.Select(x => x.Bottom).DefaultIfEmpty(0).Max();
+            return ForSides(bounds.Select(x => x.Right).DefaultIfEmpty(0).Max(), bounds.Select(x => x.Bottom).DefaultIfEmpty(0).Max(), sides);
+        }
+        public static Size SizeOf(IDiagramItem item) { var bounds = item.ActualBounds(); return bounds.IsEmpty ? new Size() : bounds.Size; }
+        public static Size ForSides(double width, double height, Sides sides) {
             return new Size((sides & (Sides.Left | Sides.Right)) != 0 ? Math.Max(width, 0) : 0, (sides & (Sides.Top | Sides.Bottom)) != 0 ? Math.Max(height, 0) : 0);
         }
     }
@@ -158,7 +161,11 @@ namespace DevExpress.Diagram.Core.InteractiveLayout.Native {
         public IMeasureInfo MeasureInfo(IDiagramStack item, ItemBoundsInfo info, IDesiredDiagram desiredDiagram) { return null; }
         public ItemsAdjustment ArrangeNestedItems(IDiagramStack item, ItemAdjustmentInfo info, IMeasuredDiagram measuredDiagram) { return new ItemsAdjustment(Enumerable.Empty<ItemAdjustmentInfo>()); }
         public RectArea GetMaxChildBounds(IDiagramStack item, IDiagramItem child, Side side, IMeasuredDiagram measuredDiagram) { return RectArea.Infinite; }
-        public Size? GetMinResizingSize(IDiagramStack item, Sides sides, IMeasuredDiagram measuredDiagram) { return NestedItemsBounds.MinSize(item, sides); }
+        public Size? GetMinResizingSize(IDiagramStack item, Sides sides, IMeasuredDiagram measuredDiagram) {
+            // The stacked items lie one under another, each needing its own minimum: an item with a layout of its own what that layout holds, a fixed or plain item its size.
+            var sizes = item.NestedItems.Select(x => isFixedItem(x) || x.Controller.GetLayoutTraits() == null ? NestedItemsBounds.SizeOf(x) : x.Controller.Layout.GetMinResizingSize(sides, measuredDiagram) ?? new Size()).ToList();
+            return NestedItemsBounds.ForSides(sizes.Select(x => x.Width).DefaultIfEmpty(0).Max(), sizes.Sum(x => x.Height), sides);
+        }
     }
     public class ContainerLayoutBehavior : ILayoutBehavior<IDiagramContainerBase> {
         public void UpdateLayout(IDiagramContainerBase item) { }
