@@ -83,11 +83,20 @@ namespace DevExpress.Mvvm {
     public interface ICommand<T> : ICommand { void Execute(T param); bool CanExecute(T param); }
     public abstract class CommandBase<T> : IDelegateCommand, ICommand<T> {
         readonly Func<T, bool> canExecute;
-        protected CommandBase(Func<T, bool> canExecute) { this.canExecute = canExecute; }
-        public event EventHandler CanExecuteChanged;
+        readonly bool useCommandManager;
+        EventHandler canExecuteChanged;
+        protected CommandBase(Func<T, bool> canExecute, bool? useCommandManager = null) { this.canExecute = canExecute; this.useCommandManager = useCommandManager ?? true; }
+        // With the command manager (the default) a handler is also called whenever WPF re-queries the commands;
+        // the command keeps the handler, which the manager holds weakly.
+        public event EventHandler CanExecuteChanged {
+            add { canExecuteChanged += value; if(useCommandManager) RequerySuggested(value, true); }
+            remove { canExecuteChanged -= value; if(useCommandManager) RequerySuggested(value, false); }
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        static void RequerySuggested(EventHandler handler, bool add) { if(add) CommandManager.RequerySuggested += handler; else CommandManager.RequerySuggested -= handler; }
         public bool CanExecute(T parameter) { return canExecute == null || canExecute(parameter); }
         public abstract void Execute(T parameter);
-        public void RaiseCanExecuteChanged() { CanExecuteChanged?.Invoke(this, EventArgs.Empty); }
+        public void RaiseCanExecuteChanged() { canExecuteChanged?.Invoke(this, EventArgs.Empty); }
         bool ICommand.CanExecute(object parameter) { return CanExecute(Convert(parameter)); }
         void ICommand.Execute(object parameter) { Execute(Convert(parameter)); }
         static T Convert(object parameter) {
@@ -99,15 +108,15 @@ namespace DevExpress.Mvvm {
     public class DelegateCommand<T> : CommandBase<T> {
         readonly Action<T> execute;
         public DelegateCommand(Action<T> execute) : this(execute, null) { }
-        public DelegateCommand(Action<T> execute, Func<T, bool> canExecute) : base(canExecute) { this.execute = execute; }
-        public DelegateCommand(Action<T> execute, Func<T, bool> canExecute, bool? useCommandManager) : this(execute, canExecute) { }
+        public DelegateCommand(Action<T> execute, Func<T, bool> canExecute) : this(execute, canExecute, null) { }
+        public DelegateCommand(Action<T> execute, Func<T, bool> canExecute, bool? useCommandManager) : base(canExecute, useCommandManager) { this.execute = execute; }
         public override void Execute(T parameter) { if(CanExecute(parameter)) execute?.Invoke(parameter); }
     }
     public class DelegateCommand : DelegateCommand<object> {
         public DelegateCommand(Action execute) : this(execute, null) { }
-        public DelegateCommand(Action execute, bool useCommandManager) : this(execute, null) { }
-        public DelegateCommand(Action execute, Func<bool> canExecute) : base(x => execute(), canExecute == null ? (Func<object, bool>)null : x => canExecute()) { }
-        public DelegateCommand(Action execute, Func<bool> canExecute, bool? useCommandManager) : this(execute, canExecute) { }
+        public DelegateCommand(Action execute, bool useCommandManager) : this(execute, null, useCommandManager) { }
+        public DelegateCommand(Action execute, Func<bool> canExecute) : this(execute, canExecute, null) { }
+        public DelegateCommand(Action execute, Func<bool> canExecute, bool? useCommandManager) : base(x => execute(), canExecute == null ? (Func<object, bool>)null : x => canExecute(), useCommandManager) { }
         public void Execute() { Execute(null); }
         public bool CanExecute() { return CanExecute(null); }
     }
