@@ -238,7 +238,11 @@ namespace DevExpress.Xpf.Diagram {
             var items = selectedItems.ToArray();
             return new SelectionModel<IDiagramItem>(new PropertiesProvider<IDiagramItem, IDiagramItem>(items.FirstOrDefault(), items, new ComponentContext<IDiagramItem, IDiagramItem>(x => x)));
         }
-        public SelectionToolsModel<IDiagramItem> SelectionToolsModel { get { return selectedItems.Count == 0 ? null : new SelectionToolsModel<IDiagramItem>(selectedItems, x => x.Controller.ToolProperties); } }
+        // The selection's tool properties: a new model each time the selection changes, which tells its bindings
+        // when a transaction (a change, an undo, a redo) may have changed the values.
+        static readonly DependencyPropertyKey SelectionToolsModelPropertyKey = DependencyProperty.RegisterReadOnly("SelectionToolsModel", typeof(SelectionToolsModel<IDiagramItem>), typeof(DiagramControl), new PropertyMetadata(null));
+        public static readonly DependencyProperty SelectionToolsModelProperty = SelectionToolsModelPropertyKey.DependencyProperty;
+        public SelectionToolsModel<IDiagramItem> SelectionToolsModel { get { return (SelectionToolsModel<IDiagramItem>)GetValue(SelectionToolsModelProperty); } }
         public event EventHandler<DiagramSelectionChangedEventArgs> SelectionChanged;
         public void SelectItems(IEnumerable<IDiagramItem> items, ModifySelectionMode mode = ModifySelectionMode.ReplaceSelection) {
             var list = items.ToList();
@@ -249,6 +253,7 @@ namespace DevExpress.Xpf.Diagram {
                 case ModifySelectionMode.InvertSelection: foreach(var x in list) { if(!selectedItems.Remove(x)) selectedItems.Add(x); } break;
             }
             selectionModel = null;
+            SetValue(SelectionToolsModelPropertyKey, selectedItems.Count == 0 ? null : new SelectionToolsModel<IDiagramItem>(selectedItems, x => x.Controller.ToolProperties));
             foreach(var item in RootItemAndNested(RootItem)) item.IsSelected = selectedItems.Contains(item);
             UpdateAdorners();
             OnSelectionChanged(new DiagramSelectionChangedEventArgs());
@@ -289,7 +294,7 @@ namespace DevExpress.Xpf.Diagram {
         }
         public DiagramControl() {
             CoerceValue(ActiveToolProperty);
-            undoManager.StateChanged += (s, x) => UpdateAdorners();
+            undoManager.StateChanged += (s, x) => { UpdateAdorners(); if(SelectionToolsModel != null) SelectionToolsModel.RaisePropertyChanged(System.Windows.Data.Binding.IndexerName); };
             LayoutUpdated += (s, x) => UpdateAdorners();
         }
         void UpdateAdorners() {
@@ -521,6 +526,9 @@ namespace DevExpress.Xpf.Diagram {
             RegisterToggle(DiagramCommandsBase.ToggleFontItalicCommand, "IsFontItalic");
             RegisterToggle(DiagramCommandsBase.ToggleFontUnderlineCommand, "IsFontUnderline");
             RegisterToggle(DiagramCommandsBase.ToggleFontStrikethroughCommand, "IsFontStrikethrough");
+            RegisterAlignment(DiagramCommandsBase.SetHorizontalAlignmentCommand, p => p.PropertyType == typeof(TextAlignment));
+            RegisterAlignment(DiagramCommandsBase.SetVerticalAlignmentCommand, p => p.PropertyType == typeof(VerticalAlignment) && p.Name == "VerticalContentAlignment");
+            Register(DiagramCommandsBase.EditCommand, _ => EditText(), _ => TextItem() != null);
             Register(DiagramCommandsBase.BringToFrontCommand, _ => Reorder((index, count) => count - 1), _ => Reorderable().Any());
             Register(DiagramCommandsBase.BringForwardCommand, _ => Reorder((index, count) => Math.Min(index + 1, count - 1)), _ => Reorderable().Any());
             Register(DiagramCommandsBase.SendToBackCommand, _ => Reorder((index, count) => 0), _ => Reorderable().Any());
@@ -610,6 +618,42 @@ namespace DevExpress.Xpf.Diagram {
             var property = ProxyPropertyDescriptor.Create<IDiagramItem>(TypeDescriptor.GetProperties(typeof(FontTraits))[traitName], x => x.Controller.GetFontTraits());
             Func<IList<IDiagramItem>> items = () => diagram.SelectedItems.Where(x => x.Controller.GetFontTraits() != null).Cast<IDiagramItem>().ToList();
             Register(command, _ => { var list = items(); diagram.ExecuteWithSelectionRestore(transaction => { foreach(var x in list) transaction.SetItemProperty(x, !(bool)property.GetValue(x), property); }); }, _ => items().Any());
+        }
+        // An alignment command sets the given alignment on the selected items that have that alignment property.
+        void RegisterAlignment(DiagramCommandBase command, Func<PropertyDescriptor, bool> isAlignment) {
+            Func<IList<Tuple<IDiagramItem, PropertyDescriptor>>> items = () => diagram.SelectedItems.Select(x => Tuple.Create((IDiagramItem)x, x.Controller.GetEditablePropertiesCore().FirstOrDefault(isAlignment))).Where(x => x.Item2 != null).ToList();
+            Register(command, value => { var list = items(); diagram.ExecuteWithSelectionRestore(transaction => { foreach(var x in list) transaction.SetItemProperty(x.Item1, value is string ? Enum.Parse(x.Item2.PropertyType, (string)value) : value, x.Item2); }); }, value => value != null && items().Any());
+        }
+        // The item whose text F2 edits: the only selected item, when its controller gives a text property.
+        DiagramItem TextItem() {
+            var item = diagram.PrimarySelection;
+            return diagram.SelectedItems.Count == 1 && item != null && item.Controller.GetTextProperty() != null ? item : null;
+        }
+        // In-place editing: a text box over the item; Enter or leaving the box sets the text in one undoable step,
+        // Escape drops the change, Shift+Enter starts a new line.
+        void EditText() {
+            var item = TextItem();
+            var property = item.Controller.GetTextProperty();
+            var box = new TextBox { Text = (string)property.GetValue(item) ?? string.Empty, AcceptsReturn = true, FontFamily = item.FontFamily, FontSize = item.FontSize };
+            var adorner = diagram.CreateAdorner(box);
+            adorner.Bounds = item.ActualDiagramBounds();
+            adorner.IsTopmost = true;
+            bool closed = false;
+            Action<bool> close = commit => {
+                if(closed) return;
+                closed = true;
+                adorner.Destroy();
+                if(commit && box.Text != ((string)property.GetValue(item) ?? string.Empty))
+                    diagram.ExecuteWithSelectionRestore(transaction => transaction.SetItemProperty(item, box.Text, property));
+            };
+            box.PreviewKeyDown += (s, e) => {
+                if(e.Key != Key.Escape && (e.Key != Key.Enter || (Keyboard.Modifiers & ModifierKeys.Shift) != 0)) return;
+                e.Handled = true;
+                close(e.Key == Key.Enter);
+                diagram.Focus();
+            };
+            box.LostKeyboardFocus += (s, e) => close(true);
+            box.Loaded += (s, e) => { box.Focus(); box.SelectAll(); };
         }
         IList<IDiagramItem> Reorderable() { return Selected(x => true); }
         void Reorder(Func<int, int, int> getIndex) {
