@@ -225,12 +225,22 @@ namespace DevExpress.Diagram.Core {
     public class SelectionToolsModel<T> : SelectionModel<T> {
         readonly Func<T, IEnumerable<PropertyDescriptor>> getProperties;
         public SelectionToolsModel(IEnumerable<T> components, Func<T, IEnumerable<PropertyDescriptor>> getProperties) : base(components) { this.getProperties = getProperties; }
+        // A property of the main item, read on it and written on every item (an editor's text through the property
+        // type's converter) in one undoable transaction.
         public object this[string propertyName] {
             get {
                 var main = SelectedItems.FirstOrDefault();
                 if(main == null) return null;
                 var property = getProperties(main).FirstOrDefault(x => x.Name == propertyName);
                 return property != null ? property.GetValue(main) : null;
+            }
+            set {
+                var main = SelectedItems.FirstOrDefault();
+                var property = main == null ? null : getProperties(main).FirstOrDefault(x => x.Name == propertyName);
+                if(property == null || value == null) return;
+                if(value is string && property.PropertyType != typeof(string)) value = TypeDescriptor.GetConverter(property.PropertyType).ConvertFrom(null, System.Globalization.CultureInfo.CurrentCulture, value);
+                new PropertiesProvider<T, T>(main, SelectedItems, new ComponentContext<T, T>(x => x)).SetPropertyValue(property, value, x => x);
+                RaisePropertyChanged(System.Windows.Data.Binding.IndexerName);
             }
         }
     }
