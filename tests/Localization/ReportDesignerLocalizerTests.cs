@@ -1,3 +1,8 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
 using DevExpress.Xpf.Reports.UserDesigner.Localization;
 using Xunit;
 
@@ -8,5 +13,22 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Localization {
             Assert.Equal("Report Designer", ReportDesignerLocalizer.GetString(ReportDesignerStringId.RibbonPage_Designer));
             Assert.Equal("In Front", ReportDesignerLocalizer.GetString(ReportDesignerStringId.WatermarkEditor_InFront));
         }
+        // Every caption the views take from the localizer (the command bar, the panels, the menus) names an id
+        // that has a text; a wrong id would only fail when the view is loaded.
+        [Fact]
+        public void ViewCaptionsNameIdsThatHaveTexts() {
+            var themes = Path.Combine(Path.GetDirectoryName(SourcePath()), "..", "..", "src", "Themes");
+            var ids = Directory.GetFiles(themes, "*.xaml").SelectMany(x => Regex.Matches(File.ReadAllText(x), @"ReportDesignerStringId StringId=(\w+)").Cast<Match>()).Select(x => x.Groups[1].Value).Distinct().ToList();
+            Assert.Contains("AlignLeft_Caption", ids);
+            Assert.Contains("FontName_Hint", ids);
+            Assert.Contains("MoveUp", ids);
+            Assert.Contains("ReportExplorer", ids);
+            foreach(var id in ids) {
+                ReportDesignerStringId value;
+                Assert.True(Enum.TryParse(id, out value), id);
+                Assert.False(string.IsNullOrEmpty((string)new ReportDesignerStringIdExtension { StringId = value }.ProvideValue(null)), id);
+            }
+        }
+        static string SourcePath([CallerFilePath] string path = null) { return path; }
     }
 }
