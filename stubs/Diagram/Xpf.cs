@@ -630,7 +630,7 @@ namespace DevExpress.Xpf.Diagram {
             return diagram.SelectedItems.Count == 1 && item != null && item.Controller.GetTextProperty() != null ? item : null;
         }
         // In-place editing: a text box over the item; Enter or leaving the box sets the text in one undoable step,
-        // Escape drops the change, Shift+Enter starts a new line.
+        // Escape drops the change, Shift+Enter starts a new line; the keys typed there go to the box alone.
         void EditText() {
             var item = TextItem();
             var property = item.Controller.GetTextProperty();
@@ -652,6 +652,7 @@ namespace DevExpress.Xpf.Diagram {
                 close(e.Key == Key.Enter);
                 diagram.Focus();
             };
+            box.KeyDown += (s, e) => e.Handled = true;
             box.LostKeyboardFocus += (s, e) => close(true);
             box.Loaded += (s, e) => { box.Focus(); box.SelectAll(); };
         }
