@@ -27,6 +27,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 			RegisterConverter(new XRSqlQueryCollectionPropertyConverter());
 			RegisterConverter(new DesignBindingPropertyConverter());
 			RegisterConverter(new ValueBindingPropertyConverter());
+			RegisterConverter(new ScriptLanguageTypeConverter());
 		}
 		/// <summary>
 		/// Applies to every property of the converter's PropertyType; a later one replaces an earlier.
@@ -52,13 +53,14 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 				propertyConverters[Tuple.Create(type, property)] = propertyConverter;
 		}
 		/// <summary>
-		/// A converter registered for the property's owner type (or a base of it) and name wins
-		/// over one registered for the property's type.
+		/// A converter registered for the report object's type (or a base of it, up from the object's
+		/// own type, else from the property's declaring type) and name wins over one registered for
+		/// the property's type.
 		/// </summary>
-		internal static IXRPropertyConverter FindConverter(PropertyDescriptor property) {
+		internal static IXRPropertyConverter FindConverter(PropertyDescriptor property, Type objectType = null) {
 			lock(sync) {
 				IXRPropertyConverter converter;
-				for(Type type = property.ComponentType; type != null; type = type.BaseType)
+				for(Type type = objectType ?? property.ComponentType; type != null; type = type.BaseType)
 					if(propertyConverters.TryGetValue(Tuple.Create(type, property.Name), out converter))
 						return converter;
 				return typeConverters.TryGetValue(property.PropertyType, out converter) ? converter : null;

@@ -68,7 +68,12 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		protected override IEnumerable<PropertyDescriptor> GetEditableProperties() {
 			// Type is injected as a property of this item, and the lookup settings descriptor is
 			// appended after all other properties.
-			return base.GetEditableProperties().InjectProperty(this, x => x.Type).Concat(XRDiagramItemProperties.LookUpSettingsProperty.Yield());
+			// Value converts what the user enters to the parameter's type (ParameterValuePropertyConverter).
+			var properties = base.GetEditableProperties().ToList();
+			var value = properties.FirstOrDefault(x => x.Name == "Value");
+			if(value != null)
+				properties = properties.InjectProperty(new ConvertablePropertyDescriptor(value, new UserDesigner.Native.PropertyConverters.ParameterValuePropertyConverter())).ToList();
+			return properties.InjectProperty(this, x => x.Type).Concat(XRDiagramItemProperties.LookUpSettingsProperty.Yield());
 		}
 	}
 }

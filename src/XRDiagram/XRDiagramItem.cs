@@ -100,7 +100,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 			}
 			properties = properties ?? TypeDescriptor.GetProperties(XRObject, attributes);
 			return properties.Cast<PropertyDescriptor>()
-				.Select(x => (PropertyDescriptor)new XRObjectPropertyDescriptor(x))
+				.Select(x => (PropertyDescriptor)new XRObjectPropertyDescriptor(x, XRObject.GetType()))
 				.ToList();
 		}
 		internal IEnumerable<PropertyDescriptor> GetEditablePropertiesInternal() { return GetEditableProperties(); }
@@ -203,10 +203,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 	internal sealed class XRObjectPropertyDescriptor : PropertyDescriptor {
 		readonly PropertyDescriptor property;
 		readonly IXRPropertyConverter converter;
-		public XRObjectPropertyDescriptor(PropertyDescriptor property)
+		public XRObjectPropertyDescriptor(PropertyDescriptor property, Type objectType = null)
 			: base(property, property.Attributes.Cast<Attribute>().ToArray()) {
 			this.property = property;
-			converter = XRProxyPropertyDescriptor.FindConverter(property);
+			converter = XRProxyPropertyDescriptor.FindConverter(property, objectType);
 		}
 		static object GetXRObject(object component) {
 			var item = component as IXRDiagramItem;

@@ -201,7 +201,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 			if(XRObject == null)
 				return Enumerable.Empty<PropertyDescriptor>();
 			return TypeDescriptor.GetProperties(XRObject, new Attribute[] { BrowsableAttribute.Yes }).Cast<PropertyDescriptor>()
-				.Select(x => (PropertyDescriptor)new XRObjectPropertyDescriptor(x))
+				.Select(x => (PropertyDescriptor)new XRObjectPropertyDescriptor(x, XRObject.GetType()))
 				.InjectProperty(XRDiagramItemProperties.PaperKindProperty, "PaperKind")
 				.InjectProperty(XRDiagramItemProperties.LandscapeProperty, "Landscape")
 				.InjectProperty(XRDiagramItemProperties.PageMarginsFProperty, "Margins")

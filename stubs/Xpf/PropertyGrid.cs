@@ -70,7 +70,15 @@ namespace DevExpress.Xpf.PropertyGrid {
             var rule = Descriptor.Attributes.OfType<CustomValidationRuleAttribute>().FirstOrDefault();
             Error = rule == null || rule.IsValid(newValue, grid.SelectedObject) ? null : rule.ErrorMessage ?? "The value is not valid.";
             if(Error != null) return;
-            Descriptor.SetValue(grid.SelectedObject, newValue);
+            try {
+                Descriptor.SetValue(grid.SelectedObject, newValue);
+            } catch(Exception e) when(e is FormatException || e is NotSupportedException || e is ArgumentException || e.InnerException is FormatException) {
+                Error = e.Message;
+                return;
+            }
+            // A property whose change refreshes all properties (RefreshProperties.All) makes the rows anew.
+            var refresh = Descriptor.Attributes[typeof(RefreshPropertiesAttribute)] as RefreshPropertiesAttribute;
+            if(refresh != null && refresh.RefreshProperties == RefreshProperties.All) { grid.UpdateRows(); return; }
             grid.RefreshRows();
             Refresh();
         }

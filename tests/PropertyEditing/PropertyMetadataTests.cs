@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Linq;
 using DevExpress.Xpf.Reports.UserDesigner.Native;
 using DevExpress.Xpf.Reports.UserDesigner.Native.Metadata;
+using DevExpress.Xpf.Reports.UserDesigner.Native.PropertyConverters;
 using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
 using DevExpress.XtraCharts;
 using DevExpress.XtraReports.UI;
@@ -43,6 +44,13 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.PropertyEditing {
             Assert.Equal("3 kg", weight.GetValue(parcel));
             weight.SetValue(parcel, "5 kg");
             Assert.Equal(5m, parcel.Weight.Kilograms);
+
+            // A converter registered on a derived type applies to the property its base declares.
+            XRConverterRegistrator.RegisterPropertyConverter<XRLabel>(x => x.Text, new ParameterBindingNameConverter());
+            var label = new XRLabel();
+            PropertyDescriptor text = TypeDescriptor.GetProperties(label)["Text"];
+            Assert.IsType<ParameterBindingNameConverter>(new XRObjectPropertyDescriptor(text, label.GetType()).Converter);
+            Assert.IsNotType<ParameterBindingNameConverter>(new XRObjectPropertyDescriptor(text, typeof(XRPanel)).Converter);
         }
     }
 }
