@@ -30,7 +30,7 @@ namespace DevExpress.Data.ExpressionEditor {
             if(position < tokens.Count) throw new FormatException("Unexpected '" + tokens[position] + "'.");
             return type;
         }
-        static List<string> Tokenize(string text) {
+        internal static List<string> Tokenize(string text) {
             var result = new List<string>();
             for(int i = 0; i < text.Length;) {
                 char c = text[i];

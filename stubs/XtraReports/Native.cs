@@ -309,8 +309,28 @@ namespace DevExpress.XtraReports.Native {
 			return result;
 		}
 	}
+	// Refuses a criteria that calls a function the criteria language doesn't know (a name followed by its arguments).
 	public static class FunctionNameValidator {
-		public static void Validate(DevExpress.Data.Filtering.CriteriaOperator criteria) { }
+		static readonly string[] keywords = { "And", "Or", "Not", "In", "Between", "Like", "Is" };
+		static readonly HashSet<string> functions = new HashSet<string>(new[] {
+			"Iif", "IsNull", "IsNullOrEmpty", "ToStr", "Ascii", "Char", "CharIndex", "Concat", "Contains", "EndsWith", "Insert", "Len", "Lower", "LowerCase",
+			"PadLeft", "PadRight", "Remove", "Replace", "Reverse", "StartsWith", "Substring", "Trim", "Upper", "UpperCase", "GetMonthName", "GetDayOfWeekName",
+			"AddDays", "AddHours", "AddMilliSeconds", "AddMinutes", "AddMonths", "AddSeconds", "AddTicks", "AddTimeSpan", "AddYears",
+			"DateDiffDay", "DateDiffHour", "DateDiffMilliSecond", "DateDiffMinute", "DateDiffMonth", "DateDiffSecond", "DateDiffTick", "DateDiffYear",
+			"GetDate", "GetDay", "GetDayOfWeek", "GetDayOfYear", "GetHour", "GetMilliSecond", "GetMinute", "GetMonth", "GetSecond", "GetTimeOfDay", "GetYear",
+			"Now", "Today", "UtcNow", "LocalDateTimeNow", "LocalDateTimeToday", "LocalDateTimeYesterday", "LocalDateTimeTomorrow", "LocalDateTimeThisWeek",
+			"LocalDateTimeThisMonth", "LocalDateTimeThisYear", "IsThisMonth", "IsThisWeek", "IsThisYear", "IsToday", "IsYesterday", "IsTomorrow",
+			"Abs", "Acos", "Asin", "Atn", "Atn2", "BigMul", "Ceiling", "Cos", "Cosh", "Exp", "Floor", "Log", "Log10", "Power", "Rnd", "Round", "Sign",
+			"Sin", "Sinh", "Sqr", "Tan", "Tanh", "ToDecimal", "ToDouble", "ToFloat", "ToInt", "ToLong", "Avg", "Count", "Exists", "Max", "Min", "Single", "Sum"
+		}, StringComparer.OrdinalIgnoreCase);
+		public static void Validate(DevExpress.Data.Filtering.CriteriaOperator criteria) {
+			var tokens = DevExpress.Data.ExpressionEditor.ExpressionTypeResolver.Tokenize(DevExpress.Data.Filtering.CriteriaOperator.ToString(criteria));
+			for(int i = 0; i + 1 < tokens.Count; i++) {
+				string name = tokens[i].TrimStart('.');
+				if(tokens[i + 1] != "(" || name.Length == 0 || !(char.IsLetter(name[0]) || name[0] == '_') || keywords.Contains(name, StringComparer.OrdinalIgnoreCase)) continue;
+				if(!functions.Contains(name)) throw new InvalidOperationException(string.Format("The function '{0}' is not a known function.", name));
+			}
+		}
 	}
 }
 
