@@ -70,7 +70,9 @@ namespace DevExpress.Diagram.Core.Native {
         sealed class ModelPropertyDescriptor : PropertyDescriptorWrapper {
             readonly PropertiesProvider<TRoot, T> provider;
             public ModelPropertyDescriptor(PropertiesProvider<TRoot, T> provider, PropertyDescriptor property) : base(property) { this.provider = provider; }
-            // An object value comes as a model of it, over the same components, so its editor edits it undoably too.
+            // A diagram item, an object the property's converter expands, or a collection a collection editor edits
+            // comes as a model of it, over the same components, so its editor edits it undoably too; any other
+            // value (a font, a data source, a chart element picked from a list) comes as it is.
             public override object GetValue(object component) {
                 var value = base.GetValue(provider.Context.GetComponent(provider.MainComponent));
                 if(value == null || value is string || value is Type || value.GetType().IsValueType) return value;
@@ -79,6 +81,7 @@ namespace DevExpress.Diagram.Core.Native {
                     var itemType = list != null ? list.GetGenericArguments()[0] : typeof(object);
                     return createCollectionModel.MakeGenericMethod(itemType).Invoke(provider, new[] { list != null ? value : DevExpress.Mvvm.Native.ListAdapter<object>.FromObjectList((IList)value) });
                 }
+                if(!(value is IDiagramItem) && !(Converter is ExpandableObjectConverter)) return value;
                 return createValueModel.MakeGenericMethod(PropertyType).Invoke(provider, new object[] { BaseDescriptor });
             }
             static readonly System.Reflection.MethodInfo createCollectionModel = typeof(PropertiesProvider<TRoot, T>).GetMethod("CreateCollectionModel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
