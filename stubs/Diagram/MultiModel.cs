@@ -221,6 +221,14 @@ namespace DevExpress.Diagram.Core {
             return property != null ? property.GetValue(component) : component;
         }
         public void RaisePropertyChanged(string propertyName) { if(PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs(propertyName)); }
+        // A list shows the model by its object's name (a diagram item's report object's), else by the object's text.
+        public override string ToString() {
+            var component = getComponents().Select(RealComponent).FirstOrDefault(x => x != null);
+            if(component == null) return base.ToString();
+            var name = TypeDescriptor.GetProperties(component)["Name"];
+            var text = name != null ? name.GetValue(component) as string : null;
+            return !string.IsNullOrEmpty(text) ? text : TypeDescriptor.GetConverter(component).ConvertToString(component);
+        }
         public void SetPropertyValue<TProperty>(Expression<Func<T, TProperty>> property, TProperty value) {
             SetValues(PropertyDescriptorHelper.GetProperty(property), value, x => x);
         }
