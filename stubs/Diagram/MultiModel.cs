@@ -71,7 +71,9 @@ namespace DevExpress.Diagram.Core.Native {
         sealed class ModelPropertyDescriptor : PropertyDescriptorWrapper {
             readonly PropertiesProvider<TRoot, T> provider;
             public ModelPropertyDescriptor(PropertiesProvider<TRoot, T> provider, PropertyDescriptor property) : base(property) { this.provider = provider; }
-            // An object value comes as a model of it, over the same components, so its editor edits it undoably too.
+            // A diagram item, an object the property's converter expands, or a collection a collection editor edits
+            // comes as a model of it, over the same components, so its editor edits it undoably too; any other
+            // value (a font, a data source, a chart element picked from a list) comes as it is.
             public override object GetValue(object component) {
                 var value = base.GetValue(provider.Context.GetComponent(provider.MainComponent));
                 if(value == null || value is string || value is Type || value.GetType().IsValueType) return value;
@@ -81,6 +83,7 @@ namespace DevExpress.Diagram.Core.Native {
                     var collectionType = list == null ? typeof(IList<object>) : PropertyType.IsClass && list.IsAssignableFrom(PropertyType) ? PropertyType : list;
                     return createCollectionModel.MakeGenericMethod(collectionType, itemType).Invoke(provider, new[] { list != null ? value : DevExpress.Mvvm.Native.ListAdapter<object>.FromObjectList((IList)value) });
                 }
+                if(!(value is IDiagramItem) && !(Converter is ExpandableObjectConverter)) return value;
                 return createValueModel.MakeGenericMethod(PropertyType).Invoke(provider, new object[] { BaseDescriptor });
             }
             static readonly System.Reflection.MethodInfo createCollectionModel = typeof(PropertiesProvider<TRoot, T>).GetMethod("CreateCollectionModel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
@@ -220,6 +223,14 @@ namespace DevExpress.Diagram.Core {
             return property != null ? property.GetValue(component) : component;
         }
         public void RaisePropertyChanged(string propertyName) { if(PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs(propertyName)); }
+        // A list shows the model by its object's name (a diagram item's report object's), else by the object's text.
+        public override string ToString() {
+            var component = getComponents().Select(RealComponent).FirstOrDefault(x => x != null);
+            if(component == null) return base.ToString();
+            var name = TypeDescriptor.GetProperties(component)["Name"];
+            var text = name != null ? name.GetValue(component) as string : null;
+            return !string.IsNullOrEmpty(text) ? text : TypeDescriptor.GetConverter(component).ConvertToString(component);
+        }
         public void SetPropertyValue<TProperty>(Expression<Func<T, TProperty>> property, TProperty value) {
             SetValues(PropertyDescriptorHelper.GetProperty(property), value, x => x);
         }

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Linq;
 using DevExpress.Xpf.Reports.UserDesigner.Native;
 using DevExpress.Xpf.Reports.UserDesigner.Native.Metadata;
+using DevExpress.Xpf.Reports.UserDesigner.Native.PropertyConverters;
 using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
 using DevExpress.XtraCharts;
 using DevExpress.XtraReports.UI;
@@ -24,6 +25,15 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.PropertyEditing {
             PropertyDescriptor source = TypeDescriptor.GetProperties(new XRSubreport(), new Attribute[] { BrowsableAttribute.Yes })["ReportSource"];
             Attribute display = source.Attributes.Cast<Attribute>().Single(x => x.GetType().Name == "DisplayAttribute");
             Assert.Equal(false, display.GetType().GetMethod("GetAutoGenerateField").Invoke(display, null));
+        }
+
+        [Fact]
+        public void AConverterRegisteredOnADerivedTypeAppliesToThePropertyItsBaseDeclares() {
+            XRConverterRegistrator.RegisterPropertyConverter<XRLabel>(x => x.Text, new ParameterBindingNameConverter());
+            var label = new XRLabel();
+            PropertyDescriptor text = TypeDescriptor.GetProperties(label)["Text"];
+            Assert.IsType<ParameterBindingNameConverter>(new XRObjectPropertyDescriptor(text, label.GetType()).Converter);
+            Assert.IsNotType<ParameterBindingNameConverter>(new XRObjectPropertyDescriptor(text, typeof(XRPanel)).Converter);
         }
     }
 }
