@@ -24,6 +24,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Design {
             var line = new XRCrossBandLine { Name = "line1", StartBand = header, EndBand = detail };
             report.CrossBandControls.Add(line);
             var host = new DesignSite.DesignerHost(report);
+            DesignSite.EnableDesignMode(report, false, host);
             foreach(IComponent component in new IComponent[] { header, detail, rule, label, line })
                 host.Container.Add(component, (string)TypeDescriptor.GetProperties(component)["Name"].GetValue(component));
 
