@@ -83,15 +83,16 @@ namespace DevExpress.XtraReports.UI {
 		public int Level { get { return LevelInternal; } set { LevelInternal = value; } }
 		// The report numbers its groups 0 (innermost) up, with no gaps: a footer stays with the header it was
 		// paired with; a band set to a taken level goes before the group there (after it when moved outwards);
-		// a band new to the report with no level set goes outermost, one coming back after the group at its level.
+		// a band new to the report with no level set (-1) goes outermost, one coming back after the group at its level;
+		// a footer whose header is out of the report holds no level (goes outermost) until its header comes back.
 		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<XtraReportBase, List<GroupBand>> numbered = new System.Runtime.CompilerServices.ConditionalWeakTable<XtraReportBase, List<GroupBand>>();
-		int level, tieBias; bool wasNumbered; GroupHeaderBand partner;
+		int level = -1, tieBias; bool wasNumbered; GroupHeaderBand partner;
 		public override int LevelInternal {
 			get { Renumber(Parent as XtraReportBase); return level; }
 			set {
 				var report = Parent as XtraReportBase;
 				int old = report != null ? LevelInternal : level;
-				tieBias = report != null && old < value ? 1 : -1;
+				tieBias = report != null && old < value ? 1 : report == null && value < 0 ? 0 : -1;
 				level = value;
 				Renumber(report);
 			}
@@ -103,6 +104,8 @@ namespace DevExpress.XtraReports.UI {
 			foreach(var band in bands.Where(x => !last.Contains(x) && x.tieBias == 0)) {
 				if(band.wasNumbered) band.tieBias = 1; else band.level = int.MaxValue;
 			}
+			foreach(var footer in bands.OfType<GroupFooterBand>().Where(x => x.partner != null && !bands.Contains(x.partner)))
+				footer.level = int.MaxValue;
 			var groups = bands.OfType<GroupHeaderBand>().Select(x => new List<GroupBand> { x }).ToList();
 			foreach(var footer in bands.OfType<GroupFooterBand>().OrderBy(x => x.level).ThenBy(x => x.tieBias)) {
 				var group = groups.FirstOrDefault(g => g.Count == 1 && g[0] == footer.partner)

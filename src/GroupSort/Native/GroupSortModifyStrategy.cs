@@ -69,8 +69,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
                         SortFields = detailBand.SortFields.ToArray(),
                         Update = redo.Update
                     };
-                    for(int i = 0; i < detailBand.SortFields.Count; i++)
-                        groupBand.GroupFields.Insert(i, detailBand.SortFields[i]);
+                    for(int i = 0; i < undo.SortFields.Length; i++)
+                        groupBand.GroupFields.Insert(i, undo.SortFields[i]);
                     groupBand.Level = 0;
                     redo.Update();
                     return undo;
