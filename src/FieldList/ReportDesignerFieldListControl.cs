@@ -30,6 +30,20 @@ namespace DevExpress.Xpf.Reports.UserDesigner.FieldList {
 		}
 
 		protected virtual void OnSelectedItemChanged() {
+			if(SelectedItem == null && tree != null)
+				ClearSelection(tree);
+		}
+		/// <summary>
+		/// A cleared selected item clears the tree's, so that the same node can be picked again.
+		/// </summary>
+		static void ClearSelection(ItemsControl items) {
+			foreach(var item in items.Items) {
+				var container = items.ItemContainerGenerator.ContainerFromItem(item) as TreeViewItem;
+				if(container == null)
+					continue;
+				container.IsSelected = false;
+				ClearSelection(container);
+			}
 		}
 		TreeView tree;
 		/// <summary>

@@ -20,6 +20,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
         public int Id { get; private set; }
         public int ParentId { get; private set; }
         public GroupField GroupField { get; private set; }
+        /// <summary>
+        /// Changes the level's field to the field it is given (set by the panel's view model).
+        /// </summary>
+        public System.Windows.Input.ICommand ChangeFieldCommand { get; set; }
         public bool ShowHeader {
             get { return showHeader; }
             set { SetProperty(ref showHeader, value, "ShowHeader"); }

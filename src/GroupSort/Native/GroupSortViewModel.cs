@@ -42,9 +42,15 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
 		}
 		public ObservableCollection<GroupSortItem> Items { get; private set; }
 		/// <summary>
-		/// The field list nodes of the report's data, that the add-a-group and add-a-sort lists show.
+		/// The fields of the active report's own data (its data source's node at its data member), that the
+		/// add-a-group, add-a-sort and change-field lists show.
 		/// </summary>
-		public IEnumerable<FieldListNodeBase> DataSources { get { return reportModel.FieldListNodes; } }
+		public IEnumerable<FieldListNodeBase> DataSources {
+			get {
+				var node = ActiveReport != null ? reportModel.GetEffectiveDataSource(ActiveReport) : null;
+				return node != null ? node.Children : Enumerable.Empty<FieldListNodeBase>();
+			}
+		}
 		public ICommand AddGroupCommand { get; private set; }
 		public ICommand AddSortCommand { get; private set; }
 		public ICommand RemoveCommand { get; private set; }
@@ -58,8 +64,11 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
 		public void Update() {
 			ActiveReport = reportModel.SelectedModel.GetSelectedReport() ?? reportModel.XRObject;
 			Items.Clear();
-			foreach(var item in GroupSortItem.GetItems(ActiveReport))
+			foreach(var item in GroupSortItem.GetItems(ActiveReport)) {
+				var field = item.GroupField;
+				item.ChangeFieldCommand = new DelegateCommand<BindingData>(x => ChangeField(field, x), x => GetFieldName(x) != null);
 				Items.Add(item);
+			}
 			RaisePropertyChanged("DataSources");
 		}
 		string GetFieldName(BindingData bindingData) {
