@@ -60,11 +60,11 @@ namespace DevExpress.Xpf.Reports.UserDesigner.FieldList {
 			return string.IsNullOrEmpty(parent.DataMember) ? name : parent.DataMember + "." + name;
 		}
 		/// <summary>
-		/// The report's calculated fields bound to the parent's list; a field with no data source
+		/// The report's calculated fields bound to the parent's list or object member; a field with no data source
 		/// of its own belongs to the report's data.
 		/// </summary>
 		static IEnumerable<FieldListNodeBase> GetCalculatedFields(XtraReport report, FieldListNodeBase parent) {
-			if(report == null || !(parent.IsDataSourceNode || parent.TypeSpecifics == TypeSpecifics.List))
+			if(report == null || !(parent.IsDataSourceNode || parent.TypeSpecifics == TypeSpecifics.List || parent.TypeSpecifics == TypeSpecifics.DataMember))
 				return Enumerable.Empty<FieldListNodeBase>();
 			return report.CalculatedFields.Where(x => Equals(x.DataSource ?? report.GetEffectiveDataSource(), parent.DataSource)
 					&& (x.DataSource == null && string.IsNullOrEmpty(x.DataMember) ? report.DataMember ?? string.Empty : x.DataMember ?? string.Empty) == parent.DataMember)

@@ -41,7 +41,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.FieldList {
 				if(SelectedItem.IsCalculatedFieldNode())
 					item = diagram.ItemFactory(Report.CalculatedFields[Report.CalculatedFields.FindIndex(x => x.Name == SelectedItem.DataMember.Split('.').Last())]);
 				else
-					if(SelectedItem.IsDataSourceNode && SelectedItem.TypeSpecifics != DevExpress.Data.Browsing.Design.TypeSpecifics.ListOfParameters)
+					if(SelectedItem.IsDataSourceNode && SelectedItem.TypeSpecifics != DevExpress.Data.Browsing.Design.TypeSpecifics.ListOfParameters && SelectedItem.DataSource is IComponent)
 						item = diagram.ItemFactory((IComponent) SelectedItem.DataSource);
 			if(item != null)
 				diagram.SelectItem(item);

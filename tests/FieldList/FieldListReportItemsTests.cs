@@ -9,7 +9,7 @@ using Xunit;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.Tests.FieldList {
     public class FieldListReportItemsTests {
-        public class Order { public string Number { get; set; } public List<Order> Parts { get; set; } }
+        public class Order { public string Number { get; set; } public List<Order> Parts { get; set; } public Order Supplier { get; set; } }
         [Fact]
         public void ParametersAndCalculatedFieldsAreNodesOfTheirOwn() {
             var orders = new List<Order>();
@@ -18,6 +18,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.FieldList {
             report.Parameters.Add(new Parameter { Name = "Paid", Type = typeof(bool) });
             report.CalculatedFields.Add(new CalculatedField { Name = "Total", FieldType = FieldType.Double });
             report.CalculatedFields.Add(new CalculatedField(orders, "Parts") { Name = "IsLate", FieldType = FieldType.Boolean });
+            report.CalculatedFields.Add(new CalculatedField(orders, "Supplier") { Name = "Rating", FieldType = FieldType.Int32 });
 
             var sources = FieldListDataSource.GetDataSources(report, null, false).ToList();
             var parameters = sources.Single(x => x.TypeSpecifics == TypeSpecifics.ListOfParameters).Children.ToList();
@@ -32,6 +33,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.FieldList {
             var late = fields["Parts"].Children.Single(x => x.DisplayName == "IsLate");
             Assert.Equal("Parts.IsLate", late.DataMember);
             Assert.Equal(TypeSpecifics.CalcBool, late.TypeSpecifics);
+            Assert.Equal("Supplier.Rating", fields["Supplier"].Children.Single(x => x.DisplayName == "Rating").DataMember);
         }
         [Fact]
         public void PivotGridsCountAsDataSourcesOnlyWhenAsked() {

@@ -30,7 +30,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.FieldList.Native {
 		public ICommand AddParameterCommand { get; private set; }
 		/// <summary>
 		/// Add Calculated Field: a new calculated field, named by the report's designer host, on the node's list
-		/// (a field's list, or the list node itself), added to the report as one undoable step.
+		/// (a field's list, or the list node itself) or on the object member node itself, added to the report as one undoable step.
 		/// </summary>
 		public ICommand AddCalculatedFieldCommand { get; private set; }
 		/// <summary>
@@ -47,7 +47,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.FieldList.Native {
 		}
 		void AddCalculatedField() {
 			var root = Diagram.RootItem;
-			var container = node.GetContainer() ?? node;
+			var container = node.TypeSpecifics == DevExpress.Data.Browsing.Design.TypeSpecifics.DataMember ? node : node.GetContainer() ?? node;
 			var field = new CalculatedField(container.DataSource, container.DataMember) {
 				Name = ((DesignSite.DesignerHost)root.DesignerHost).CreateValidName(typeof(CalculatedField))
 			};
