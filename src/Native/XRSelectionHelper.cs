@@ -17,7 +17,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native
 				return GetNextControl((XRControl)component) ?? (IComponent)report;
 			if (component is XRControlStyle || component is FormattingRule)
 				return GetNextFormattingComponent(report, component);
-			return GetNextComponent(designerHost) ?? (IComponent)report;
+			return GetNextComponent(designerHost, component) ?? (IComponent)report;
 		}
 
 		static XRControl GetNextControl(XRControl control) {
@@ -67,10 +67,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native
 			return collection[lastIndex ? (index - 1) : (index + 1)];
 		}
 
-		static IComponent GetNextComponent(IDesignerHost designerHost)
+		static IComponent GetNextComponent(IDesignerHost designerHost, IComponent deleted)
 		{
 			foreach (IComponent component in designerHost.Container.Components) {
-				if (!(component is XRControl) || !ComponenIsVisible(component))
+				if (component != deleted && (!(component is XRControl) || !ComponenIsVisible(component)))
 					return component;
 			}
 			return null;

@@ -219,8 +219,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 
 		#region IReportExplorerContainerItem
 		public ImageSource Icon { get { return ReportDesignerImageLoader.GetImageSource("ReportExplorer16x16/XtraReport"); } }
-		string IReportExplorerItem.ControlName { get { return XRObject != null ? XRObject.Name : null; } }
-		string IReportExplorerItem.TypeString { get { return ((IComponent)XRObject).GetDisplayName(); } }
+		public string ControlName { get { return XRObject != null ? XRObject.Name : null; } }
+		public string TypeString { get { return ((IComponent)XRObject).GetDisplayName(); } }
 		bool IReportExplorerItem.HasDataBindings { get { return false; } }
 		void IReportExplorerItem.Delete() { }
 		ObservableCollection<IReportExplorerItem> explorerItems;

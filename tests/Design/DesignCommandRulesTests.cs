@@ -41,6 +41,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Design {
 
             var dataSource = host.CreateComponent(typeof(Component));
             Assert.Same(dataSource, XRSelectionHelper.GetNextSelectionComponent(report, host, new Component()));
+            Assert.Same(report, XRSelectionHelper.GetNextSelectionComponent(report, host, dataSource));
         }
         [Fact]
         public void CenteringInTheBandMovesTheSelectionAsOneBlock() {
