@@ -157,6 +157,31 @@ namespace DevExpress.DataAccess.Sql {
             var schema = GetSchema(connection, tables.ToArray());
             return tables.SelectMany(x => schema.Tables.Concat(schema.Views).Where(t => t.Name == x).SelectMany(t => t.Columns)).GroupBy(x => x.Name).Select(x => x.First()).ToArray();
         }
+        // The rows a query returns, its parameters passed: its SQL, or all of its tables' rows (a query's filter is no SQL and is not applied).
+        public System.Data.DataTable LoadData(SqlDataConnection connection, SqlQuery query) {
+            var custom = query as CustomSqlQuery;
+            var tables = query is SelectQuery ? ((SelectQuery)query).Tables.Select(x => x.Name) : query is TableQuery ? ((TableQuery)query).Tables.Select(x => x.Name) : Enumerable.Empty<string>();
+            if(custom == null && !tables.Any())
+                throw new NotSupportedException("The query " + query.Name + " names no table and no SQL.");
+            using(var db = connection.Open())
+            using(var command = CreateCommand(db, custom != null ? custom.Sql : "SELECT * FROM " + string.Join(", ", tables.Select(Quote)), query.Parameters))
+            using(var reader = command.ExecuteReader()) {
+                var table = new System.Data.DataTable(query.Name);
+                table.Load(reader);
+                return table;
+            }
+        }
+        static System.Data.Common.DbCommand CreateCommand(System.Data.Common.DbConnection db, string sql, IEnumerable<QueryParameter> parameters) {
+            var command = db.CreateCommand();
+            command.CommandText = sql;
+            foreach(var parameter in parameters ?? Enumerable.Empty<QueryParameter>()) {
+                var dbParameter = command.CreateParameter();
+                dbParameter.ParameterName = "@" + parameter.Name;
+                dbParameter.Value = parameter.Value ?? DBNull.Value;
+                command.Parameters.Add(dbParameter);
+            }
+            return command;
+        }
         static List<KeyValuePair<string, bool>> GetTableNames(System.Data.Common.DbConnection db) {
             var names = new List<KeyValuePair<string, bool>>();
             if(db is Microsoft.Data.Sqlite.SqliteConnection) {
@@ -174,14 +199,7 @@ namespace DevExpress.DataAccess.Sql {
         }
         static string Quote(string name) { return "\"" + name.Replace("\"", "\"\"") + "\""; }
         static List<DBColumn> ReadColumns(System.Data.Common.DbConnection db, string sql, IEnumerable<QueryParameter> parameters) {
-            using(var command = db.CreateCommand()) {
-                command.CommandText = sql;
-                foreach(var parameter in parameters ?? Enumerable.Empty<QueryParameter>()) {
-                    var dbParameter = command.CreateParameter();
-                    dbParameter.ParameterName = "@" + parameter.Name;
-                    dbParameter.Value = parameter.Value ?? DBNull.Value;
-                    command.Parameters.Add(dbParameter);
-                }
+            using(var command = CreateCommand(db, sql, parameters)) {
                 using(var reader = command.ExecuteReader(System.Data.CommandBehavior.SchemaOnly))
                     return Enumerable.Range(0, reader.FieldCount).Select(i => new DBColumn(reader.GetName(i), reader.GetFieldType(i))).ToList();
             }

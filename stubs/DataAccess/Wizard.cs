@@ -14,7 +14,7 @@ namespace DevExpress.DataAccess.Wizard.Services {
         IParameter CreateParameter(Type type);
         void AddParameter(IParameter parameter);
     }
-    public interface IExceptionHandler { }
+    public interface IExceptionHandler { void HandleException(Exception exception); }
     public interface IWaitFormActivator { }
     public interface IConnectionProviderService { }
     public class CustomQueryValidator { }
@@ -33,7 +33,17 @@ namespace DevExpress.DataAccess.Native.Sql {
         }
     }
     public static class SqlQueryHelper {
-        public static object LoadPreviewData(Wizard.Native.PreviewContext context) { return null; }
+        // The rows the query returns from its database (a table of them), or null when the database or the query fails: the context's handler is told why.
+        public static object LoadPreviewData(Wizard.Native.PreviewContext context) {
+            if(context.Query == null || !Wizard.Native.ConnectionHelper.OpenConnection(context.Connection, context.ConnectionExceptionHandler, context.WaitFormActivator, context.ConnectionParametersService))
+                return null;
+            try {
+                return new DBSchemaProviderEx().LoadData(context.Connection, context.Query);
+            } catch(Exception e) when(e is System.Data.Common.DbException || e is InvalidOperationException || e is NotSupportedException) {
+                context.LoaderExceptionHandler?.HandleException(e);
+                return null;
+            }
+        }
     }
     public static class ParametersEvaluator {
         public static IEnumerable<IParameter> EvaluateParameters(IEnumerable<IParameter> sourceParameters, IEnumerable<IParameter> parameters) { return parameters; }
@@ -123,9 +133,8 @@ namespace DevExpress.DataAccess.Wizard.Native {
             try {
                 sqlConnection.Open().Dispose();
                 return true;
-            } catch(System.Data.Common.DbException) {
-                return false;
-            } catch(InvalidOperationException) {
+            } catch(Exception e) when(e is System.Data.Common.DbException || e is InvalidOperationException || e is ArgumentException) {
+                exceptionHandler?.HandleException(e);
                 return false;
             }
         }
