@@ -172,7 +172,55 @@ namespace DevExpress.DataAccess.Wizard.Model {
 }
 
 namespace DevExpress.DataAccess.Wizard.Presenters {
-    public class ConfigureQueryPage<TModel> where TModel : DevExpress.DataAccess.Wizard.Model.IDataSourceModel { }
+    using DevExpress.Data.WizardFramework;
+    // The query page: a table of the model's database (listed on Begin), or the SQL text of a custom query; Commit puts the query and its columns in the model.
+    public class ConfigureQueryPage<TModel> : DevExpress.Mvvm.BindableBase, IWizardPage<TModel> where TModel : DevExpress.DataAccess.Wizard.Model.IDataSourceModel {
+        public TModel Model { get; set; }
+        public IEnumerable<string> Tables { get { return GetProperty(() => Tables); } private set { SetProperty(() => Tables, value); } }
+        public string Table { get { return GetProperty(() => Table); } set { SetProperty(() => Table, value, () => Changed?.Invoke(this, EventArgs.Empty)); } }
+        public string Sql { get { return GetProperty(() => Sql); } set { SetProperty(() => Sql, value, () => Changed?.Invoke(this, EventArgs.Empty)); } }
+        public bool FinishEnabled { get { return !string.IsNullOrEmpty(Table) || !string.IsNullOrWhiteSpace(Sql); } }
+        public bool MoveNextEnabled { get { return false; } }
+        public object PageContent { get { return this; } }
+        public event EventHandler Changed;
+        public event EventHandler<WizardPageErrorEventArgs> Error;
+        public void Begin() {
+            try {
+                var schema = new DBSchemaProviderEx().GetSchema(Model.DataConnection ?? new SqlDataConnection(), null);
+                Tables = schema.Tables.Concat(schema.Views).Select(x => x.Name).ToArray();
+            } catch(Exception e) when(e is System.Data.Common.DbException || e is InvalidOperationException || e is ArgumentException) {
+                Tables = new string[0];
+                Error?.Invoke(this, new WizardPageErrorEventArgs(e.Message));
+            }
+            Table = (Model.Query as SelectQuery)?.Tables.Select(x => x.Name).FirstOrDefault();
+            Sql = (Model.Query as CustomSqlQuery)?.Sql;
+        }
+        public void Commit() {
+            SqlQuery query;
+            if(!string.IsNullOrWhiteSpace(Sql))
+                query = new CustomSqlQuery { Name = "Query", Sql = Sql };
+            else {
+                var select = new SelectQuery(Table);
+                select.Tables.Add(new Table { Name = Table });
+                query = select;
+            }
+            var dataSchema = new DevExpress.DataAccess.Native.Data.DataView(new DevExpress.DataAccess.Native.Data.SelectStatementResultRow[0]);
+            dataSchema.ColumnDescriptors.AddRange(new DBSchemaProviderEx().GetResultColumns(Model.DataConnection, query).Select(x => ResultSet.CreateProperty(x.Name, x.Type)));
+            Model.Query = query;
+            Model.DataSchema = dataSchema;
+        }
+        public Type GetNextPageType() { return null; }
+        public bool Validate(out string errorMessage) {
+            errorMessage = null;
+            try {
+                if(!string.IsNullOrWhiteSpace(Sql))
+                    new DBSchemaProviderEx().GetResultColumns(Model.DataConnection, new CustomSqlQuery { Sql = Sql });
+            } catch(Exception e) when(e is System.Data.Common.DbException || e is InvalidOperationException) {
+                errorMessage = e.Message;
+            }
+            return errorMessage == null;
+        }
+    }
 }
 
 namespace DevExpress.DataAccess.UI.Wizard {

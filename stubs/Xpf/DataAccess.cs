@@ -74,7 +74,10 @@ namespace DevExpress.Xpf.DataAccess.DataSourceWizard {
             if(factory == null || StartPage == null)
                 return;
             factory.Container = container;
-            wizard = new Wizard<IDataSourceModel>(DataSourceModelBase ?? CreateDefaultWizardModel(), factory.GetPage);
+            // The registry's customization service may fill the model and choose another start page.
+            var customization = new DataSourceWizardCustomizationModel(DataSourceModelBase ?? CreateDefaultWizardModel(), StartPage);
+            DevExpress.Xpf.DataAccess.DataSourceWizard.Native.EntryExtensions.GetInstance<IDataSourceWizardCustomizationService>(ServicesRegistry)?.CustomizeDataSourceWizard(customization, container);
+            wizard = new Wizard<IDataSourceModel>(customization.Model, factory.GetPage);
             var subscribed = new HashSet<IWizardPage<IDataSourceModel>>();
             wizard.CurrentPageChanged += (s, e) => {
                 if(subscribed.Add(wizard.CurrentPage)) {
@@ -85,7 +88,7 @@ namespace DevExpress.Xpf.DataAccess.DataSourceWizard {
                 SetValue(CurrentPagePropertyKey, wizard.CurrentPage.PageContent);
                 UpdateCommands();
             };
-            wizard.Start(StartPage);
+            wizard.Start(customization.StartPage);
         }
         delegate bool Step(out string errorMessage);
         bool RunStep(Step step) {
@@ -99,6 +102,8 @@ namespace DevExpress.Xpf.DataAccess.DataSourceWizard {
         void Finish() {
             if(!IsCompleted && RunStep(wizard.Finish)) {
                 IsCompleted = true;
+                object dataSource; string dataMember;
+                DevExpress.Xpf.DataAccess.DataSourceWizard.Native.EntryExtensions.GetInstance<IDataSourceWizardCustomizationService>(ServicesRegistry)?.TryCreateDataSource(wizard.Model, out dataSource, out dataMember);
                 OnWizardCompleted(wizard);
                 UpdateCommands();
             }
@@ -116,9 +121,14 @@ namespace DevExpress.Xpf.DataAccess.DataSourceWizard {
         }
         protected abstract WizardUIPageFactory<IDataSourceModel> CreateWizardPageFactory();
     }
+    // The data source wizard: its pages made by the container, over the model it is given (a new one without).
     public class DataSourceWizardControl : DataSourceWizardControlBase {
+        public static readonly DependencyProperty DataSourceModelProperty = DependencyProperty.Register("DataSourceModel", typeof(IDataSourceModel), typeof(DataSourceWizardControl), new PropertyMetadata(null));
+        public IDataSourceModel DataSourceModel { get { return (IDataSourceModel)GetValue(DataSourceModelProperty); } set { SetValue(DataSourceModelProperty, value); } }
+        protected override IDataSourceModel DataSourceModelBase { get { return DataSourceModel; } }
         protected override IDataSourceModel CreateDefaultWizardModel() { return new DataSourceModel(); }
-        protected override WizardUIPageFactory<IDataSourceModel> CreateWizardPageFactory() { return null; }
+        protected override WizardUIPageFactory<IDataSourceModel> CreateWizardPageFactory() { return new PageFactory(); }
+        class PageFactory : WizardUIPageFactory<IDataSourceModel> { }
     }
     public class DataSourceWizardPageTemplateSelector : DataTemplateSelector { }
     // The plain data source page: a provider, a connection string, and a table of the database connected to.
