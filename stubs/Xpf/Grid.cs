@@ -71,8 +71,12 @@ namespace DevExpress.Xpf.Grid {
     public delegate void FocusedRowHandleChangingEventHandler(object sender, FocusedRowHandleChangingEventArgs e);
     public class RowHandle { public RowHandle(int value) { Value = value; } public int Value { get; private set; } }
     public class RowData : DependencyObject {
+        EditGridCellData cellData;
         public object Row { get; set; }
         public RowHandle RowHandle { get; set; }
+        public DataViewBase View { get; set; }
+        // What a cell editor of the row reads (its RowData).
+        public EditGridCellData CellData { get { return cellData ?? (cellData = new EditGridCellData { RowData = this }); } }
     }
     public class EditGridCellData : DependencyObject { public RowData RowData { get; set; } }
     // A grid row's element: it shows its content (the row's cells).
@@ -103,7 +107,11 @@ namespace DevExpress.Xpf.Grid {
     }
     public partial class GridControl : DataControlBase {
         public const int NewItemRowHandle = -2147483647;
-        public static readonly DependencyProperty ViewProperty = DependencyProperty.Register("View", typeof(DataViewBase), typeof(GridControl), new PropertyMetadata(null, (d, e) => { if(e.NewValue != null) ((DataViewBase)e.NewValue).DataControl = (GridControl)d; }));
+        public static readonly DependencyProperty ViewProperty = DependencyProperty.Register("View", typeof(DataViewBase), typeof(GridControl), new PropertyMetadata(null, (d, e) => {
+            // The view is a logical child of the grid, so it shares the grid's DataContext.
+            if(e.OldValue != null) ((GridControl)d).RemoveLogicalChild(e.OldValue);
+            if(e.NewValue != null) { ((DataViewBase)e.NewValue).DataControl = (GridControl)d; ((GridControl)d).AddLogicalChild(e.NewValue); }
+        }));
         public DataViewBase View { get { return (DataViewBase)GetValue(ViewProperty); } set { SetValue(ViewProperty, value); } }
         public GridColumnCollection Columns { get; } = new GridColumnCollection();
         public event GridColumnDataEventHandler CustomUnboundColumnData;

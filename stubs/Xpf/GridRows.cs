@@ -24,7 +24,7 @@ namespace DevExpress.Xpf.Grid {
             Rows.Clear();
             int handle = 0;
             foreach(var item in (ItemsSource as IEnumerable) ?? new object[0])
-                Rows.Add(new RowData { Row = item, RowHandle = new RowHandle(handle++) });
+                Rows.Add(new RowData { Row = item, RowHandle = new RowHandle(handle++), View = View });
         }
     }
 }
