@@ -144,7 +144,8 @@ namespace DevExpress.Xpf.Editors.Native {
     }
 }
 namespace DevExpress.Xpf.Editors.Settings {
-    public class BaseEditSettings : DependencyObject { }
+    // A Freezable, so that a settings object set on an element shares its inheritance context (its behaviors' bindings read the element's).
+    public class BaseEditSettings : Freezable { protected override Freezable CreateInstanceCore() { return (Freezable)Activator.CreateInstance(GetType()); } }
     public class TextEditSettings : BaseEditSettings { }
     public class ButtonEditSettings : TextEditSettings { }
     public class PopupBaseEditSettings : ButtonEditSettings { }
