@@ -131,6 +131,7 @@ namespace DevExpress.Mvvm.POCO {
         public static void OnChanged(object viewModel, string propertyName, object oldValue) {
             POCOViewModelExtensions.Raise(viewModel, propertyName);
             Callback(viewModel, propertyName, x => x.OnPropertyChangedMethodName, "On" + propertyName + "Changed", oldValue);
+            POCOViewModelExtensions.RequeryCommands(viewModel);
         }
         static void Callback(object viewModel, string propertyName, Func<BindablePropertyAttribute, string> customName, string name, object value) {
             var attribute = viewModel.GetType().GetProperty(propertyName).GetCustomAttribute<BindablePropertyAttribute>();
@@ -190,6 +191,12 @@ namespace DevExpress.Mvvm.POCO {
                     canExecute == null ? (Func<object, bool>)null : p => (bool)canExecute.Invoke(viewModel, canExecute.GetParameters().Length == 1 ? new[] { p } : null));
             }
             return command;
+        }
+        // As the command manager's requery: a changed property may change what the view model's commands can do.
+        internal static void RequeryCommands(object viewModel) {
+            Dictionary<RuntimeMethodHandle, ICommand> map;
+            if(commands.TryGetValue(viewModel, out map))
+                foreach(var command in map.Values.OfType<IDelegateCommand>().ToList()) command.RaiseCanExecuteChanged();
         }
         public static void RaiseCanExecuteChanged<T>(this T viewModel, Expression<Action<T>> methodExpression) { (GetCommand(viewModel, methodExpression) as IDelegateCommand)?.RaiseCanExecuteChanged(); }
     }

@@ -111,6 +111,7 @@ namespace DevExpress.Xpf.Grid {
             // The view is a logical child of the grid, so it shares the grid's DataContext.
             if(e.OldValue != null) ((GridControl)d).RemoveLogicalChild(e.OldValue);
             if(e.NewValue != null) { ((DataViewBase)e.NewValue).DataControl = (GridControl)d; ((GridControl)d).AddLogicalChild(e.NewValue); }
+            ((GridControl)d).UpdateRows();
         }));
         public DataViewBase View { get { return (DataViewBase)GetValue(ViewProperty); } set { SetValue(ViewProperty, value); } }
         public GridColumnCollection Columns { get; } = new GridColumnCollection();
