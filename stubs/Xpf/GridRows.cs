@@ -40,7 +40,7 @@ namespace DevExpress.Xpf.Grid {
             NewItemRow = AllowEditing && list != null && !list.IsFixedSize && !list.IsReadOnly && ItemType(list) != null ? CreateRow(null, NewItemRowHandle) : null;
         }
         RowData CreateRow(object item, int handle) {
-            var row = new RowData { Row = item, RowHandle = new RowHandle(handle) };
+            var row = new RowData { Row = item, RowHandle = new RowHandle(handle), View = View };
             row.Cells = Columns.Select(x => new GridCellData(this, row, x)).ToList();
             return row;
         }
