@@ -128,6 +128,17 @@ namespace DevExpress.Data.ExpressionEditor {
             }
         }
         public bool IsExpressionValid() { return ValidateExpression(); }
+        // What the editor shows: the memo's first text, the input types, and for the picked type its items with
+        // their descriptions (fields and parameters through the tables), after which the logic refreshes.
+        internal string InitialText { get { return GetExpressionMemoEditText(); } }
+        internal object[] InputTypes { get { return GetListOfInputTypesObjects(); } }
+        internal Dictionary<string, string> SelectInputType(object inputType) {
+            var items = new Dictionary<string, string>();
+            if(Equals(inputType, editor.GetResourceString("Fields.Text"))) FillFieldsTable(items);
+            else if(Equals(inputType, editor.GetResourceString("Parameters.Text"))) FillParametersTable(items);
+            RefreshInputParameters();
+            return items;
+        }
         protected virtual string GetExpressionMemoEditText() { return string.Empty; }
         public virtual string ConvertToFields(string expression) { return expression; }
         public void InsertTextInExpressionMemo(string text) {

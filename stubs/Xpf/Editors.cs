@@ -201,3 +201,74 @@ namespace DevExpress.Xpf.Editors {
         }
     }
 }
+namespace DevExpress.Xpf.Editors.ExpressionEditor {
+    using DevExpress.Data.ExpressionEditor;
+    // The expression editor: its template's memo (expressionMemo), input types (listOfInputTypes), the picked type's
+    // items (listOfInputParameters: a double click inserts one, its description shows in descriptionEdit) and apply
+    // button (applyButton). Its logic comes from EditorLogicFunc with the editor itself; then the template's root goes
+    // to SetExpressionEditorCoreControlsAction. Apply writes the memo to Expression when the logic accepts it.
+    public class ExpressionEditorControl : Control, IExpressionEditor {
+        public static readonly DependencyProperty EditorLogicFuncProperty = DependencyProperty.Register("EditorLogicFunc", typeof(Func<IExpressionEditor, ExpressionEditorLogic>), typeof(ExpressionEditorControl), new PropertyMetadata(null, (d, e) => ((ExpressionEditorControl)d).Join()));
+        public static readonly DependencyProperty SetExpressionEditorCoreControlsActionProperty = DependencyProperty.Register("SetExpressionEditorCoreControlsAction", typeof(Action<UIElement>), typeof(ExpressionEditorControl), new PropertyMetadata(null, (d, e) => ((ExpressionEditorControl)d).Join()));
+        public static readonly DependencyProperty ExpressionProperty = DependencyProperty.Register("Expression", typeof(string), typeof(ExpressionEditorControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public static readonly DependencyProperty ErrorProperty = DependencyProperty.Register("Error", typeof(string), typeof(ExpressionEditorControl), new PropertyMetadata(null));
+        public Func<IExpressionEditor, ExpressionEditorLogic> EditorLogicFunc { get { return (Func<IExpressionEditor, ExpressionEditorLogic>)GetValue(EditorLogicFuncProperty); } set { SetValue(EditorLogicFuncProperty, value); } }
+        public Action<UIElement> SetExpressionEditorCoreControlsAction { get { return (Action<UIElement>)GetValue(SetExpressionEditorCoreControlsActionProperty); } set { SetValue(SetExpressionEditorCoreControlsActionProperty, value); } }
+        public string Expression { get { return (string)GetValue(ExpressionProperty); } set { SetValue(ExpressionProperty, value); } }
+        public string Error { get { return (string)GetValue(ErrorProperty); } set { SetValue(ErrorProperty, value); } }
+        TextBox memo;
+        ListBox inputTypes, inputItems;
+        TextEdit description;
+        ExpressionEditorLogic logic;
+        bool coreControlsSet;
+        public override void OnApplyTemplate() {
+            base.OnApplyTemplate();
+            memo = GetTemplateChild("expressionMemo") as TextBox;
+            inputTypes = GetTemplateChild("listOfInputTypes") as ListBox;
+            inputItems = GetTemplateChild("listOfInputParameters") as ListBox;
+            description = GetTemplateChild("descriptionEdit") as TextEdit;
+            if(inputTypes != null) inputTypes.SelectionChanged += (s, e) => { if(logic != null && inputItems != null) inputItems.ItemsSource = logic.SelectInputType(inputTypes.SelectedItem); };
+            if(inputItems != null) {
+                inputItems.SelectionChanged += (s, e) => { if(description != null && inputItems.SelectedItem != null) description.Text = ((KeyValuePair<string, string>)inputItems.SelectedItem).Value; };
+                inputItems.MouseDoubleClick += (s, e) => { if(logic != null && inputItems.SelectedItem != null) logic.InsertTextInExpressionMemo(((KeyValuePair<string, string>)inputItems.SelectedItem).Key); };
+            }
+            var apply = GetTemplateChild("applyButton") as Button;
+            if(apply != null) apply.Click += (s, e) => Apply();
+            Join();
+        }
+        // The logic is made first (it gives the commands the core controls take), then the core controls are set.
+        void Join() {
+            if(memo == null || VisualChildrenCount == 0) return;
+            if(logic == null && EditorLogicFunc != null) {
+                logic = EditorLogicFunc(this);
+                memo.Text = logic.InitialText ?? Expression;
+                if(inputTypes != null) inputTypes.ItemsSource = logic.InputTypes;
+            }
+            if(logic != null && !coreControlsSet && SetExpressionEditorCoreControlsAction != null) {
+                coreControlsSet = true;
+                SetExpressionEditorCoreControlsAction((UIElement)GetVisualChild(0));
+            }
+        }
+        void Apply() {
+            Error = null;
+            if(logic == null || logic.IsExpressionValid()) Expression = memo.Text;
+        }
+        IMemoEdit IExpressionEditor.ExpressionMemoEdit { get { return memo == null ? null : new MemoEdit(memo); } }
+        ISelector IExpressionEditor.ListOfInputTypes { get { return new Selector(inputTypes); } }
+        // A resource string is its id, without the ".Text" of a caption.
+        string IExpressionEditor.GetResourceString(string stringId) { return stringId.EndsWith(".Text") ? stringId.Substring(0, stringId.Length - 5) : stringId; }
+        void IExpressionEditor.ShowError(string text) { Error = text; }
+        class MemoEdit : IMemoEdit {
+            readonly TextBox box;
+            public MemoEdit(TextBox box) { this.box = box; }
+            public string Text { get { return box.Text; } set { box.Text = value; } }
+            public int SelectionStart { get { return box.SelectionStart; } set { box.SelectionStart = value; } }
+            public int SelectionLength { get { return box.SelectionLength; } set { box.SelectionLength = value; } }
+        }
+        class Selector : ISelector {
+            readonly ListBox box;
+            public Selector(ListBox box) { this.box = box; }
+            public object SelectedItem { get { return box == null ? null : box.SelectedItem; } }
+        }
+    }
+}
