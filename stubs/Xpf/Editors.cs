@@ -191,6 +191,14 @@ namespace DevExpress.Xpf.Editors {
         public ExpressionEditorContext Context { get { return (ExpressionEditorContext)GetValue(ContextProperty); } set { SetValue(ContextProperty, value); } }
         protected AutoCompleteListViewModel AutoCompleteListViewModel { get; } = new AutoCompleteListViewModel();
         protected DocumentationControl documentationControl;
+        // The template's help (PART_DocumentationControl) documents the context's columns.
+        public override void OnApplyTemplate() {
+            base.OnApplyTemplate();
+            documentationControl = GetTemplateChild("PART_DocumentationControl") as DocumentationControl;
+            if(documentationControl == null || Context == null) return;
+            documentationControl.OperatorsInfo.Clear();
+            foreach(var column in Context.Columns) documentationControl.OperatorsInfo.Add(column);
+        }
         protected virtual bool ExpressionIsValid() { return true; }
         protected virtual bool CanSaveExpression() { return ExpressionIsValid(); }
         protected virtual void OnDocumentationControlElementSelected(object sender, IntelliElementSelectedEventArgs e) {

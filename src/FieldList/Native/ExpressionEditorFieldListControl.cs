@@ -21,7 +21,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.FieldList.Native {
                 .Register(d => d.Nodes, out NodesProperty, (IEnumerable<FieldListNodeBase>)null)
                 .Register(d => d.NodesDoubleClickCommand, out NodesDoubleClickCommandProperty, (ICommand<string>)null, null)
                 .Register(d => d.NodesClickCommand, out NodesClickCommandProperty, (ICommand<FieldListNodeBase>)null, null)
-                .Register(d => d.SelectedItem, out SelectedItemProperty, (FieldListNodeBase)null, null)
+                .Register(d => d.SelectedItem, out SelectedItemProperty, (FieldListNodeBase)null, d => d.SelectTreeItem())
                 .Register(d => d.ChildNodesSelector, out ChildNodesSelectorProperty, (IChildNodesSelector)null, null)
                 .OverrideDefaultStyleKey();
         }
@@ -30,5 +30,27 @@ namespace DevExpress.Xpf.Reports.UserDesigner.FieldList.Native {
         public ICommand<FieldListNodeBase> NodesClickCommand { get { return (ICommand<FieldListNodeBase>)GetValue(NodesClickCommandProperty); } set { SetValue(NodesClickCommandProperty, value); } }
         public FieldListNodeBase SelectedItem { get { return (FieldListNodeBase)GetValue(SelectedItemProperty); } set { SetValue(SelectedItemProperty, value); } }
         public IChildNodesSelector ChildNodesSelector { get { return (IChildNodesSelector)GetValue(ChildNodesSelectorProperty); } set { SetValue(ChildNodesSelectorProperty, value); } }
+        TreeView tree;
+        public override void OnApplyTemplate() {
+            base.OnApplyTemplate();
+            tree = GetTemplateChild("PART_Tree") as TreeView;
+            if(tree != null) tree.SelectedItemChanged += (s, e) => SelectedItem = e.NewValue as FieldListNodeBase;
+            SelectTreeItem();
+        }
+        // The selected node is selected in the tree, the nodes above it expanded.
+        void SelectTreeItem() {
+            if(tree == null || SelectedItem == null) return;
+            var path = new Stack<FieldListNodeBase>();
+            for(var node = SelectedItem; node != null; node = node.Parent) path.Push(node);
+            ItemsControl items = tree;
+            while(path.Count > 0) {
+                var node = path.Pop();
+                var container = items.ItemContainerGenerator.ContainerFromItem(node) as TreeViewItem;
+                if(container == null) continue;
+                if(path.Count == 0) container.IsSelected = true;
+                else { container.IsExpanded = true; container.UpdateLayout(); }
+                items = container;
+            }
+        }
     }
 }
