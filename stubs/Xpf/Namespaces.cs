@@ -27,7 +27,6 @@ namespace DevExpress.Xpf.DataAccess.Native.Wizard.Services.Customization { inter
 namespace DevExpress.Xpf.DataAccess.WaitForm { internal static class NamespaceAnchor { } }
 namespace DevExpress.Xpf.Docking { internal static class NamespaceAnchor { } }
 namespace DevExpress.Xpf.Editors { internal static class NamespaceAnchor { } }
-namespace DevExpress.Xpf.Editors.ExpressionEditor { internal static class NamespaceAnchor { } }
 namespace DevExpress.Xpf.Editors.Flyout.Native { internal static class NamespaceAnchor { } }
 namespace DevExpress.Xpf.Editors.Helpers { internal static class NamespaceAnchor { } }
 namespace DevExpress.Xpf.Editors.Native { internal static class NamespaceAnchor { } }
