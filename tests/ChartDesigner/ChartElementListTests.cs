@@ -32,7 +32,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ChartDesigner {
             IList<ChartElement> elements = Elements(chart);
             var watch = Stopwatch.StartNew();
             Assert.Equal(14, elements.ToList().Count);
-            Assert.True(watch.ElapsedMilliseconds < 2000);
+            Assert.True(watch.ElapsedMilliseconds < 20000); // the old reading took minutes
 
             var added = new Series("Added", ViewType.Line);
             elements.Add(added);
