@@ -40,11 +40,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
             wizard.Start(typeof(DevExpress.XtraReports.Wizards.Presenters.ChooseReportTypePage<XtraReportModel>));
             return wizard;
         }
-        static T Next<T>(Wizard<IDataSourceModel> wizard) {
-            string error;
-            Assert.True(wizard.MoveNext(out error), error);
-            return (T)wizard.CurrentPage.PageContent;
-        }
+        static T Next<T>(Wizard<IDataSourceModel> wizard) { return ReportWizardRunTests.Next<T>(wizard); }
         static XtraReport Finish(Wizard<IDataSourceModel> wizard, XtraReport report) {
             string error;
             Assert.True(wizard.Finish(out error), error);

@@ -35,7 +35,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
             return wizard;
         }
         // As the Next button does: it is enabled only while the wizard can move on.
-        static T Next<T>(Wizard<IDataSourceModel> wizard) {
+        internal static T Next<T>(Wizard<IDataSourceModel> wizard) {
             string error;
             Assert.True(wizard.CanMoveNext);
             Assert.True(wizard.MoveNext(out error), error);
