@@ -109,6 +109,14 @@ namespace DevExpress.DataAccess.Sql {
         public string DetailQueryName { get; set; }
         public string Name { get { return name ?? MasterQueryName + DetailQueryName; } set { name = value; } }
         public bool HasCustomName { get { return name != null; } }
+        public List<RelationColumnInfo> KeyColumns { get; } = new List<RelationColumnInfo>();
+    }
+    // A pair of key columns of a relation: the master query's column and the detail query's.
+    public class RelationColumnInfo {
+        public RelationColumnInfo() { }
+        public RelationColumnInfo(string parentKeyColumn, string nestedKeyColumn) { ParentKeyColumn = parentKeyColumn; NestedKeyColumn = nestedKeyColumn; }
+        public string ParentKeyColumn { get; set; }
+        public string NestedKeyColumn { get; set; }
     }
     public class MasterDetailInfoCollection : Collection<MasterDetailInfo> { }
     public class ConnectionOptions { public bool CloseConnection { get; set; } = true; public int? CommandTimeout { get; set; } }

@@ -92,8 +92,10 @@ namespace DevExpress.Xpf.Diagram.Native {
         public void Commit() {
             if(controller == null || !Validate()) return;
             BeforeCommitAction();
+            // The committed step refreshes the grid's rows, which may give the editor its collection anew and begin a new edit.
+            var committed = controller;
             ((CollectionEditorController)controller).Commit();
-            EndEdit();
+            if(controller == committed) EndEdit();
         }
         public void Rollback() {
             if(controller == null) return;

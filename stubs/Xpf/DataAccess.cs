@@ -220,12 +220,22 @@ namespace DevExpress.Xpf.DataAccess.Native.Editors {
         public static DevExpress.Data.Controls.ExpressionEditor.ExpressionEditorContext GetContext(bool showFunctions, bool showOperators, bool isCondition) { return new DevExpress.Data.Controls.ExpressionEditor.ExpressionEditorContext(); }
     }
     public enum DocumentationControlTemplateKeys { FieldDocumentationTemplate, FunctionDocumentationTemplate }
+    // A join condition between a column of the left table and one of the right; it offers the columns of the
+    // tables it was made with.
     public class JoinEditorItem : DevExpress.Mvvm.BindableBase {
-        public string LeftTable { get; set; }
-        public string LeftColumn { get; set; }
-        public string RightTable { get; set; }
-        public string RightColumn { get; set; }
+        string leftTable, leftColumn, rightTable, rightColumn;
+        internal IDictionary<string, DBTable> Tables { get; set; }
+        public string LeftTable { get { return leftTable; } set { SetProperty(ref leftTable, value, "LeftTable", () => RaisePropertyChanged("LeftColumns")); } }
+        public string LeftColumn { get { return leftColumn; } set { SetProperty(ref leftColumn, value, "LeftColumn"); } }
+        public string RightTable { get { return rightTable; } set { SetProperty(ref rightTable, value, "RightTable", () => RaisePropertyChanged("RightColumns")); } }
+        public string RightColumn { get { return rightColumn; } set { SetProperty(ref rightColumn, value, "RightColumn"); } }
         public bool IsDeletable { get; set; }
+        public IEnumerable<string> LeftColumns { get { return GetColumns(LeftTable); } }
+        public IEnumerable<string> RightColumns { get { return GetColumns(RightTable); } }
+        IEnumerable<string> GetColumns(string table) {
+            DBTable dbTable;
+            return table != null && Tables != null && Tables.TryGetValue(table, out dbTable) ? dbTable.Columns.Select(x => x.Name).ToArray() : new string[0];
+        }
     }
     public class ConditionMenuItem<T> {
         public ConditionMenuItem(string caption, T value, ICommand command) { Caption = caption; Value = value; Command = command; }
@@ -234,17 +244,11 @@ namespace DevExpress.Xpf.DataAccess.Native.Editors {
         public ICommand Command { get; private set; }
     }
     public static class ConditionControlHelper {
-        public static JoinEditorItem CreateEmptyCondition(IDictionary<string, DBTable> tables, bool isDeletable) { return new JoinEditorItem { IsDeletable = isDeletable }; }
+        public static JoinEditorItem CreateEmptyCondition(IDictionary<string, DBTable> tables, bool isDeletable) { return new JoinEditorItem { Tables = tables, IsDeletable = isDeletable }; }
         public static void Setup(JoinEditorItem item, string leftTable, string rightTable) { item.LeftTable = leftTable; item.RightTable = rightTable; }
         public static IEnumerable<ConditionMenuItem<T>> GetContextMenuItems<T>(string[] captions, T[] values, Action<T> action) {
             return captions.Select((caption, i) => new ConditionMenuItem<T>(caption, values[i], new DevExpress.Mvvm.DelegateCommand<T>(action)));
         }
-    }
-    public class RelationGroup { public string Name { get; set; } }
-    public class MasterDetailInfoCollectionUITypeEditor : Control {
-        public Dictionary<string, DBTable> Tables { get; } = new Dictionary<string, DBTable>();
-        public ObservableCollection<RelationGroup> RelationGroups { get; } = new ObservableCollection<RelationGroup>();
-        public virtual void UpdateConditionsEvents(JoinEditorItem item) { }
     }
     public abstract class FilterStringUITypeEditorBase : Control {
         public static readonly DependencyProperty EditValueProperty = DependencyProperty.Register("EditValue", typeof(string), typeof(FilterStringUITypeEditorBase), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
