@@ -78,7 +78,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Editors {
 
         // Each relation joins two queries by at least one pair of key columns.
         protected override bool Validate() {
-            return relationGroups.SelectMany(x => x.Relations).All(x => x.Conditions.Any(IsComplete));
+            return dataSource != null && relationGroups.SelectMany(x => x.Relations).All(x => x.Conditions.Any(IsComplete));
         }
 
         internal override void BeforeCommitAction() {
