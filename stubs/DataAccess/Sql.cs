@@ -113,10 +113,9 @@ namespace DevExpress.DataAccess.Sql {
     }
     // A pair of key columns of a relation: the master query's column and the detail query's.
     public class RelationColumnInfo {
-        public RelationColumnInfo() { }
         public RelationColumnInfo(string parentKeyColumn, string nestedKeyColumn) { ParentKeyColumn = parentKeyColumn; NestedKeyColumn = nestedKeyColumn; }
-        public string ParentKeyColumn { get; set; }
-        public string NestedKeyColumn { get; set; }
+        public string ParentKeyColumn { get; private set; }
+        public string NestedKeyColumn { get; private set; }
     }
     public class MasterDetailInfoCollection : Collection<MasterDetailInfo> { }
     public class ConnectionOptions { public bool CloseConnection { get; set; } = true; public int? CommandTimeout { get; set; } }
