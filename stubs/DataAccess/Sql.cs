@@ -159,14 +159,19 @@ namespace DevExpress.DataAccess.Sql {
         static List<DBForeignKey> ReadForeignKeys(System.Data.Common.DbConnection db, string tableName) {
             var keys = new List<DBForeignKey>();
             using(var command = db.CreateCommand()) {
-                command.CommandText = "SELECT DISTINCT \"table\" FROM pragma_foreign_key_list(@table)";
+                command.CommandText = "SELECT k.id, k.\"table\", k.\"from\", COALESCE(k.\"to\", (SELECT c.name FROM pragma_table_info(k.\"table\") c WHERE c.pk = k.seq + 1)) FROM pragma_foreign_key_list(@table) k ORDER BY k.id, k.seq";
                 var parameter = command.CreateParameter();
                 parameter.ParameterName = "@table";
                 parameter.Value = tableName;
                 command.Parameters.Add(parameter);
                 using(var reader = command.ExecuteReader())
-                    while(reader.Read())
-                        keys.Add(new DBForeignKey { PrimaryKeyTable = reader.GetString(0) });
+                    for(long id = -1; reader.Read(); ) {
+                        if(reader.GetInt64(0) != id)
+                            keys.Add(new DBForeignKey { PrimaryKeyTable = reader.GetString(1) });
+                        id = reader.GetInt64(0);
+                        keys[keys.Count - 1].Columns.Add(reader.GetString(2));
+                        keys[keys.Count - 1].PrimaryKeyTableKeyColumns.Add(reader.GetString(3));
+                    }
             }
             return keys;
         }
@@ -337,8 +342,12 @@ namespace DevExpress.Xpo.DB {
         public List<DBColumn> Columns { get; } = new List<DBColumn>();
         public List<DBForeignKey> ForeignKeys { get; } = new List<DBForeignKey>();
     }
-    // A table's reference to another (the primary key table).
-    public class DBForeignKey { public string PrimaryKeyTable { get; set; } }
+    // A table's reference to another (the primary key table): its columns and the key columns they match.
+    public class DBForeignKey {
+        public string PrimaryKeyTable { get; set; }
+        public List<string> Columns { get; } = new List<string>();
+        public List<string> PrimaryKeyTableKeyColumns { get; } = new List<string>();
+    }
     public class DBColumn {
         public DBColumn(string name, Type type) { Name = name; Type = type; }
         public string Name { get; private set; }

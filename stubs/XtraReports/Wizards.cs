@@ -413,6 +413,7 @@ namespace DevExpress.XtraReports.Wizards.Views {
 		public string MasterTable { get; set; }
 		public string DetailTable { get; set; }
 		public bool Checked { get; set; }
+		public DevExpress.Xpo.DB.DBForeignKey Key { get; set; }
 		public override string ToString() { return MasterTable + " - " + DetailTable; }
 	}
 }
@@ -482,7 +483,7 @@ namespace DevExpress.XtraReports.Wizards.Presenters {
 		void FillRelations() {
 			var old = View.Relations ?? new RelationChoice[0];
 			View.Relations = !MultiQuery || schema == null ? new RelationChoice[0] : schema.Tables.SelectMany(x => x.ForeignKeys.Where(k => FindTable(k.PrimaryKeyTable) != null).Select(k => new RelationChoice {
-				MasterTable = k.PrimaryKeyTable, DetailTable = x.Name, Checked = old.Any(o => o.Checked && o.MasterTable == k.PrimaryKeyTable && o.DetailTable == x.Name) })).ToArray();
+				MasterTable = k.PrimaryKeyTable, DetailTable = x.Name, Key = k, Checked = old.Any(o => o.Checked && o.MasterTable == k.PrimaryKeyTable && o.DetailTable == x.Name) })).ToArray();
 		}
 		// A failed connection reports its message; a good one clears the message of an earlier failure.
 		void Connect() {
@@ -517,8 +518,12 @@ namespace DevExpress.XtraReports.Wizards.Presenters {
 				var results = new DevExpress.DataAccess.Sql.ResultSet();
 				Model.Queries.Add(query);
 				Model.Queries.AddRange(relations.SelectMany(x => new[] { x.MasterTable, x.DetailTable }).Distinct().Where(x => x != table.Name).Select(CreateQuery));
-				foreach(var relation in relations)
-					Model.Relations.Add(new DevExpress.DataAccess.Sql.MasterDetailInfo(relation.MasterTable, relation.DetailTable));
+				foreach(var relation in relations) {
+					var info = new DevExpress.DataAccess.Sql.MasterDetailInfo(relation.MasterTable, relation.DetailTable);
+					if(relation.Key != null)
+						info.KeyColumns.AddRange(relation.Key.PrimaryKeyTableKeyColumns.Zip(relation.Key.Columns, (master, detail) => new DevExpress.DataAccess.Sql.RelationColumnInfo(master, detail)));
+					Model.Relations.Add(info);
+				}
 				results.Relations.AddRange(Model.Relations);
 				foreach(var item in Model.Queries)
 					results.Add(new DevExpress.DataAccess.Sql.ResultTable(item.Name, FindTable(item.Name).Columns));

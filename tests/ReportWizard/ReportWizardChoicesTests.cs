@@ -95,7 +95,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
                 using(var db = new ConnectionStringParameters("SQLite", "Data Source=" + path).CreateConnection()) {
                     db.Open();
                     var command = db.CreateCommand();
-                    command.CommandText = "CREATE TABLE Customers (Id INTEGER PRIMARY KEY, Name TEXT); CREATE TABLE Orders (Id INTEGER PRIMARY KEY, CustomerId INTEGER REFERENCES Customers(Id), Amount REAL)";
+                    command.CommandText = "CREATE TABLE Customers (Id INTEGER PRIMARY KEY, Name TEXT); CREATE TABLE Orders (Id INTEGER PRIMARY KEY, CustomerId INTEGER REFERENCES Customers, Amount REAL)";
                     command.ExecuteNonQuery();
                 }
                 var wizard = StartWizard(new XtraReport());
@@ -124,6 +124,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
                 XtraReport report = Finish(wizard, new XtraReport());
                 Assert.Equal("Customers", report.DataMember);
                 Assert.Equal(new[] { "Customers", "Orders" }, ((SqlDataSource)report.DataSource).Queries.Select(x => x.Name));
+                Assert.Equal(new[] { "Id=CustomerId" }, ((SqlDataSource)report.DataSource).Relations.SelectMany(x => x.KeyColumns).Select(x => x.ParentKeyColumn + "=" + x.NestedKeyColumn));
                 var detailReport = report.Bands.OfType<DetailReportBand>().Single();
                 Assert.Equal("Customers.CustomersOrders", detailReport.DataMember);
                 Field(detailReport.Bands.OfType<DetailBand>().Single(), "Amount");
