@@ -3,6 +3,8 @@ using DevExpress.Mvvm.Native;
 using DevExpress.Xpf.Diagram;
 using DevExpress.Xpf.Reports.UserDesigner.Native;
 using DevExpress.XtraReports.UI;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
@@ -25,6 +27,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
                 if(NotifiedPropertyNames.Any(x => x == e.PropertyName))
                     RaisePropertyChanged(string.Empty);
             };
+        }
+        // The expression shows display names and is stored with real names; the converter takes this item as its owner.
+        protected override IEnumerable<PropertyDescriptor> GetEditableProperties() {
+            return base.GetEditableProperties().Select(x => x.Name == "Expression" ? new ConvertablePropertyDescriptor(x, new UserDesigner.Native.PropertyConverters.ExpressionPropertyConverter()) : x);
         }
         public CalculatedField/*!*/ XRObject {
             get { return (CalculatedField)base.XRObject; }

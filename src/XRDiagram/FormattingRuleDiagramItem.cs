@@ -4,6 +4,8 @@ using DevExpress.Mvvm.UI.Native;
 using DevExpress.Xpf.Diagram;
 using DevExpress.Xpf.Reports.UserDesigner.Native;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
 using DevExpress.Utils;
 using DevExpress.Diagram.Core;
 using DevExpress.Diagram.Core.Native;
@@ -18,6 +20,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
         }
         public override ImageSource Icon { get { return ReportDesignerImageLoader.GetImageSource("ReportExplorer16x16/FormattingRule"); } }
         public new FormattingRule XRObject { get { return (FormattingRule)base.XRObject; } }
+        // The condition shows display names and is stored with real names; the converter takes this item as its owner.
+        protected override IEnumerable<PropertyDescriptor> GetEditableProperties() {
+            return base.GetEditableProperties().Select(x => x.Name == "Condition" ? new ConvertablePropertyDescriptor(x, new UserDesigner.Native.PropertyConverters.ExpressionPropertyConverter()) : x);
+        }
         protected override XRDiagramItemControllerBase CreateXRItemController() {
             return new FormattingRuleDiagramItemController(this);
         }

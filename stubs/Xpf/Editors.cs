@@ -186,15 +186,29 @@ namespace DevExpress.Xpf.Editors {
     public class ExpressionEditorControl : Control {
         public static readonly DependencyProperty ContextProperty = DependencyProperty.Register("Context", typeof(ExpressionEditorContext), typeof(ExpressionEditorControl), new PropertyMetadata(null));
         public static readonly DependencyProperty EditorProperty = DependencyProperty.RegisterAttached("Editor", typeof(ExpressionEditorControl), typeof(ExpressionEditorControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.Inherits));
+        public static readonly DependencyProperty ExpressionProperty = DependencyProperty.Register("Expression", typeof(string), typeof(ExpressionEditorControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((ExpressionEditorControl)d).ShowText((string)e.NewValue, ((string)e.NewValue ?? string.Empty).Length)));
         public static ExpressionEditorControl GetEditor(DependencyObject d) { return (ExpressionEditorControl)d.GetValue(EditorProperty); }
         public static void SetEditor(DependencyObject d, ExpressionEditorControl value) { d.SetValue(EditorProperty, value); }
         public ExpressionEditorControl() { SetEditor(this, this); }
         public ExpressionEditorContext Context { get { return (ExpressionEditorContext)GetValue(ContextProperty); } set { SetValue(ContextProperty, value); } }
+        public string Expression { get { return (string)GetValue(ExpressionProperty); } set { SetValue(ExpressionProperty, value); } }
         protected AutoCompleteListViewModel AutoCompleteListViewModel { get; } = new AutoCompleteListViewModel();
         protected DocumentationControl documentationControl;
-        // The template's help (PART_DocumentationControl) documents the context's columns.
+        TextBox memo;
+        Button apply;
+        // The template's memo (expressionMemo) edits the expression's text; its apply button (applyButton), enabled while
+        // CanSaveExpression, writes the text to Expression. The help (PART_DocumentationControl) documents the context's columns.
         public override void OnApplyTemplate() {
             base.OnApplyTemplate();
+            memo = GetTemplateChild("expressionMemo") as TextBox;
+            apply = GetTemplateChild("applyButton") as Button;
+            if(memo != null) {
+                memo.TextChanged += (s, e) => { AutoCompleteListViewModel.Text = memo.Text; UpdateApply(); };
+                memo.SelectionChanged += (s, e) => AutoCompleteListViewModel.CaretPosition = memo.CaretIndex;
+            }
+            if(apply != null) apply.Click += (s, e) => { if(CanSaveExpression()) Expression = AutoCompleteListViewModel.GetText(); };
+            ShowText(Expression, (Expression ?? string.Empty).Length);
+            UpdateApply();
             documentationControl = GetTemplateChild("PART_DocumentationControl") as DocumentationControl;
             if(documentationControl == null || Context == null) return;
             documentationControl.OperatorsInfo.Clear();
@@ -205,9 +219,16 @@ namespace DevExpress.Xpf.Editors {
         protected virtual void OnDocumentationControlElementSelected(object sender, IntelliElementSelectedEventArgs e) {
             var text = AutoCompleteListViewModel.GetText();
             var position = Math.Min(Math.Max(AutoCompleteListViewModel.GetCaretPosition(), 0), text.Length);
-            AutoCompleteListViewModel.Text = text.Insert(position, e.Text);
-            AutoCompleteListViewModel.CaretPosition = position + e.Text.Length;
+            ShowText(text.Insert(position, e.Text), position + e.Text.Length);
         }
+        void ShowText(string text, int caretPosition) {
+            AutoCompleteListViewModel.Text = text;
+            AutoCompleteListViewModel.CaretPosition = caretPosition;
+            if(memo == null) return;
+            memo.Text = text ?? string.Empty;
+            memo.CaretIndex = caretPosition;
+        }
+        void UpdateApply() { if(apply != null) apply.IsEnabled = CanSaveExpression(); }
     }
 }
 namespace DevExpress.Xpf.Editors.ExpressionEditor {
