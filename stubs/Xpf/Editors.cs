@@ -197,7 +197,7 @@ namespace DevExpress.Xpf.Editors {
         TextBox memo;
         Button apply;
         // The template's memo (expressionMemo) edits the expression's text; its apply button (applyButton), enabled while
-        // CanSaveExpression, writes the text to Expression. The help (PART_DocumentationControl) documents the context's columns.
+        // CanSaveExpression, writes the text to Expression unless the context's validator refuses it (its message in errorText). The help (PART_DocumentationControl) documents the context's columns.
         public override void OnApplyTemplate() {
             base.OnApplyTemplate();
             memo = GetTemplateChild("expressionMemo") as TextBox;
@@ -206,7 +206,18 @@ namespace DevExpress.Xpf.Editors {
                 memo.TextChanged += (s, e) => { AutoCompleteListViewModel.Text = memo.Text; UpdateApply(); };
                 memo.SelectionChanged += (s, e) => AutoCompleteListViewModel.CaretPosition = memo.CaretIndex;
             }
-            if(apply != null) apply.Click += (s, e) => { if(CanSaveExpression()) Expression = AutoCompleteListViewModel.GetText(); };
+            var error = GetTemplateChild("errorText") as TextBlock;
+            if(apply != null) apply.Click += (s, e) => {
+                if(!CanSaveExpression()) return;
+                try {
+                    (Context?.CriteriaOperatorValidatorProvider as DevExpress.XtraReports.Native.ExpressionEditor.ReportsCriteriaOperatorValidatorProvider)?.GetValidator().Validate(AutoCompleteListViewModel.GetText());
+                } catch(InvalidOperationException ex) {
+                    if(error != null) error.Text = ex.Message;
+                    return;
+                }
+                if(error != null) error.Text = string.Empty;
+                Expression = AutoCompleteListViewModel.GetText();
+            };
             ShowText(Expression, (Expression ?? string.Empty).Length);
             UpdateApply();
             documentationControl = GetTemplateChild("PART_DocumentationControl") as DocumentationControl;

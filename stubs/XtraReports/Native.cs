@@ -414,6 +414,8 @@ namespace DevExpress.XtraReports.Native.ExpressionEditor {
 		public DevExpress.Data.Browsing.Design.DesignBinding Binding { get; private set; }
 		public CalculatedFieldCollection CalculatedFields { get; private set; }
 		public DevExpress.XtraReports.Parameters.ParameterCollection Parameters { get; private set; }
+		// Throws with its message when the expression calls a function the criteria language doesn't know.
+		public void Validate(string expression) { FunctionNameValidator.Validate(DevExpress.Data.Filtering.CriteriaOperator.Parse(expression)); }
 	}
 	public class ReportsCriteriaOperatorValidatorProvider {
 		readonly Func<ReportsCriteriaOperatorValidator> create;
