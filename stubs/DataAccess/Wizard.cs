@@ -228,6 +228,57 @@ namespace DevExpress.DataAccess.Wizard.Presenters {
     }
 }
 
+namespace DevExpress.DataAccess.Wizard.Presenters {
+    using DevExpress.Data.WizardFramework;
+    using DevExpress.XtraReports.Wizards.Views;
+    // The new data source's page: a database by provider and connection string (Connect lists its tables and views; a failed
+    // connection reports its message) and the table the data source queries; Commit puts the connection, the query and its columns in the model.
+    public class ChooseConnectionPage<TModel> : IWizardPage<TModel> where TModel : DevExpress.DataAccess.Wizard.Model.IDataSourceModel {
+        readonly IChooseDataSourcePageView view;
+        DBSchema schema;
+        public ChooseConnectionPage(IChooseDataSourcePageView view) {
+            this.view = view;
+            view.ConnectClicked += (s, e) => Connect();
+            view.TableChanged += (s, e) => Changed?.Invoke(this, EventArgs.Empty);
+        }
+        public TModel Model { get; set; }
+        SqlDataConnection Connection { get { return new SqlDataConnection("Connection", new DevExpress.DataAccess.ConnectionParameters.ConnectionStringParameters(view.Provider, view.ConnectionString)); } }
+        DevExpress.Xpo.DB.DBTable Table { get { return schema == null ? null : schema.Tables.Concat(schema.Views).FirstOrDefault(x => x.Name == view.Table); } }
+        public bool FinishEnabled { get { return Table != null; } }
+        public bool MoveNextEnabled { get { return false; } }
+        public object PageContent { get { return view; } }
+        public event EventHandler Changed;
+        public event EventHandler<WizardPageErrorEventArgs> Error;
+        public void Begin() { }
+        void Connect() {
+            string error = null;
+            try {
+                schema = new DBSchemaProviderEx().GetSchema(Connection, null);
+            } catch(Exception e) when(e is System.Data.Common.DbException || e is InvalidOperationException || e is ArgumentException) {
+                schema = null;
+                error = e.Message;
+            }
+            Error?.Invoke(this, new WizardPageErrorEventArgs(error));
+            view.Tables = schema == null ? new string[0] : schema.Tables.Concat(schema.Views).Select(x => x.Name).ToArray();
+            view.Table = view.Tables.FirstOrDefault();
+            Changed?.Invoke(this, EventArgs.Empty);
+        }
+        public void Commit() {
+            var table = Table;
+            var query = new SelectQuery(table.Name);
+            query.Tables.Add(new Table { Name = table.Name });
+            var dataSchema = new DevExpress.DataAccess.Native.Data.DataView(new DevExpress.DataAccess.Native.Data.SelectStatementResultRow[0]);
+            dataSchema.ColumnDescriptors.AddRange(table.Columns.Select(x => ResultSet.CreateProperty(x.Name, x.Type)));
+            Model.DataConnection = Connection;
+            Model.ConnectionName = Model.DataConnection.Name;
+            Model.Query = query;
+            Model.DataSchema = dataSchema;
+        }
+        public Type GetNextPageType() { return null; }
+        public bool Validate(out string errorMessage) { errorMessage = null; return true; }
+    }
+}
+
 namespace DevExpress.DataAccess.UI.Wizard {
     [Flags] public enum SqlDataProviders { None = 0, MsSqlServer = 1, Others = 2, All = 3 }
     public class SqlWizardSettings { public bool EnableCustomSql { get; set; } public bool MultiQueryWizard { get; set; } public SqlDataProviders AvailableDataProviders { get; set; } = SqlDataProviders.All; }
