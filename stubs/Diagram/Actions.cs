@@ -240,7 +240,11 @@ namespace DevExpress.Diagram.Core.Native {
     }
     public static class PropertyDescriptorHelper {
         public static PropertyDescriptor ConcatAttributes(this PropertyDescriptor property, params Attribute[] attributes) { return TypeDescriptor.CreateProperty(property.ComponentType, property, attributes); }
-        public static PropertyDescriptorCollection GetPropertyDescriptors(this object component) { return TypeDescriptor.GetProperties(component); }
+        // A model's properties are its components' (read on the main one, written on each), so the caller's transaction records their change.
+        public static PropertyDescriptorCollection GetPropertyDescriptors(this object component) {
+            var provider = (component as IMultiModel)?.PropertiesProvider as IComponentPropertiesProvider;
+            return provider != null ? provider.ComponentProperties : TypeDescriptor.GetProperties(component);
+        }
         public static PropertyDescriptorCollection GetPropertyValueDescriptorsCore(object owner, object component, PropertyDescriptor property) { var value = property.GetValue(component); return value == null ? PropertyDescriptorCollection.Empty : property.Converter != null && property.Converter.GetPropertiesSupported() ? property.Converter.GetProperties(value) : TypeDescriptor.GetProperties(value); }
         public static PropertyDescriptor GetProperty<T, TProperty>(this Expression<Func<T, TProperty>> expression) {
             var member = (MemberExpression)expression.Body;

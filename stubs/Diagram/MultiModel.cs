@@ -23,7 +23,8 @@ namespace DevExpress.Diagram.Core.Native {
         public T GetComponent(TRoot root) { return getComponent(root); }
         public ComponentContext<TRoot, TNew> ChangeType<TNew>(Func<T, TNew> convert) { return new ComponentContext<TRoot, TNew>(x => convert(getComponent(x))); }
     }
-    public sealed class PropertiesProvider<TRoot, T> : IPropertiesProvider {
+    interface IComponentPropertiesProvider { PropertyDescriptorCollection ComponentProperties { get; } }
+    public sealed class PropertiesProvider<TRoot, T> : IPropertiesProvider, IComponentPropertiesProvider {
         public PropertiesProvider(TRoot mainComponent, IEnumerable<TRoot> components, ComponentContext<TRoot, T> context) { MainComponent = mainComponent; Components = components.ToArray(); Context = context; }
         public TRoot MainComponent { get; private set; }
         public IEnumerable<TRoot> Components { get; private set; }
@@ -31,13 +32,24 @@ namespace DevExpress.Diagram.Core.Native {
         // The editable properties of the main component (a diagram item's come from its controller), each
         // read on the main component and written on every component in one undoable transaction.
         public PropertyDescriptorCollection Properties {
-            get {
-                var main = Context.GetComponent(MainComponent);
-                if(main == null) return PropertyDescriptorCollection.Empty;
-                var item = main as IDiagramItem;
-                var properties = item != null ? item.Controller.GetEditablePropertiesCore() : TypeDescriptor.GetProperties(main).Cast<PropertyDescriptor>();
-                return new PropertyDescriptorCollection(properties.Select(x => (PropertyDescriptor)new ModelPropertyDescriptor(this, x)).ToArray(), true);
-            }
+            get { return new PropertyDescriptorCollection(GetMainProperties().Select(x => (PropertyDescriptor)new ModelPropertyDescriptor(this, x)).ToArray(), true); }
+        }
+        IEnumerable<PropertyDescriptor> GetMainProperties() {
+            var main = Context.GetComponent(MainComponent);
+            if(main == null) return Enumerable.Empty<PropertyDescriptor>();
+            var item = main as IDiagramItem;
+            return item != null ? item.Controller.GetEditablePropertiesCore() : TypeDescriptor.GetProperties(main).Cast<PropertyDescriptor>();
+        }
+        // The same properties read on the main component and written straight on every component, for a caller that
+        // records the change in its own transaction (the model's GetPropertyDescriptors).
+        PropertyDescriptorCollection IComponentPropertiesProvider.ComponentProperties {
+            get { return new PropertyDescriptorCollection(GetMainProperties().Select(x => (PropertyDescriptor)new ComponentsPropertyDescriptor(this, x)).ToArray(), true); }
+        }
+        sealed class ComponentsPropertyDescriptor : PropertyDescriptorWrapper {
+            readonly PropertiesProvider<TRoot, T> provider;
+            public ComponentsPropertyDescriptor(PropertiesProvider<TRoot, T> provider, PropertyDescriptor property) : base(property) { this.provider = provider; }
+            public override object GetValue(object component) { return base.GetValue(provider.Context.GetComponent(provider.MainComponent)); }
+            public override void SetValue(object component, object value) { foreach(var item in provider.Components) base.SetValue(provider.Context.GetComponent(item), value); }
         }
         // Runs the property's custom action when it has one (it records its own steps), else records each change.
         internal void SetPropertyValue(PropertyDescriptor property, object value, Func<T, object> getTarget) {
