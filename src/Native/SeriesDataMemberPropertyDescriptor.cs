@@ -1,7 +1,7 @@
 using System;
 namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 	class SeriesDataMemberPropertyDescriptor : ChartDataPropertyDescriptor {
-		public SeriesDataMemberPropertyDescriptor() : base(DevExpress.Mvvm.Native.ExpressionHelper.GetProperty((DevExpress.XtraReports.UI.XRChart x) => x.SeriesDataMember)) { converter = new PropertyConverters.DataMemberPropertyConverter(); }
+		public SeriesDataMemberPropertyDescriptor() : base(DevExpress.Mvvm.Native.ExpressionHelper.GetProperty((DevExpress.XtraReports.UI.XRChart x) => x.SeriesDataMember)) { converter = new PropertyConverters.ChartFieldNamePropertyConverter(); }
 		readonly IXRPropertyConverter converter;
 		public override Type PropertyType { get { return converter.VirtualPropertyType; } }
 		protected override object Convert(object component, object value) {

@@ -28,6 +28,9 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 			RegisterConverter(new DesignBindingPropertyConverter());
 			RegisterConverter(new ValueBindingPropertyConverter());
 			RegisterConverter(new ScriptLanguageTypeConverter());
+			RegisterPropertyConverter<DevExpress.XtraCharts.SeriesBase>(x => x.ArgumentDataMember, new SeriesFieldNamePropertyConverter());
+			RegisterPropertyConverter<DevExpress.XtraCharts.SeriesBase>(x => x.ColorDataMember, new SeriesFieldNamePropertyConverter());
+			RegisterPropertyConverter<DevExpress.XtraCharts.SeriesBase>(x => x.ToolTipHintDataMember, new SeriesFieldNamePropertyConverter());
 		}
 		/// <summary>
 		/// Applies to every property of the converter's PropertyType; a later one replaces an earlier.

@@ -101,6 +101,12 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
         public IndicatorDiagramItem()
             : base() {
         }
+        /// <summary>
+        /// A data member of the indicator (error bars' positive and negative ones) is a field of its series' data.
+        /// </summary>
+        protected override System.Collections.Generic.IEnumerable<System.ComponentModel.PropertyDescriptor> GetEditableProperties() {
+            return System.Linq.Enumerable.Select(base.GetEditableProperties(), x => x.Name.EndsWith("DataMember") ? new ConvertablePropertyDescriptor(x, new UserDesigner.Native.PropertyConverters.IndicatorFieldNamePropertyConverter()) : x);
+        }
     }
     public class RadarAxisXDiagramItem : XRChartElementDiagramContainer {
         /// <summary>

@@ -28,8 +28,15 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native.PropertyConverters {
 			var dataMember = string.IsNullOrEmpty(dataContainer.DataMember) ? member : dataContainer.DataMember + "." + member;
 			return new BindingData(dataSource, dataMember);
 		}
+		public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType) {
+			return sourceType == typeof(string) || base.CanConvertFrom(context, sourceType);
+		}
+		// A field typed as text, by its path in the data source (as shown) or in the owner's data member; ConvertBack takes it.
+		public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value) {
+			return value as string ?? base.ConvertFrom(context, culture, value);
+		}
 		public virtual object ConvertBack(object value, object owner) {
-			string result = (value as BindingData).With(x => x.Member);
+			string result = value as string ?? (value as BindingData).With(x => x.Member);
 			string prefix = GetDataContainer(owner).With(x => x.DataMember) + ".";
 			if(result != null && result.StartsWith(prefix)) result = result.Substring(prefix.Length);
 			return result;
