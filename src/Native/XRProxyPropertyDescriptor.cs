@@ -28,6 +28,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 			RegisterConverter(new DesignBindingPropertyConverter());
 			RegisterConverter(new ValueBindingPropertyConverter());
 			RegisterConverter(new ScriptLanguageTypeConverter());
+			RegisterPropertyConverter<DevExpress.XtraReports.UI.XRGroupSortingSummary>(x => x.FieldName, new XRSortingSummaryFieldPropertyConverter());
 			RegisterPropertyConverter<DevExpress.XtraCharts.SeriesBase>(x => x.ArgumentDataMember, new SeriesFieldNamePropertyConverter());
 			RegisterPropertyConverter<DevExpress.XtraCharts.SeriesBase>(x => x.ColorDataMember, new SeriesFieldNamePropertyConverter());
 			RegisterPropertyConverter<DevExpress.XtraCharts.SeriesBase>(x => x.ToolTipHintDataMember, new SeriesFieldNamePropertyConverter());

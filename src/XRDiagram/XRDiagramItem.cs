@@ -215,7 +215,16 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		public override Type ComponentType { get { return typeof(IXRDiagramItem); } }
 		public override Type PropertyType { get { return converter != null ? converter.VirtualPropertyType : property.PropertyType; } }
 		public override bool IsReadOnly { get { return property.IsReadOnly; } }
-		public override TypeConverter Converter { get { return converter as TypeConverter ?? property.Converter; } }
+		public override TypeConverter Converter { get { return converter as TypeConverter ?? (property.Converter.GetType() == typeof(ExpandableObjectConverter) ? NestedPropertiesConverter.Instance : property.Converter); } }
+		/// <summary>
+		/// An expanded object's rows are its properties read on it, so converters registered for them apply with the object as owner.
+		/// </summary>
+		sealed class NestedPropertiesConverter : ExpandableObjectConverter {
+			public static readonly NestedPropertiesConverter Instance = new NestedPropertiesConverter();
+			public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, object value, Attribute[] attributes) {
+				return new PropertyDescriptorCollection(base.GetProperties(context, value, attributes).Cast<PropertyDescriptor>().Select(x => new XRObjectPropertyDescriptor(x, value.GetType())).ToArray(), true);
+			}
+		}
 		public override bool CanResetValue(object component) { return property.CanResetValue(GetXRObject(component)); }
 		public override object GetValue(object component) {
 			object xrObject = GetXRObject(component);

@@ -25,17 +25,19 @@ namespace DevExpress.Diagram.Core.Native {
     }
     public sealed class PropertiesProvider<TRoot, T> : IPropertiesProvider {
         public PropertiesProvider(TRoot mainComponent, IEnumerable<TRoot> components, ComponentContext<TRoot, T> context) { MainComponent = mainComponent; Components = components.ToArray(); Context = context; }
+        PropertiesProvider(TRoot mainComponent, IEnumerable<TRoot> components, ComponentContext<TRoot, T> context, PropertyDescriptor ownerProperty) : this(mainComponent, components, context) { this.ownerProperty = ownerProperty; }
+        readonly PropertyDescriptor ownerProperty;
         public TRoot MainComponent { get; private set; }
         public IEnumerable<TRoot> Components { get; private set; }
         public ComponentContext<TRoot, T> Context { get; private set; }
-        // The editable properties of the main component (a diagram item's come from its controller), each
-        // read on the main component and written on every component in one undoable transaction.
+        // The editable properties of the main component (a diagram item's come from its controller, a property's value's
+        // from that property's converter), each read on the main component and written on every component in one undoable transaction.
         public PropertyDescriptorCollection Properties {
             get {
                 var main = Context.GetComponent(MainComponent);
                 if(main == null) return PropertyDescriptorCollection.Empty;
                 var item = main as IDiagramItem;
-                var properties = item != null ? item.Controller.GetEditablePropertiesCore() : TypeDescriptor.GetProperties(main).Cast<PropertyDescriptor>();
+                var properties = item != null ? item.Controller.GetEditablePropertiesCore() : (ownerProperty != null && ownerProperty.Converter.GetPropertiesSupported() ? ownerProperty.Converter.GetProperties(main) : TypeDescriptor.GetProperties(main)).Cast<PropertyDescriptor>();
                 return new PropertyDescriptorCollection(properties.Select(x => (PropertyDescriptor)new ModelPropertyDescriptor(this, x)).ToArray(), true);
             }
         }
@@ -58,7 +60,7 @@ namespace DevExpress.Diagram.Core.Native {
             return new EditCollectionHelper.StandaloneCollectionModel<TRoot, TCollection, TItem>(owner, collection, item => MultiPropertyHelper.CreateMultimodel(owner, new[] { owner }, new ComponentContext<TRoot, TItem>(x => item)));
         }
         IMultiModel CreateValueModel<TValue>(PropertyDescriptor property) {
-            return new ValueModel<TValue>(new PropertiesProvider<TRoot, TValue>(MainComponent, Components, Context.ChangeType(x => (TValue)property.GetValue(x))), property);
+            return new ValueModel<TValue>(new PropertiesProvider<TRoot, TValue>(MainComponent, Components, Context.ChangeType(x => (TValue)property.GetValue(x)), property), property);
         }
         sealed class ValueModel<TValue> : SelectionModel<TValue> {
             readonly PropertyDescriptor property;
@@ -188,7 +190,9 @@ namespace DevExpress.Diagram.Core {
             value = values.Length == 1 ? values[0] : default(TProperty);
             return values.Length == 1;
         }
-        public object GetPropertyValueCore<TProperty>(Expression<Func<T, TProperty>> property) { return GetPropertyValueEx(property); }
+        // Read and written as the properties provider shows the property (through its converter, if it has one).
+        public object GetPropertyValueCore<TProperty>(Expression<Func<T, TProperty>> property) { var shown = ShownProperty(property); return shown != null ? shown.GetValue(null) : GetPropertyValueEx(property); }
+        PropertyDescriptor ShownProperty<TProperty>(Expression<Func<T, TProperty>> property) { return propertiesProvider == null ? null : propertiesProvider.Properties.Find(((MemberExpression)property.Body).Member.Name, false); }
         public object GetPropertyValueCore<TComponent, TProperty>(Expression<Func<TComponent, TProperty>> property) {
             var get = property.Compile();
             var values = getComponents().Select(RealComponent).OfType<TComponent>().Select(get).Distinct().Take(2).ToArray();
@@ -202,7 +206,12 @@ namespace DevExpress.Diagram.Core {
             var context = typed.Context.ChangeType(x => { var component = RealComponent(x); return component is TComponent ? get((TComponent)component) : default(TProperty); });
             return new SelectionModel<TProperty>(new PropertiesProvider<IDiagramItem, TProperty>(typed.MainComponent, typed.Components, context));
         }
-        public void SetPropertyValueCore<TProperty>(Expression<Func<T, TProperty>> property, object value) { SetPropertyValueCore<T, TProperty>(property, value); }
+        public void SetPropertyValueCore<TProperty>(Expression<Func<T, TProperty>> property, object value) {
+            var shown = ShownProperty(property);
+            if(shown == null) { SetPropertyValueCore<T, TProperty>(property, value); return; }
+            shown.SetValue(null, value);
+            RaisePropertyChanged(shown.Name);
+        }
         public void SetPropertyValueCore<TComponent, TProperty>(Expression<Func<TComponent, TProperty>> property, object value) {
             SetValues(PropertyDescriptorHelper.GetProperty(property), value, x => RealComponent(x) is TComponent ? RealComponent(x) : null);
         }
