@@ -18,6 +18,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
             Guard.ArgumentNotNull(converter, "converter");
             this.converter = converter;
         }
+        public override Type PropertyType { get { return converter.VirtualPropertyType; } }
+        public override TypeConverter Converter { get { return converter as TypeConverter ?? base.Converter; } }
         public override object GetValue(object component) {
             var value = base.GetValue(component);
             var result = converter.Convert(value, component);

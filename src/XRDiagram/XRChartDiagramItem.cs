@@ -137,6 +137,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 				EffectiveValuePropertyDescriptor<Chart>.Create(x => x.Padding, chart=>chart.Padding)).InjectProperty(
 				XRDiagramItemProperties.SeriesDataMember)
 				.InjectProperty(XRDiagramItemProperties.ChartDataSourceProperty);
+			// The series template, diagram and legend rows are their own items, which expand into those items' properties.
+			properties = properties.Select(x => x.Name == "SeriesTemplate" ? new ConvertablePropertyDescriptor(x, new UserDesigner.Native.PropertyConverters.ChartElementConverter<SeriesBase>())
+				: x.Name == "Diagram" ? new ConvertablePropertyDescriptor(x, new UserDesigner.Native.PropertyConverters.ChartElementConverter<DevExpress.XtraCharts.Diagram>())
+				: x.Name == "Legend" ? new ConvertablePropertyDescriptor(x, new UserDesigner.Native.PropertyConverters.ChartElementConverter<Legend>()) : x);
 
 			return properties;
 		}
