@@ -29,6 +29,9 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 			RegisterConverter(new ValueBindingPropertyConverter());
 			RegisterConverter(new ScriptLanguageTypeConverter());
 			RegisterPropertyConverter<DevExpress.XtraReports.UI.XRGroupSortingSummary>(x => x.FieldName, new XRSortingSummaryFieldPropertyConverter());
+			RegisterPropertyConverter<DevExpress.XtraReports.Parameters.DynamicListLookUpSettings>(x => x.DataMember, new DataMemberPropertyConverter());
+			RegisterPropertyConverter<DevExpress.XtraReports.Parameters.DynamicListLookUpSettings>(x => x.ValueMember, new DynamicListLookUpSettingsFieldPropertyConverter());
+			RegisterPropertyConverter<DevExpress.XtraReports.Parameters.DynamicListLookUpSettings>(x => x.DisplayMember, new DynamicListLookUpSettingsFieldPropertyConverter());
 			RegisterPropertyConverter<DevExpress.XtraCharts.SeriesBase>(x => x.ArgumentDataMember, new SeriesFieldNamePropertyConverter());
 			RegisterPropertyConverter<DevExpress.XtraCharts.SeriesBase>(x => x.ColorDataMember, new SeriesFieldNamePropertyConverter());
 			RegisterPropertyConverter<DevExpress.XtraCharts.SeriesBase>(x => x.ToolTipHintDataMember, new SeriesFieldNamePropertyConverter());

@@ -260,6 +260,8 @@ namespace DevExpress.XtraReports.Parameters {
 		public override string ToString() { return Name; }
 	}
 	public class ParameterCollection : DevExpress.XtraReports.UI.NamedComponentCollection<Parameter> { }
+	// Expands into its own rows in a property grid.
+	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public abstract class LookUpSettings : DevExpress.XtraReports.Native.IDataContainer {
 		public string FilterString { get; set; }
 		object DevExpress.Data.IDataContainerBase.DataSource { get { return DataSourceCore; } set { DataSourceCore = value; } }

@@ -130,8 +130,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram.Native
 			return undoState;
 		}
 		protected override DynamicLookUpsMemberState<TRoot, T> CreateInitialState<TRoot, T>(TRoot component, IItemFinder<TRoot> parameterFinder, Func<TRoot, T> getComponent, IItemFinder<IEnumerable<FieldListNodeBase>> fieldListNodesFinder, object value) {
-			var valueData = (ReportExtensions.BindingData)value;
 			var lookUps = getComponent(component) as DynamicListLookUpSettings;
+			var valueData = value as ReportExtensions.BindingData ?? new ReportExtensions.BindingData(lookUps.DataSource, (string)value ?? string.Empty);
 			string dataMember = (string)new DataMemberPropertyConverter().ConvertBack(valueData, lookUps);
 			return new DynamicLookUpsMemberState<TRoot, T>(parameterFinder, getComponent, fieldListNodesFinder, dataMember);
 		}
