@@ -35,6 +35,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 			RegisterPropertyConverter<DevExpress.XtraCharts.SeriesBase>(x => x.ArgumentDataMember, new SeriesFieldNamePropertyConverter());
 			RegisterPropertyConverter<DevExpress.XtraCharts.SeriesBase>(x => x.ColorDataMember, new SeriesFieldNamePropertyConverter());
 			RegisterPropertyConverter<DevExpress.XtraCharts.SeriesBase>(x => x.ToolTipHintDataMember, new SeriesFieldNamePropertyConverter());
+			RegisterPropertyConverter<DevExpress.XtraReports.UI.GroupField>(x => x.FieldName, new GroupFieldPropertyConverter());
+			RegisterPropertyConverter<DevExpress.XtraCharts.DataFilter>(x => x.ColumnName, new SeriesElementDataMemberFieldNamePropertyConverter());
 		}
 		/// <summary>
 		/// Applies to every property of the converter's PropertyType; a later one replaces an earlier.

@@ -215,7 +215,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		public override Type ComponentType { get { return typeof(IXRDiagramItem); } }
 		public override Type PropertyType { get { return converter != null ? converter.VirtualPropertyType : property.PropertyType; } }
 		public override bool IsReadOnly { get { return property.IsReadOnly; } }
-		public override TypeConverter Converter { get { return converter as TypeConverter ?? (property.Converter.GetType() == typeof(ExpandableObjectConverter) ? NestedPropertiesConverter.Instance : property.Converter); } }
+		public override TypeConverter Converter { get { return converter as TypeConverter ?? (property.Converter.GetType() == typeof(ExpandableObjectConverter) ? NestedPropertiesConverter.Instance : property.Converter is CollectionConverter ? new CollectionItemsConverter(property.Converter) : property.Converter); } }
 		/// <summary>
 		/// An expanded object's rows are its properties read on it, so converters registered for them apply with the object as owner.
 		/// </summary>
@@ -224,6 +224,15 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 			public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, object value, Attribute[] attributes) {
 				return new PropertyDescriptorCollection(base.GetProperties(context, value, attributes).Cast<PropertyDescriptor>().Select(x => new XRObjectPropertyDescriptor(x, value.GetType())).ToArray(), true);
 			}
+		}
+		/// <summary>
+		/// A collection converts as its own converter does; a collection editor's item lists its properties through it as an expanded object's.
+		/// </summary>
+		sealed class CollectionItemsConverter : TypeConverterWrapper {
+			readonly TypeConverter baseConverter;
+			public CollectionItemsConverter(TypeConverter baseConverter) { this.baseConverter = baseConverter; }
+			protected override TypeConverter BaseConverter { get { return baseConverter; } }
+			public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, object value, Attribute[] attributes) { return NestedPropertiesConverter.Instance.GetProperties(context, value, attributes); }
 		}
 		public override bool CanResetValue(object component) { return property.CanResetValue(GetXRObject(component)); }
 		public override object GetValue(object component) {

@@ -32,7 +32,7 @@ namespace DevExpress.Diagram.Core.Native {
         public IEnumerable<TRoot> Components { get; private set; }
         public ComponentContext<TRoot, T> Context { get; private set; }
         // The editable properties of the main component (a diagram item's come from its controller, a property's value's
-        // from that property's converter), each read on the main component and written on every component in one undoable transaction.
+        // or a collection's item's from that property's converter when it lists them), each read on the main component and written on every component in one undoable transaction.
         public PropertyDescriptorCollection Properties {
             get { return new PropertyDescriptorCollection(GetMainProperties().Select(x => (PropertyDescriptor)new ModelPropertyDescriptor(this, x)).ToArray(), true); }
         }
@@ -40,7 +40,7 @@ namespace DevExpress.Diagram.Core.Native {
             var main = Context.GetComponent(MainComponent);
             if(main == null) return Enumerable.Empty<PropertyDescriptor>();
             var item = main as IDiagramItem;
-            return item != null ? item.Controller.GetEditablePropertiesCore() : (ownerProperty != null && ownerProperty.Converter.GetPropertiesSupported() ? ownerProperty.Converter.GetProperties(main) : TypeDescriptor.GetProperties(main)).Cast<PropertyDescriptor>();
+            return item != null ? item.Controller.GetEditablePropertiesCore() : ((ownerProperty != null ? ownerProperty.Converter.GetProperties(main) : null) ?? TypeDescriptor.GetProperties(main)).Cast<PropertyDescriptor>();
         }
         // The same properties read on the main component and written straight on every component, for a caller that
         // records the change in its own transaction (the model's GetPropertyDescriptors).
@@ -66,10 +66,10 @@ namespace DevExpress.Diagram.Core.Native {
             });
         }
         // A collection the metadata edits with a collection editor comes as a model of its items, typed by the property's
-        // own collection class when it declares one (the palette editor's palettes).
-        IMultiModel CreateCollectionModel<TCollection, TItem>(TCollection collection) where TCollection : IList<TItem> {
+        // own collection class when it declares one (the palette editor's palettes); an item lists its properties through the property's converter.
+        IMultiModel CreateCollectionModel<TCollection, TItem>(TCollection collection, PropertyDescriptor property) where TCollection : IList<TItem> {
             var owner = MainComponent;
-            return new EditCollectionHelper.StandaloneCollectionModel<TRoot, TCollection, TItem>(owner, collection, item => MultiPropertyHelper.CreateMultimodel(owner, new[] { owner }, new ComponentContext<TRoot, TItem>(x => item)));
+            return new EditCollectionHelper.StandaloneCollectionModel<TRoot, TCollection, TItem>(owner, collection, item => new SelectionModel<TItem>(new PropertiesProvider<TRoot, TItem>(owner, new[] { owner }, new ComponentContext<TRoot, TItem>(x => item), property)));
         }
         IMultiModel CreateValueModel<TValue>(PropertyDescriptor property) {
             return new ValueModel<TValue>(new PropertiesProvider<TRoot, TValue>(MainComponent, Components, Context.ChangeType(x => (TValue)property.GetValue(x)), property), property);
@@ -95,7 +95,7 @@ namespace DevExpress.Diagram.Core.Native {
                     var list = value.GetType().GetInterfaces().FirstOrDefault(x => x.IsGenericType && x.GetGenericTypeDefinition() == typeof(IList<>));
                     var itemType = list != null ? list.GetGenericArguments()[0] : typeof(object);
                     var collectionType = list == null ? typeof(IList<object>) : PropertyType.IsClass && list.IsAssignableFrom(PropertyType) ? PropertyType : list;
-                    return createCollectionModel.MakeGenericMethod(collectionType, itemType).Invoke(provider, new[] { list != null ? value : DevExpress.Mvvm.Native.ListAdapter<object>.FromObjectList((IList)value) });
+                    return createCollectionModel.MakeGenericMethod(collectionType, itemType).Invoke(provider, new[] { list != null ? value : DevExpress.Mvvm.Native.ListAdapter<object>.FromObjectList((IList)value), BaseDescriptor });
                 }
                 if(!(value is IDiagramItem) && !(Converter is ExpandableObjectConverter)) return value;
                 return createValueModel.MakeGenericMethod(PropertyType).Invoke(provider, new object[] { BaseDescriptor });
