@@ -66,7 +66,7 @@ namespace DevExpress.Diagram.Core.Native {
             });
         }
         // A collection the metadata edits with a collection editor comes as a model of its items, typed by the property's
-        // own collection class when it declares one (the palette editor's palettes); an item lists its properties through the property's converter.
+        // own collection class when it declares one (the palette editor's palettes), else as a list of the items it enumerates (a chart's data filters); an item lists its properties through the property's converter.
         IMultiModel CreateCollectionModel<TCollection, TItem>(TCollection collection, PropertyDescriptor property) where TCollection : IList<TItem> {
             var owner = MainComponent;
             return new EditCollectionHelper.StandaloneCollectionModel<TRoot, TCollection, TItem>(owner, collection, item => new SelectionModel<TItem>(new PropertiesProvider<TRoot, TItem>(owner, new[] { owner }, new ComponentContext<TRoot, TItem>(x => item), property)));
@@ -93,9 +93,11 @@ namespace DevExpress.Diagram.Core.Native {
                 if(value == null || value is string || value is Type || value.GetType().IsValueType) return value;
                 if(value is IList && (Attributes[typeof(UseCollectionEditorAttribute)] != null || TypeDescriptor.GetAttributes(PropertyType)[typeof(UseCollectionEditorAttribute)] != null)) {
                     var list = value.GetType().GetInterfaces().FirstOrDefault(x => x.IsGenericType && x.GetGenericTypeDefinition() == typeof(IList<>));
-                    var itemType = list != null ? list.GetGenericArguments()[0] : typeof(object);
-                    var collectionType = list == null ? typeof(IList<object>) : PropertyType.IsClass && list.IsAssignableFrom(PropertyType) ? PropertyType : list;
-                    return createCollectionModel.MakeGenericMethod(collectionType, itemType).Invoke(provider, new[] { list != null ? value : DevExpress.Mvvm.Native.ListAdapter<object>.FromObjectList((IList)value), BaseDescriptor });
+                    var items = list ?? value.GetType().GetInterfaces().FirstOrDefault(x => x.IsGenericType && x.GetGenericTypeDefinition() == typeof(IEnumerable<>));
+                    var itemType = items != null ? items.GetGenericArguments()[0] : typeof(object);
+                    var collectionType = list == null ? typeof(IList<>).MakeGenericType(itemType) : PropertyType.IsClass && list.IsAssignableFrom(PropertyType) ? PropertyType : list;
+                    var adapted = list != null ? value : typeof(DevExpress.Mvvm.Native.ListAdapter<>).MakeGenericType(itemType).GetMethod("FromObjectList").Invoke(null, new[] { value });
+                    return createCollectionModel.MakeGenericMethod(collectionType, itemType).Invoke(provider, new[] { adapted, BaseDescriptor });
                 }
                 if(!(value is IDiagramItem) && !(Converter is ExpandableObjectConverter)) return value;
                 return createValueModel.MakeGenericMethod(PropertyType).Invoke(provider, new object[] { BaseDescriptor });
