@@ -5,7 +5,7 @@ using DevExpress.XtraReports.Parameters;
 namespace DevExpress.Xpf.Reports.UserDesigner.Native.Metadata {
     public class StaticListLookUpSettingsMetadata : IMetadataProvider<StaticListLookUpSettings> {
         public void BuildMetadata(MetadataBuilder<StaticListLookUpSettings> builder) {
-            builder.Property(x => x.LookUpValues).PropertyGridEditor(new Themes.PropertyGridEditorThemeKeyExtension("DevExpress_Xpf_Reports_UserDesigner_PropertyGrid_PropertyDefinitions_LookUpValues_PropertyGridEditor"));
+            builder.Property(x => x.LookUpValues).UseCollectionEditor().PropertyGridEditor(new Themes.PropertyGridEditorThemeKeyExtension("DevExpress_Xpf_Reports_UserDesigner_PropertyGrid_PropertyDefinitions_LookUpValues_PropertyGridEditor"));
         }
     }
 }

@@ -56,6 +56,16 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram.Native
 			});
 		}
 	}
+	// A look-up value is stored in the type of the parameter that owns it (the root); one that doesn't convert throws, and its row tells why.
+	class SetLookUpValueAction : ICustomAction {
+		void ICustomAction.SetPropertyValues<TRoot, T>(IDiagramControl diagram, ITransaction rootTransaction, bool allowMerge, IEnumerable<TRoot> components, PropertyDescriptor property, IEnumerable<object> values, Func<TRoot, IItemFinder<TRoot>> getFinder, Func<TRoot, T> getComponent) {
+			var typedValues = components.Zip(values, (x, value) => ParameterValueProcessor.ConverterValue(value, ((ParameterDiagramItem)(object)x).XRObject.Type, false)).ToArray();
+			PropertyActions.SetMultipleItemsPropertyValues(rootTransaction, components, property, typedValues, getFinder, getComponent);
+		}
+		void ICustomAction.ResetPropertyValues<TRoot, T>(IDiagramControl diagram, ITransaction rootTransaction, bool allowMerge, IEnumerable<TRoot> components, PropertyDescriptor property, Func<TRoot, IItemFinder<TRoot>> getFinder, Func<TRoot, T> getComponent) {
+			PropertyActions.ResetMultipleItemsPropertyValues(rootTransaction, components, property, getFinder, getComponent);
+		}
+	}
 	public class DynamicLookUpsMemberState<TRoot, T> {
 		public Func<TRoot, T> GetLookUpsFunc { get; private set; }
 		public bool IgnoreDataSource { get; private set; }
