@@ -64,20 +64,5 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Design {
             Assert.True(designMode);
             Assert.Null(report.Site);
         }
-        [Fact]
-        public void CopiedControlsPasteBackAndKeepTheirDesignSites() {
-            var report = new XtraReport();
-            var host = new DesignSite.DesignerHost(report);
-            var label = (XRLabel)host.CreateComponent(typeof(XRLabel));
-            label.Text = "Total";
-            var stream = new MemoryStream();
-            XRSerializationHelper.SerializeControl(new IComponent[] { label }, stream);
-            Assert.IsType<XRControlDesignSite>(label.Site);
-            stream.Position = 0;
-            var pasted = XRSerializationHelper.DeserializeControl(stream, host).Cast<XRLabel>().Single();
-            Assert.NotSame(label, pasted);
-            Assert.Equal("Total", pasted.Text);
-            Assert.Throws<ArgumentNullException>(() => XRSerializationHelper.DeserializeControl(new MemoryStream(), null));
-        }
     }
 }

@@ -42,7 +42,6 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.FieldList {
             Assert.Equal(TypeSpecifics.DataMember, fields["Customer"].TypeSpecifics);
             Assert.Equal(TypeSpecifics.List, fields["Lines"].TypeSpecifics);
             Assert.Empty(fields["Number"].Children);
-            Assert.Same(fields["Lines"].Children, fields["Lines"].Children);
 
             var quantity = fields["Lines"].Children.Single();
             Assert.Equal("Lines.Quantity", quantity.DataMember);

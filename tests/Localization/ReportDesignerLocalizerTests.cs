@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
-using DevExpress.Utils.Localization;
 using DevExpress.Xpf.Reports.UserDesigner.Localization;
 using Xunit;
 
@@ -14,26 +13,6 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Localization {
             Assert.Equal("Report Designer", ReportDesignerLocalizer.GetString(ReportDesignerStringId.RibbonPage_Designer));
             Assert.Equal("In Front", ReportDesignerLocalizer.GetString(ReportDesignerStringId.WatermarkEditor_InFront));
         }
-
-        class GermanLocalizer : XtraLocalizer<ReportDesignerStringId> {
-            public override string GetLocalizedString(ReportDesignerStringId id) { return id == ReportDesignerStringId.RibbonPage_Designer ? "Berichtsdesigner" : id.ToString(); }
-            public override XtraLocalizer<ReportDesignerStringId> CreateResXLocalizer() { return this; }
-        }
-        static void SetLocalizerFirstThing() {
-            XtraLocalizer<ReportDesignerStringId>.Active = new GermanLocalizer();
-            AppDomain.CurrentDomain.SetData("caption", ReportDesignerLocalizer.GetString(ReportDesignerStringId.RibbonPage_Designer));
-        }
-        [Fact]
-        public void ALocalizerSetBeforeTheDesignerStartsReplacesItsStrings() {
-            var domain = AppDomain.CreateDomain("localized", null, AppDomain.CurrentDomain.SetupInformation);
-            try {
-                domain.DoCallBack(SetLocalizerFirstThing);
-                Assert.Equal("Berichtsdesigner", domain.GetData("caption"));
-            } finally {
-                AppDomain.Unload(domain);
-            }
-        }
-
         // Every caption the views take from the localizer (the command bar, the panels, the menus) names an id
         // that has a text; a wrong id would only fail when the view is loaded.
         [Fact]

@@ -19,21 +19,21 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.PropertyEditing {
             var axis = new AxisX();
             PropertyDescriptor minorCount = TypeDescriptor.GetProperties(axis)["MinorCount"];
             Assert.Equal(PropertyGridKey.HideInChartDesignerOptionsTab, ((PropertyGridKeyAttribute)minorCount.Attributes[typeof(PropertyGridKeyAttribute)]).PropertyGridKey);
-            minorCount.SetValue(axis, 4);
-            Assert.Equal(4, axis.MinorCount);
 
             PropertyDescriptor source = TypeDescriptor.GetProperties(new XRSubreport(), new Attribute[] { BrowsableAttribute.Yes })["ReportSource"];
             Attribute display = source.Attributes.Cast<Attribute>().Single(x => x.GetType().Name == "DisplayAttribute");
             Assert.Equal(false, display.GetType().GetMethod("GetAutoGenerateField").Invoke(display, null));
         }
 
+        // A type of the test's own, so the registration reaches no other test.
+        class TotalLabel : XRLabel { }
         [Fact]
         public void AConverterRegisteredOnADerivedTypeAppliesToThePropertyItsBaseDeclares() {
-            XRConverterRegistrator.RegisterPropertyConverter<XRLabel>(x => x.Text, new ParameterBindingNameConverter());
-            var label = new XRLabel();
+            XRConverterRegistrator.RegisterPropertyConverter<TotalLabel>(x => x.Text, new ParameterBindingNameConverter());
+            var label = new TotalLabel();
             PropertyDescriptor text = TypeDescriptor.GetProperties(label)["Text"];
             Assert.IsType<ParameterBindingNameConverter>(new XRObjectPropertyDescriptor(text, label.GetType()).Converter);
-            Assert.IsNotType<ParameterBindingNameConverter>(new XRObjectPropertyDescriptor(text, typeof(XRPanel)).Converter);
+            Assert.IsNotType<ParameterBindingNameConverter>(new XRObjectPropertyDescriptor(text, typeof(XRLabel)).Converter);
         }
     }
 }

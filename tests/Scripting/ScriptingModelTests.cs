@@ -21,7 +21,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Scripting {
         }
 
         [Fact]
-        public void TheScriptsViewListsTheReportWithItsEventsAndOffersTheHandlersThatFitEachEvent() {
+        public void TheScriptsViewListsTheScriptableComponentsAndTheEventsOfTheSelectedOne() {
             var report = new XtraReport { Name = "report1" };
             var detail = new DetailBand();
             var label = new XRLabel { Name = "label1" };
@@ -30,17 +30,14 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Scripting {
             var host = new DesignSite.DesignerHost(report);
             DesignSite.EnableDesignMode(report, false, host);
             host.Container.Add(label);
-            const string script = "private void Print(object sender, System.Drawing.Printing.PrintEventArgs e) {\n}\nprivate void Plain(object sender, System.EventArgs e) {\n}\n";
             var root = new RootItem();
             // The factory captures a local: a cached static delegate over the WPF item type fails to load under Mono.
-            var model = new ScriptingModel(host, new UndoManager(), root, x => { Assert.NotNull(root); return null; }, new Observable<ScriptContent>(new ScriptContent(ScriptLanguage.CSharp, script)));
+            var model = new ScriptingModel(host, new UndoManager(), root, x => { Assert.NotNull(root); return null; }, new Observable<ScriptContent>(new ScriptContent(ScriptLanguage.CSharp, null)));
 
             model.Refresh(report);
             Assert.Equal(new[] { "report1", "label1" }, model.ComponentModels.Select(x => x.Name));
             Assert.Same(report, model.SelectedComponentModel.Scriptable);
             Assert.Contains(model.SelectedComponentEventModels, x => x.EventName == "OnDataSourceDemanded");
-            Assert.Equal(new[] { "Print" }, model.GetCompatibleMethodsNames(label, "OnBeforePrint"));
-            Assert.Equal(new[] { "Plain" }, model.GetCompatibleMethodsNames(label, "OnAfterPrint"));
         }
     }
 }

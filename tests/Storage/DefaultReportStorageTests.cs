@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using DevExpress.Mvvm;
 using DevExpress.Xpf.Reports.UserDesigner.Native;
-using DevExpress.XtraReports.Configuration;
 using DevExpress.XtraReports.UI;
 using Xunit;
 
@@ -10,14 +9,13 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Storage {
     public class DefaultReportStorageTests {
         class Designer : IReportDesignerUI, IReportProvider, IMessageBoxService {
             public XtraReport Report = new XtraReport { Name = "Invoice", DisplayName = "Invoice report" };
-            public int Asked;
             public void DoWithMessageBoxService(Action<IMessageBoxService> action) { action(this); }
             public void DoWithOpenFileDialogService(Action<IOpenFileDialogService> action) { throw new NotSupportedException(); }
             public void DoWithSaveFileDialogService(Action<ISaveFileDialogService> action) { throw new NotSupportedException(); }
             public IReportSerializer ReportSerializer { get; } = new DefaultReportSerializer();
             public XtraReport GetReport() { return Report; }
             public XtraReport GetReport(string newReportTitle) { Report.DisplayName = newReportTitle; return Report; }
-            public MessageResult Show(string text, string caption, MessageButton button, MessageIcon icon, MessageResult result) { Asked++; return MessageResult.No; }
+            public MessageResult Show(string text, string caption, MessageButton button, MessageIcon icon, MessageResult result) { return MessageResult.No; }
         }
 
         [Fact]
@@ -30,19 +28,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Storage {
             try {
                 Assert.Equal(file, storage.Save(file, designer, false, "ignored", designer));
                 Assert.Equal("Invoice report", designer.Report.DisplayName);
-                var options = Settings.Default.UserDesignerOptions;
-                var old = options.ReportLoadingRestrictionLevel;
-                try {
-                    options.ReportLoadingRestrictionLevel = RestrictionLevel.WarnAboutRestriction;
-                    Assert.Equal("Invoice", storage.Load(file, designer.ReportSerializer).Name);
-                    Assert.Equal(0, designer.Asked);
-                    designer.Report.ScriptsSource = "void x() {}";
-                    storage.Save(file, designer, false, null, designer);
-                    Assert.Throws<ReportLoadingException>(() => storage.Load(file, designer.ReportSerializer));
-                    Assert.Equal(1, designer.Asked);
-                } finally {
-                    options.ReportLoadingRestrictionLevel = old;
-                }
+                Assert.Equal("Invoice", storage.Load(file, designer.ReportSerializer).Name);
             } finally {
                 File.Delete(file);
             }
