@@ -56,9 +56,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 				if(string.IsNullOrEmpty(fileName))
 					return null;
 			}
-			var report = fileName == reportID ? reportProvider.GetReport() : reportProvider.GetReport(Path.GetFileNameWithoutExtension(fileName));
-			using(var stream = new FileStream(fileName, FileMode.Create, FileAccess.Write))
+			using(var stream = new FileStream(fileName, FileMode.Create, FileAccess.Write)) {
+				var report = fileName == reportID ? reportProvider.GetReport() : reportProvider.GetReport(Path.GetFileNameWithoutExtension(fileName));
 				designer.ReportSerializer.Save(stream, report);
+			}
 			return fileName;
 		}
 		string IReportStorage.GetErrorMessage(Exception exception) { return null; }
