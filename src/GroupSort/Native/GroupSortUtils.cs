@@ -22,7 +22,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
             if(selectedReport == null)
                 return null;
 
-            string dataMember = selectedReport.DataMember;
+            string dataMember = selectedReport.DataMember ?? string.Empty;
             object dataSource = selectedReport.GetEffectiveDataSource();
             return FindDataMemberNode(reportModel, dataSource, dataMember);
         }
