@@ -95,8 +95,9 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		protected override void InitializeXRObjectIfNeeded() {
 			base.InitializeXRObjectIfNeeded();
 			DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions.DesignSite.EnableDesignMode(XRObject, Report.Factory.IsNew(XRObject), Report.DesignerHost);
-			// A new component without a name (e.g. a control a toolbox tool creates) gets the host's next free one.
-			if(Report.Factory.IsNew(XRObject) && string.IsNullOrEmpty(XRObject.Site.Name))
+			// A component without a name (a control a toolbox tool creates, or a loaded band that had none) gets the
+			// host's next free one: references to it (a cross-band control's bands) are copied by that name.
+			if(string.IsNullOrEmpty(XRObject.Site.Name))
 				XRObject.AssignName(Report.DesignerHost);
 		}
 		protected override IEnumerable<PropertyDescriptor> GetEditableProperties() {
