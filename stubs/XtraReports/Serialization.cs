@@ -113,27 +113,30 @@ namespace DevExpress.XtraReports.Serialization {
 				var type = pd.PropertyType;
 				var typeAttribute = element.Attribute(pd.Name + ".Type");
 				if(type == typeof(object)) type = typeAttribute != null ? Type.GetType(typeAttribute.Value, false) ?? typeof(string) : typeof(string);
-				try { pd.SetValue(obj, Parse(attribute.Value, type)); } catch(Exception e) { Trace(new FormatException(string.Format("{0}.{1}: the value \"{2}\" can't be read.", obj.GetType().Name, pd.Name, attribute.Value), e)); }
+				try { pd.SetValue(obj, Parse(attribute.Value, type)); } catch(Exception e) { Trace(new FormatException(string.Format("The property {0} of {1} holds \"{2}\", which can't be read: {3}", pd.Name, NameOf(element, obj), attribute.Value, e.Message))); }
 			}
 			foreach(var child in element.Elements()) {
 				var pd = properties[child.Name.LocalName];
+				var owner = NameOf(element, obj) + "." + child.Name.LocalName;
 				if(pd == null) continue;
 				if((string)child.Attribute("ControlType") == "string[]") { if(!pd.IsReadOnly) pd.SetValue(obj, child.Elements("Item").Select(x => x.Value).ToArray()); continue; }
 				var value = pd.GetValue(obj);
 				if(value is IEnumerable && !(value is string) && child.Attribute("ControlType") == null) {
-					var items = child.Elements("Item").Select(x => Tuple.Create(x, x.Attribute("Data") != null ? ReadData((string)x.Attribute("Data"), (string)x.Attribute("ControlType")) : Create(x))).ToList();
+					var items = child.Elements("Item").Select(x => Tuple.Create(x, x.Attribute("Data") != null ? ReadData((string)x.Attribute("Data"), (string)x.Attribute("ControlType")) : Create(x, owner))).ToList();
 					// The saved items replace what the constructor put there, when each of them can be made again.
 					if(value is IList && !((IList)value).IsReadOnly && items.All(x => x.Item2 != null)) ((IList)value).Clear();
 					foreach(var item in items.Where(x => x.Item2 != null)) { if(item.Item1.Attribute("Data") == null) Read(item.Item1, item.Item2); Add(value, item.Item2); }
 				} else if(value != null && (pd.IsReadOnly || TypeName(value.GetType()) == (string)child.Attribute("ControlType"))) Read(child, value);
-				else if(!pd.IsReadOnly) { var created = Create(child); if(created is XtraReport) LayoutStorage.Load(child, (XtraReport)created); else if(created != null) Read(child, created); if(created != null) try { pd.SetValue(obj, created); } catch { } }
+				else if(!pd.IsReadOnly) { var created = Create(child, NameOf(element, obj)); if(created is XtraReport) LayoutStorage.Load(child, (XtraReport)created); else if(created != null) Read(child, created); if(created != null) try { pd.SetValue(obj, created); } catch { } }
 			}
 		}
 		// A value or a type that can't be read goes to the reporting trace source, as an error, and the rest of the layout loads.
 		static void Trace(Exception e) { DevExpress.XtraPrinting.Tracer.GetSource("DXperience.Reporting", System.Diagnostics.SourceLevels.Error).TraceData(System.Diagnostics.TraceEventType.Error, 0, e); }
-		static object Create(XElement element) {
+		// An object is named by its saved Name, else by its type.
+		static string NameOf(XElement element, object obj) { return (string)element.Attribute("Name") ?? obj.GetType().Name; }
+		static object Create(XElement element, string owner) {
 			var type = Type.GetType((string)element.Attribute("ControlType") ?? string.Empty, false) ?? AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(((string)element.Attribute("ControlType") ?? string.Empty).Split(',')[0], false)).FirstOrDefault(t => t != null);
-			if(type == null) Trace(new TypeLoadException(string.Format("The type \"{0}\" of {1} can't be found; it is skipped.", (string)element.Attribute("ControlType"), element.Name.LocalName)));
+			if(type == null) Trace(new TypeLoadException(string.Format("The type \"{0}\" of {1} in {2} can't be found.", (string)element.Attribute("ControlType"), (string)element.Attribute("Name") ?? element.Name.LocalName, owner)));
 			if(type == null || type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) return null;
 			return Activator.CreateInstance(type);
 		}
