@@ -187,7 +187,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
             }, undo => {
                 Band groupBand = Utils.GetControlFromFinder<Band>(undo.GroupBandFinder);
                 Band sortedBand = Utils.GetControlFromFinder<Band>(undo.SortBandFinder);
-                sortedBand.SortFieldsInternal.Insert(0, groupBand.SortFieldsInternal[groupBand.SortFieldsInternal.Count - 1]);
+                sortedBand.SortFieldsInternal.Insert(0, groupBand.SortFieldsInternal[groupBand.SortFieldsInternal.Count - 2]);
                 undo.Update();
                 return new {
                     GroupBandFinder = undo.GroupBandFinder,
@@ -208,8 +208,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
                 nextBand1.SortFieldsInternal.Insert(0, sortBand.SortFieldsInternal.Take(sortBand.SortFieldsInternal.Count - 1).Last());
                 redo.Update();
                 return new {
-                    SortBandFinder = redo.SortBandFinder,
-                    PreviosBandFinder = redo.NextBandFinder,
+                    SortBandFinder = redo.NextBandFinder,
+                    PreviosBandFinder = redo.SortBandFinder,
                     Update = redo.Update
                 };
             }, undo => {
@@ -293,7 +293,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
                         nextBand.SortFieldsInternal.Insert(i, groupFields[i]);
                     }
                     return new { BandFinder = redo.BandFinder, FooterBandFinder = redo.FooterBandFinder,
-                        BandLevel = redo.BandLevel, NextBandFinder = redo.NextBandFinder, FieldsCount = groupFields.Length - 1, Update = redo.Update
+                        BandLevel = redo.BandLevel, NextBandFinder = redo.NextBandFinder, FieldsCount = groupFields.Length - 1, GroupIndex = redo.GroupIndex, Update = redo.Update
                     };
                 }, undo => {
                     var header = Utils.GetControlFromFinder<Band>(undo.BandFinder);
@@ -305,7 +305,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
                     footer.Do(x => x.LevelInternal = undo.BandLevel);
                     undo.Update();
                     return new { BandFinder = undo.BandFinder, FooterBandFinder = undo.FooterBandFinder,
-                        BandLevel = header.LevelInternal, NextBandFinder = undo.NextBandFinder, GroupIndex = 0, Update = undo.Update
+                        BandLevel = header.LevelInternal, NextBandFinder = undo.NextBandFinder, GroupIndex = undo.GroupIndex, Update = undo.Update
                     };
                 });
                 AddRemoveDiagramItemActions.RemoveItem(transaction, ReportModel.Factory.GetModel(field.Band));
