@@ -121,13 +121,21 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
                 };
             }));
         }
-        public void ChangeField(GroupField field, string fieldName) {
-            Diagram.UndoManager.Execute(transaction => transaction.SetProperty(fieldName, field,
-                x => x.FieldName, x => new FakeFinder<GroupField>(x)));
+        public void ChangeField(GroupField field, string fieldName, Action update) {
+            ExecuteWithUpdate(transaction => transaction.SetProperty(fieldName, field,
+                x => x.FieldName, x => new FakeFinder<GroupField>(x)), update);
         }
-        public void ChangeSortOrder(GroupField field, XRColumnSortOrder sortOrder) {
-            Diagram.UndoManager.Execute(transaction => transaction.SetProperty(sortOrder, field,
-                x => x.SortOrder, x => new FakeFinder<GroupField>(x)));
+        public void ChangeSortOrder(GroupField field, XRColumnSortOrder sortOrder, Action update) {
+            ExecuteWithUpdate(transaction => transaction.SetProperty(sortOrder, field,
+                x => x.SortOrder, x => new FakeFinder<GroupField>(x)), update);
+        }
+        // The panel is listed again once the change is done, undone or redone (undo runs the steps back).
+        void ExecuteWithUpdate(Action<ITransaction> action, Action update) {
+            Diagram.UndoManager.Execute(transaction => {
+                transaction.Execute(update, x => x, x => { x(); return x; });
+                action(transaction);
+                transaction.Execute(update, x => { x(); return x; }, x => x);
+            });
         }
         public void MoveUp(GroupSortItem item, ICollection<GroupSortItem> items, Action update) {
             GroupSortItem nextItem = items.Single(x => x.Id == item.ParentId);
@@ -448,6 +456,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
                         return new { Finder = undo.Finder, Level = undo.Level, Update = undo.Update };
                     });
                     AddRemoveDiagramItemActions.RemoveItem(transaction, ReportModel.Factory.GetModel(group.Footer));
+                    transaction.Execute(new { Update = update }, redo => {
+                        redo.Update();
+                        return new { Update = redo.Update };
+                    }, undo => new { Update = undo.Update });
                 });
             } else
                 update();

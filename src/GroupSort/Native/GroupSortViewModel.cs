@@ -101,12 +101,12 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
 		public void ChangeField(GroupField field, BindingData bindingData) {
 			var fieldName = GetFieldName(bindingData);
 			if(fieldName != null)
-				Strategy.ChangeField(field, fieldName);
-			Update();
+				Strategy.ChangeField(field, fieldName, Update);
+			else
+				Update();
 		}
 		public void ChangeSortOrder(GroupField field, XRColumnSortOrder sortOrder) {
-			Strategy.ChangeSortOrder(field, sortOrder);
-			Update();
+			Strategy.ChangeSortOrder(field, sortOrder, Update);
 		}
 		public void ShowGroupHeader(GroupField field, bool visibility) {
 			if(visibility)
