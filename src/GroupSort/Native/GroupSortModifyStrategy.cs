@@ -121,13 +121,21 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
                 };
             }));
         }
-        public void ChangeField(GroupField field, string fieldName) {
-            Diagram.UndoManager.Execute(transaction => transaction.SetProperty(fieldName, field,
-                x => x.FieldName, x => new FakeFinder<GroupField>(x)));
+        public void ChangeField(GroupField field, string fieldName, Action update) {
+            ExecuteWithUpdate(transaction => transaction.SetProperty(fieldName, field,
+                x => x.FieldName, x => new FakeFinder<GroupField>(x)), update);
         }
-        public void ChangeSortOrder(GroupField field, XRColumnSortOrder sortOrder) {
-            Diagram.UndoManager.Execute(transaction => transaction.SetProperty(sortOrder, field,
-                x => x.SortOrder, x => new FakeFinder<GroupField>(x)));
+        public void ChangeSortOrder(GroupField field, XRColumnSortOrder sortOrder, Action update) {
+            ExecuteWithUpdate(transaction => transaction.SetProperty(sortOrder, field,
+                x => x.SortOrder, x => new FakeFinder<GroupField>(x)), update);
+        }
+        // The panel is listed again once the change is done, undone or redone (undo runs the steps back).
+        void ExecuteWithUpdate(Action<ITransaction> action, Action update) {
+            Diagram.UndoManager.Execute(transaction => {
+                transaction.Execute(update, x => x, x => { x(); return x; });
+                action(transaction);
+                transaction.Execute(update, x => { x(); return x; }, x => x);
+            });
         }
         public void MoveUp(GroupSortItem item, ICollection<GroupSortItem> items, Action update) {
             GroupSortItem nextItem = items.Single(x => x.Id == item.ParentId);
@@ -187,7 +195,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
             }, undo => {
                 Band groupBand = Utils.GetControlFromFinder<Band>(undo.GroupBandFinder);
                 Band sortedBand = Utils.GetControlFromFinder<Band>(undo.SortBandFinder);
-                sortedBand.SortFieldsInternal.Insert(0, groupBand.SortFieldsInternal[groupBand.SortFieldsInternal.Count - 1]);
+                sortedBand.SortFieldsInternal.Insert(0, groupBand.SortFieldsInternal[groupBand.SortFieldsInternal.Count - 2]);
                 undo.Update();
                 return new {
                     GroupBandFinder = undo.GroupBandFinder,
@@ -208,8 +216,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
                 nextBand1.SortFieldsInternal.Insert(0, sortBand.SortFieldsInternal.Take(sortBand.SortFieldsInternal.Count - 1).Last());
                 redo.Update();
                 return new {
-                    SortBandFinder = redo.SortBandFinder,
-                    PreviosBandFinder = redo.NextBandFinder,
+                    SortBandFinder = redo.NextBandFinder,
+                    PreviosBandFinder = redo.SortBandFinder,
                     Update = redo.Update
                 };
             }, undo => {
@@ -293,7 +301,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
                         nextBand.SortFieldsInternal.Insert(i, groupFields[i]);
                     }
                     return new { BandFinder = redo.BandFinder, FooterBandFinder = redo.FooterBandFinder,
-                        BandLevel = redo.BandLevel, NextBandFinder = redo.NextBandFinder, FieldsCount = groupFields.Length - 1, Update = redo.Update
+                        BandLevel = redo.BandLevel, NextBandFinder = redo.NextBandFinder, FieldsCount = groupFields.Length - 1, GroupIndex = redo.GroupIndex, Update = redo.Update
                     };
                 }, undo => {
                     var header = Utils.GetControlFromFinder<Band>(undo.BandFinder);
@@ -305,7 +313,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
                     footer.Do(x => x.LevelInternal = undo.BandLevel);
                     undo.Update();
                     return new { BandFinder = undo.BandFinder, FooterBandFinder = undo.FooterBandFinder,
-                        BandLevel = header.LevelInternal, NextBandFinder = undo.NextBandFinder, GroupIndex = 0, Update = undo.Update
+                        BandLevel = header.LevelInternal, NextBandFinder = undo.NextBandFinder, GroupIndex = undo.GroupIndex, Update = undo.Update
                     };
                 });
                 AddRemoveDiagramItemActions.RemoveItem(transaction, ReportModel.Factory.GetModel(field.Band));
@@ -448,6 +456,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
                         return new { Finder = undo.Finder, Level = undo.Level, Update = undo.Update };
                     });
                     AddRemoveDiagramItemActions.RemoveItem(transaction, ReportModel.Factory.GetModel(group.Footer));
+                    transaction.Execute(new { Update = update }, redo => {
+                        redo.Update();
+                        return new { Update = redo.Update };
+                    }, undo => new { Update = undo.Update });
                 });
             } else
                 update();
