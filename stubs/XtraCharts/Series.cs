@@ -79,8 +79,7 @@ namespace DevExpress.XtraCharts {
 		IEnumerator<DevExpress.Charts.Native.ISeries> IEnumerable<DevExpress.Charts.Native.ISeries>.GetEnumerator() { return InnerList.Cast<DevExpress.Charts.Native.ISeries>().GetEnumerator(); }
 	}
 	public class SeriesPoint : ChartElement {
-		// A new point has a slot for each value the widest view (a stock view) reads.
-		public SeriesPoint() { Annotations = new AnnotationCollection(this); Values = new double[4]; DateTimeValues = new DateTime[0]; }
+		public SeriesPoint() { Annotations = new AnnotationCollection(this); Values = new double[0]; DateTimeValues = new DateTime[0]; }
 		public SeriesPoint(string argument, params double[] values) : this() { Argument = argument; Values = values; }
 		public string Argument { get; set; }
 		public double[] Values { get; set; }
@@ -103,7 +102,14 @@ namespace DevExpress.XtraCharts {
 		public bool AllowNew { get { return true; } }
 		public bool AllowEdit { get { return true; } }
 		public bool AllowRemove { get { return true; } }
-		public object AddNew() { SeriesPoint point = new SeriesPoint(); Add(point); return point; }
+		// A new point has a value for each one the series' view reads, dates in a date-time series.
+		public object AddNew() {
+			SeriesPoint point = new SeriesPoint();
+			int dimension = Owner.View == null ? 1 : ((IViewArgumentValueOptions)Owner.View).PointDimension;
+			if(Owner.ValueScaleType == ScaleType.DateTime) point.DateTimeValues = new DateTime[dimension]; else point.Values = new double[dimension];
+			Add(point);
+			return point;
+		}
 		bool System.ComponentModel.IBindingList.SupportsChangeNotification { get { return true; } }
 		bool System.ComponentModel.IBindingList.SupportsSearching { get { return false; } }
 		bool System.ComponentModel.IBindingList.SupportsSorting { get { return false; } }

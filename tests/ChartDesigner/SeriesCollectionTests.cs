@@ -101,11 +101,6 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ChartDesigner {
             var date = new DateTime(2017, 5, 1);
             dates[0] = date.ToString(System.Globalization.CultureInfo.CurrentCulture);
             Assert.Equal(new[] { date }, point.DateTimeValues);
-
-            var added = new SeriesPoint();
-            IPointValuesAccessor newRow = new NumericPointValuesAccessor(added);
-            newRow[0] = "3";
-            Assert.Equal(3d, added.Values[0]);
         }
     }
 }
