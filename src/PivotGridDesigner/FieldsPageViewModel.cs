@@ -35,7 +35,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.PivotGridDesigner {
         protected FieldsPageViewModel(GroupViewModel group, XRPivotGridDiagramItem pivotGridDiagramItem, Action<Action<IMessageBoxService>> doWithMessageBoxService) : base(pivotGridDiagramItem, group, "Fields") {
             this.doWithMessageBoxService = doWithMessageBoxService;
             FieldList = PivotGridHelper.GetData(GetXRPivotGrid()).GetFieldList();
-            Fields.CollectionChanged += (s, e) => this.RaisePropertyChanged(x => x.Fields);
+            Fields.CollectionChanged += (s, e) => { this.RaisePropertyChanged(x => x.Fields); this.RaisePropertyChanged(x => x.FieldsCaption); };
         }
         public override string Description {
             get { return string.Format("You can add and delete PivotGrid fields and modify their settings. {0}", ShowFieldList ? "Select and drag field to the PivotGrid fields panel to create PivotGrid field." : string.Empty); }

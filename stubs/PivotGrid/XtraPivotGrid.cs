@@ -183,12 +183,13 @@ namespace DevExpress.XtraPivotGrid.Data {
         public PivotGridOptionsSelection OptionsSelection { get; } = new PivotGridOptionsSelection();
         public virtual XmlXtraSerializer CreateXmlXtraSerializer() { return new PivotGridXmlSerializer(); }
     }
-    // The grid's layout: its fields, data member, options, prefilter and OLAP connection, and its appearance unless the layout options
-    // leave it out. With the column options off, the stored fields update the grid's fields of the same name only.
+    // The grid's layout: its fields, options, prefilter and OLAP connection, and its appearance unless the layout options
+    // leave it out; the full layout (no layout options, or the full layout's) carries the data member too. With the column
+    // options off, the stored fields update the grid's fields of the same name only.
     class PivotGridXmlSerializer : XmlXtraSerializer {
         protected override bool IsLayoutProperty(System.Reflection.PropertyInfo property, OptionsLayoutBase options, bool isRoot) {
             var layout = options as PivotGridOptionsLayout;
-            return base.IsLayoutProperty(property, options, isRoot) && (!isRoot || property.Name == "Fields" || property.Name == "DataMember" || property.Name == "Prefilter" || property.Name == "OLAPConnectionString"
+            return base.IsLayoutProperty(property, options, isRoot) && (!isRoot || property.Name == "Fields" || property.Name == "DataMember" && layout == null || property.Name == "Prefilter" || property.Name == "OLAPConnectionString"
                 || property.Name.StartsWith("Options") || property.Name == "Appearance" && (layout == null || layout.StoreAppearance));
         }
         protected override void ReadItems(IList list, System.Xml.Linq.XElement element, OptionsLayoutBase options) {

@@ -131,7 +131,8 @@ namespace DevExpress.Utils.Serializing {
             var properties = Properties(obj, options, isRoot).ToList();
             foreach(var attribute in element.Attributes()) {
                 var property = properties.FirstOrDefault(x => x.Name == attribute.Name.LocalName && x.GetSetMethod() != null);
-                if(property != null) property.SetValue(obj, Parse(attribute.Value, property.PropertyType), null);
+                object value;
+                if(property != null && TryParse(attribute.Value, property.PropertyType, out value)) property.SetValue(obj, value, null);
             }
             foreach(var child in element.Elements()) {
                 var property = properties.FirstOrDefault(x => x.Name == child.Name.LocalName && x.GetSetMethod(true) == null);
@@ -163,6 +164,10 @@ namespace DevExpress.Utils.Serializing {
                     text = converter.ConvertToInvariantString(value);
             }
             return text != null;
+        }
+        // A value that doesn't parse is skipped, as a broken file is.
+        static bool TryParse(string text, Type type, out object value) {
+            try { value = Parse(text, type); return true; } catch(Exception) { value = null; return false; }
         }
         static object Parse(string text, Type type) {
             if(type == typeof(string)) return text;
