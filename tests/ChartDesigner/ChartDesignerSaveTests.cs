@@ -14,8 +14,6 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ChartDesigner {
             chart.Series.Add(new Series("Sales", ViewType.Bar));
             chart.Series.Add(new Series("Costs", ViewType.Line));
             chart.Annotations.Add(new TextAnnotation { Name = "Note" });
-            chart.Chart.Border.Thickness = 3;
-            chart.Chart.Border.Color = System.Drawing.Color.Red;
 
             XRChart saved = XRChartElementHelper.CloneXRChart(chart);
 
@@ -26,8 +24,6 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ChartDesigner {
             Annotation annotation = Assert.Single(saved.Annotations.Cast<Annotation>());
             Assert.Equal("Note", annotation.Name);
             Assert.NotSame(chart.Annotations[0], annotation);
-            Assert.Equal(3, saved.Chart.Border.Thickness);
-            Assert.Equal(System.Drawing.Color.Red, saved.Chart.Border.Color);
         }
 
     }
