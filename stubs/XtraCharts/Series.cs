@@ -94,7 +94,15 @@ namespace DevExpress.XtraCharts {
 	public class SeriesPointCollection : ChartElementCollection<SeriesPoint>, System.ComponentModel.IBindingList {
 		public SeriesPointCollection(Series owner) : base(owner) { }
 		public new Series Owner { get { return (Series)base.Owner; } }
-		protected override void OnInserted(object item) { RaiseListChanged(System.ComponentModel.ListChangedType.ItemAdded, IndexOf(item)); }
+		// A new point (no values yet) gets a value for each one the series' view reads, dates in a date-time series.
+		protected override void OnInserted(object item) {
+			SeriesPoint point = (SeriesPoint)item;
+			if(point.Values.Length == 0 && point.DateTimeValues.Length == 0) {
+				int dimension = Owner.View == null ? 1 : ((IViewArgumentValueOptions)Owner.View).PointDimension;
+				if(Owner.ValueScaleType == ScaleType.DateTime) point.DateTimeValues = new DateTime[dimension]; else point.Values = new double[dimension];
+			}
+			RaiseListChanged(System.ComponentModel.ListChangedType.ItemAdded, IndexOf(item));
+		}
 		protected override void OnRemoved(object item) { RaiseListChanged(System.ComponentModel.ListChangedType.Reset, -1); }
 		void RaiseListChanged(System.ComponentModel.ListChangedType type, int index) { ListChanged?.Invoke(this, new System.ComponentModel.ListChangedEventArgs(type, index)); }
 		public event System.ComponentModel.ListChangedEventHandler ListChanged;
@@ -102,14 +110,7 @@ namespace DevExpress.XtraCharts {
 		public bool AllowNew { get { return true; } }
 		public bool AllowEdit { get { return true; } }
 		public bool AllowRemove { get { return true; } }
-		// A new point has a value for each one the series' view reads, dates in a date-time series.
-		public object AddNew() {
-			SeriesPoint point = new SeriesPoint();
-			int dimension = Owner.View == null ? 1 : ((IViewArgumentValueOptions)Owner.View).PointDimension;
-			if(Owner.ValueScaleType == ScaleType.DateTime) point.DateTimeValues = new DateTime[dimension]; else point.Values = new double[dimension];
-			Add(point);
-			return point;
-		}
+		public object AddNew() { SeriesPoint point = new SeriesPoint(); Add(point); return point; }
 		bool System.ComponentModel.IBindingList.SupportsChangeNotification { get { return true; } }
 		bool System.ComponentModel.IBindingList.SupportsSearching { get { return false; } }
 		bool System.ComponentModel.IBindingList.SupportsSorting { get { return false; } }
