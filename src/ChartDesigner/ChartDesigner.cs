@@ -241,7 +241,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner {
 			if(designerLayoutItem != null) { designerLayoutItem.SizeChanged += OnDesignerChartDiagramSizeChanged; }
 			chartStructureControl = GetTemplateChild("PART_ChartStructure") as ChartStructureControl;
 			chartDataBindingControl = GetTemplateChild("PART_ChartDataBindingControl") as ChartDataBindingControl;
-			(DataContext as ChartDesignerWindowViewModel).Do(x => x.Apply = () => saveCommand.Execute(null));
+			(DataContext as ChartDesignerWindowViewModel).Do(x => x.Apply = () => { if(saveCommand.CanExecute(null)) Save(); });
 			XtraReport report = CreateFakeReport();
 			chartDesignerDiagramControl.RootItem.Initialize(report, new ChartDesignerReportModelOwner());
 			XRDiagramItemProperties.PaperKindProperty.SetValue(chartDesignerDiagramControl.RootItem, PaperKind.Custom);

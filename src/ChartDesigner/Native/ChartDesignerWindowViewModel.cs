@@ -16,7 +16,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner.Native
 
         public XtraReportDiagramItem ReportModel { get { return reportModel; } }
         public XRChartDiagramItem XRChartDiagramItem { get { return xrChartDiagramItem; } }
-        // Set by the designer shown on this view model: puts the edited copy of the chart into the report.
+        // Set by the designer shown on this view model: puts the edited copy of the chart into the report when its save command can run (there is an edit to undo).
         internal System.Action Apply { get; set; }
     }
 }
