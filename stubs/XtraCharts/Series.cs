@@ -79,8 +79,7 @@ namespace DevExpress.XtraCharts {
 		IEnumerator<DevExpress.Charts.Native.ISeries> IEnumerable<DevExpress.Charts.Native.ISeries>.GetEnumerator() { return InnerList.Cast<DevExpress.Charts.Native.ISeries>().GetEnumerator(); }
 	}
 	public class SeriesPoint : ChartElement {
-		// A new point has a slot for each value the widest view (a stock view) reads.
-		public SeriesPoint() { Annotations = new AnnotationCollection(this); Values = new double[4]; DateTimeValues = new DateTime[0]; }
+		public SeriesPoint() { Annotations = new AnnotationCollection(this); Values = new double[0]; DateTimeValues = new DateTime[0]; }
 		public SeriesPoint(string argument, params double[] values) : this() { Argument = argument; Values = values; }
 		public string Argument { get; set; }
 		public double[] Values { get; set; }
@@ -95,7 +94,15 @@ namespace DevExpress.XtraCharts {
 	public class SeriesPointCollection : ChartElementCollection<SeriesPoint>, System.ComponentModel.IBindingList {
 		public SeriesPointCollection(Series owner) : base(owner) { }
 		public new Series Owner { get { return (Series)base.Owner; } }
-		protected override void OnInserted(object item) { RaiseListChanged(System.ComponentModel.ListChangedType.ItemAdded, IndexOf(item)); }
+		// A new point (no values yet) gets a value for each one the series' view reads, dates in a date-time series.
+		protected override void OnInserted(object item) {
+			SeriesPoint point = (SeriesPoint)item;
+			if(point.Values.Length == 0 && point.DateTimeValues.Length == 0) {
+				int dimension = Owner.View == null ? 1 : ((IViewArgumentValueOptions)Owner.View).PointDimension;
+				if(Owner.ValueScaleType == ScaleType.DateTime) point.DateTimeValues = new DateTime[dimension]; else point.Values = new double[dimension];
+			}
+			RaiseListChanged(System.ComponentModel.ListChangedType.ItemAdded, IndexOf(item));
+		}
 		protected override void OnRemoved(object item) { RaiseListChanged(System.ComponentModel.ListChangedType.Reset, -1); }
 		void RaiseListChanged(System.ComponentModel.ListChangedType type, int index) { ListChanged?.Invoke(this, new System.ComponentModel.ListChangedEventArgs(type, index)); }
 		public event System.ComponentModel.ListChangedEventHandler ListChanged;
