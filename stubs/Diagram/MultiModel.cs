@@ -40,7 +40,9 @@ namespace DevExpress.Diagram.Core.Native {
             var main = Context.GetComponent(MainComponent);
             if(main == null) return Enumerable.Empty<PropertyDescriptor>();
             var item = main as IDiagramItem;
-            return item != null ? item.Controller.GetEditablePropertiesCore() : ((ownerProperty != null ? ownerProperty.Converter.GetProperties(main) : null) ?? TypeDescriptor.GetProperties(main)).Cast<PropertyDescriptor>();
+            // A converter that lists none (a plain collection's) leaves the item's own properties.
+            var listed = item == null && ownerProperty != null ? ownerProperty.Converter.GetProperties(main) : null;
+            return item != null ? item.Controller.GetEditablePropertiesCore() : (listed != null && listed.Count > 0 ? listed : TypeDescriptor.GetProperties(main)).Cast<PropertyDescriptor>();
         }
         // The same properties read on the main component and written straight on every component, for a caller that
         // records the change in its own transaction (the model's GetPropertyDescriptors).
@@ -179,7 +181,8 @@ namespace DevExpress.Diagram.Core {
         }
     }
 
-    public class SelectionModel<T> : IRaisePropertyChangedMultiModel, INotifyPropertyChanged {
+    // A model shows its rows as properties of its own too, so a view binds a row by its name (a palette's Name in the palette editor).
+    public class SelectionModel<T> : IRaisePropertyChangedMultiModel, INotifyPropertyChanged, ICustomTypeDescriptor {
         readonly IPropertiesProvider propertiesProvider;
         readonly Func<IEnumerable<T>> getComponents;
         public SelectionModel(IPropertiesProvider propertiesProvider) {
@@ -257,6 +260,22 @@ namespace DevExpress.Diagram.Core {
         public void SetPropertyValue<TProperty>(Expression<Func<T, TProperty>> property, TProperty value) {
             SetValues(PropertyDescriptorHelper.GetProperty(property), value, x => x);
         }
+        PropertyDescriptorCollection ICustomTypeDescriptor.GetProperties(Attribute[] attributes) {
+            var own = TypeDescriptor.GetProperties(this, attributes, true);
+            var rows = propertiesProvider == null ? Enumerable.Empty<PropertyDescriptor>() : propertiesProvider.Properties.Cast<PropertyDescriptor>().Where(x => own.Find(x.Name, false) == null);
+            return new PropertyDescriptorCollection(own.Cast<PropertyDescriptor>().Concat(rows).ToArray(), true);
+        }
+        PropertyDescriptorCollection ICustomTypeDescriptor.GetProperties() { return ((ICustomTypeDescriptor)this).GetProperties(null); }
+        object ICustomTypeDescriptor.GetPropertyOwner(PropertyDescriptor pd) { return this; }
+        AttributeCollection ICustomTypeDescriptor.GetAttributes() { return TypeDescriptor.GetAttributes(this, true); }
+        string ICustomTypeDescriptor.GetClassName() { return TypeDescriptor.GetClassName(this, true); }
+        string ICustomTypeDescriptor.GetComponentName() { return TypeDescriptor.GetComponentName(this, true); }
+        TypeConverter ICustomTypeDescriptor.GetConverter() { return TypeDescriptor.GetConverter(this, true); }
+        EventDescriptor ICustomTypeDescriptor.GetDefaultEvent() { return TypeDescriptor.GetDefaultEvent(this, true); }
+        PropertyDescriptor ICustomTypeDescriptor.GetDefaultProperty() { return TypeDescriptor.GetDefaultProperty(this, true); }
+        object ICustomTypeDescriptor.GetEditor(Type editorBaseType) { return TypeDescriptor.GetEditor(this, editorBaseType, true); }
+        EventDescriptorCollection ICustomTypeDescriptor.GetEvents() { return TypeDescriptor.GetEvents(this, true); }
+        EventDescriptorCollection ICustomTypeDescriptor.GetEvents(Attribute[] attributes) { return TypeDescriptor.GetEvents(this, attributes, true); }
     }
     public class SelectionToolsModel<T> : SelectionModel<T> {
         readonly Func<T, IEnumerable<PropertyDescriptor>> getProperties;

@@ -139,8 +139,9 @@ namespace DevExpress.Xpf.PropertyGrid {
             if(SelectedObject != null) {
                 var model = SelectedObject as IMultiModel;
                 var all = (model != null ? model.PropertiesProvider.Properties : TypeDescriptor.GetProperties(SelectedObject)).Cast<PropertyDescriptor>().ToList();
-                // A collection property kept out of the generated rows, which an item adds for its collection editor, takes the row of the property it wraps.
-                var editable = all.Where(x => !IsShown(x) && x.IsBrowsable && x.Attributes.OfType<UseCollectionEditorAttribute>().Any()).ToList();
+                // A collection property kept out of the generated rows or hidden ([Browsable(false)]), which an item adds for its collection
+                // editor (the chart's palettes), takes the row of the property it wraps.
+                var editable = all.Where(x => !IsShown(x) && x.Attributes.OfType<UseCollectionEditorAttribute>().Any()).ToList();
                 var properties = all.Where(x => IsShown(x) && !editable.Any(e => e.DisplayName == x.DisplayName)).Concat(editable);
                 foreach(var category in properties.GroupBy(x => x.Category ?? string.Empty).OrderBy(x => x.Key)) {
                     var categoryRow = new RowData { IsCategory = true, Header = category.Key, Value = SelectedObject };

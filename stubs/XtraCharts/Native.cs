@@ -170,8 +170,10 @@ namespace DevExpress.XtraCharts.Native {
 		}
 	}
 	public static class PaletteSerializer {
+		// A file that is not a whole palette (cut short) reads as none.
 		public static Palette LoadFromStream(object owner, Stream stream) {
-			XElement root = XElement.Load(stream);
+			XElement root;
+			try { root = XElement.Load(stream); } catch(System.Xml.XmlException) { return null; }
 			Palette palette = new Palette((string)root.Attribute("Name") ?? string.Empty);
 			foreach(XElement entry in root.Elements("Entry"))
 				palette.Add(new PaletteEntry(Color.FromArgb(int.Parse((string)entry.Attribute("Color")))));
