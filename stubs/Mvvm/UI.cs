@@ -126,7 +126,7 @@ namespace DevExpress.Mvvm.UI {
         public long Length { get { return info.Length; } }
         public bool Exists { get { return info.Exists; } }
         public Stream OpenRead() { return info.OpenRead(); }
-        public Stream OpenWrite() { return info.OpenWrite(); }
+        public Stream OpenWrite() { return info.Open(FileMode.Create, FileAccess.Write); }
         public Stream Open(FileMode mode, FileAccess access) { return info.Open(mode, access); }
     }
     public abstract class FileDialogServiceBase : ServiceBase, IFileDialogServiceBase {
