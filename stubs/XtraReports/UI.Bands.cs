@@ -251,7 +251,6 @@ namespace DevExpress.XtraReports.UI {
 		public IDictionary<string, string> Extensions { get; } = new Dictionary<string, string>();
 		public ObjectStorageCollection ObjectStorage { get; } = new ObjectStorageCollection();
 		public void ClearContent() { foreach(Band b in Bands) b.Controls.Clear(); CrossBandControls.Clear(); }
-		public void DestroyComponents() { foreach(var b in Bands.ToList()) { foreach(var c in b.Controls.ToList()) c.Dispose(); b.Controls.Clear(); } foreach(var c in CrossBandControls.ToList()) c.Dispose(); CrossBandControls.Clear(); }
 		public void SaveLayoutToXml(Stream stream) { DevExpress.XtraReports.Serialization.LayoutStorage.Save(this, stream); }
 		public void SaveLayoutToXml(string fileName) { using(var stream = File.Create(fileName)) SaveLayoutToXml(stream); }
 		public static XtraReport FromStream(Stream stream, bool loadState) { return DevExpress.XtraReports.Serialization.LayoutStorage.Load(stream); }

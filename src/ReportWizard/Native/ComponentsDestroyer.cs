@@ -5,7 +5,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ReportWizard.Native {
 	using DevExpress.XtraReports.UI;
 
 	static class ComponentsDestroyer {
-		public static void DestroyComponents(XtraReport report) {
+		public static void DestroyComponents(this XtraReport report) {
 			foreach(Band band in report.Bands) {
 				Destroy(band.Controls);
 			}
