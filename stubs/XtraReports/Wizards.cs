@@ -99,53 +99,57 @@ namespace DevExpress.XtraReports.Wizards {
 				report.Bands.Remove(band);
 			if(!string.IsNullOrEmpty(model.ReportTitle))
 				AddLabels(() => GetBand<ReportHeaderBand>(report), new[] { new XRLabel { Text = model.ReportTitle, StyleName = TitleStyle } }, report.WidthF);
-			var columns = model.Columns ?? new ColumnInfo[0];
-			var levels = model.GroupingLevels ?? new GroupingLevelInfo[0];
+			AddContent(report, model, model.Columns, model.GroupingLevels, model.SummaryOptions, () => GetBand<PageHeaderBand>(report));
+			foreach(var query in (model.ReportType == ReportType.Master ? model.MasterDetailQueries ?? new MasterDetailQueryInfo[0] : new MasterDetailQueryInfo[0]).Where(x => x.Checked))
+				AddDetailReports(model, query, report, string.IsNullOrEmpty(dataMember) ? string.Empty : dataMember + ".");
+		}
+		// The layout's arrangement of a report's or a detail report's columns, groups and summaries; captions shown once go to the given band.
+		static void AddContent(XtraReportBase owner, XtraReportModel model, ColumnInfo[] columns, GroupingLevelInfo[] levels, ColumnInfoSummaryOptions[] summaryOptions, Func<Band> getCaptionBand) {
+			columns = columns ?? new ColumnInfo[0];
+			levels = levels ?? new GroupingLevelInfo[0];
 			var grouped = new HashSet<string>(levels.SelectMany(x => x.Columns).Select(x => x.Name));
 			var detailColumns = columns.Where(x => !grouped.Contains(x.Name)).ToArray();
 			// Stepped and Outline indent each group level; Outline and Align Left put a caption beside the group's field;
-			// Outline 2 and Align Left 2 repeat the captions over each group's rows, the others show them once in the page header.
+			// Outline 2 and Align Left 2 repeat the captions over each group's rows, the others show them once in the caption band.
 			var layout = model.Layout;
 			bool indented = layout == ReportLayout.Stepped || layout == ReportLayout.Outline1 || layout == ReportLayout.Outline2;
 			bool groupCaptions = layout == ReportLayout.Outline1 || layout == ReportLayout.Outline2 || layout == ReportLayout.AlignLeft1 || layout == ReportLayout.AlignLeft2;
 			bool repeatCaptions = levels.Length > 0 && (layout == ReportLayout.Outline2 || layout == ReportLayout.AlignLeft2);
-			float offset = indented ? levels.Length * Indent : 0, space = report.WidthF - offset;
+			float offset = indented ? levels.Length * Indent : 0, space = owner.WidthF - offset;
 			float width = model.AdjustFieldWidth && detailColumns.Length > 0 ? space / detailColumns.Length : 100f;
 			Band captionBand = null;
 			for(int i = 0; i < levels.Length; i++)
-				captionBand = AddGroupHeader(report, levels, i, indented ? i * Indent : 0, groupCaptions);
+				captionBand = AddGroupHeader(owner, levels, i, indented ? i * Indent : 0, groupCaptions);
 			float captionTop = repeatCaptions ? captionBand.HeightF : 0;
 			if(!repeatCaptions && detailColumns.Length > 0 && layout != ReportLayout.Columnar && layout != ReportLayout.Justified)
-				captionBand = GetBand<PageHeaderBand>(report);
+				captionBand = getCaptionBand();
 			if(layout == ReportLayout.Columnar) {
 				for(int i = 0; i < detailColumns.Length; i++) {
-					Place(GetBand<DetailBand>(report), new XRLabel { Text = detailColumns[i].ToString(), StyleName = FieldCaptionStyle }, offset, i * LabelHeight, space / 2);
-					Place(GetBand<DetailBand>(report), CreateFieldLabel(detailColumns[i], DataFieldStyle), offset + space / 2, i * LabelHeight, space / 2);
+					Place(GetBand<DetailBand>(owner), new XRLabel { Text = detailColumns[i].ToString(), StyleName = FieldCaptionStyle }, offset, i * LabelHeight, space / 2);
+					Place(GetBand<DetailBand>(owner), CreateFieldLabel(detailColumns[i], DataFieldStyle), offset + space / 2, i * LabelHeight, space / 2);
 				}
 			} else if(layout == ReportLayout.Justified) {
 				int perRow = Math.Max(1, (int)(space / 100f));
 				for(int i = 0; i < detailColumns.Length; i++) {
 					int row = i / perRow, inRow = Math.Min(perRow, detailColumns.Length - row * perRow);
 					float blockWidth = space / inRow, x = offset + i % perRow * blockWidth;
-					Place(GetBand<DetailBand>(report), new XRLabel { Text = detailColumns[i].ToString(), StyleName = FieldCaptionStyle }, x, row * 2 * LabelHeight, blockWidth);
-					Place(GetBand<DetailBand>(report), CreateFieldLabel(detailColumns[i], DataFieldStyle), x, (row * 2 + 1) * LabelHeight, blockWidth);
+					Place(GetBand<DetailBand>(owner), new XRLabel { Text = detailColumns[i].ToString(), StyleName = FieldCaptionStyle }, x, row * 2 * LabelHeight, blockWidth);
+					Place(GetBand<DetailBand>(owner), CreateFieldLabel(detailColumns[i], DataFieldStyle), x, (row * 2 + 1) * LabelHeight, blockWidth);
 				}
 			} else {
 				int perRow = Math.Max(1, (int)(space / width + 0.01f));
 				for(int i = 0; i < detailColumns.Length; i++) {
 					float x = offset + i % perRow * width, y = i / perRow * LabelHeight;
 					Place(captionBand, new XRLabel { Text = detailColumns[i].ToString(), StyleName = FieldCaptionStyle }, x, captionTop + y, width);
-					Place(GetBand<DetailBand>(report), CreateFieldLabel(detailColumns[i], DataFieldStyle), x, y, width);
+					Place(GetBand<DetailBand>(owner), CreateFieldLabel(detailColumns[i], DataFieldStyle), x, y, width);
 				}
 			}
-			var detail = report.Bands.OfType<DetailBand>().FirstOrDefault();
+			var detail = owner.Bands.OfType<DetailBand>().FirstOrDefault();
 			for(int i = 0; i < levels.Length; i++) {
 				int level = levels.Length - 1 - i;
-				AddSummaries(() => { var footer = new GroupFooterBand { Level = level }; report.Bands.Add(footer); return footer; }, CreateSummaryLabels(model.SummaryOptions, model.IgnoreNullValuesForSummary, SummaryRunning.Group), detail);
+				AddSummaries(() => { var footer = new GroupFooterBand { Level = level }; owner.Bands.Add(footer); return footer; }, CreateSummaryLabels(summaryOptions, model.IgnoreNullValuesForSummary, SummaryRunning.Group), detail);
 			}
-			AddSummaries(() => GetBand<ReportFooterBand>(report), CreateSummaryLabels(model.SummaryOptions, model.IgnoreNullValuesForSummary, SummaryRunning.Report), detail);
-			foreach(var query in (model.ReportType == ReportType.Master ? model.MasterDetailQueries ?? new MasterDetailQueryInfo[0] : new MasterDetailQueryInfo[0]).Where(x => x.Checked))
-				AddDetailReports(report, query, report, string.IsNullOrEmpty(dataMember) ? string.Empty : dataMember + ".", model.IgnoreNullValuesForSummary);
+			AddSummaries(() => GetBand<ReportFooterBand>(owner), CreateSummaryLabels(summaryOptions, model.IgnoreNullValuesForSummary, SummaryRunning.Report), detail);
 		}
 		// A group header per level, the outermost first, with a label per grouped column (after its caption where asked) from the given indent.
 		static Band AddGroupHeader(XtraReportBase owner, GroupingLevelInfo[] levels, int index, float indent, bool captions) {
@@ -159,22 +163,19 @@ namespace DevExpress.XtraReports.Wizards {
 				Place(header, labels[i], indent + i * width, 0, width);
 			return header;
 		}
-		// A detail report per checked list nested in the master's items: its groups, captions in its header, a label per checked field in its detail band, its summaries in its footer.
-		static void AddDetailReports(XtraReport report, MasterDetailQueryInfo master, XtraReportBase owner, string path, bool ignoreNullValues) {
-			int level = 0;
+		// A detail report per checked list with checked fields nested in the master's items, laid out as the master, captions shown once in its report header;
+		// the lists checked in a list without checked fields nest in the nearest detail report built.
+		static void AddDetailReports(XtraReportModel model, MasterDetailQueryInfo master, XtraReportBase owner, string path) {
 			foreach(var query in master.Relations.Where(x => x.Checked)) {
-				var levels = query.GroupingLevels ?? new GroupingLevelInfo[0];
-				var grouped = new HashSet<string>(levels.SelectMany(x => x.Columns).Select(x => x.Name));
-				var fields = query.Fields.Where(x => x.Checked && !grouped.Contains(x.Name)).ToArray();
-				var detailReport = new DetailReportBand { DataMember = path + query.Name, Level = level++ };
+				if(!query.Fields.Any(x => x.Checked)) {
+					AddDetailReports(model, query, owner, path + query.Name + ".");
+					continue;
+				}
+				var detailReport = new DetailReportBand { DataMember = path + query.Name, Level = owner.Bands.OfType<DetailReportBand>().Count() };
 				owner.Bands.Add(detailReport);
-				for(int i = 0; i < levels.Length; i++)
-					AddGroupHeader(detailReport, levels, i, 0, false);
-				float width = fields.Length == 0 ? 100f : report.WidthF / fields.Length;
-				AddLabels(() => GetBand<ReportHeaderBand>(detailReport), fields.Select(x => new XRLabel { Text = x.ToString(), StyleName = FieldCaptionStyle }), width);
-				AddLabels(() => GetBand<DetailBand>(detailReport), fields.Select(x => CreateFieldLabel(new ColumnInfo { Name = x.Name }, DataFieldStyle)), width);
-				AddSummaries(() => GetBand<ReportFooterBand>(detailReport), CreateSummaryLabels(query.Summaries.ToSummaryOptions(), ignoreNullValues, SummaryRunning.Report), detailReport.Bands.OfType<DetailBand>().FirstOrDefault());
-				AddDetailReports(report, query, detailReport, path + query.Name + ".", ignoreNullValues);
+				AddContent(detailReport, model, query.Fields.Where(x => x.Checked).Select(x => new ColumnInfo { Name = x.Name, DisplayName = x.DisplayName }).ToArray(),
+					query.GroupingLevels, query.Summaries.ToSummaryOptions(), () => GetBand<ReportHeaderBand>(detailReport));
+				AddDetailReports(model, query, detailReport, path + query.Name + ".");
 			}
 		}
 		public const string TitleStyle = "Title", FieldCaptionStyle = "FieldCaption", DataFieldStyle = "DataField";
@@ -764,7 +765,9 @@ namespace DevExpress.XtraReports.Wizards.Presenters {
 	public class ChooseReportLayoutPage<TModel> : ReportWizardPageBase<IChooseReportLayoutPageView, TModel> where TModel : XtraReportModel {
 		public ChooseReportLayoutPage(IChooseReportLayoutPageView view) : base(view) { }
 		public override void Begin() {
-			View.IsGroupedReport = (Model.GroupingLevels ?? new GroupingLevelInfo[0]).Length > 0;
+			// A master-detail report is grouped where any of its checked lists is.
+			var lists = Model.ReportType == ReportType.Master ? MasterDetailAddGroupingLevelPage<TModel>.Flatten(Model.MasterDetailQueries ?? new MasterDetailQueryInfo[0]).Where(x => x.Checked) : new MasterDetailQueryInfo[0];
+			View.IsGroupedReport = (Model.GroupingLevels ?? new GroupingLevelInfo[0]).Length > 0 || lists.Any(x => (x.GroupingLevels ?? new GroupingLevelInfo[0]).Length > 0);
 			View.Portrait = Model.Portrait;
 			View.AdjustFieldWidth = Model.AdjustFieldWidth;
 		}
