@@ -306,14 +306,14 @@ namespace DevExpress.DataAccess.Sql {
         public List<MasterDetailInfo> Relations { get; } = new List<MasterDetailInfo>();
         public PropertyDescriptorCollection GetItemProperties(PropertyDescriptor[] listAccessors) {
             if(listAccessors == null || listAccessors.Length == 0)
-                return new PropertyDescriptorCollection(this.Select(x => CreateProperty(x.Name, typeof(System.Collections.IList))).ToArray());
+                return new PropertyDescriptorCollection(this.Select(x => new ListPropertyDescriptor(this, x.Name, new PropertyDescriptor[0])).ToArray());
             var table = this.FirstOrDefault(x => x.Name == listAccessors[0].Name);
             foreach(var accessor in listAccessors.Skip(1)) {
                 var relation = table == null ? null : Relations.FirstOrDefault(x => x.MasterQueryName == table.Name && x.Name == accessor.Name);
                 table = relation == null ? null : this.FirstOrDefault(x => x.Name == relation.DetailQueryName);
             }
             return table == null ? PropertyDescriptorCollection.Empty : new PropertyDescriptorCollection(table.Columns.Select(x => CreateProperty(x.Name, x.Type))
-                .Concat(Relations.Where(x => x.MasterQueryName == table.Name).Select(x => CreateProperty(x.Name, typeof(System.Collections.IList)))).ToArray());
+                .Concat(Relations.Where(x => x.MasterQueryName == table.Name).Select(x => new ListPropertyDescriptor(this, x.Name, listAccessors))).ToArray());
         }
         public static PropertyDescriptor CreateProperty(string name, Type type) { return new ResultPropertyDescriptor(name, type); }
         public string GetListName(PropertyDescriptor[] listAccessors) { return listAccessors == null || listAccessors.Length == 0 ? string.Empty : listAccessors[listAccessors.Length - 1].Name; }
@@ -328,6 +328,14 @@ namespace DevExpress.DataAccess.Sql {
             public override void ResetValue(object component) { }
             public override void SetValue(object component, object value) { }
             public override bool ShouldSerializeValue(object component) { return false; }
+        }
+        // A query's or a relation's list: its items' properties are those of the result set at its path (a relation's, the detail query's columns and relations).
+        class ListPropertyDescriptor : ResultPropertyDescriptor, ITypedList {
+            readonly ResultSet owner;
+            readonly PropertyDescriptor[] path;
+            public ListPropertyDescriptor(ResultSet owner, string name, PropertyDescriptor[] parents) : base(name, typeof(System.Collections.IList)) { this.owner = owner; path = parents.Concat(new PropertyDescriptor[] { this }).ToArray(); }
+            public PropertyDescriptorCollection GetItemProperties(PropertyDescriptor[] listAccessors) { return owner.GetItemProperties(path.Concat(listAccessors ?? new PropertyDescriptor[0]).ToArray()); }
+            public string GetListName(PropertyDescriptor[] listAccessors) { return Name; }
         }
     }
 }

@@ -441,12 +441,12 @@ namespace DevExpress.XtraReports.Wizards.Presenters {
 		public abstract Type GetNextPageType();
 		public virtual bool Validate(out string errorMessage) { errorMessage = null; return true; }
 		// The fields of the model's data schema: a data view's column descriptors or a typed list's item properties.
-		protected static ColumnInfo[] GetSchemaColumns(object schema) {
+		protected static ColumnInfo[] GetSchemaColumns(object schema) { return GetSchemaProperties(schema).Select(ToColumn).ToArray(); }
+		protected static IEnumerable<PropertyDescriptor> GetSchemaProperties(object schema) {
 			var view = schema as DevExpress.DataAccess.Native.Data.DataView;
-			IEnumerable<PropertyDescriptor> properties = view != null ? view.ColumnDescriptors
-				: schema is ITypedList ? ((ITypedList)schema).GetItemProperties(null).Cast<PropertyDescriptor>() : Enumerable.Empty<PropertyDescriptor>();
-			return properties.Select(x => new ColumnInfo { Name = x.Name, DisplayName = x.DisplayName, TypeSpecifics = x.PropertyType }).ToArray();
+			return view != null ? view.ColumnDescriptors : schema is ITypedList ? ((ITypedList)schema).GetItemProperties(null).Cast<PropertyDescriptor>() : Enumerable.Empty<PropertyDescriptor>();
 		}
+		protected static ColumnInfo ToColumn(PropertyDescriptor property) { return new ColumnInfo { Name = property.Name, DisplayName = property.DisplayName, TypeSpecifics = property.PropertyType }; }
 		// A list-typed member (an invoice's items) is a detail list, not a field.
 		protected static bool IsList(ColumnInfo column) { return column.TypeSpecifics != typeof(string) && column.TypeSpecifics != typeof(byte[]) && typeof(System.Collections.IEnumerable).IsAssignableFrom(column.TypeSpecifics); }
 	}
@@ -564,21 +564,18 @@ namespace DevExpress.XtraReports.Wizards.Presenters {
 				Relations = depth > 1 ? new MasterDetailQueryInfo[0] : columns.Where(IsList).Select(x => CreateQuery(x.Name, x.ToString(), path.Concat(new[] { x.Name }).ToArray(), depth + 1)).ToArray()
 			};
 		}
-		// The fields and lists of the list the names lead to: through a result set's query and relations, or through the types of the data's lists.
+		// The fields and lists of the list the names lead to: a typed list's items (a result set's query or relation, whose columns are its detail query's), or a list type's items.
 		ColumnInfo[] GetColumns(string[] path) {
-			var results = schema as DevExpress.DataAccess.Sql.ResultSet;
-			if(results != null)
-				return results.GetItemProperties(path.Select(x => DevExpress.DataAccess.Sql.ResultSet.CreateProperty(x, typeof(System.Collections.IList))).ToArray()).Cast<PropertyDescriptor>()
-					.Select(x => new ColumnInfo { Name = x.Name, DisplayName = x.DisplayName, TypeSpecifics = x.PropertyType }).ToArray();
-			var columns = GetSchemaColumns(schema);
-			foreach(var name in path)
-				columns = GetItemColumns(columns.First(x => x.Name == name).TypeSpecifics);
-			return columns;
+			var properties = GetSchemaProperties(schema);
+			foreach(var name in path) {
+				var list = properties.First(x => x.Name == name);
+				properties = list is ITypedList ? ((ITypedList)list).GetItemProperties(null).Cast<PropertyDescriptor>() : GetItemProperties(list.PropertyType);
+			}
+			return properties.Select(ToColumn).ToArray();
 		}
-		static ColumnInfo[] GetItemColumns(Type listType) {
+		static IEnumerable<PropertyDescriptor> GetItemProperties(Type listType) {
 			var enumerable = listType.GetInterfaces().Concat(new[] { listType }).FirstOrDefault(x => x.IsGenericType && x.GetGenericTypeDefinition() == typeof(IEnumerable<>));
-			return enumerable == null ? new ColumnInfo[0] : TypeDescriptor.GetProperties(enumerable.GetGenericArguments()[0]).Cast<PropertyDescriptor>()
-				.Select(x => new ColumnInfo { Name = x.Name, DisplayName = x.DisplayName, TypeSpecifics = x.PropertyType }).ToArray();
+			return enumerable == null ? Enumerable.Empty<PropertyDescriptor>() : TypeDescriptor.GetProperties(enumerable.GetGenericArguments()[0]).Cast<PropertyDescriptor>();
 		}
 		public override void Commit() {
 			Model.MasterDetailQueries = queries;
