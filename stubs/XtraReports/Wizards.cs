@@ -409,13 +409,14 @@ namespace DevExpress.XtraReports.Wizards.Views {
 		string Table { get; set; }
 		IEnumerable<RelationChoice> Relations { get; set; }
 	}
-	// A relation the data page offers: a detail table's foreign key to its master table, and whether the user takes it.
+	// A relation the data page offers: a detail table's foreign key to its master table, and whether the user takes it; the key's columns tell apart two keys to one table.
 	public class RelationChoice {
 		public string MasterTable { get; set; }
 		public string DetailTable { get; set; }
 		public bool Checked { get; set; }
 		public DevExpress.Xpo.DB.DBForeignKey Key { get; set; }
-		public override string ToString() { return MasterTable + " - " + DetailTable; }
+		internal bool IsSame(RelationChoice other) { return MasterTable == other.MasterTable && DetailTable == other.DetailTable && (Key == null ? other.Key == null : other.Key != null && Key.Columns.SequenceEqual(other.Key.Columns)); }
+		public override string ToString() { return MasterTable + " - " + DetailTable + (Key == null ? string.Empty : " (" + string.Join(", ", Key.Columns) + ")"); }
 	}
 }
 
@@ -483,8 +484,11 @@ namespace DevExpress.XtraReports.Wizards.Presenters {
 		// The database's foreign keys to its tables, each checked as the user left it.
 		void FillRelations() {
 			var old = View.Relations ?? new RelationChoice[0];
-			View.Relations = !MultiQuery || schema == null ? new RelationChoice[0] : schema.Tables.SelectMany(x => x.ForeignKeys.Where(k => FindTable(k.PrimaryKeyTable) != null).Select(k => new RelationChoice {
-				MasterTable = k.PrimaryKeyTable, DetailTable = x.Name, Key = k, Checked = old.Any(o => o.Checked && o.MasterTable == k.PrimaryKeyTable && o.DetailTable == x.Name) })).ToArray();
+			var relations = !MultiQuery || schema == null ? new RelationChoice[0] : schema.Tables.SelectMany(x => x.ForeignKeys.Where(k => FindTable(k.PrimaryKeyTable) != null).Select(k => new RelationChoice {
+				MasterTable = k.PrimaryKeyTable, DetailTable = x.Name, Key = k })).ToArray();
+			foreach(var relation in relations)
+				relation.Checked = old.Any(o => o.Checked && o.IsSame(relation));
+			View.Relations = relations;
 		}
 		// A failed connection reports its message; a good one clears the message of an earlier failure.
 		void Connect() {
@@ -521,6 +525,9 @@ namespace DevExpress.XtraReports.Wizards.Presenters {
 				Model.Queries.AddRange(relations.SelectMany(x => new[] { x.MasterTable, x.DetailTable }).Distinct().Where(x => x != table.Name).Select(CreateQuery));
 				foreach(var relation in relations) {
 					var info = new DevExpress.DataAccess.Sql.MasterDetailInfo(relation.MasterTable, relation.DetailTable);
+					// A second key between the same tables names its relation as the relations editor does: the name, "_" and a number from 1.
+					for(int i = 1; Model.Relations.Any(x => x.Name == info.Name); i++)
+						info.Name = relation.MasterTable + relation.DetailTable + "_" + i;
 					if(relation.Key != null)
 						info.KeyColumns.AddRange(relation.Key.PrimaryKeyTableKeyColumns.Zip(relation.Key.Columns, (master, detail) => new DevExpress.DataAccess.Sql.RelationColumnInfo(master, detail)));
 					Model.Relations.Add(info);
