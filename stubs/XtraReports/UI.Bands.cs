@@ -255,7 +255,7 @@ namespace DevExpress.XtraReports.UI {
 		public void SaveLayoutToXml(string fileName) { using(var stream = File.Create(fileName)) SaveLayoutToXml(stream); }
 		public static XtraReport FromStream(Stream stream, bool loadState) { return DevExpress.XtraReports.Serialization.LayoutStorage.Load(stream); }
 		public static XtraReport FromFile(string path, bool loadState) { using(var stream = File.OpenRead(path)) return FromStream(stream, loadState); }
-		public XtraReport CloneReport(bool includeDataProperties) { using(var stream = new MemoryStream()) { SaveLayoutToXml(stream); stream.Position = 0; var clone = FromStream(stream, true); if(includeDataProperties) clone.CopyDataProperties(this); return clone; } }
+		public XtraReport CloneReport(bool includeDataProperties) { using(var stream = new MemoryStream()) { SaveLayoutToXml(stream); stream.Position = 0; var clone = FromStream(stream, true); foreach(var x in Extensions) clone.Extensions[x.Key] = x.Value; if(includeDataProperties) clone.CopyDataProperties(this); return clone; } }
 		public void CopyDataProperties(XtraReportBase source) { DataSource = source.DataSource; DataMember = source.DataMember; DataAdapter = source.DataAdapter; }
 		public override void BeginInit() { ReportIsLoading = true; }
 		public override void EndInit() { ReportIsLoading = false; }
