@@ -251,12 +251,11 @@ namespace DevExpress.XtraReports.UI {
 		public IDictionary<string, string> Extensions { get; } = new Dictionary<string, string>();
 		public ObjectStorageCollection ObjectStorage { get; } = new ObjectStorageCollection();
 		public void ClearContent() { foreach(Band b in Bands) b.Controls.Clear(); CrossBandControls.Clear(); }
-		public void DestroyComponents() { foreach(var b in Bands.ToList()) { foreach(var c in b.Controls.ToList()) c.Dispose(); b.Controls.Clear(); } foreach(var c in CrossBandControls.ToList()) c.Dispose(); CrossBandControls.Clear(); }
 		public void SaveLayoutToXml(Stream stream) { DevExpress.XtraReports.Serialization.LayoutStorage.Save(this, stream); }
 		public void SaveLayoutToXml(string fileName) { using(var stream = File.Create(fileName)) SaveLayoutToXml(stream); }
 		public static XtraReport FromStream(Stream stream, bool loadState) { return DevExpress.XtraReports.Serialization.LayoutStorage.Load(stream); }
 		public static XtraReport FromFile(string path, bool loadState) { using(var stream = File.OpenRead(path)) return FromStream(stream, loadState); }
-		public XtraReport CloneReport(bool includeDataProperties) { using(var stream = new MemoryStream()) { SaveLayoutToXml(stream); stream.Position = 0; var clone = FromStream(stream, true); if(includeDataProperties) clone.CopyDataProperties(this); return clone; } }
+		public XtraReport CloneReport(bool includeDataProperties) { using(var stream = new MemoryStream()) { SaveLayoutToXml(stream); stream.Position = 0; var clone = FromStream(stream, true); foreach(var x in Extensions) clone.Extensions[x.Key] = x.Value; if(includeDataProperties) clone.CopyDataProperties(this); return clone; } }
 		public void CopyDataProperties(XtraReportBase source) { DataSource = source.DataSource; DataMember = source.DataMember; DataAdapter = source.DataAdapter; }
 		public override void BeginInit() { ReportIsLoading = true; }
 		public override void EndInit() { ReportIsLoading = false; }

@@ -99,53 +99,57 @@ namespace DevExpress.XtraReports.Wizards {
 				report.Bands.Remove(band);
 			if(!string.IsNullOrEmpty(model.ReportTitle))
 				AddLabels(() => GetBand<ReportHeaderBand>(report), new[] { new XRLabel { Text = model.ReportTitle, StyleName = TitleStyle } }, report.WidthF);
-			var columns = model.Columns ?? new ColumnInfo[0];
-			var levels = model.GroupingLevels ?? new GroupingLevelInfo[0];
+			AddContent(report, model, model.Columns, model.GroupingLevels, model.SummaryOptions, () => GetBand<PageHeaderBand>(report));
+			foreach(var query in (model.ReportType == ReportType.Master ? model.MasterDetailQueries ?? new MasterDetailQueryInfo[0] : new MasterDetailQueryInfo[0]).Where(x => x.Checked))
+				AddDetailReports(model, query, report, string.IsNullOrEmpty(dataMember) ? string.Empty : dataMember + ".");
+		}
+		// The layout's arrangement of a report's or a detail report's columns, groups and summaries; captions shown once go to the given band.
+		static void AddContent(XtraReportBase owner, XtraReportModel model, ColumnInfo[] columns, GroupingLevelInfo[] levels, ColumnInfoSummaryOptions[] summaryOptions, Func<Band> getCaptionBand) {
+			columns = columns ?? new ColumnInfo[0];
+			levels = levels ?? new GroupingLevelInfo[0];
 			var grouped = new HashSet<string>(levels.SelectMany(x => x.Columns).Select(x => x.Name));
 			var detailColumns = columns.Where(x => !grouped.Contains(x.Name)).ToArray();
 			// Stepped and Outline indent each group level; Outline and Align Left put a caption beside the group's field;
-			// Outline 2 and Align Left 2 repeat the captions over each group's rows, the others show them once in the page header.
+			// Outline 2 and Align Left 2 repeat the captions over each group's rows, the others show them once in the caption band.
 			var layout = model.Layout;
 			bool indented = layout == ReportLayout.Stepped || layout == ReportLayout.Outline1 || layout == ReportLayout.Outline2;
 			bool groupCaptions = layout == ReportLayout.Outline1 || layout == ReportLayout.Outline2 || layout == ReportLayout.AlignLeft1 || layout == ReportLayout.AlignLeft2;
 			bool repeatCaptions = levels.Length > 0 && (layout == ReportLayout.Outline2 || layout == ReportLayout.AlignLeft2);
-			float offset = indented ? levels.Length * Indent : 0, space = report.WidthF - offset;
+			float offset = indented ? levels.Length * Indent : 0, space = owner.WidthF - offset;
 			float width = model.AdjustFieldWidth && detailColumns.Length > 0 ? space / detailColumns.Length : 100f;
 			Band captionBand = null;
 			for(int i = 0; i < levels.Length; i++)
-				captionBand = AddGroupHeader(report, levels, i, indented ? i * Indent : 0, groupCaptions);
+				captionBand = AddGroupHeader(owner, levels, i, indented ? i * Indent : 0, groupCaptions);
 			float captionTop = repeatCaptions ? captionBand.HeightF : 0;
 			if(!repeatCaptions && detailColumns.Length > 0 && layout != ReportLayout.Columnar && layout != ReportLayout.Justified)
-				captionBand = GetBand<PageHeaderBand>(report);
+				captionBand = getCaptionBand();
 			if(layout == ReportLayout.Columnar) {
 				for(int i = 0; i < detailColumns.Length; i++) {
-					Place(GetBand<DetailBand>(report), new XRLabel { Text = detailColumns[i].ToString(), StyleName = FieldCaptionStyle }, offset, i * LabelHeight, space / 2);
-					Place(GetBand<DetailBand>(report), CreateFieldLabel(detailColumns[i], DataFieldStyle), offset + space / 2, i * LabelHeight, space / 2);
+					Place(GetBand<DetailBand>(owner), new XRLabel { Text = detailColumns[i].ToString(), StyleName = FieldCaptionStyle }, offset, i * LabelHeight, space / 2);
+					Place(GetBand<DetailBand>(owner), CreateFieldLabel(detailColumns[i], DataFieldStyle), offset + space / 2, i * LabelHeight, space / 2);
 				}
 			} else if(layout == ReportLayout.Justified) {
 				int perRow = Math.Max(1, (int)(space / 100f));
 				for(int i = 0; i < detailColumns.Length; i++) {
 					int row = i / perRow, inRow = Math.Min(perRow, detailColumns.Length - row * perRow);
 					float blockWidth = space / inRow, x = offset + i % perRow * blockWidth;
-					Place(GetBand<DetailBand>(report), new XRLabel { Text = detailColumns[i].ToString(), StyleName = FieldCaptionStyle }, x, row * 2 * LabelHeight, blockWidth);
-					Place(GetBand<DetailBand>(report), CreateFieldLabel(detailColumns[i], DataFieldStyle), x, (row * 2 + 1) * LabelHeight, blockWidth);
+					Place(GetBand<DetailBand>(owner), new XRLabel { Text = detailColumns[i].ToString(), StyleName = FieldCaptionStyle }, x, row * 2 * LabelHeight, blockWidth);
+					Place(GetBand<DetailBand>(owner), CreateFieldLabel(detailColumns[i], DataFieldStyle), x, (row * 2 + 1) * LabelHeight, blockWidth);
 				}
 			} else {
 				int perRow = Math.Max(1, (int)(space / width + 0.01f));
 				for(int i = 0; i < detailColumns.Length; i++) {
 					float x = offset + i % perRow * width, y = i / perRow * LabelHeight;
 					Place(captionBand, new XRLabel { Text = detailColumns[i].ToString(), StyleName = FieldCaptionStyle }, x, captionTop + y, width);
-					Place(GetBand<DetailBand>(report), CreateFieldLabel(detailColumns[i], DataFieldStyle), x, y, width);
+					Place(GetBand<DetailBand>(owner), CreateFieldLabel(detailColumns[i], DataFieldStyle), x, y, width);
 				}
 			}
-			var detail = report.Bands.OfType<DetailBand>().FirstOrDefault();
+			var detail = owner.Bands.OfType<DetailBand>().FirstOrDefault();
 			for(int i = 0; i < levels.Length; i++) {
 				int level = levels.Length - 1 - i;
-				AddSummaries(() => { var footer = new GroupFooterBand { Level = level }; report.Bands.Add(footer); return footer; }, CreateSummaryLabels(model.SummaryOptions, model.IgnoreNullValuesForSummary, SummaryRunning.Group), detail);
+				AddSummaries(() => { var footer = new GroupFooterBand { Level = level }; owner.Bands.Add(footer); return footer; }, CreateSummaryLabels(summaryOptions, model.IgnoreNullValuesForSummary, SummaryRunning.Group), detail);
 			}
-			AddSummaries(() => GetBand<ReportFooterBand>(report), CreateSummaryLabels(model.SummaryOptions, model.IgnoreNullValuesForSummary, SummaryRunning.Report), detail);
-			foreach(var query in (model.ReportType == ReportType.Master ? model.MasterDetailQueries ?? new MasterDetailQueryInfo[0] : new MasterDetailQueryInfo[0]).Where(x => x.Checked))
-				AddDetailReports(report, query, report, string.IsNullOrEmpty(dataMember) ? string.Empty : dataMember + ".", model.IgnoreNullValuesForSummary);
+			AddSummaries(() => GetBand<ReportFooterBand>(owner), CreateSummaryLabels(summaryOptions, model.IgnoreNullValuesForSummary, SummaryRunning.Report), detail);
 		}
 		// A group header per level, the outermost first, with a label per grouped column (after its caption where asked) from the given indent.
 		static Band AddGroupHeader(XtraReportBase owner, GroupingLevelInfo[] levels, int index, float indent, bool captions) {
@@ -159,22 +163,19 @@ namespace DevExpress.XtraReports.Wizards {
 				Place(header, labels[i], indent + i * width, 0, width);
 			return header;
 		}
-		// A detail report per checked list nested in the master's items: its groups, captions in its header, a label per checked field in its detail band, its summaries in its footer.
-		static void AddDetailReports(XtraReport report, MasterDetailQueryInfo master, XtraReportBase owner, string path, bool ignoreNullValues) {
-			int level = 0;
+		// A detail report per checked list with checked fields nested in the master's items, laid out as the master, captions shown once in its report header;
+		// the lists checked in a list without checked fields nest in the nearest detail report built.
+		static void AddDetailReports(XtraReportModel model, MasterDetailQueryInfo master, XtraReportBase owner, string path) {
 			foreach(var query in master.Relations.Where(x => x.Checked)) {
-				var levels = query.GroupingLevels ?? new GroupingLevelInfo[0];
-				var grouped = new HashSet<string>(levels.SelectMany(x => x.Columns).Select(x => x.Name));
-				var fields = query.Fields.Where(x => x.Checked && !grouped.Contains(x.Name)).ToArray();
-				var detailReport = new DetailReportBand { DataMember = path + query.Name, Level = level++ };
+				if(!query.Fields.Any(x => x.Checked)) {
+					AddDetailReports(model, query, owner, path + query.Name + ".");
+					continue;
+				}
+				var detailReport = new DetailReportBand { DataMember = path + query.Name, Level = owner.Bands.OfType<DetailReportBand>().Count() };
 				owner.Bands.Add(detailReport);
-				for(int i = 0; i < levels.Length; i++)
-					AddGroupHeader(detailReport, levels, i, 0, false);
-				float width = fields.Length == 0 ? 100f : report.WidthF / fields.Length;
-				AddLabels(() => GetBand<ReportHeaderBand>(detailReport), fields.Select(x => new XRLabel { Text = x.ToString(), StyleName = FieldCaptionStyle }), width);
-				AddLabels(() => GetBand<DetailBand>(detailReport), fields.Select(x => CreateFieldLabel(new ColumnInfo { Name = x.Name }, DataFieldStyle)), width);
-				AddSummaries(() => GetBand<ReportFooterBand>(detailReport), CreateSummaryLabels(query.Summaries.ToSummaryOptions(), ignoreNullValues, SummaryRunning.Report), detailReport.Bands.OfType<DetailBand>().FirstOrDefault());
-				AddDetailReports(report, query, detailReport, path + query.Name + ".", ignoreNullValues);
+				AddContent(detailReport, model, query.Fields.Where(x => x.Checked).Select(x => new ColumnInfo { Name = x.Name, DisplayName = x.DisplayName }).ToArray(),
+					query.GroupingLevels, query.Summaries.ToSummaryOptions(), () => GetBand<ReportHeaderBand>(detailReport));
+				AddDetailReports(model, query, detailReport, path + query.Name + ".");
 			}
 		}
 		public const string TitleStyle = "Title", FieldCaptionStyle = "FieldCaption", DataFieldStyle = "DataField";
@@ -408,13 +409,14 @@ namespace DevExpress.XtraReports.Wizards.Views {
 		string Table { get; set; }
 		IEnumerable<RelationChoice> Relations { get; set; }
 	}
-	// A relation the data page offers: a detail table's foreign key to its master table, and whether the user takes it.
+	// A relation the data page offers: a detail table's foreign key to its master table, and whether the user takes it; the key's columns tell apart two keys to one table.
 	public class RelationChoice {
 		public string MasterTable { get; set; }
 		public string DetailTable { get; set; }
 		public bool Checked { get; set; }
 		public DevExpress.Xpo.DB.DBForeignKey Key { get; set; }
-		public override string ToString() { return MasterTable + " - " + DetailTable; }
+		internal bool IsSame(RelationChoice other) { return MasterTable == other.MasterTable && DetailTable == other.DetailTable && (Key == null ? other.Key == null : other.Key != null && Key.Columns.SequenceEqual(other.Key.Columns)); }
+		public override string ToString() { return MasterTable + " - " + DetailTable + (Key == null ? string.Empty : " (" + string.Join(", ", Key.Columns) + ")"); }
 	}
 }
 
@@ -440,12 +442,12 @@ namespace DevExpress.XtraReports.Wizards.Presenters {
 		public abstract Type GetNextPageType();
 		public virtual bool Validate(out string errorMessage) { errorMessage = null; return true; }
 		// The fields of the model's data schema: a data view's column descriptors or a typed list's item properties.
-		protected static ColumnInfo[] GetSchemaColumns(object schema) {
+		protected static ColumnInfo[] GetSchemaColumns(object schema) { return GetSchemaProperties(schema).Select(ToColumn).ToArray(); }
+		protected static IEnumerable<PropertyDescriptor> GetSchemaProperties(object schema) {
 			var view = schema as DevExpress.DataAccess.Native.Data.DataView;
-			IEnumerable<PropertyDescriptor> properties = view != null ? view.ColumnDescriptors
-				: schema is ITypedList ? ((ITypedList)schema).GetItemProperties(null).Cast<PropertyDescriptor>() : Enumerable.Empty<PropertyDescriptor>();
-			return properties.Select(x => new ColumnInfo { Name = x.Name, DisplayName = x.DisplayName, TypeSpecifics = x.PropertyType }).ToArray();
+			return view != null ? view.ColumnDescriptors : schema is ITypedList ? ((ITypedList)schema).GetItemProperties(null).Cast<PropertyDescriptor>() : Enumerable.Empty<PropertyDescriptor>();
 		}
+		protected static ColumnInfo ToColumn(PropertyDescriptor property) { return new ColumnInfo { Name = property.Name, DisplayName = property.DisplayName, TypeSpecifics = property.PropertyType }; }
 		// A list-typed member (an invoice's items) is a detail list, not a field.
 		protected static bool IsList(ColumnInfo column) { return column.TypeSpecifics != typeof(string) && column.TypeSpecifics != typeof(byte[]) && typeof(System.Collections.IEnumerable).IsAssignableFrom(column.TypeSpecifics); }
 	}
@@ -482,8 +484,11 @@ namespace DevExpress.XtraReports.Wizards.Presenters {
 		// The database's foreign keys to its tables, each checked as the user left it.
 		void FillRelations() {
 			var old = View.Relations ?? new RelationChoice[0];
-			View.Relations = !MultiQuery || schema == null ? new RelationChoice[0] : schema.Tables.SelectMany(x => x.ForeignKeys.Where(k => FindTable(k.PrimaryKeyTable) != null).Select(k => new RelationChoice {
-				MasterTable = k.PrimaryKeyTable, DetailTable = x.Name, Key = k, Checked = old.Any(o => o.Checked && o.MasterTable == k.PrimaryKeyTable && o.DetailTable == x.Name) })).ToArray();
+			var relations = !MultiQuery || schema == null ? new RelationChoice[0] : schema.Tables.SelectMany(x => x.ForeignKeys.Where(k => FindTable(k.PrimaryKeyTable) != null).Select(k => new RelationChoice {
+				MasterTable = k.PrimaryKeyTable, DetailTable = x.Name, Key = k })).ToArray();
+			foreach(var relation in relations)
+				relation.Checked = old.Any(o => o.Checked && o.IsSame(relation));
+			View.Relations = relations;
 		}
 		// A failed connection reports its message; a good one clears the message of an earlier failure.
 		void Connect() {
@@ -520,6 +525,9 @@ namespace DevExpress.XtraReports.Wizards.Presenters {
 				Model.Queries.AddRange(relations.SelectMany(x => new[] { x.MasterTable, x.DetailTable }).Distinct().Where(x => x != table.Name).Select(CreateQuery));
 				foreach(var relation in relations) {
 					var info = new DevExpress.DataAccess.Sql.MasterDetailInfo(relation.MasterTable, relation.DetailTable);
+					// A second key between the same tables names its relation as the relations editor does: the name, "_" and a number from 1.
+					for(int i = 1; Model.Relations.Any(x => x.Name == info.Name); i++)
+						info.Name = relation.MasterTable + relation.DetailTable + "_" + i;
 					if(relation.Key != null)
 						info.KeyColumns.AddRange(relation.Key.PrimaryKeyTableKeyColumns.Zip(relation.Key.Columns, (master, detail) => new DevExpress.DataAccess.Sql.RelationColumnInfo(master, detail)));
 					Model.Relations.Add(info);
@@ -563,21 +571,18 @@ namespace DevExpress.XtraReports.Wizards.Presenters {
 				Relations = depth > 1 ? new MasterDetailQueryInfo[0] : columns.Where(IsList).Select(x => CreateQuery(x.Name, x.ToString(), path.Concat(new[] { x.Name }).ToArray(), depth + 1)).ToArray()
 			};
 		}
-		// The fields and lists of the list the names lead to: through a result set's query and relations, or through the types of the data's lists.
+		// The fields and lists of the list the names lead to: a typed list's items (a result set's query or relation, whose columns are its detail query's), or a list type's items.
 		ColumnInfo[] GetColumns(string[] path) {
-			var results = schema as DevExpress.DataAccess.Sql.ResultSet;
-			if(results != null)
-				return results.GetItemProperties(path.Select(x => DevExpress.DataAccess.Sql.ResultSet.CreateProperty(x, typeof(System.Collections.IList))).ToArray()).Cast<PropertyDescriptor>()
-					.Select(x => new ColumnInfo { Name = x.Name, DisplayName = x.DisplayName, TypeSpecifics = x.PropertyType }).ToArray();
-			var columns = GetSchemaColumns(schema);
-			foreach(var name in path)
-				columns = GetItemColumns(columns.First(x => x.Name == name).TypeSpecifics);
-			return columns;
+			var properties = GetSchemaProperties(schema);
+			foreach(var name in path) {
+				var list = properties.First(x => x.Name == name);
+				properties = list is ITypedList ? ((ITypedList)list).GetItemProperties(null).Cast<PropertyDescriptor>() : GetItemProperties(list.PropertyType);
+			}
+			return properties.Select(ToColumn).ToArray();
 		}
-		static ColumnInfo[] GetItemColumns(Type listType) {
+		static IEnumerable<PropertyDescriptor> GetItemProperties(Type listType) {
 			var enumerable = listType.GetInterfaces().Concat(new[] { listType }).FirstOrDefault(x => x.IsGenericType && x.GetGenericTypeDefinition() == typeof(IEnumerable<>));
-			return enumerable == null ? new ColumnInfo[0] : TypeDescriptor.GetProperties(enumerable.GetGenericArguments()[0]).Cast<PropertyDescriptor>()
-				.Select(x => new ColumnInfo { Name = x.Name, DisplayName = x.DisplayName, TypeSpecifics = x.PropertyType }).ToArray();
+			return enumerable == null ? Enumerable.Empty<PropertyDescriptor>() : TypeDescriptor.GetProperties(enumerable.GetGenericArguments()[0]).Cast<PropertyDescriptor>();
 		}
 		public override void Commit() {
 			Model.MasterDetailQueries = queries;
@@ -764,7 +769,9 @@ namespace DevExpress.XtraReports.Wizards.Presenters {
 	public class ChooseReportLayoutPage<TModel> : ReportWizardPageBase<IChooseReportLayoutPageView, TModel> where TModel : XtraReportModel {
 		public ChooseReportLayoutPage(IChooseReportLayoutPageView view) : base(view) { }
 		public override void Begin() {
-			View.IsGroupedReport = (Model.GroupingLevels ?? new GroupingLevelInfo[0]).Length > 0;
+			// A master-detail report is grouped where any of its checked lists is.
+			var lists = Model.ReportType == ReportType.Master ? MasterDetailAddGroupingLevelPage<TModel>.Flatten(Model.MasterDetailQueries ?? new MasterDetailQueryInfo[0]).Where(x => x.Checked) : new MasterDetailQueryInfo[0];
+			View.IsGroupedReport = (Model.GroupingLevels ?? new GroupingLevelInfo[0]).Length > 0 || lists.Any(x => (x.GroupingLevels ?? new GroupingLevelInfo[0]).Length > 0);
 			View.Portrait = Model.Portrait;
 			View.AdjustFieldWidth = Model.AdjustFieldWidth;
 		}
