@@ -15,7 +15,12 @@ namespace DevExpress.Xpf.CodeView {
     public interface ISpanDescriptor { }
     public interface IHasSpan { Span Span { get; } }
     public interface IDocument { void GetValidDescriptors(int position, out ILineDescriptor lineDescriptor, out ISpanDescriptor spanDescriptor); }
-    public class InputMultiBindingCommandInfo { }
+    // A command of a view under its name.
+    public class InputMultiBindingCommandInfo {
+        public InputMultiBindingCommandInfo(string commandName, System.Windows.Input.ICommand command) { CommandName = commandName; Command = command; }
+        public string CommandName { get; private set; }
+        public System.Windows.Input.ICommand Command { get; private set; }
+    }
     public interface ICommandBindingProvider { InputMultiBindingCommandInfo this[string commandName] { get; } }
 }
 namespace DevExpress.Xpf.CodeView.ViewModel {
@@ -79,8 +84,45 @@ namespace DevExpress.Xpf.CodeView.View {
             if(e.NewFocus == this && editor != null) editor.Focus();
         }
     }
-    public class DocumentView : ScrollableView {
+    // A view of a text (Content): its language, the span groups it highlights, the editing commands by their names
+    // (the standard cut, copy and paste of its editor), and the line and token at an offset of its text.
+    public class DocumentView : ScrollableView, DevExpress.Xpf.CodeView.ViewModel.IDocumentViewModel, IDocument, ICommandBindingProvider {
         public static readonly DependencyProperty ContentProperty = DependencyProperty.Register("Content", typeof(object), typeof(DocumentView), new PropertyMetadata(null));
+        public static readonly DependencyProperty HighlightingLanguageProperty = DependencyProperty.Register("HighlightingLanguage", typeof(string), typeof(DocumentView), new PropertyMetadata(null));
+        public static readonly DependencyProperty HighlightingSpansProperty = DependencyProperty.Register("HighlightingSpans", typeof(IEnumerable<DevExpress.Xpf.CodeView.Highlighting.SpanGroup>), typeof(DocumentView), new PropertyMetadata(null));
         public object Content { get { return GetValue(ContentProperty); } set { SetValue(ContentProperty, value); } }
+        public string HighlightingLanguage { get { return (string)GetValue(HighlightingLanguageProperty); } set { SetValue(HighlightingLanguageProperty, value); } }
+        public IEnumerable<DevExpress.Xpf.CodeView.Highlighting.SpanGroup> HighlightingSpans { get { return (IEnumerable<DevExpress.Xpf.CodeView.Highlighting.SpanGroup>)GetValue(HighlightingSpansProperty); } set { SetValue(HighlightingSpansProperty, value); } }
+        IDocument DevExpress.Xpf.CodeView.ViewModel.IDocumentViewModel.Document { get { return this; } }
+        InputMultiBindingCommandInfo ICommandBindingProvider.this[string commandName] {
+            get {
+                ICommand command = commandName == DevExpress.Xpf.CodeView.Editing.EditingViewModel.nameofCutToClipboard ? ApplicationCommands.Cut
+                    : commandName == DevExpress.Xpf.CodeView.Selection.SelectionViewModel.nameofCopySelectedText ? ApplicationCommands.Copy
+                    : commandName == DevExpress.Xpf.CodeView.Editing.EditingViewModel.nameofInsertFromClipboard ? ApplicationCommands.Paste : null;
+                return command == null ? null : new InputMultiBindingCommandInfo(commandName, command);
+            }
+        }
+        // The line holding the offset, and the word (or the one other character) there; none past the text or on a space.
+        void IDocument.GetValidDescriptors(int position, out ILineDescriptor lineDescriptor, out ISpanDescriptor spanDescriptor) {
+            string text = Content as string ?? string.Empty;
+            lineDescriptor = null;
+            spanDescriptor = null;
+            if(position < 0 || position > text.Length) return;
+            int lineStart = position == 0 ? 0 : text.LastIndexOf('\n', position - 1) + 1;
+            int lineEnd = text.IndexOf('\n', position);
+            lineDescriptor = new TextDescriptor(lineStart, (lineEnd < 0 ? text.Length : lineEnd) - lineStart);
+            if(position == text.Length || char.IsWhiteSpace(text[position])) return;
+            int start = position, end = position + 1;
+            if(IsWordChar(text[position])) {
+                while(start > 0 && IsWordChar(text[start - 1])) start--;
+                while(end < text.Length && IsWordChar(text[end])) end++;
+            }
+            spanDescriptor = new TextDescriptor(start, end - start);
+        }
+        static bool IsWordChar(char c) { return char.IsLetterOrDigit(c) || c == '_'; }
+        class TextDescriptor : ILineDescriptor, ISpanDescriptor, IHasSpan {
+            public TextDescriptor(int start, int length) { Span = new Span(start, length); }
+            public Span Span { get; private set; }
+        }
     }
 }

@@ -151,7 +151,8 @@ namespace DevExpress.Xpf.Core.Native {
     using System.Windows.Media.Imaging;
     public static class ImageSourceHelper {
         public static ImageSource GetImageSource(Stream stream) { if(stream == null) return null; var image = new BitmapImage(); image.BeginInit(); image.StreamSource = stream; image.CacheOption = BitmapCacheOption.OnLoad; image.EndInit(); return image; }
-        public static ImageSource GetImageSource(Uri uri) { return uri == null ? null : new BitmapImage(uri); }
+        // A relative URI names an image of the framework's own library, which the stand-ins don't hold: no image.
+        public static ImageSource GetImageSource(Uri uri) { return uri == null || !uri.IsAbsoluteUri ? null : new BitmapImage(uri); }
     }
     public static class LayoutHelper {
         public static DependencyObject GetParent(DependencyObject element, bool useLogicalTree = false) {
