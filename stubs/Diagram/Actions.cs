@@ -245,7 +245,13 @@ namespace DevExpress.Diagram.Core.Native {
             var provider = (component as IMultiModel)?.PropertiesProvider as IComponentPropertiesProvider;
             return provider != null ? provider.ComponentProperties : TypeDescriptor.GetProperties(component);
         }
-        public static PropertyDescriptorCollection GetPropertyValueDescriptorsCore(object owner, object component, PropertyDescriptor property) { var value = property.GetValue(component); return value == null ? PropertyDescriptorCollection.Empty : property.Converter != null && property.Converter.GetPropertiesSupported() ? property.Converter.GetProperties(value) : TypeDescriptor.GetProperties(value); }
+        // The properties of a component, which is the value of property on owner (listed by property's converter when it
+        // lists them); without a property, the component's own: a selection tools model's are its tool properties.
+        public static PropertyDescriptorCollection GetPropertyValueDescriptorsCore(object owner, object component, PropertyDescriptor property) {
+            if(component == null) return PropertyDescriptorCollection.Empty;
+            if(property == null) return component is IToolPropertiesModel ? ((IToolPropertiesModel)component).ToolProperties : component.GetPropertyDescriptors();
+            return property.Converter != null && property.Converter.GetPropertiesSupported() ? property.Converter.GetProperties(component) : TypeDescriptor.GetProperties(component);
+        }
         public static PropertyDescriptor GetProperty<T, TProperty>(this Expression<Func<T, TProperty>> expression) {
             var member = (MemberExpression)expression.Body;
             return TypeDescriptor.GetProperties(typeof(T))[member.Member.Name];

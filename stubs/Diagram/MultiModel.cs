@@ -24,6 +24,7 @@ namespace DevExpress.Diagram.Core.Native {
         public ComponentContext<TRoot, TNew> ChangeType<TNew>(Func<T, TNew> convert) { return new ComponentContext<TRoot, TNew>(x => convert(getComponent(x))); }
     }
     interface IComponentPropertiesProvider { PropertyDescriptorCollection ComponentProperties { get; } }
+    interface IToolPropertiesModel { PropertyDescriptorCollection ToolProperties { get; } }
     public sealed class PropertiesProvider<TRoot, T> : IPropertiesProvider, IComponentPropertiesProvider {
         public PropertiesProvider(TRoot mainComponent, IEnumerable<TRoot> components, ComponentContext<TRoot, T> context) { MainComponent = mainComponent; Components = components.ToArray(); Context = context; }
         PropertiesProvider(TRoot mainComponent, IEnumerable<TRoot> components, ComponentContext<TRoot, T> context, PropertyDescriptor ownerProperty) : this(mainComponent, components, context) { this.ownerProperty = ownerProperty; }
@@ -258,9 +259,27 @@ namespace DevExpress.Diagram.Core {
             SetValues(PropertyDescriptorHelper.GetProperty(property), value, x => x);
         }
     }
-    public class SelectionToolsModel<T> : SelectionModel<T> {
+    public class SelectionToolsModel<T> : SelectionModel<T>, IToolPropertiesModel {
         readonly Func<T, IEnumerable<PropertyDescriptor>> getProperties;
         public SelectionToolsModel(IEnumerable<T> components, Func<T, IEnumerable<PropertyDescriptor>> getProperties) : base(components) { this.getProperties = getProperties; }
+        // The main item's tool properties as the model's own: a value the selected items share (none where they
+        // differ), written through the indexer below.
+        PropertyDescriptorCollection IToolPropertiesModel.ToolProperties {
+            get {
+                var main = SelectedItems.FirstOrDefault();
+                var properties = main == null ? Enumerable.Empty<PropertyDescriptor>() : getProperties(main).Select(x => (PropertyDescriptor)new ToolPropertyDescriptor(this, x));
+                return new PropertyDescriptorCollection(properties.ToArray(), true);
+            }
+        }
+        sealed class ToolPropertyDescriptor : PropertyDescriptorWrapper {
+            readonly SelectionToolsModel<T> model;
+            public ToolPropertyDescriptor(SelectionToolsModel<T> model, PropertyDescriptor property) : base(property) { this.model = model; }
+            public override object GetValue(object component) {
+                var values = model.SelectedItems.Select(x => { var p = model.getProperties(x).FirstOrDefault(y => y.Name == Name); return p == null ? null : p.GetValue(x); }).Distinct().Take(2).ToArray();
+                return values.Length == 1 ? values[0] : null;
+            }
+            public override void SetValue(object component, object value) { model[Name] = value; }
+        }
         // A property of the main item, read on it and written on every item (an editor's text through the property
         // type's converter) in one undoable transaction.
         public object this[string propertyName] {
@@ -275,6 +294,8 @@ namespace DevExpress.Diagram.Core {
                 var property = main == null ? null : getProperties(main).FirstOrDefault(x => x.Name == propertyName);
                 if(property == null || value == null) return;
                 if(value is string && property.PropertyType != typeof(string)) value = TypeDescriptor.GetConverter(property.PropertyType).ConvertFrom(null, System.Globalization.CultureInfo.CurrentCulture, value);
+                // A value every selected item holds already changes nothing.
+                if(SelectedItems.All(x => getProperties(x).Any(p => p.Name == propertyName && Equals(p.GetValue(x), value)))) return;
                 new PropertiesProvider<T, T>(main, SelectedItems, new ComponentContext<T, T>(x => x)).SetPropertyValue(property, value, x => x);
                 RaisePropertyChanged(System.Windows.Data.Binding.IndexerName);
             }
