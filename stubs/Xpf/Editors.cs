@@ -36,22 +36,31 @@ namespace DevExpress.Xpf.Editors {
         public event ValidationEventHandler Validate;
         protected virtual EditStrategyBase CreateEditStrategy() { return new EditStrategyBase(this); }
         void OnEditValueChanged(object oldValue, object newValue) {
+            OnEditValueChanged(newValue);
             if(EditStrategyCore == null) return;
             EditStrategyCore.EditValueChanged(oldValue, newValue);
             EditStrategyCore.RaiseValueChangedEvents(oldValue, newValue);
         }
         internal void RaiseEditValueChanged(object oldValue, object newValue) { EditValueChanged?.Invoke(this, new EditValueChangedEventArgs(oldValue, newValue)); }
-        public bool DoValidate() {
-            var args = new ValidationEventArgs(EditValue);
+        protected virtual void OnEditValueChanged(object value) { }
+        public bool DoValidate() { return DoValidate(EditValue); }
+        // The value (the edit value, or text typed in) is checked by the editor's Validate handlers.
+        protected bool DoValidate(object value) {
+            var args = new ValidationEventArgs(value);
             Validate?.Invoke(this, args);
             ValidationError = args.IsValid ? null : args.ErrorContent;
             return args.IsValid;
         }
     }
     public class TextEditBase : BaseEdit { }
+    // Shows its edit value as text; text typed in becomes the edit value once it validates.
     public class TextEdit : TextEditBase {
-        public static readonly DependencyProperty TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(TextEdit), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public static readonly DependencyProperty TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(TextEdit), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((TextEdit)d).OnTextChanged((string)e.NewValue)));
         public string Text { get { return (string)GetValue(TextProperty); } set { SetValue(TextProperty, value); } }
+        bool syncing;
+        protected override void OnEditValueChanged(object value) { if(!syncing) Sync(() => Text = value as string ?? value?.ToString()); }
+        void OnTextChanged(string text) { if(!syncing && DoValidate(text)) Sync(() => EditValue = text); }
+        void Sync(Action action) { syncing = true; try { action(); } finally { syncing = false; } }
     }
     public class ButtonEdit : TextEdit { }
     public class PopupBaseEdit : ButtonEdit {
