@@ -27,7 +27,8 @@ namespace DevExpress.Xpf.Core {
     public class DXDialogWindow : DXWindow {
         public IEnumerable<UICommand> CommandsSource { get; set; }
         public UICommand DialogResultCommand { get; set; }
-        // The content sits above a row of buttons, one per command; the one pressed is the result.
+        // The content sits above a row of buttons, one per command; the one pressed is the result (the dialog result
+        // says whether it was the default one, as a view that commits on closing reads it).
         public UICommand ShowDialogWindow() {
             var buttons = new FrameworkElementFactory(typeof(StackPanel));
             buttons.SetValue(StackPanel.OrientationProperty, Orientation.Horizontal);
@@ -61,7 +62,7 @@ namespace DevExpress.Xpf.Core {
                 command.Command.Execute(null);
             }
             DialogResultCommand = command;
-            Close();
+            if(IsVisible) DialogResult = command.IsDefault;
         }
     }
     public class DXMessageBoxService : IMessageBoxService {

@@ -274,6 +274,8 @@ namespace DevExpress.Xpf.DataAccess.Native.Editors {
         public DevExpress.Xpf.DataAccess.Native.FiltersView FiltersView { get { return (DevExpress.Xpf.DataAccess.Native.FiltersView)GetValue(FiltersViewProperty); } set { SetValue(FiltersViewProperty, value); } }
         public object AdditionalProperties { get { return GetValue(AdditionalPropertiesProperty); } set { SetValue(AdditionalPropertiesProperty, value); } }
         public DevExpress.DataAccess.Wizard.Services.IParameterService ParameterService { get { return (DevExpress.DataAccess.Wizard.Services.IParameterService)GetValue(ParameterServiceProperty); } set { SetValue(ParameterServiceProperty, value); } }
+        // Apply hands the filter edited (the edit value) to the filter view.
+        public QueryBuilderFilterStringEditor() { ApplyFilterCommand = new DevExpress.Mvvm.DelegateCommand(() => { if(FiltersView == null) return; FiltersView.FilterString = EditValue; FiltersView.OnApply(FiltersView); }); }
         public ICommand ApplyFilterCommand { get; protected set; }
     }
 }

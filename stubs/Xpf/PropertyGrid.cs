@@ -153,7 +153,8 @@ namespace DevExpress.Xpf.PropertyGrid {
         }
     }
     // A row's dialog editor: shows the custom dialog service over the row's value and the content the service
-    // needs, and takes the dialog's value when it confirms.
+    // needs, and takes the dialog's value when it confirms; without one, the dialog service attached to it shows
+    // its view over the content (an editor that writes its own value).
     public class DialogEditButton : Button {
         static DialogEditButton() { DefaultStyleKeyProperty.OverrideMetadata(typeof(DialogEditButton), new FrameworkPropertyMetadata(typeof(Button))); }
         public static readonly DependencyProperty EditValueProperty = DependencyProperty.Register("EditValue", typeof(object), typeof(DialogEditButton), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
@@ -164,7 +165,11 @@ namespace DevExpress.Xpf.PropertyGrid {
         public string DialogTitle { get; set; }
         protected override void OnClick() {
             base.OnClick();
-            if(DialogService == null) return;
+            if(DialogService == null) {
+                var dialog = DevExpress.Mvvm.UI.Interactivity.Interaction.GetBehaviors(this).OfType<DevExpress.Mvvm.IDialogService>().FirstOrDefault();
+                if(dialog != null) DevExpress.Mvvm.DialogServiceExtensions.ShowDialog(dialog, DevExpress.Mvvm.MessageButton.OKCancel, DialogTitle, DialogContent);
+                return;
+            }
             var value = new DevExpress.Xpf.Editors.UITypeEditorValue(EditValue, DialogContent);
             if(DialogService.ShowDialog(DialogTitle, value)) EditValue = value.Value;
         }
