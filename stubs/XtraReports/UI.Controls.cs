@@ -13,6 +13,7 @@ namespace DevExpress.XtraReports.UI {
 	public enum VerticalAnchorStyles { None = 0, Top = 1, Bottom = 2, Both = 3 }
 	public enum HorizontalAnchorStyles { None = 0, Left = 1, Right = 2, Both = 3 }
 
+	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class XRSummary {
 		public string FormatString { get; set; }
 		public SummaryFunc Func { get; set; }
