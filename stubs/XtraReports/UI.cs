@@ -68,7 +68,8 @@ namespace DevExpress.XtraReports.UI {
 		readonly XRControlCollection controls;
 		readonly XRControlStyle innerStyle = new XRControlStyle();
 		RectangleF bounds;
-		public XRControl() { controls = new XRControlCollection(this); }
+		// A new control starts at its type's default size, so one made by code (a field dropped from the field list) can be seen.
+		public XRControl() { controls = new XRControlCollection(this); bounds = new RectangleF(0, 0, DefaultWidth, DefaultHeight); }
 		string name;
 		// A sited control's name is its site's: a rename through the site reaches the control and what is saved.
 		public virtual string Name { get { return Site != null ? Site.Name : name; } set { if(Site != null) Site.Name = value; else name = value; } }
