@@ -64,10 +64,10 @@ namespace DevExpress.Xpf.Bars {
             if(menu != null) menu.IsOpen = false;
             base.OnClosed(e);
         }
-        // A separator, or a menu item with the bar item's caption, glyph, command and sub-items.
+        // A separator, or a menu item with the bar item's caption, glyph, command, enabled state and sub-items.
         static List<object> CreateMenuItems(BarItemCollection items) {
             return items.OfType<BarItem>().Select(x => x is BarItemSeparator ? new Separator() : (object)new MenuItem {
-                Header = x.Content, Command = x.Command, CommandParameter = x.CommandParameter,
+                Header = x.Content, Command = x.Command, CommandParameter = x.CommandParameter, IsEnabled = x.IsEnabled,
                 Icon = x.Glyph == null ? null : new Image { Source = x.Glyph },
                 ItemsSource = x is BarSubItem ? CreateMenuItems(((BarSubItem)x).Items) : null
             }).ToList();
