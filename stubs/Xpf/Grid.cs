@@ -140,6 +140,13 @@ namespace DevExpress.Xpf.Grid {
         public virtual void BestFitColumn(GridColumn column) { }
         public event GridRowValidationEventHandler ValidateRow;
         public event InvalidRowExceptionEventHandler InvalidRowException;
+        // A new row is kept only when it validates; an invalid one is told to InvalidRowException.
+        internal bool ValidateNewRow(object row) {
+            var e = new GridRowValidationEventArgs(GridControl.NewItemRowHandle, row);
+            ValidateRow?.Invoke(this, e);
+            if(!e.IsValid) InvalidRowException?.Invoke(this, new InvalidRowExceptionEventArgs(GridControl.NewItemRowHandle, row));
+            return e.IsValid;
+        }
     }
     // What a report is generated from: the grid's data and its columns.
     public class TableView : GridDataViewBase, DevExpress.XtraExport.Helpers.IGridViewFactory<Printing.ColumnWrapper, Printing.RowBaseWrapper> {

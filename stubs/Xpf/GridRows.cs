@@ -2,7 +2,7 @@
 // (a double click on a row reaches its item through the RowData that the row shows, EventArgsToDataRowConverter).
 // A row carries a cell a column: a bound column reads and writes the item's field, an unbound one asks CustomUnboundColumnData;
 // a cell edit writes back and raises the view's CellValueChanged; an edit in the new-item row adds an item to the source
-// and raises RowUpdated.
+// and, when the row validates (ValidateRow), raises RowUpdated.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -69,6 +69,10 @@ namespace DevExpress.Xpf.Grid {
             }
             if(property != null) property.SetValue(item, value);
             else CustomUnboundColumnData?.Invoke(this, new GridColumnDataEventArgs(column, list.IndexOf(item), false, value));
+            if(isNew && !((View as GridDataViewBase)?.ValidateNewRow(item) ?? true)) {
+                list.Remove(item);
+                return;
+            }
             View?.RaiseCellValueChanged(new CellValueChangedEventArgs(row.RowHandle.Value, item, column, value, oldValue));
             if(isNew) View?.RaiseRowUpdated(new RowEventArgs(NewItemRowHandle, item));
         }
