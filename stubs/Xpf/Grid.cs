@@ -157,14 +157,28 @@ namespace DevExpress.Xpf.Grid {
             return (grid != null && grid.Columns.Count > 0 ? grid.Columns : Columns).Select(x => new Printing.ColumnWrapper(x)).ToList();
         }
     }
-    public class TreeListNode : DevExpress.Data.TreeList.TreeListNodeBase {
-        public TreeListNode() { Nodes = new List<TreeListNode>(); }
+    // A node shows its state; a check state set on it is told to its view's NodeCheckStateChanged.
+    public class TreeListNode : DevExpress.Data.TreeList.TreeListNodeBase, System.ComponentModel.INotifyPropertyChanged {
+        bool isExpanded;
+        bool? isChecked;
+        public TreeListNode() { Nodes = new ObservableCollection<TreeListNode>(); }
         public TreeListNode(object content) : this() { Content = content; }
         public TreeListNode ParentNode { get; internal set; }
-        public List<TreeListNode> Nodes { get; private set; }
-        public bool IsExpanded { get; set; }
-        public bool? IsChecked { get; set; }
+        public ObservableCollection<TreeListNode> Nodes { get; private set; }
+        internal TreeListView View { get; set; }
+        public bool IsExpanded { get { return isExpanded; } set { isExpanded = value; Raise("IsExpanded"); } }
+        public bool? IsChecked {
+            get { return isChecked; }
+            set {
+                if(isChecked == value) return;
+                isChecked = value;
+                Raise("IsChecked");
+                View?.RaiseNodeCheckStateChanged(this);
+            }
+        }
         public void ExpandAll() { IsExpanded = true; foreach(var node in Nodes) node.ExpandAll(); }
+        void Raise(string name) { PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(name)); }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
     }
     public class TreeListNodeChangedEventArgs : EventArgs {
         public TreeListNodeChangedEventArgs(TreeListNode node, DevExpress.Data.TreeList.NodeChangeType changeType) { Node = node; ChangeType = changeType; }
@@ -173,13 +187,42 @@ namespace DevExpress.Xpf.Grid {
     }
     public delegate void TreeListNodeChangedEventHandler(object sender, TreeListNodeChangedEventArgs e);
     public class TreeListViewHitInfo : TableViewHitInfo { }
+    // The grid's items as nodes: an item is under the item whose key field (KeyFieldName) equals its parent field
+    // (ParentFieldName). A node keeps its state while its item stays; added and removed items are told to NodeChanged.
     public class TreeListView : GridDataViewBase {
-        public List<TreeListNode> Nodes { get; } = new List<TreeListNode>();
+        public ObservableCollection<TreeListNode> Nodes { get; } = new ObservableCollection<TreeListNode>();
+        public string KeyFieldName { get; set; }
+        public string ParentFieldName { get; set; }
         public TreeListViewHitInfo CalcHitInfo(Point point) { return new TreeListViewHitInfo(); }
         public TreeListNode GetNodeByRowHandle(int rowHandle) { return null; }
         public void UpdateRows() { }
         public event TreeListNodeChangedEventHandler NodeChanged;
         public event DevExpress.Xpf.Grid.TreeList.TreeListNodeEventHandler NodeCheckStateChanged;
+        internal void RaiseNodeCheckStateChanged(TreeListNode node) { NodeCheckStateChanged?.Invoke(this, new DevExpress.Xpf.Grid.TreeList.TreeListNodeEventArgs(node)); }
+        internal void UpdateNodes(IEnumerable source) {
+            var old = new Dictionary<object, TreeListNode>();
+            var stack = new Stack<TreeListNode>(Nodes);
+            while(stack.Count > 0) { var node = stack.Pop(); old[node.Content] = node; foreach(var child in node.Nodes) stack.Push(child); }
+            var nodes = (source ?? new object[0]).Cast<object>().Select(x => { TreeListNode node; return old.TryGetValue(x, out node) ? node : new TreeListNode(x) { View = this }; }).ToList();
+            nodes.ForEach(x => x.Nodes.Clear());
+            Nodes.Clear();
+            var byKey = new Dictionary<object, TreeListNode>();
+            foreach(var node in nodes) {
+                var key = Field(node.Content, KeyFieldName);
+                if(key != null && !byKey.ContainsKey(key)) byKey[key] = node;
+            }
+            foreach(var node in nodes) {
+                TreeListNode parent;
+                var key = Field(node.Content, ParentFieldName);
+                node.ParentNode = key != null && byKey.TryGetValue(key, out parent) && parent != node ? parent : null;
+                (node.ParentNode != null ? node.ParentNode.Nodes : Nodes).Add(node);
+            }
+            foreach(var node in nodes.Where(x => !old.ContainsKey(x.Content)))
+                NodeChanged?.Invoke(this, new TreeListNodeChangedEventArgs(node, DevExpress.Data.TreeList.NodeChangeType.Add));
+            foreach(var node in old.Values.Except(nodes))
+                NodeChanged?.Invoke(this, new TreeListNodeChangedEventArgs(node, DevExpress.Data.TreeList.NodeChangeType.Remove));
+        }
+        static object Field(object item, string name) { return string.IsNullOrEmpty(name) ? null : System.ComponentModel.TypeDescriptor.GetProperties(item)[name]?.GetValue(item); }
     }
 }
 namespace DevExpress.Xpf.Grid.TreeList {

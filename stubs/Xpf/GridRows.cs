@@ -37,6 +37,7 @@ namespace DevExpress.Xpf.Grid {
             foreach(var item in (ItemsSource as IEnumerable) ?? new object[0])
                 Rows.Add(CreateRow(item, handle++));
             var list = ItemsSource as IList;
+            (View as TreeListView)?.UpdateNodes(ItemsSource as IEnumerable);
             NewItemRow = AllowEditing && list != null && !list.IsFixedSize && !list.IsReadOnly && ItemType(list) != null ? CreateRow(null, NewItemRowHandle) : null;
         }
         RowData CreateRow(object item, int handle) {
