@@ -30,16 +30,17 @@ namespace DevExpress.Xpf.Reports.UserDesigner.FieldList.Native {
 		}
 		protected override void OnAttached() {
 			base.OnAttached();
-			if(FieldListNode == null) {
-				return;
-			}
 			AssociatedObject.MouseLeftButtonDown += NodeLeftButtonDown;
 		}
 		protected override void OnDetaching() {
 			base.OnDetaching();
 			AssociatedObject.MouseLeftButtonDown -= NodeLeftButtonDown;
 		}
+		// The node is bound from a row template's DataContext, which the row gets after its behaviors attach: it is read here.
 		void NodeLeftButtonDown(object sender, MouseButtonEventArgs e) {
+			if(FieldListNode == null) {
+				return;
+			}
 			if(e.ClickCount == 1) {
 				SingleClickCommand.With(x => x).Do(x => x.Execute(FieldListNode));
 				return;
