@@ -41,8 +41,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Editors.Native {
             Type = type;
             MultiValue = multiValue;
         }
-        public Type Type { get; private set; }
-        public bool MultiValue { get; private set; }
+        public Type Type { get; set; }
+        public bool MultiValue { get; set; }
         public object DefaultValue {
             get { return row.Value; }
             set { row.Value = value; }
