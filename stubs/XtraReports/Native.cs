@@ -10,7 +10,7 @@ using System.Runtime.CompilerServices;
 using DevExpress.XtraReports.UI;
 
 namespace DevExpress.XtraReports.Native {
-	public interface IDataContainer : DevExpress.Data.IDataContainerBase { object DataAdapter { get; set; } }
+	public interface IDataContainer : DevExpress.Data.IDataContainerBase { object DataAdapter { get; set; } object GetEffectiveDataSource(); }
 	public interface IDisplayNamePropertyContainer { string GetDisplayName(string realValue); string GetDisplayPropertyValue(string realValue); string GetRealPropertyValue(string displayValue); }
 
 	public class WrappersManager<T, TWrap> where T : class where TWrap : class {

@@ -270,6 +270,7 @@ namespace DevExpress.XtraReports.Parameters {
 		protected virtual string DataMemberCore { get { return null; } set { } }
 		object DevExpress.XtraReports.Native.IDataContainer.DataAdapter { get { return DataAdapterCore; } set { DataAdapterCore = value; } }
 		protected virtual object DataAdapterCore { get { return null; } set { } }
+		object DevExpress.XtraReports.Native.IDataContainer.GetEffectiveDataSource() { return DevExpress.XtraReports.Native.DataContainerExtensions.GetEffectiveDataSource((DevExpress.Data.IDataContainerBase)this); }
 	}
 	public class DynamicListLookUpSettings : LookUpSettings, DevExpress.XtraReports.Native.IDataContainer {
 		public object DataSource { get; set; }

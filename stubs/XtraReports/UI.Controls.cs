@@ -78,7 +78,7 @@ namespace DevExpress.XtraReports.UI {
 	public class XRBarCode : XRControl { public DevExpress.XtraPrinting.BarCode.BarCodeGeneratorBase Symbology { get; set; } = new DevExpress.XtraPrinting.BarCode.Code128Generator(); public bool AutoModule { get; set; } public float Module { get; set; } = 2; public bool ShowText { get; set; } = true; }
 	public class XRShape : XRControl { public DevExpress.XtraPrinting.Shape.ShapeBase Shape { get; set; } = new DevExpress.XtraPrinting.Shape.ShapeEllipse(); public int Angle { get; set; } public bool Stretch { get; set; } public Color FillColor { get; set; } public int LineWidth { get; set; } = 1; }
 	public class XRGauge : XRControl { }
-	public class XRSparkline : XRControl, DevExpress.XtraReports.Native.IDataContainer { public DevExpress.Sparkline.SparklineViewBase View { get; set; } = new DevExpress.Sparkline.LineSparklineView(); public object DataSource { get; set; } public string DataMember { get; set; } public object DataAdapter { get; set; } public string ValueMember { get; set; } }
+	public class XRSparkline : XRControl, DevExpress.XtraReports.Native.IDataContainer { public DevExpress.Sparkline.SparklineViewBase View { get; set; } = new DevExpress.Sparkline.LineSparklineView(); public object DataSource { get; set; } public string DataMember { get; set; } public object DataAdapter { get; set; } public string ValueMember { get; set; } object DevExpress.XtraReports.Native.IDataContainer.GetEffectiveDataSource() { return DevExpress.XtraReports.Native.DataContainerExtensions.GetEffectiveDataSource((DevExpress.Data.IDataContainerBase)this); } }
 
 	public abstract class SubreportBase : XRControl {
 		public XtraReport ReportSource { get; set; }
@@ -213,6 +213,7 @@ namespace DevExpress.XtraReports.UI {
 		public object DataSource { get { return chart.DataSource; } set { chart.DataSource = value; } }
 		public string DataMember { get { return chart.DataMember; } set { chart.DataMember = value; } }
 		public object DataAdapter { get; set; }
+		object DevExpress.XtraReports.Native.IDataContainer.GetEffectiveDataSource() { return DevExpress.XtraReports.Native.DataContainerExtensions.GetEffectiveDataSource((DevExpress.Data.IDataContainerBase)this); }
 		public string SeriesDataMember { get { return chart.SeriesDataMember; } set { chart.SeriesDataMember = value; } }
 		public string PaletteName { get { return chart.PaletteName; } set { chart.PaletteName = value; } }
 		public string IndicatorsPaletteName { get { return chart.IndicatorsPaletteName; } set { chart.IndicatorsPaletteName = value; } }

@@ -32,6 +32,7 @@ namespace DevExpress.XtraReports.UI {
 		public object DataSource { get { return data.DataSource; } set { data.DataSource = value; } }
 		public string DataMember { get { return data.DataMember; } set { data.DataMember = value; } }
 		public object DataAdapter { get; set; }
+		object DevExpress.XtraReports.Native.IDataContainer.GetEffectiveDataSource() { return DevExpress.XtraReports.Native.DataContainerExtensions.GetEffectiveDataSource((DevExpress.Data.IDataContainerBase)this); }
 		public string OLAPConnectionString { get; set; }
 		public PrefilterBase Prefilter { get; } = new PrefilterBase();
 		public PivotGridOptionsView OptionsView { get; } = new PivotGridOptionsView();
