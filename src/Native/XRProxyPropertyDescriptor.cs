@@ -1,7 +1,7 @@
 /*
  * A property of a report object shown on another object (its diagram item): reads and writes go
  * to the report object that getRealComponent returns. When a property converter is registered for
- * the property (by its owner type and name) or for its type, the property grid sees the
+ * the property (by the report object's type, or a base of it, and name) or for its type, the property grid sees the
  * converter's virtual type and values: GetValue converts the report value, SetValue converts back,
  * both with the report object as owner, and a converter that is a TypeConverter also converts the
  * text. The designer's own converters are registered at start; XRConverterRegistrator adds more.
@@ -108,11 +108,17 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 		public override object GetValue(object component) {
 			object realComponent = GetRealComponent(component);
 			object value = property.GetValue(realComponent);
+			var converter = GetConverter(realComponent);
 			return converter != null ? converter.Convert(value, realComponent) : value;
 		}
 		public override void SetValue(object component, object value) {
 			object realComponent = GetRealComponent(component);
+			var converter = GetConverter(realComponent);
 			property.SetValue(realComponent, converter != null ? converter.ConvertBack(value, realComponent) : value);
+		}
+		// One descriptor serves every report object of its rows: a converter registered for the object's own type applies to it.
+		IXRPropertyConverter GetConverter(object realComponent) {
+			return realComponent != null ? FindConverter(property, realComponent.GetType()) : converter;
 		}
 		public override bool CanResetValue(object component) {
 			return property.CanResetValue(GetRealComponent(component));
