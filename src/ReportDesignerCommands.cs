@@ -281,7 +281,11 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
                     itemToSelect = rootItem;
                 }
                 var restoreSelection = RestoreSelectionInfo.RestoreSpecificItems(itemToSelect);
-                SelectionActions.ExecuteWithDisabledLiveLayoutAndBeginEndUpdateAndSelectionRestore(diagram, transaction => MoveHelper.DoMoveItems(diagram, transaction, itemsToDelete.Select(x => ItemMoveInfo.Delete(x)).ToArray(), false, true), restoreSelection, true);
+                SelectionActions.ExecuteWithDisabledLiveLayoutAndBeginEndUpdateAndSelectionRestore(diagram, transaction => {
+                    // What is bound to a removed data source or parameter is cleared first, while the component's item is still found.
+                    itemsToDelete.OfType<XRComponentDiagramItem>().ForEach(x => rootItem.ValidateDataBindings(transaction, x.XRObject));
+                    MoveHelper.DoMoveItems(diagram, transaction, itemsToDelete.Select(x => ItemMoveInfo.Delete(x)).ToArray(), false, true);
+                }, restoreSelection, true);
             }
         }
 

@@ -8,6 +8,7 @@ using DevExpress.Diagram.Core.Native;
 using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
+using DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 	public class AvailableSubreportParametersConverter : IMultiValueConverter {
@@ -17,14 +18,11 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 				return null;
 			ReportDesigner designer = (ReportDesigner)values[0];
 			IMultiModel multiModel = (IMultiModel)values[1];
-			XRSubreportDiagramItem sri = (XRSubreportDiagramItem)((PropertiesProvider<IDiagramItem, ParameterBinding>)(object)multiModel.PropertiesProvider).MainComponent;
+			XRSubreportDiagramItem sri = UserDesigner.Editors.Native.DiagramItemPropertiesProviderHelper<XRSubreportDiagramItem, ParameterBinding>.GetMainComponent(multiModel);
 			if(String.IsNullOrEmpty(sri.XRObject.ReportSourceUrl))
 				return null;
 			var subreportXtraReport = designer.ReportStorage.LoadOrFail(sri.XRObject.ReportSourceUrl, designer.ReportSerializer);
-			var paramNames = new List<string>();
-			foreach(Parameter p in subreportXtraReport.Parameters)
-				paramNames.Add(p.Name);
-			return paramNames;
+			return subreportXtraReport.GetParameters().Select(p => p.Name).ToList();
 		}
 		public object[] ConvertBack(object value, Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture) {
 			throw new NotSupportedException();

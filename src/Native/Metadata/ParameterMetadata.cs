@@ -11,9 +11,9 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native.Metadata {
                 PropertyGridEditor(new PropertyGridEditorThemeKeyExtension("DevExpress_Xpf_Reports_UserDesigner_PropertyGrid_PropertyDefinitions_LookUpSettings_PropertyGridEditor"));
             builder.Property(x => x.Description).
                 PropertyGridEditor(new PropertyGridEditorThemeKeyExtension("DevExpress_Xpf_Reports_UserDesigner_PropertyGrid_PropertyDefinitions_Description_PropertyGridEditor"));
-            IAttributeBuilderInternal<PropertyMetadataBuilder<Parameter, System.Type>> typeBuilder = builder.Property(x => x.Type).
-                PropertyGridEditor(new PropertyGridEditorThemeKeyExtension("DevExpress_Xpf_Reports_UserDesigner_PropertyGrid_PropertyDefinitions_ParameterType_PropertyGridEditor"));
-            typeBuilder.AddOrReplaceAttribute(RefreshPropertiesAttribute.All);
+            builder.Property(x => x.Type).
+                PropertyGridEditor(new PropertyGridEditorThemeKeyExtension("DevExpress_Xpf_Reports_UserDesigner_PropertyGrid_PropertyDefinitions_ParameterType_PropertyGridEditor")).
+                AddAttribute(RefreshPropertiesAttribute.All);
             builder.Property(x => x.Value).
                 PropertyGridEditor(new PropertyGridEditorThemeKeyExtension("DevExpress_Xpf_Reports_UserDesigner_PropertyGrid_PropertyDefinitions_ParameterValue_PropertyGridEditor"));
             IAttributeBuilderInternal<PropertyMetadataBuilder<Parameter, bool>> multiValueBuilder = builder.Property(x => x.MultiValue);
