@@ -84,6 +84,9 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		internal override IAdornerFactory CreateAdornerFactory() {
 			return new XRAdornerFactory(this);
 		}
+		internal override IMultipleItemsActions CreateMultipleItemsActions(bool allowMerge) {
+			return new XRDiagramMultipleItemsActions(this, allowMerge);
+		}
 		internal override HorizontalRuler CreateHorizontalRuler() {
 			return new XRHorizontalRuler(this);
 		}

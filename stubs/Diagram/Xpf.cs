@@ -221,6 +221,8 @@ namespace DevExpress.Xpf.Diagram {
         HorizontalRuler horizontalRuler;
         VerticalRuler verticalRuler;
         internal virtual HorizontalRuler CreateHorizontalRuler() { return new HorizontalRuler(this); }
+        // How a property is set on several items at once (the property grid over a selection); none gives the default way.
+        internal virtual IMultipleItemsActions CreateMultipleItemsActions(bool allowMerge) { return null; }
         internal virtual VerticalRuler CreateVerticalRuler() { return new VerticalRuler(this); }
         public IAdorner<T> CreateHRulerAdorner<T>(T element) where T : FrameworkElement { return CreateRulerAdorner(element, horizontalRuler ?? (horizontalRuler = CreateHorizontalRuler())); }
         public IAdorner<T> CreateVRulerAdorner<T>(T element) where T : FrameworkElement { return CreateRulerAdorner(element, verticalRuler ?? (verticalRuler = CreateVerticalRuler())); }
