@@ -37,6 +37,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 			RegisterPropertyConverter<DevExpress.XtraCharts.SeriesBase>(x => x.ToolTipHintDataMember, new SeriesFieldNamePropertyConverter());
 			RegisterPropertyConverter<DevExpress.XtraReports.UI.GroupField>(x => x.FieldName, new GroupFieldPropertyConverter());
 			RegisterPropertyConverter<DevExpress.XtraCharts.DataFilter>(x => x.ColumnName, new SeriesElementDataMemberFieldNamePropertyConverter());
+			RegisterPropertyConverter<DevExpress.XtraReports.UI.ParameterBinding>(x => x.ParameterName, new ParameterBindingNameConverter());
 		}
 		/// <summary>
 		/// Applies to every property of the converter's PropertyType; a later one replaces an earlier.
