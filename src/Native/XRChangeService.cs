@@ -173,7 +173,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native
             if (value == null)
                 return new NullItemFinder<T>();
             if ((object)reportModel.XRObject == value)
-                return new FakeFinder<T>(reportModel.XRObject as T);
+                return new XRObjectItemFinder<T>(reportModel);
             if (value is StaticListLookUpSettings || value is DynamicListLookUpSettings) {
                 var parameter = reportModel.XRObject.Parameters.Cast<Parameter>().FirstOrDefault(x => (object)x.LookUpSettings == value);
                 if (parameter != null) {
