@@ -38,7 +38,7 @@ using DevExpress.XtraReports.UI;
 using TextAlignment = DevExpress.XtraPrinting.TextAlignment;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
-	public class XtraReportDiagramItem : XRDiagramRoot, IXRDiagramItem, IXRDiagramContainer, IReportExplorerContainerItem {
+	public class XtraReportDiagramItem : XRDiagramRoot, IXRDiagramItem, IXRDiagramContainer, IReportExplorerContainerItem, System.ComponentModel.INotifyPropertyChanged {
 		public static readonly DependencyProperty DisplayNameProperty = DependencyProperty.Register("DisplayName", typeof(string), typeof(XtraReportDiagramItem), new PropertyMetadata(string.Empty));
 		public static readonly DependencyProperty FontProperty = DependencyProperty.Register("Font", typeof(System.Drawing.Font), typeof(XtraReportDiagramItem), new PropertyMetadata(null));
 		public static readonly DependencyProperty XRTextAlignmentProperty = DependencyProperty.Register("XRTextAlignment", typeof(TextAlignment), typeof(XtraReportDiagramItem), new PropertyMetadata(default(TextAlignment)));
@@ -123,6 +123,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 			ReportModelOwner = owner;
 			DesignerHost = new DesignSite.DesignerHost(report);
 			DesignSite.EnableDesignMode(report, false, DesignerHost);
+			// A renamed report shows its new name in the report explorer's root row.
+			((DesignSite)report.Site).NameOwner = x => PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs("ControlName"));
 			Factory = new XRControlModelFactory(this);
 			foreach(var registry in owner.ModelRegistries.OfType<IModelRegistry<XRControlModelFactory>>())
 				registry.Register(Factory);
@@ -225,6 +227,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		#region IReportExplorerContainerItem
 		public ImageSource Icon { get { return ReportDesignerImageLoader.GetImageSource("ReportExplorer16x16/XtraReport"); } }
 		public string ControlName { get { return XRObject != null ? XRObject.Name : null; } }
+		public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 		public string TypeString { get { return ((IComponent)XRObject).GetDisplayName(); } }
 		bool IReportExplorerItem.HasDataBindings { get { return false; } }
 		void IReportExplorerItem.Delete() { }
