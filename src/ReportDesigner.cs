@@ -253,6 +253,12 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
 			return AddDocument(document);
 		}
 		public ReportDesignerDocument OpenDocument(XtraReport report) {
+			// A report already open (an embedded subreport opened again) shows its document.
+			var opened = documents.FirstOrDefault(x => x.Report == report);
+			if(opened != null) {
+				ActiveDocument = opened;
+				return opened;
+			}
 			var document = new ReportDesignerDocument(this);
 			document.Load(report, report.SourceUrl);
 			return AddDocument(document);
