@@ -163,6 +163,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
 			if(reportID == null)
 				return false;
 			ReportID = reportID;
+			// A new report opened from an empty subreport becomes that subreport's source once it is stored.
+			var subreport = Tag is SubreportDocumentTag ? ((SubreportDocumentTag)Tag).Tag as XRSubreport : null;
+			if(subreport != null && subreport.ReportSource == null)
+				subreport.ReportSourceUrl = reportID;
 			HasChanges = false;
 			if(CanSaveChanged != null)
 				CanSaveChanged(this, EventArgs.Empty);
