@@ -202,7 +202,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Extensions {
 		string IReportStorage.Save(string reportID, IReportProvider reportProvider, bool saveAs, string reportTitle,
 			IReportDesignerUI designer) {
 			ReportInfo info = GetReports().FirstOrDefault(i => i.Key == reportID);
-			if(info != null && !saveAs)
+			// A predefined (read-only) report is stored as a new report of the user's.
+			if(info != null && !saveAs && !info.IsReadOnly)
 				UpdateReport(info, reportProvider.GetReport());
 			else {
 				string proposed = ShowReportNameDialog(Window.GetWindow((DependencyObject)designer), "RenameDialogTemplate", "",
@@ -210,7 +211,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Extensions {
 				if(proposed == null)
 					return null;
 				var newReport = reportProvider.GetReport(proposed);
-				if(info == null)
+				if(info == null || info.IsReadOnly)
 					info = SaveReport(newReport);
 				else
 					UpdateReport(info, newReport);
