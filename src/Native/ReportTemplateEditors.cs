@@ -9,6 +9,7 @@ using DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions;
 using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
 using DevExpress.XtraReports.UI;
 using DevExpress.Diagram.Core;
+using DevExpress.Diagram.Core.Native;
 using DevExpress.Xpf.Reports.UserDesigner.Localization;
 using DevExpress.Xpf.Reports.UserDesigner.Editors;
 using DevExpress.Xpf.Reports.UserDesigner.Services;
@@ -54,6 +55,20 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 		}
 		public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) {
 			throw new NotSupportedException();
+		}
+	}
+	// The page setup's model of the report item: its editable properties (PaperKind, Landscape, Margins, ...), each
+	// written through the item's properties provider as one undoable step, as the property grid writes them.
+	public class DiagramItemToMultiModelConverter : MarkupExtension, IValueConverter {
+		public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) {
+			var item = value as IDiagramItem;
+			return item == null ? null : MultiPropertyHelper.CreateMultimodel(item, new[] { item }, new ComponentContext<IDiagramItem, IDiagramItem>(x => x));
+		}
+		public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) {
+			throw new NotSupportedException();
+		}
+		public override object ProvideValue(IServiceProvider serviceProvider) {
+			return this;
 		}
 	}
 	public class PageSetupMarginsMeasureUnitTextConverterExtension : MarkupExtension {
