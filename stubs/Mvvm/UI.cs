@@ -74,6 +74,27 @@ namespace DevExpress.Mvvm.UI.Interactivity {
 }
 namespace DevExpress.Mvvm.UI {
     public interface IEventArgsConverter { object Convert(object sender, object args); }
+    // Runs its Command when the associated object raises the event named EventName (found by reflection), with the
+    // event's args (through EventArgsConverter when it has one) when PassEventArgsToCommand is set.
+    public class EventToCommand : Behavior<DependencyObject> {
+        public static readonly DependencyProperty CommandProperty = DependencyProperty.Register("Command", typeof(ICommand), typeof(EventToCommand), new PropertyMetadata(null));
+        public ICommand Command { get { return (ICommand)GetValue(CommandProperty); } set { SetValue(CommandProperty, value); } }
+        public string EventName { get; set; }
+        public IEventArgsConverter EventArgsConverter { get; set; }
+        public bool PassEventArgsToCommand { get; set; }
+        Delegate handler;
+        protected override void OnAttached() {
+            base.OnAttached();
+            var info = AssociatedObject.GetType().GetEvent(EventName);
+            handler = Delegate.CreateDelegate(info.EventHandlerType, this, typeof(EventToCommand).GetMethod("OnEvent", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic));
+            info.AddEventHandler(AssociatedObject, handler);
+        }
+        protected override void OnDetaching() { AssociatedObject.GetType().GetEvent(EventName).RemoveEventHandler(AssociatedObject, handler); base.OnDetaching(); }
+        void OnEvent(object sender, EventArgs e) {
+            object parameter = !PassEventArgsToCommand ? null : EventArgsConverter != null ? EventArgsConverter.Convert(sender, e) : e;
+            if(Command != null && Command.CanExecute(parameter)) Command.Execute(parameter);
+        }
+    }
     public interface IViewLocator {
         object ResolveView(string name);
         Type ResolveViewType(string name);

@@ -128,6 +128,8 @@ namespace DevExpress.Xpf.PivotGrid {
         public event RoutedEventHandler GridLayout { add { AddHandler(GridLayoutEvent, value); } remove { RemoveHandler(GridLayoutEvent, value); } }
         public PivotGridControl() { Fields = new PivotGridFieldCollection { Owner = this }; }
         public PivotGridFieldCollection Fields { get; private set; }
+        public static readonly DependencyProperty DataSourceProperty = DependencyProperty.Register("DataSource", typeof(object), typeof(PivotGridControl), new PropertyMetadata(null));
+        public object DataSource { get { return GetValue(DataSourceProperty); } set { SetValue(DataSourceProperty, value); } }
         public string OlapConnectionString { get; set; }
         public CriteriaOperator PrefilterCriteria { get; set; }
         public bool IsPrefilterEnabled { get; set; } = true;
