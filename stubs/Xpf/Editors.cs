@@ -90,7 +90,35 @@ namespace DevExpress.Xpf.Editors {
     }
     public enum EditorStringId { Parameters }
     public static class EditorLocalizer { public static string GetString(EditorStringId id) { return id.ToString(); } }
-    public class ListBoxEdit : BaseEdit { }
+    // A list editor: its items (shown by DisplayMember or ItemTemplate) in ListBoxEditItem containers; the picked item
+    // is its EditValue.
+    public class ListBoxEdit : BaseEdit {
+        public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register("ItemsSource", typeof(System.Collections.IEnumerable), typeof(ListBoxEdit), new PropertyMetadata(null));
+        public System.Collections.IEnumerable ItemsSource { get { return (System.Collections.IEnumerable)GetValue(ItemsSourceProperty); } set { SetValue(ItemsSourceProperty, value); } }
+        public string DisplayMember { get; set; }
+        public DataTemplate ItemTemplate { get; set; }
+        static readonly ControlTemplate ItemsTemplate = CreateItemsTemplate();
+        ListBox list;
+        public ListBoxEdit() { Template = ItemsTemplate; }
+        public override void OnApplyTemplate() {
+            base.OnApplyTemplate();
+            list = (ListBox)GetTemplateChild("PART_Items");
+            list.SelectedItem = EditValue;
+            list.SelectionChanged += (s, e) => SetCurrentValue(EditValueProperty, list.SelectedItem);
+        }
+        protected override void OnEditValueChanged(object value) { if(list != null) list.SelectedItem = value; }
+        static ControlTemplate CreateItemsTemplate() {
+            var items = new FrameworkElementFactory(typeof(ItemsHost), "PART_Items");
+            items.SetBinding(ItemsControl.ItemsSourceProperty, new System.Windows.Data.Binding("ItemsSource") { RelativeSource = System.Windows.Data.RelativeSource.TemplatedParent });
+            items.SetBinding(ItemsControl.DisplayMemberPathProperty, new System.Windows.Data.Binding("DisplayMember") { RelativeSource = System.Windows.Data.RelativeSource.TemplatedParent });
+            items.SetBinding(ItemsControl.ItemTemplateProperty, new System.Windows.Data.Binding("ItemTemplate") { RelativeSource = System.Windows.Data.RelativeSource.TemplatedParent });
+            return new ControlTemplate(typeof(ListBoxEdit)) { VisualTree = items };
+        }
+        class ItemsHost : ListBox {
+            protected override DependencyObject GetContainerForItemOverride() { return new ListBoxEditItem(); }
+            protected override bool IsItemItsOwnContainerOverride(object item) { return item is ListBoxEditItem; }
+        }
+    }
     public class SearchControl : Control {
         public static readonly DependencyProperty SearchTextProperty = DependencyProperty.Register("SearchText", typeof(string), typeof(SearchControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
         public static readonly DependencyProperty FilterCriteriaProperty = DependencyProperty.Register("FilterCriteria", typeof(DevExpress.Data.Filtering.CriteriaOperator), typeof(SearchControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
