@@ -90,11 +90,13 @@ namespace DevExpress.Xpf.Editors {
     }
     public enum EditorStringId { Parameters }
     public static class EditorLocalizer { public static string GetString(EditorStringId id) { return id.ToString(); } }
-    // A list editor: its items (shown by DisplayMember or ItemTemplate) in ListBoxEditItem containers; the picked item
-    // is its EditValue.
+    // A list editor: its items (shown by DisplayMember or ItemTemplate) in ListBoxEditItem containers, those whose text
+    // fits its FilterCriteria only; the picked item is its EditValue.
     public class ListBoxEdit : BaseEdit {
         public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register("ItemsSource", typeof(System.Collections.IEnumerable), typeof(ListBoxEdit), new PropertyMetadata(null));
+        public static readonly DependencyProperty FilterCriteriaProperty = DependencyProperty.Register("FilterCriteria", typeof(DevExpress.Data.Filtering.CriteriaOperator), typeof(ListBoxEdit), new PropertyMetadata(null, (d, e) => ((ListBoxEdit)d).ApplyFilter()));
         public System.Collections.IEnumerable ItemsSource { get { return (System.Collections.IEnumerable)GetValue(ItemsSourceProperty); } set { SetValue(ItemsSourceProperty, value); } }
+        public DevExpress.Data.Filtering.CriteriaOperator FilterCriteria { get { return (DevExpress.Data.Filtering.CriteriaOperator)GetValue(FilterCriteriaProperty); } set { SetValue(FilterCriteriaProperty, value); } }
         public string DisplayMember { get; set; }
         public DataTemplate ItemTemplate { get; set; }
         static readonly ControlTemplate ItemsTemplate = CreateItemsTemplate();
@@ -105,8 +107,17 @@ namespace DevExpress.Xpf.Editors {
             list = (ListBox)GetTemplateChild("PART_Items");
             list.SelectedItem = EditValue;
             list.SelectionChanged += (s, e) => SetCurrentValue(EditValueProperty, list.SelectedItem);
+            ApplyFilter();
         }
         protected override void OnEditValueChanged(object value) { if(list != null) list.SelectedItem = value; }
+        void ApplyFilter() {
+            var search = FilterCriteria as SearchControl.SearchCriteria;
+            if(list != null && (search != null || list.Items.Filter != null)) list.Items.Filter = search == null ? null : (Predicate<object>)(x => search.Fits(GetDisplayText(x)));
+        }
+        string GetDisplayText(object item) {
+            var property = item == null || string.IsNullOrEmpty(DisplayMember) ? null : item.GetType().GetProperty(DisplayMember);
+            return Convert.ToString(property != null ? property.GetValue(item) : item);
+        }
         static ControlTemplate CreateItemsTemplate() {
             var items = new FrameworkElementFactory(typeof(ItemsHost), "PART_Items");
             items.SetBinding(ItemsControl.ItemsSourceProperty, new System.Windows.Data.Binding("ItemsSource") { RelativeSource = System.Windows.Data.RelativeSource.TemplatedParent });
@@ -119,8 +130,15 @@ namespace DevExpress.Xpf.Editors {
             protected override bool IsItemItsOwnContainerOverride(object item) { return item is ListBoxEditItem; }
         }
     }
+    // A search box: the text typed in becomes its FilterCriteria, which a list's items fit when their text contains it.
     public class SearchControl : Control {
-        public static readonly DependencyProperty SearchTextProperty = DependencyProperty.Register("SearchText", typeof(string), typeof(SearchControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        internal sealed class SearchCriteria : DevExpress.Data.Filtering.CriteriaOperator {
+            readonly string text;
+            public SearchCriteria(string text) { this.text = text; }
+            public bool Fits(string displayText) { return displayText != null && displayText.IndexOf(text, StringComparison.CurrentCultureIgnoreCase) >= 0; }
+        }
+        public static readonly DependencyProperty SearchTextProperty = DependencyProperty.Register("SearchText", typeof(string), typeof(SearchControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault,
+            (d, e) => ((SearchControl)d).FilterCriteria = string.IsNullOrEmpty((string)e.NewValue) ? null : new SearchCriteria((string)e.NewValue)));
         public static readonly DependencyProperty FilterCriteriaProperty = DependencyProperty.Register("FilterCriteria", typeof(DevExpress.Data.Filtering.CriteriaOperator), typeof(SearchControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
         public string SearchText { get { return (string)GetValue(SearchTextProperty); } set { SetValue(SearchTextProperty, value); } }
         public DevExpress.Data.Filtering.CriteriaOperator FilterCriteria { get { return (DevExpress.Data.Filtering.CriteriaOperator)GetValue(FilterCriteriaProperty); } set { SetValue(FilterCriteriaProperty, value); } }
