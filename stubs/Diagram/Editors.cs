@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
+using System.ComponentModel;
 using DevExpress.Diagram.Core;
 using DevExpress.Diagram.Core.Native;
 using DevExpress.Utils;
@@ -21,18 +23,21 @@ namespace DevExpress.Xpf.Diagram.Native {
     }
     public sealed class CollectionEditorController : ICollectionEditorController {
         readonly ICollectionModel model;
+        readonly Predicate<IMultiModel> isEditorItem;
         readonly WrappedExecuteHelper executeHelper;
-        public CollectionEditorController(ICollectionModel model) {
+        // The editor's items are those its predicate picks (an index is still the collection's).
+        public CollectionEditorController(ICollectionModel model, Predicate<IMultiModel> isEditorItem) {
             this.model = model;
+            this.isEditorItem = isEditorItem;
             var owner = GetCollectionOwner() as IDiagramItem;
             executeHelper = owner != null && owner.Diagram != null ? ExecuteWithSelectionRestoreHelper.Create(owner.Diagram, false) : null;
         }
         public DiagramItem GetCollectionOwner() { return model.OwnerObject as DiagramItem; }
         public ITransaction GetEditorTransaction() { return executeHelper != null ? executeHelper.Transaction : null; }
-        public IEnumerable<IMultiModel> GetCollectionEditorItems() { return model; }
+        public IEnumerable<IMultiModel> GetCollectionEditorItems() { return model.Where(x => isEditorItem(x)); }
         public void Add(object item) { Insert(model.Count, item); }
         public void Insert(int index, object item) { Execute(Tuple.Create(index, item), true); }
-        public void RemoveAt(int index) { Execute(Tuple.Create(index, ((System.Collections.IList)model.GetType().GetProperty("Collection").GetValue(model))[index]), false); }
+        public void RemoveAt(int index) { Execute(Tuple.Create(index, model.GetItem(index)), false); }
         // An edit is recorded in the editor's transaction, so a commit undoes as one step and a rollback restores the collection.
         void Execute(Tuple<int, object> state, bool insert) {
             Func<Tuple<int, object>, Tuple<int, object>> add = x => { model.InsertItem(x.Item1, x.Item2); return x; }, remove = x => { model.RemoveItemAt(x.Item1); return x; };
@@ -40,20 +45,33 @@ namespace DevExpress.Xpf.Diagram.Native {
             if(transaction == null) { (insert ? add : remove)(state); return; }
             transaction.Execute(state, insert ? add : remove, insert ? remove : add);
         }
+        IEnumerable<int> EditorItemIndices { get { return Enumerable.Range(0, model.Count).Where(i => isEditorItem(model[i])); } }
         public void DoWithEditorItems(Action<int> action, Func<IMultiModel, bool> predicate, bool reverse, bool singleItem = false) {
-            var indices = Enumerable.Range(0, model.Count).Where(i => predicate(model[i]));
+            var indices = EditorItemIndices.Where(i => predicate(model[i]));
             if(reverse) indices = indices.Reverse();
             if(singleItem) indices = indices.Take(1);
             foreach(var index in indices.ToArray()) action(index);
         }
-        public int GeNextEditorItemIndex(int index, bool moveDown) { return Math.Max(0, Math.Min(model.Count - 1, moveDown ? index + 1 : index - 1)); }
+        // The index of the neighbouring editor item below or above, or the index itself where there is none.
+        public int GeNextEditorItemIndex(int index, bool moveDown) {
+            var indices = EditorItemIndices.Where(i => moveDown ? i > index : i < index).DefaultIfEmpty(index);
+            return moveDown ? indices.First() : indices.Last();
+        }
         public void Commit() { if(executeHelper != null) executeHelper.Commit(); }
         public void Rollback() { if(executeHelper != null) executeHelper.Rollback(); }
     }
     public abstract class CollectionEditorBase : Control {
         public static readonly DependencyProperty EditValueProperty = DependencyProperty.Register("EditValue", typeof(IMultiModel), typeof(CollectionEditorBase), new PropertyMetadata(null, (d, e) => ((CollectionEditorBase)d).OnEditValueChanged()));
         public static readonly DependencyProperty SelectedItemProperty = DependencyProperty.Register("SelectedItem", typeof(IMultiModel), typeof(CollectionEditorBase), new PropertyMetadata(null, (d, e) => ((CollectionEditorBase)d).OnSelectedItemChanged()));
+        static readonly DependencyPropertyKey EditorItemsPropertyKey = DependencyProperty.RegisterReadOnly("EditorItems", typeof(ICollectionView), typeof(CollectionEditorBase), new PropertyMetadata(null));
+        public static readonly DependencyProperty EditorItemsProperty = EditorItemsPropertyKey.DependencyProperty;
         protected ICollectionEditorController controller;
+        // The items the view lists: the collection's editor items (IsEditorItem), picked anew when a property of the editor's own changes (the annotations' AnnotatedComponent).
+        public ICollectionView EditorItems { get { return (ICollectionView)GetValue(EditorItemsProperty); } }
+        protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e) {
+            base.OnPropertyChanged(e);
+            if(EditorItems != null && !e.Property.ReadOnly && e.Property.OwnerType.IsSubclassOf(typeof(CollectionEditorBase))) EditorItems.Refresh();
+        }
         public IMultiModel EditValue { get { return (IMultiModel)GetValue(EditValueProperty); } set { SetValue(EditValueProperty, value); } }
         public IMultiModel SelectedItem { get { return (IMultiModel)GetValue(SelectedItemProperty); } set { SetValue(SelectedItemProperty, value); } }
         public object EditableCollectionModel { get; protected set; }
@@ -61,13 +79,23 @@ namespace DevExpress.Xpf.Diagram.Native {
         public virtual IAddRemoveActions AddRemoveActions { get { return null; } }
         public virtual object CreateItem() { return null; }
         protected virtual void AddItem(object item) { if(controller != null) controller.Add(item ?? CreateItem()); }
-        protected virtual void RemoveItem() {
-            if(controller == null || SelectedItem == null) return;
-            var index = controller.GetCollectionEditorItems().ToList().IndexOf(SelectedItem);
-            if(index >= 0) controller.RemoveAt(index);
+        protected virtual void RemoveItem() { if(controller != null) controller.DoWithEditorItems(controller.RemoveAt, ItemIsSelected, true); }
+        // The selected item goes past its neighbouring editor item, and stays selected.
+        protected virtual void MoveItems(bool moveDown) {
+            var model = (ICollectionModel)EditableCollectionModel;
+            controller.DoWithEditorItems(index => {
+                var next = controller.GeNextEditorItemIndex(index, moveDown);
+                var item = model.GetItem(index);
+                controller.RemoveAt(index);
+                controller.Insert(next, item);
+                SetSelected(model[next]);
+            }, ItemIsSelected, false, true);
         }
-        protected virtual void MoveItems(bool moveDown) { }
-        protected void RemoveAllItems() { if(controller == null) return; for(int i = controller.GetCollectionEditorItems().Count() - 1; i >= 0; i--) controller.RemoveAt(i); }
+        bool CanMove(bool moveDown) {
+            var index = SelectedItem != null ? ((ICollectionModel)EditableCollectionModel).IndexOf(SelectedItem) : -1;
+            return index >= 0 && controller.GeNextEditorItemIndex(index, moveDown) != index;
+        }
+        protected void RemoveAllItems() { if(controller != null) controller.DoWithEditorItems(controller.RemoveAt, x => true, true); }
         protected virtual void SetSelected(object item) { SelectedItem = item as IMultiModel; }
         protected virtual bool ItemIsSelected(object item) { return ReferenceEquals(item, SelectedItem); }
         protected virtual void OnSelectedItemChanged() { }
@@ -77,7 +105,8 @@ namespace DevExpress.Xpf.Diagram.Native {
             EndEdit();
             EditableCollectionModel = EditValue;
             var model = EditValue as ICollectionModel;
-            controller = model != null ? new CollectionEditorController(model) : null;
+            controller = model != null ? new CollectionEditorController(model, x => IsEditorItem(x)) : null;
+            SetValue(EditorItemsPropertyKey, model != null ? new ListCollectionView((System.Collections.IList)model) { Filter = x => IsEditorItem((IMultiModel)x) } : null);
             if(controller != null) OnBeginEditCollection();
         }
         // The editor's view binds these: add a new item (the editor's AddItem makes it, or CreateItem), remove or move the selected ones.
@@ -109,8 +138,8 @@ namespace DevExpress.Xpf.Diagram.Native {
             controller = null;
         }
         protected virtual bool CanExecuteRemoveItemCommand() { return SelectedItem != null; }
-        protected virtual bool CanExecuteMoveUpCommand() { return SelectedItem != null; }
-        protected virtual bool CanExecuteMoveDownCommand() { return SelectedItem != null; }
+        protected virtual bool CanExecuteMoveUpCommand() { return CanMove(false); }
+        protected virtual bool CanExecuteMoveDownCommand() { return CanMove(true); }
         protected virtual bool Validate() { return true; }
         internal virtual void OnBeginEditCollection() { }
         internal virtual void OnEndEditCollection() { }

@@ -164,6 +164,7 @@ namespace DevExpress.Diagram.Core {
         object OwnerObject { get; }
         void InsertItem(int index, object item);
         void RemoveItemAt(int index);
+        object GetItem(int index);
     }
     public class CollectionModel<TOwner, TCollection, TItem> : ObservableCollection<IMultiModel>, ICollectionModel where TCollection : IList<TItem> {
         readonly Func<TItem, IMultiModel> createModel;
@@ -182,6 +183,7 @@ namespace DevExpress.Diagram.Core {
         object ICollectionModel.OwnerObject { get { return Owner; } }
         void ICollectionModel.InsertItem(int index, object item) { Insert(index, (TItem)item); }
         void ICollectionModel.RemoveItemAt(int index) { RemoveAt(index); }
+        object ICollectionModel.GetItem(int index) { return Collection[index]; }
         public DiagramCollectionEditor<TCollection, TItem> BeginEdit(object editorContext = null) {
             var model = this as CollectionModel<IDiagramItem, TCollection, TItem>;
             return new DiagramCollectionEditor<TCollection, TItem>(model);
