@@ -24,11 +24,13 @@ namespace DevExpress.Xpf.Diagram.Native {
     public sealed class CollectionEditorController : ICollectionEditorController {
         readonly ICollectionModel model;
         readonly Predicate<IMultiModel> isEditorItem;
+        readonly IAddRemoveActions actions;
         readonly WrappedExecuteHelper executeHelper;
-        // The editor's items are those its predicate picks (an index is still the collection's).
-        public CollectionEditorController(ICollectionModel model, Predicate<IMultiModel> isEditorItem) {
+        // The editor's items are those its predicate picks (an index is still the collection's); its actions, else plain ones, add and remove them.
+        public CollectionEditorController(ICollectionModel model, Predicate<IMultiModel> isEditorItem, IAddRemoveActions actions) {
             this.model = model;
             this.isEditorItem = isEditorItem;
+            this.actions = actions ?? new AddRemoveActions();
             var owner = GetCollectionOwner() as IDiagramItem;
             executeHelper = owner != null && owner.Diagram != null ? ExecuteWithSelectionRestoreHelper.Create(owner.Diagram, false) : null;
         }
@@ -36,14 +38,12 @@ namespace DevExpress.Xpf.Diagram.Native {
         public ITransaction GetEditorTransaction() { return executeHelper != null ? executeHelper.Transaction : null; }
         public IEnumerable<IMultiModel> GetCollectionEditorItems() { return model.Where(x => isEditorItem(x)); }
         public void Add(object item) { Insert(model.Count, item); }
-        public void Insert(int index, object item) { Execute(Tuple.Create(index, item), true); }
-        public void RemoveAt(int index) { Execute(Tuple.Create(index, model.GetItem(index)), false); }
+        public void Insert(int index, object item) { Execute(transaction => model.InsertItem(transaction, actions, index, item)); }
+        public void RemoveAt(int index) { Execute(transaction => model.RemoveItemAt(transaction, actions, index)); }
         // An edit is recorded in the editor's transaction, so a commit undoes as one step and a rollback restores the collection.
-        void Execute(Tuple<int, object> state, bool insert) {
-            Func<Tuple<int, object>, Tuple<int, object>> add = x => { model.InsertItem(x.Item1, x.Item2); return x; }, remove = x => { model.RemoveItemAt(x.Item1); return x; };
+        void Execute(Action<ITransaction> edit) {
             var transaction = GetEditorTransaction();
-            if(transaction == null) { (insert ? add : remove)(state); return; }
-            transaction.Execute(state, insert ? add : remove, insert ? remove : add);
+            if(transaction != null) edit(transaction); else new UndoManager().Execute(edit);
         }
         IEnumerable<int> EditorItemIndices { get { return Enumerable.Range(0, model.Count).Where(i => isEditorItem(model[i])); } }
         public void DoWithEditorItems(Action<int> action, Func<IMultiModel, bool> predicate, bool reverse, bool singleItem = false) {
@@ -105,7 +105,7 @@ namespace DevExpress.Xpf.Diagram.Native {
             EndEdit();
             EditableCollectionModel = EditValue;
             var model = EditValue as ICollectionModel;
-            controller = model != null ? new CollectionEditorController(model, x => IsEditorItem(x)) : null;
+            controller = model != null ? new CollectionEditorController(model, x => IsEditorItem(x), AddRemoveActions) : null;
             SetValue(EditorItemsPropertyKey, model != null ? new ListCollectionView((System.Collections.IList)model) { Filter = x => IsEditorItem((IMultiModel)x) } : null);
             if(controller != null) OnBeginEditCollection();
         }

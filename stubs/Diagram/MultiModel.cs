@@ -162,8 +162,8 @@ namespace DevExpress.Diagram.Core {
     using DevExpress.Diagram.Core.Native;
     public interface ICollectionModel : IList<IMultiModel>, IMultiModel {
         object OwnerObject { get; }
-        void InsertItem(int index, object item);
-        void RemoveItemAt(int index);
+        void InsertItem(DevExpress.Utils.ITransaction transaction, IAddRemoveActions actions, int index, object item);
+        void RemoveItemAt(DevExpress.Utils.ITransaction transaction, IAddRemoveActions actions, int index);
         object GetItem(int index);
     }
     public class CollectionModel<TOwner, TCollection, TItem> : ObservableCollection<IMultiModel>, ICollectionModel where TCollection : IList<TItem> {
@@ -181,8 +181,18 @@ namespace DevExpress.Diagram.Core {
         protected override void RemoveItem(int index) { Collection.RemoveAt(index); base.RemoveItem(index); }
         public IMultiModel ElementAt(int index) { return this[index]; }
         object ICollectionModel.OwnerObject { get { return Owner; } }
-        void ICollectionModel.InsertItem(int index, object item) { Insert(index, (TItem)item); }
-        void ICollectionModel.RemoveItemAt(int index) { RemoveAt(index); }
+        // A collection editor's add and remove go through its actions, over a list of the collection that keeps the items' models in step.
+        void ICollectionModel.InsertItem(DevExpress.Utils.ITransaction transaction, IAddRemoveActions actions, int index, object item) { actions.InsertItem(transaction, ItemsFinder, (TItem)item, index); }
+        void ICollectionModel.RemoveItemAt(DevExpress.Utils.ITransaction transaction, IAddRemoveActions actions, int index) { actions.RemoveItem(transaction, ItemsFinder, index); }
+        IItemFinder<IList<TItem>> ItemsFinder { get { return new FakeFinder<IList<TItem>>(new DevExpress.Mvvm.Native.ObjectListAdapter<TItem>(new ModelItems(this))); } }
+        sealed class ModelItems : DevExpress.Mvvm.Native.ListBase {
+            readonly CollectionModel<TOwner, TCollection, TItem> model;
+            public ModelItems(CollectionModel<TOwner, TCollection, TItem> model) { this.model = model; }
+            public override int Count { get { return model.Collection.Count; } }
+            public override object this[int index] { get { return model.Collection[index]; } set { model.RemoveAt(index); model.Insert(index, (TItem)value); } }
+            public override void Insert(int index, object value) { model.Insert(index, (TItem)value); }
+            public override void RemoveAt(int index) { model.RemoveAt(index); }
+        }
         object ICollectionModel.GetItem(int index) { return Collection[index]; }
         public DiagramCollectionEditor<TCollection, TItem> BeginEdit(object editorContext = null) {
             var model = this as CollectionModel<IDiagramItem, TCollection, TItem>;
