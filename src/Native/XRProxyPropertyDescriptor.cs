@@ -38,6 +38,9 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 			RegisterPropertyConverter<DevExpress.XtraReports.UI.GroupField>(x => x.FieldName, new GroupFieldPropertyConverter());
 			RegisterPropertyConverter<DevExpress.XtraCharts.DataFilter>(x => x.ColumnName, new SeriesElementDataMemberFieldNamePropertyConverter());
 			RegisterPropertyConverter<DevExpress.XtraReports.UI.ParameterBinding>(x => x.ParameterName, new ParameterBindingNameConverter());
+			// Collections whose items the designer holds as their owner item's nested items: each row lists those items, of which its collection editor edits its own (IsEditorItem).
+			Func<object, object> nestedItems = x => XRDiagram.XRDiagramItemBase.GetNestedItems(x);
+			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraCharts.AnnotationCollection>(nestedItems));
 		}
 		/// <summary>
 		/// Applies to every property of the converter's PropertyType; a later one replaces an earlier.

@@ -238,7 +238,9 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		public override object GetValue(object component) {
 			object xrObject = GetXRObject(component);
 			object value = property.GetValue(xrObject);
-			return converter != null ? converter.Convert(value, xrObject) : value;
+			// A collection shown as diagram items (XRDiagramItemCollectionConverter) is the item's: it converts with the item as owner.
+			bool ofItem = converter != null && converter.GetType().IsGenericType && converter.GetType().GetGenericTypeDefinition() == typeof(UserDesigner.Native.PropertyConverters.XRDiagramItemCollectionConverter<>);
+			return converter != null ? converter.Convert(value, ofItem ? component : xrObject) : value;
 		}
 		public override void ResetValue(object component) { property.ResetValue(GetXRObject(component)); }
 		public override void SetValue(object component, object value) {
