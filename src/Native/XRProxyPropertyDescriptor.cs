@@ -41,6 +41,19 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 			// Collections whose items the designer holds as their owner item's nested items: each row lists those items, of which its collection editor edits its own (IsEditorItem).
 			Func<object, object> nestedItems = x => XRDiagram.XRDiagramItemBase.GetNestedItems(x);
 			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraCharts.AnnotationCollection>(nestedItems));
+			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraCharts.SeriesCollection>(nestedItems));
+			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraCharts.ChartTitleCollection>(nestedItems));
+			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraCharts.LegendCollection>(nestedItems));
+			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraCharts.XYDiagramPaneCollection>(nestedItems));
+			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraCharts.SecondaryAxisXCollection>(nestedItems));
+			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraCharts.SecondaryAxisYCollection>(nestedItems));
+			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraCharts.SwiftPlotDiagramSecondaryAxisXCollection>(nestedItems));
+			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraCharts.SwiftPlotDiagramSecondaryAxisYCollection>(nestedItems));
+			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraReports.UI.CalculatedFieldCollection>(nestedItems));
+			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraReports.Parameters.ParameterCollection>(nestedItems));
+			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraReports.UI.FormattingRuleSheet>(nestedItems));
+			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraReports.UI.SubBandCollection>(nestedItems));
+			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraReports.UI.XRTableOfContentsLevelCollection>(nestedItems));
 		}
 		/// <summary>
 		/// Applies to every property of the converter's PropertyType; a later one replaces an earlier.
