@@ -54,6 +54,11 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraReports.UI.FormattingRuleSheet>(nestedItems));
 			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraReports.UI.SubBandCollection>(nestedItems));
 			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraReports.UI.XRTableOfContentsLevelCollection>(nestedItems));
+			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraCharts.ConstantLineCollection>(nestedItems));
+			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraCharts.StripCollection>(nestedItems));
+			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraCharts.ScaleBreakCollection>(nestedItems));
+			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraCharts.SeriesTitleCollection>(nestedItems));
+			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraReports.UI.PivotGrid.XRPivotGridFieldCollection>(nestedItems));
 		}
 		/// <summary>
 		/// Applies to every property of the converter's PropertyType; a later one replaces an earlier.

@@ -238,9 +238,12 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		public override object GetValue(object component) {
 			object xrObject = GetXRObject(component);
 			object value = property.GetValue(xrObject);
-			// A collection shown as diagram items (XRDiagramItemCollectionConverter) is the item's: it converts with the item as owner.
+			// A collection shown as diagram items (XRDiagramItemCollectionConverter) is an item's: it converts with the item as owner
+			// (on an object that is no item, an axis expanded in its diagram's rows, it stays as it is).
 			bool ofItem = converter != null && converter.GetType().IsGenericType && converter.GetType().GetGenericTypeDefinition() == typeof(UserDesigner.Native.PropertyConverters.XRDiagramItemCollectionConverter<>);
-			return converter != null ? converter.Convert(value, ofItem ? component : xrObject) : value;
+			if(converter == null || ofItem && !(component is IXRDiagramItem))
+				return value;
+			return converter.Convert(value, ofItem ? component : xrObject);
 		}
 		public override void ResetValue(object component) { property.ResetValue(GetXRObject(component)); }
 		public override void SetValue(object component, object value) {
