@@ -128,11 +128,12 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Editors
         }
         protected override void OnSourceChanged() {
             // Called on changes to either SelectedParameter or ReportModel, so it fills the
-            // columns once both are set, whichever arrives last. Once SourceControl is set, later
-            // changes leave it alone.
-            if(this.SourceControl == null && SelectedParameter != null && ReportModel != null) {
+            // columns once both are set, whichever arrives last, and again for a new parameter
+            // (the new-parameter dialog's editor follows its data source and member as they are picked).
+            if(SelectedParameter != null && ReportModel != null) {
                 // The parameter's lookup settings act as the data container, so columns come from
                 // the lookup's data source and member.
+                PropertyList.Clear();
                 this.SetSourceControl(SelectedParameter.LookUpSettings);
             }
         }
