@@ -56,14 +56,14 @@ namespace DevExpress.Diagram.Core.Native {
             public override object GetValue(object component) { return base.GetValue(provider.Context.GetComponent(provider.MainComponent)); }
             public override void SetValue(object component, object value) { foreach(var item in provider.Components) base.SetValue(provider.Context.GetComponent(item), value); }
         }
-        // The diagram's multiple-items actions set it when the diagram has them; else runs the property's custom action when it has one (it records its own steps), else records each change.
+        // The diagram's multiple-items actions set it in the provider's transaction when the diagram has them; else runs the property's custom action when it has one (it records its own steps), else records each change.
         internal void SetPropertyValue(PropertyDescriptor property, object value, Func<T, object> getTarget) {
             var item = MainComponent as IDiagramItem;
             var values = Components.Select(x => value).ToArray();
             Func<TRoot, IItemFinder<TRoot>> getFinder = x => x is IDiagramItem ? (IItemFinder<TRoot>)new DiagramItemFinder((IDiagramItem)x) : new FakeFinder<TRoot>(x);
             Func<TRoot, object> getComponent = x => getTarget(Context.GetComponent(x));
             var actions = item != null && item.Diagram != null ? GetMultipleItemsActions(item.Diagram) : null;
-            if(actions != null) { actions.SetPropertyValues<TRoot, object>(null, Components, property, values, getFinder, getComponent); return; }
+            if(actions != null) { ExecuteTransactionAction(transaction => actions.SetPropertyValues<TRoot, object>(transaction, Components, property, values, getFinder, getComponent)); return; }
             var customAction = property.Attributes.OfType<CustomActionAttribute>().FirstOrDefault();
             ExecuteTransactionAction(transaction => {
                 if(customAction != null) customAction.SetPropertyValues(item != null ? item.Diagram : null, transaction, false, Components, property, values, getFinder, getComponent);
