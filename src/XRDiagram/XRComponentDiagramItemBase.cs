@@ -96,9 +96,12 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 			base.InitializeXRObjectIfNeeded();
 			DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions.DesignSite.EnableDesignMode(XRObject, Report.Factory.IsNew(XRObject), Report.DesignerHost);
 			// A component without a name (a control a toolbox tool creates, or a loaded band that had none) gets the
-			// host's next free one: references to it (a cross-band control's bands) are copied by that name.
-			if(string.IsNullOrEmpty(XRObject.Site.Name))
+			// host's next free one: references to it (a cross-band control's bands) are copied by that name. It joins the
+			// host at once, so a sibling named before it attaches gets another name.
+			if(string.IsNullOrEmpty(XRObject.Site.Name)) {
 				XRObject.AssignName(Report.DesignerHost);
+				DesignSite.OnAddToDesignerHost();
+			}
 		}
 		protected override IEnumerable<PropertyDescriptor> GetEditableProperties() {
 			var result = base.GetEditableProperties();
