@@ -79,8 +79,10 @@ namespace DevExpress.XtraCharts {
 		IEnumerator<DevExpress.Charts.Native.ISeries> IEnumerable<DevExpress.Charts.Native.ISeries>.GetEnumerator() { return InnerList.Cast<DevExpress.Charts.Native.ISeries>().GetEnumerator(); }
 	}
 	public class SeriesPoint : ChartElement {
-		public SeriesPoint() { Annotations = new AnnotationCollection(this); Values = new double[0]; DateTimeValues = new DateTime[0]; }
-		public SeriesPoint(string argument, params double[] values) : this() { Argument = argument; Values = values; }
+		// A new point has a slot for each value any view reads, numbers and dates (a grid's new row fills them before the
+		// point joins a series); joining a series' points leaves it the slots its series reads.
+		public SeriesPoint() { Annotations = new AnnotationCollection(this); Values = new double[4]; DateTimeValues = new DateTime[4]; }
+		public SeriesPoint(string argument, params double[] values) : this() { Argument = argument; Values = values; DateTimeValues = new DateTime[0]; }
 		public string Argument { get; set; }
 		public double[] Values { get; set; }
 		public DateTime[] DateTimeValues { get; set; }
@@ -97,11 +99,20 @@ namespace DevExpress.XtraCharts {
 		// A new point (no values yet) gets a value for each one the series' view reads, dates in a date-time series.
 		protected override void OnInserted(object item) {
 			SeriesPoint point = (SeriesPoint)item;
-			if(point.Values.Length == 0 && point.DateTimeValues.Length == 0) {
-				int dimension = Owner.View == null ? 1 : ((IViewArgumentValueOptions)Owner.View).PointDimension;
-				if(Owner.ValueScaleType == ScaleType.DateTime) point.DateTimeValues = new DateTime[dimension]; else point.Values = new double[dimension];
+			int dimension = Owner.View == null ? 1 : ((IViewArgumentValueOptions)Owner.View).PointDimension;
+			// The series reads dates or numbers, as many as its view's dimension: unset slots past them go, unset slots of the other kind too.
+			if(Owner.ValueScaleType == ScaleType.DateTime) {
+				point.DateTimeValues = Fit(point.DateTimeValues, dimension);
+				if(point.Values.All(x => x == 0)) point.Values = new double[0];
+			} else {
+				point.Values = Fit(point.Values, dimension);
+				if(point.DateTimeValues.All(x => x == default(DateTime))) point.DateTimeValues = new DateTime[0];
 			}
 			RaiseListChanged(System.ComponentModel.ListChangedType.ItemAdded, IndexOf(item));
+		}
+		static T[] Fit<T>(T[] values, int dimension) {
+			if(values.Length < dimension) { var grown = new T[dimension]; Array.Copy(values, grown, values.Length); return grown; }
+			return values.Skip(dimension).All(x => Equals(x, default(T))) ? values.Take(dimension).ToArray() : values;
 		}
 		protected override void OnRemoved(object item) { RaiseListChanged(System.ComponentModel.ListChangedType.Reset, -1); }
 		void RaiseListChanged(System.ComponentModel.ListChangedType type, int index) { ListChanged?.Invoke(this, new System.ComponentModel.ListChangedEventArgs(type, index)); }
