@@ -1,15 +1,16 @@
 /*
- * Lets the report designer's property grid edit the report's style sheet; each added style starts
- * as a new XRControlStyle named after the styles already there (xrControlStyle1, 2, ...). A style is added
- * and removed through StylesAddRemoveActions.
+ * Lets the report designer's property grid edit the report's style sheet: its styles' items, as the report's
+ * formatting rule sheet is edited. A new style is a new XRControlStyle's item (the designer host names it), and a
+ * style is added and removed through StylesAddRemoveActions.
  */
 using DevExpress.Diagram.Core.Native;
 using DevExpress.Mvvm.UI.Native;
 using DevExpress.Xpf.Reports.UserDesigner.Native;
+using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
 using DevExpress.XtraReports.UI;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.Editors {
-    public class XRControlStyleSheetUITypeEditor : ReportDesignerExtendedSelectionCollectionEditor {
+    public class XRControlStyleSheetUITypeEditor : DiagramItemCollectionUITypeEditor<XRControlStyleDiagramItem> {
         static XRControlStyleSheetUITypeEditor() {
             DependencyPropertyRegistrator<XRControlStyleSheetUITypeEditor>.New()
                 .OverrideDefaultStyleKey();
@@ -19,11 +20,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Editors {
             get { return addRemoveActions; }
         }
         public override object CreateItem() {
-            var styles = ReportModel.XRObject.StyleSheet;
-            int index = 1;
-            while(styles.Contains("xrControlStyle" + index))
-                index++;
-            return new XRControlStyle { Name = "xrControlStyle" + index };
+            return ReportModel.Diagram.ItemFactory(new XRControlStyle());
         }
     }
 }

@@ -52,6 +52,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraReports.UI.CalculatedFieldCollection>(nestedItems));
 			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraReports.Parameters.ParameterCollection>(nestedItems));
 			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraReports.UI.FormattingRuleSheet>(nestedItems));
+			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraReports.UI.XRControlStyleSheet>(nestedItems));
 			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraReports.UI.SubBandCollection>(nestedItems));
 			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraReports.UI.XRTableOfContentsLevelCollection>(nestedItems));
 			RegisterConverter(new XRDiagramItemCollectionConverter<DevExpress.XtraCharts.ConstantLineCollection>(nestedItems));
