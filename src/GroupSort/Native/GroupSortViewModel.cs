@@ -34,6 +34,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
 			ToggleFooterCommand = new DelegateCommand<GroupSortItem>(x => ShowGroupFooter(x.GroupField, !x.ShowFooter), x => x != null && x.ShowHeader);
 			ToggleSortOrderCommand = new DelegateCommand<GroupSortItem>(x => ChangeSortOrder(x.GroupField, x.GroupField.SortOrder == XRColumnSortOrder.Ascending ? XRColumnSortOrder.Descending : XRColumnSortOrder.Ascending), x => x != null);
 			DependencyPropertyDescriptor.FromProperty(XtraReportDiagramItem.SelectedModelProperty, typeof(XtraReportDiagramItem)).AddValueChanged(reportModel, (s, e) => Update());
+			// A change made elsewhere (a group field removed in the property grid), its undo and redo list the groups anew.
+			reportModel.Diagram.UndoManager.StateChanged += (s, e) => Update();
 			Update();
 		}
 		public XtraReportBase ActiveReport {
