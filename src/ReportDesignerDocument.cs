@@ -8,8 +8,10 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Windows;
+using DevExpress.Diagram.Core.Native;
 using DevExpress.Mvvm;
 using DevExpress.Xpf.Reports.UserDesigner.Native;
 using DevExpress.Xpf.Reports.UserDesigner.Localization;
@@ -163,10 +165,12 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
 			if(reportID == null)
 				return false;
 			ReportID = reportID;
-			// A new report opened from an empty subreport becomes that subreport's source once it is stored.
+			// A new report opened from an empty subreport becomes that subreport's source once it is stored: a change of
+			// the parent's document, which it can undo and will ask to save.
 			var subreport = Tag is SubreportDocumentTag ? ((SubreportDocumentTag)Tag).Tag as XRSubreport : null;
-			if(subreport != null && subreport.ReportSource == null)
-				subreport.ReportSourceUrl = reportID;
+			var parent = subreport != null && subreport.ReportSource == null ? Designer.Documents.FirstOrDefault(x => x.Report == subreport.RootReport) : null;
+			if(parent != null)
+				parent.Diagram.UndoManager.Execute(transaction => transaction.SetProperty(reportID, subreport, x => x.ReportSourceUrl, x => new FakeFinder<XRSubreport>(x)));
 			HasChanges = false;
 			if(CanSaveChanged != null)
 				CanSaveChanged(this, EventArgs.Empty);
