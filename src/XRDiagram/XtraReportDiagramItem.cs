@@ -318,8 +318,9 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 			protected override void InsertItem(int index, XRComponentDiagramItemBase item) {
 				if(!filling) {
 					var list = GetReportCollection(item.XRObject);
+					// At its place among the components of its collection (a parameter moved down, a style put back by undo).
 					if(!list.Contains(item.XRObject))
-						list.Add(item.XRObject);
+						list.Insert(this.Take(index).Count(x => GetReportCollection(x.XRObject) == list), item.XRObject);
 					var group = item.XRObject is XRControlStyle ? (object)owner.styles : item.XRObject is FormattingRule ? owner.formattingRules : null;
 					if(group is ComponentGroup<XRControlStyle>)
 						((ComponentGroup<XRControlStyle>)group).TryAddItem(item);
