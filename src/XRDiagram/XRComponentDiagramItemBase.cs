@@ -43,7 +43,11 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 			get { return (string)GetValue(ControlNameProperty); }
 			set { SetValue(ControlNameProperty, value); }
 		}
+		// A component without a name (a control a toolbox tool creates, or a loaded band that had none) gets the host's
+		// next free one as it joins the host: references to it (a cross-band control's bands) are copied by that name.
 		protected override void OnAttachItem() {
+			if(string.IsNullOrEmpty(XRObject.Site.Name))
+				XRObject.AssignName(Report.DesignerHost);
 			DesignSite.OnAddToDesignerHost();
 		}
 		protected override void OnDetachItem() {
@@ -95,13 +99,6 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 		protected override void InitializeXRObjectIfNeeded() {
 			base.InitializeXRObjectIfNeeded();
 			DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions.DesignSite.EnableDesignMode(XRObject, Report.Factory.IsNew(XRObject), Report.DesignerHost);
-			// A component without a name (a control a toolbox tool creates, or a loaded band that had none) gets the
-			// host's next free one: references to it (a cross-band control's bands) are copied by that name. It joins the
-			// host at once, so a sibling named before it attaches gets another name.
-			if(string.IsNullOrEmpty(XRObject.Site.Name)) {
-				XRObject.AssignName(Report.DesignerHost);
-				DesignSite.OnAddToDesignerHost();
-			}
 		}
 		protected override IEnumerable<PropertyDescriptor> GetEditableProperties() {
 			var result = base.GetEditableProperties();
