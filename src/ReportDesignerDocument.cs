@@ -168,7 +168,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
 			// A new report opened from an empty subreport becomes that subreport's source once it is stored: a change of
 			// the parent's document, which it can undo and will ask to save.
 			var subreport = Tag is SubreportDocumentTag ? ((SubreportDocumentTag)Tag).Tag as XRSubreport : null;
-			var parent = subreport != null && subreport.ReportSource == null ? Designer.Documents.FirstOrDefault(x => x.Report == subreport.RootReport) : null;
+			var parent = subreport != null && subreport.ReportSource == null && subreport.ReportSourceUrl != reportID ? Designer.Documents.FirstOrDefault(x => x.Report == subreport.RootReport) : null;
 			if(parent != null)
 				parent.Diagram.UndoManager.Execute(transaction => transaction.SetProperty(reportID, subreport, x => x.ReportSourceUrl, x => new FakeFinder<XRSubreport>(x)));
 			HasChanges = false;

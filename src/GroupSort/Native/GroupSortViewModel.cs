@@ -34,8 +34,9 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
 			ToggleFooterCommand = new DelegateCommand<GroupSortItem>(x => ShowGroupFooter(x.GroupField, !x.ShowFooter), x => x != null && x.ShowHeader);
 			ToggleSortOrderCommand = new DelegateCommand<GroupSortItem>(x => ChangeSortOrder(x.GroupField, x.GroupField.SortOrder == XRColumnSortOrder.Ascending ? XRColumnSortOrder.Descending : XRColumnSortOrder.Ascending), x => x != null);
 			DependencyPropertyDescriptor.FromProperty(XtraReportDiagramItem.SelectedModelProperty, typeof(XtraReportDiagramItem)).AddValueChanged(reportModel, (s, e) => Update());
-			// A change made elsewhere (a group field removed in the property grid), its undo and redo list the groups anew.
-			reportModel.Diagram.UndoManager.StateChanged += (s, e) => Update();
+			// A change made elsewhere (a group field removed in the property grid), its undo and redo list the groups anew
+			// where they changed, so an edit of something else leaves the panel's selection alone.
+			reportModel.Diagram.UndoManager.StateChanged += (s, e) => { if(!ListsCurrentGroups()) Update(); };
 			Update();
 		}
 		public XtraReportBase ActiveReport {
@@ -72,6 +73,12 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
 				Items.Add(item);
 			}
 			RaisePropertyChanged("DataSources");
+		}
+		bool ListsCurrentGroups() {
+			var report = reportModel.SelectedModel.GetSelectedReport() ?? reportModel.XRObject;
+			var items = GroupSortItem.GetItems(report).ToList();
+			return report == ActiveReport && items.Count == Items.Count
+				&& items.Zip(Items, (x, y) => x.GroupField == y.GroupField && x.ShowHeader == y.ShowHeader && x.ShowFooter == y.ShowFooter).All(x => x);
 		}
 		string GetFieldName(BindingData bindingData) {
 			if(bindingData == null || ActiveReport == null)
