@@ -10,18 +10,9 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.DocumentViews {
     public class CommandBarFontEditorsTests {
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public class Box { public int Left { get; set; } }
-        public class Item : IDiagramItem {
+        public class Item : TestDiagramItem {
             public string Caption { get; set; }
             public Box Box { get; set; }
-            public IDiagramItem Owner { get { return null; } }
-            public bool CanCopy { get { return false; } }
-            public bool CanResize { get { return false; } }
-            public Sides Anchors { get { return default(Sides); } }
-            public System.Collections.Generic.IList<IDiagramItem> NestedItems { get { return new IDiagramItem[0]; } }
-            public DiagramItemController Controller { get { return null; } }
-            public IDiagramControl Diagram { get { return null; } }
-            public System.Windows.Size Size { get { return default(System.Windows.Size); } }
-            public double Angle { get { return 0; } }
         }
 
         [Fact]

@@ -8,18 +8,6 @@ using Xunit;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Scripting {
     public class ScriptingModelTests {
-        class RootItem : IDiagramItem {
-            public IDiagramItem Owner { get { return null; } }
-            public bool CanCopy { get { return false; } }
-            public bool CanResize { get { return false; } }
-            public Sides Anchors { get { return default(Sides); } }
-            public System.Collections.Generic.IList<IDiagramItem> NestedItems { get { return new IDiagramItem[0]; } }
-            public DiagramItemController Controller { get { return null; } }
-            public IDiagramControl Diagram { get { return null; } }
-            public System.Windows.Size Size { get { return default(System.Windows.Size); } }
-            public double Angle { get { return 0; } }
-        }
-
         [Fact]
         public void TheScriptsViewListsTheScriptableComponentsAndTheEventsOfTheSelectedOne() {
             var report = new XtraReport { Name = "report1" };
@@ -30,7 +18,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Scripting {
             var host = new DesignSite.DesignerHost(report);
             DesignSite.EnableDesignMode(report, false, host);
             host.Container.Add(label);
-            var root = new RootItem();
+            var root = new TestDiagramItem();
             // The factory captures a local: a cached static delegate over the WPF item type fails to load under Mono.
             var model = new ScriptingModel(host, new UndoManager(), root, x => { Assert.NotNull(root); return null; }, new Observable<ScriptContent>(new ScriptContent(ScriptLanguage.CSharp, null)));
 
