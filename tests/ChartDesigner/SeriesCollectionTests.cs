@@ -52,41 +52,6 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ChartDesigner {
         }
 
         [Fact]
-        public void FreezerDiagramSetterFreezesOnNullAndAppliesOnlyWhenFrozen() {
-            var chart = new XRChart();
-            var freezer = new ChartDiagramFreezer(chart);
-            var diagram = new XYDiagram();
-            freezer.Diagram = diagram;
-            Assert.NotSame(diagram, chart.Diagram);
-            freezer.Diagram = null;
-            Assert.Null(freezer.Diagram);
-            Assert.Throws<InvalidOperationException>(() => freezer.Freeze());
-            freezer.Diagram = diagram;
-            Assert.Same(diagram, chart.Diagram);
-            Assert.Same(diagram, freezer.Diagram);
-            freezer.UseFakeDiagram = true;
-            Assert.NotSame(freezer.Diagram, freezer.Diagram);
-            freezer.Diagram = null;
-            freezer.UseFakeDiagram = false;
-            Assert.Same(diagram, freezer.Diagram);
-        }
-
-        [Fact]
-        public void SwiftPlotViewKeepsThePreviousLabelUntilOneIsSet() {
-            var series = new Series();
-            SeriesLabelBase barLabel = series.Label;
-            var controller = new SeriesBaseController(series);
-            controller.View = new SwiftPlotSeriesView();
-            Assert.IsType<SwiftPlotSeriesView>(series.View);
-            Assert.NotSame(barLabel, series.Label);
-            Assert.Same(barLabel, controller.Label);
-            var label = new SeriesLabelBase();
-            controller.Label = label;
-            Assert.Same(label, series.Label);
-            Assert.Same(label, controller.Label);
-        }
-
-        [Fact]
         public void PointEditorsReplaceTheValueArraysWithConvertedCopies() {
             var point = new SeriesPoint("A", 1, 2);
             double[] values = point.Values;

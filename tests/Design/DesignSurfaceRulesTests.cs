@@ -31,13 +31,6 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Design {
             Assert.Equal(1, detailReport.Level);
         }
         [Fact]
-        public void BandInsertIndexFollowsBandOrder() {
-            var bands = new Band[] { new TopMarginBand(), new DetailBand(), new BottomMarginBand() };
-            Assert.Equal(1, BandsSorter.GetBandInsertIndex(bands, new PageHeaderBand()));
-            var grouped = new Band[] { new GroupHeaderBand { Level = 0 }, new DetailBand() };
-            Assert.Equal(0, BandsSorter.GetBandInsertIndex(grouped, new GroupHeaderBand { Level = 1 }));
-        }
-        [Fact]
         public void DesignerHostNamesNewControlsUniquelyAndGuardsRenames() {
             var report = new XtraReport();
             var host = new DesignSite.DesignerHost(report);

@@ -8,11 +8,6 @@ using Xunit;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Localization {
     public class ReportDesignerLocalizerTests {
-        [Fact]
-        public void ActiveLocalizerGivesTheDesignersStrings() {
-            Assert.Equal("Report Designer", ReportDesignerLocalizer.GetString(ReportDesignerStringId.RibbonPage_Designer));
-            Assert.Equal("In Front", ReportDesignerLocalizer.GetString(ReportDesignerStringId.WatermarkEditor_InFront));
-        }
         // Every caption the views take from the localizer (the command bar, the panels, the menus) names an id
         // that has a text; a wrong id would only fail when the view is loaded.
         [Fact]

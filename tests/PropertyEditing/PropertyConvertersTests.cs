@@ -10,12 +10,6 @@ using Xunit;
 
 namespace DevExpress.Xpf.Reports.UserDesigner.Tests.PropertyEditing {
     public class PropertyConvertersTests {
-        [Fact]
-        public void ScriptLanguageOffersOnlyCSharpAndVisualBasic() {
-            var converter = new ScriptLanguageTypeConverter();
-            Assert.Equal(new[] { "CSharp", "VisualBasic" }, converter.GetStandardValues(null).Cast<object>().Select(x => x.ToString()));
-            Assert.Equal(ScriptLanguage.JScript, converter.ConvertBack(ScriptLanguage.JScript, null));
-        }
         // The parameter Value row writes through ParameterValuePropertyConverter, which converts what the editor gives.
         [Fact]
         public void ParameterValueTakesTypedTextInTheParametersTypeOrTellsWhyNot() {

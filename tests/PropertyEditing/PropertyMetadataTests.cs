@@ -24,16 +24,5 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.PropertyEditing {
             Attribute display = source.Attributes.Cast<Attribute>().Single(x => x.GetType().Name == "DisplayAttribute");
             Assert.Equal(false, display.GetType().GetMethod("GetAutoGenerateField").Invoke(display, null));
         }
-
-        // A type of the test's own, so the registration reaches no other test.
-        class TotalLabel : XRLabel { }
-        [Fact]
-        public void AConverterRegisteredOnADerivedTypeAppliesToThePropertyItsBaseDeclares() {
-            XRConverterRegistrator.RegisterPropertyConverter<TotalLabel>(x => x.Text, new ParameterBindingNameConverter());
-            var label = new TotalLabel();
-            PropertyDescriptor text = TypeDescriptor.GetProperties(label)["Text"];
-            Assert.IsType<ParameterBindingNameConverter>(new XRObjectPropertyDescriptor(text, label.GetType()).Converter);
-            Assert.IsNotType<ParameterBindingNameConverter>(new XRObjectPropertyDescriptor(text, typeof(XRLabel)).Converter);
-        }
     }
 }

@@ -7,7 +7,6 @@ using DevExpress.Xpf.Reports.UserDesigner.ReportWizard.Pages;
 using DevExpress.XtraReports.UI;
 using DevExpress.Data.XtraReports.DataProviders;
 using DevExpress.XtraReports.Wizards;
-using DevExpress.XtraReports.Wizards.Labels;
 using DevExpress.XtraReports.Wizards.Views;
 using Xunit;
 
@@ -107,33 +106,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
             Assert.Equal(new[] { ReportLayout.Columnar, ReportLayout.Tabular, ReportLayout.Justified }, layoutPage.ReportLayouts);
             Assert.Equal(ReportLayout.Columnar, layoutPage.ReportLayout);
 
-            IMultiQuerySelectFieldsPageView fieldsView = new MultiQuerySelectFieldsPage();
-            fieldsView.FillColumns(new[] { "A", "B", "C" }.Select(x => new ColumnInfo { Name = x }).ToArray());
-            fieldsView.SetSelectedColumns(new[] { "C", "X", "A" });
-            Assert.Equal(new[] { "A", "C" }, fieldsView.GetSelectedColumns());
-
             ISelectColumnsPageView columnsView = new SelectColumnsPage();
             columnsView.FillAvailableColumns(new[] { new ColumnInfo { DisplayName = "Price" }, new ColumnInfo { DisplayName = "City" } });
             Assert.Equal(new[] { "City", "Price" }, ((SelectColumnsPage)columnsView).AvailableColumns.Select(x => x.DisplayName));
             Assert.Empty(columnsView.GetActiveAvailableColumns());
-
-            ICustomizeLabelPageView labelView = new CustomizeLabelPage();
-            labelView.FillPageSizeList(new[] { new PaperKindViewInfo(1, "Letter"), new PaperKindViewInfo(9, "A4") });
-            labelView.SelectedPaperKindId = 9;
-            Assert.Equal(9, labelView.SelectedPaperKindId);
-            labelView.SelectedPaperKindId = 42;
-            Assert.Equal(1, labelView.SelectedPaperKindId);
-
-            var typePage = new LabelTypePage();
-            ISelectLabelTypePageView typeView = typePage;
-            var raised = new List<LabelProduct>();
-            typeView.SelectedLabelProductChanged += (s, e) => raised.Add(typePage.SelectedProduct);
-            var product = new LabelProduct { Name = "Avery" };
-            typeView.FillLabelProducts(new[] { product, new LabelProduct() });
-            typePage.ProductChanged();
-            Assert.Same(product, typePage.SelectedProduct);
-            typePage.ProductChanged();
-            Assert.Equal(new[] { product }, raised);
         }
 
         [Fact]

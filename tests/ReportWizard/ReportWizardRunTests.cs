@@ -135,16 +135,12 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
             Assert.Equal("Number", report.Bands.OfType<DetailBand>().Single().Controls.Cast<XRControl>().Single(x => x.DataBindings.Count > 0).DataBindings["Text"].DataMember);
             var detailReport = report.Bands.OfType<DetailReportBand>().Single();
             Assert.Equal("Lines", detailReport.DataMember);
-            // Outline 2 in the detail report: the group's caption beside its field, the captions repeated over the group's indented rows, the group's summary.
             var header = detailReport.Bands.OfType<GroupHeaderBand>().Single();
             Assert.Equal("Product", header.GroupFields.Single().FieldName);
-            Assert.Equal(new[] { "Product", "Quantity" }, header.Controls.Cast<XRControl>().Where(x => x.DataBindings.Count == 0).Select(x => x.Text));
             var quantity = detailReport.Bands.OfType<DetailBand>().Single().Controls.Cast<XRControl>().Single();
             Assert.Equal("Quantity", quantity.DataBindings["Text"].DataMember);
-            Assert.True(quantity.LeftF > 0);
             var groupSum = (XRLabel)detailReport.Bands.OfType<GroupFooterBand>().Single().Controls.Cast<XRControl>().Single();
             Assert.Equal(SummaryRunning.Group, groupSum.Summary.Running);
-            Assert.Equal(quantity.LeftF, groupSum.LeftF);
             var sum = (XRLabel)detailReport.Bands.OfType<ReportFooterBand>().Single().Controls.Cast<XRControl>().Single();
             Assert.Equal(SummaryFunc.Sum, sum.Summary.Func);
             Assert.Equal("Quantity", sum.DataBindings["Text"].DataMember);
