@@ -21,6 +21,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
 	public class GroupSortViewModel : BindableBase, IGroupSortFieldController {
 		readonly XtraReportDiagramItem reportModel;
 		XtraReportBase activeReport;
+		List<Tuple<string, XRColumnSortOrder>> listedFields;
 		public GroupSortViewModel(XtraReportDiagramItem reportModel) {
 			DevExpress.Utils.Guard.ArgumentNotNull(reportModel, "reportModel");
 			this.reportModel = reportModel;
@@ -72,13 +73,19 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
 				item.ChangeFieldCommand = new DelegateCommand<BindingData>(x => ChangeField(field, x), x => GetFieldName(x) != null);
 				Items.Add(item);
 			}
+			listedFields = Items.Select(FieldAndOrder).ToList();
 			RaisePropertyChanged("DataSources");
 		}
 		bool ListsCurrentGroups() {
 			var report = reportModel.SelectedModel.GetSelectedReport() ?? reportModel.XRObject;
 			var items = GroupSortItem.GetItems(report).ToList();
 			return report == ActiveReport && items.Count == Items.Count
-				&& items.Zip(Items, (x, y) => x.GroupField == y.GroupField && x.ShowHeader == y.ShowHeader && x.ShowFooter == y.ShowFooter).All(x => x);
+				&& items.Zip(Items, (x, y) => x.GroupField == y.GroupField && x.ShowHeader == y.ShowHeader && x.ShowFooter == y.ShowFooter).All(x => x)
+				&& items.Select(FieldAndOrder).SequenceEqual(listedFields);
+		}
+		// The row shows its field's name and sort order as they were when the levels were listed.
+		static Tuple<string, XRColumnSortOrder> FieldAndOrder(GroupSortItem item) {
+			return Tuple.Create(item.GroupField.FieldName, item.GroupField.SortOrder);
 		}
 		string GetFieldName(BindingData bindingData) {
 			if(bindingData == null || ActiveReport == null)
