@@ -25,8 +25,6 @@ namespace DevExpress.Xpf.Editors {
         public static readonly DependencyProperty EditValueProperty = DependencyProperty.Register("EditValue", typeof(object), typeof(BaseEdit), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((BaseEdit)d).OnEditValueChanged(e.OldValue, e.NewValue)));
         public static readonly DependencyProperty OwnerEditProperty = DependencyProperty.RegisterAttached("OwnerEdit", typeof(BaseEdit), typeof(BaseEdit), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.Inherits));
         public static readonly DependencyProperty ValidationErrorProperty = DependencyProperty.RegisterAttached("ValidationError", typeof(object), typeof(BaseEdit), new PropertyMetadata(null));
-        public static readonly DependencyProperty StyleSettingsProperty = DependencyProperty.Register("StyleSettings", typeof(BaseEditStyleSettings), typeof(BaseEdit), new PropertyMetadata(null));
-        public BaseEditStyleSettings StyleSettings { get { return (BaseEditStyleSettings)GetValue(StyleSettingsProperty); } set { SetValue(StyleSettingsProperty, value); } }
         public static BaseEdit GetOwnerEdit(DependencyObject d) { return (BaseEdit)d.GetValue(OwnerEditProperty); }
         public static void SetOwnerEdit(DependencyObject d, BaseEdit value) { d.SetValue(OwnerEditProperty, value); }
         public BaseEdit() { SetOwnerEdit(this, this); EditStrategyCore = CreateEditStrategy(); }
