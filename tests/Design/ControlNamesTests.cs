@@ -1,5 +1,7 @@
 // A control on the design surface is named by its design site: a rename there is the control's name and what is saved.
+using System.ComponentModel;
 using System.Linq;
+using DevExpress.Xpf.Reports.UserDesigner.Native;
 using DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions;
 using DevExpress.XtraReports.UI;
 using Xunit;
@@ -22,6 +24,31 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Design {
             DesignSite.DoWithRuntimeProperties(new[] { label }, x => Assert.Equal("sumLabel", label.Name));
             var loaded = DefaultReportSerializer.Deserialize(DefaultReportSerializer.Serialize(report));
             Assert.Equal("sumLabel", loaded.Bands.OfType<DetailBand>().Single().Controls.Cast<XRControl>().Single().Name);
+        }
+        // The designer joins each item as it attaches (a band's controls before the next band's): an unnamed one is named then.
+        static void Join(IComponent component, DesignSite.DesignerHost host) {
+            DesignSite.EnableDesignMode(component, false, host);
+            if(string.IsNullOrEmpty(component.Site.Name))
+                component.AssignName(host);
+            ((DesignSite)component.Site).OnAddToDesignerHost();
+        }
+        [Fact]
+        public void AnUnnamedControlJoiningFirstLeavesALoadedControlItsName() {
+            var report = new XtraReport();
+            var header = new ReportHeaderBand { Name = "header" };
+            var unnamed = new XRLabel();
+            header.Controls.Add(unnamed);
+            var detail = new DetailBand { Name = "detail" };
+            var loaded = new XRLabel { Name = "label1" };
+            detail.Controls.Add(loaded);
+            report.Bands.Add(header);
+            report.Bands.Add(detail);
+            var host = new DesignSite.DesignerHost(report);
+            DesignSite.EnableDesignMode(report, false, host);
+            foreach(IComponent component in new IComponent[] { unnamed, header, loaded, detail })
+                Join(component, host);
+            Assert.Equal("label1", loaded.Name);
+            Assert.Equal("label2", unnamed.Name);
         }
     }
 }

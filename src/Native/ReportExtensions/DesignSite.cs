@@ -148,8 +148,13 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions {
 				if(ComponentsCollectionChanged != null)
 					ComponentsCollectionChanged(this, new ComponentCollectionChangedEventArgs(component, CollectionChangeAction.Remove));
 			}
+			// Besides the components in the container, the names the report's controls, bands and components already carry:
+			// a loaded one that joins later keeps its name.
 			IEnumerable<string> UsedNames(IComponent except) {
 				var names = container.Components.Cast<IComponent>().Where(x => x != except && x.Site != null).Select(x => x.Site.Name);
+				var reportComponents = report.AllControls<XRControl>().Cast<IComponent>().Concat(report.ComponentStorage).Concat(report.Parameters)
+					.Concat(report.CalculatedFields).Concat(report.StyleSheet).Concat(report.FormattingRuleSheet);
+				names = names.Concat(reportComponents.Where(x => x != except).Select(x => x.Site != null ? x.Site.Name : GetNameProperty(x)));
 				return except != report && report.Site != null ? names.Concat(new[] { report.Site.Name }) : names;
 			}
 
