@@ -1,4 +1,5 @@
 // A control on the design surface is named by its design site: a rename there is the control's name and what is saved.
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using DevExpress.Xpf.Reports.UserDesigner.Native;
@@ -49,6 +50,21 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Design {
                 Join(component, host);
             Assert.Equal("label1", loaded.Name);
             Assert.Equal("label2", unnamed.Name);
+        }
+        [Fact]
+        public void EachNewStyleGetsItsOwnNameOnItsSite() {
+            var report = new XtraReport();
+            var host = new DesignSite.DesignerHost(report);
+            DesignSite.EnableDesignMode(report, false, host);
+            var shown = new List<string>();
+            foreach(var style in new[] { new XRControlStyle(), new XRControlStyle() }) {
+                report.StyleSheet.Add(style);
+                DesignSite.EnableDesignMode(style, true, host);
+                ((DesignSite)style.Site).NameOwner = shown.Add;
+                Join(style, host);
+            }
+            Assert.Equal(new[] { "controlStyle1", "controlStyle2" }, shown);
+            Assert.Equal(shown, report.StyleSheet.Select(x => x.Name));
         }
     }
 }
