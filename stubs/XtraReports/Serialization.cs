@@ -18,8 +18,10 @@ namespace DevExpress.XtraReports.Serialization {
 			"Parent", "Report", "RootReport", "Band", "Site", "Container", "LocationParent", "RightBottomParent", "InnerStyle", "PrintingSystem", "Owner", "Table", "Row",
 			"MasterReport", "Component", "Chart", "PivotGrid", "Control", "Collection", "Rows", "Cells", "Groups", "AllBands", "OrderedBands", "DetailReportBands",
 			"ParametersDataSource", "SortFieldsInternal", "LeftF", "TopF", "WidthF", "HeightF", "SizeF", "LocationF", "LocationFloat", "Lines", "PageSize", "ClientRectangleF",
-			"RightF", "BottomF", "IsDisposed", "ReportIsLoading", "Dpi", "Level", "IsSetFont", "IsSetForeColor", "IsSetBackColor", "IsSetBorderColor", "IsSetBorderWidth", "IsSetPadding", "IsSetTextAlignment", "IsSetBorders", "IsSetBorderDashStyle", "Index", "StartPointFloat", "EndPointFloat", "Width", "Checked", "Group", "DefaultWidth", "DefaultHeight" };
+			"RightF", "BottomF", "IsDisposed", "ReportIsLoading", "Dpi", "Level", "IsSetFont", "IsSetForeColor", "IsSetBackColor", "IsSetBorderColor", "IsSetBorderWidth", "IsSetPadding", "IsSetTextAlignment", "IsSetBorders", "IsSetBorderDashStyle", "Index", "StartPointFloat", "EndPointFloat", "Width", "Checked", "Group", "DefaultWidth", "DefaultHeight", "DateTimeArgument" };
 		static readonly CultureInfo inv = CultureInfo.InvariantCulture;
+		// Lists of plain values (a chart point's Values and DateTimeValues) are written an item a value, under their type's name.
+		static readonly Dictionary<string, Type> valueArrays = new Dictionary<string, Type> { { "string[]", typeof(string[]) }, { "double[]", typeof(double[]) }, { "DateTime[]", typeof(DateTime[]) } };
 		readonly List<Tuple<object, PropertyDescriptor, string>> fixups = new List<Tuple<object, PropertyDescriptor, string>>();
 		readonly HashSet<object> visited = new HashSet<object>();
 		// The data serializer the root names (copy and paste): the components it knows are written as its references and read back through it.
@@ -85,8 +87,8 @@ namespace DevExpress.XtraReports.Serialization {
 				} else if(!pd.IsReadOnly && IsNamedReference(value)) {
 					var refName = TypeDescriptor.GetProperties(value)["Name"]?.GetValue(value) as string;
 					if(!string.IsNullOrEmpty(refName)) element.SetAttributeValue(pd.Name, "#Ref-" + refName);
-				} else if(!pd.IsReadOnly && value is string[]) {
-					element.Add(new XElement(pd.Name, new XAttribute("ControlType", "string[]"), ((string[])value).Select(x => new XElement("Item", x))));
+				} else if(!pd.IsReadOnly && valueArrays.ContainsValue(value.GetType())) {
+					element.Add(new XElement(pd.Name, new XAttribute("ControlType", valueArrays.First(x => x.Value == value.GetType()).Key), ((Array)value).Cast<object>().Select(x => { string item; TryFormat(x, out item); return new XElement("Item", item); })));
 				} else if(!pd.IsReadOnly && TryFormat(value, out text)) {
 					if(!pd.ShouldSerializeValue(obj)) continue;
 					element.SetAttributeValue(pd.Name, text);
@@ -119,7 +121,16 @@ namespace DevExpress.XtraReports.Serialization {
 				var pd = properties[child.Name.LocalName];
 				var owner = NameOf(element, obj) + "." + child.Name.LocalName;
 				if(pd == null) continue;
-				if((string)child.Attribute("ControlType") == "string[]") { if(!pd.IsReadOnly) pd.SetValue(obj, child.Elements("Item").Select(x => x.Value).ToArray()); continue; }
+				Type arrayType;
+				if(valueArrays.TryGetValue((string)child.Attribute("ControlType") ?? string.Empty, out arrayType)) {
+					try {
+						var items = child.Elements("Item").Select(x => Parse(x.Value, arrayType.GetElementType())).ToArray();
+						var array = Array.CreateInstance(arrayType.GetElementType(), items.Length);
+						Array.Copy(items, array, items.Length);
+						if(!pd.IsReadOnly) pd.SetValue(obj, array);
+					} catch(Exception e) { Trace(new FormatException(string.Format("The property {0} of {1} holds \"{2}\", which can't be read: {3}", pd.Name, NameOf(element, obj), child.Value, e.Message))); }
+					continue;
+				}
 				var value = pd.GetValue(obj);
 				if(value is IEnumerable && !(value is string) && child.Attribute("ControlType") == null) {
 					var items = child.Elements("Item").Select(x => Tuple.Create(x, x.Attribute("Data") != null ? ReadData((string)x.Attribute("Data"), (string)x.Attribute("ControlType")) : Create(x, owner))).ToList();
