@@ -91,6 +91,11 @@ namespace DevExpress.XtraReports.Wizards {
 		public void Build(XtraReport report, XtraReportModel model) {
 			report.DataSource = dataSource;
 			report.DataMember = dataMember;
+			// A report without margin bands (one cleared to be rebuilt) gets them, as high as its margins.
+			if(report.Bands[BandKind.TopMargin] == null)
+				report.Bands.Add(new TopMarginBand { HeightF = report.Margins.Top });
+			if(report.Bands[BandKind.BottomMargin] == null)
+				report.Bands.Add(new BottomMarginBand { HeightF = report.Margins.Bottom });
 			if(model.ReportType == ReportType.Empty)
 				return;
 			report.Landscape = !model.Portrait;

@@ -1,4 +1,4 @@
-// Design in Report Wizard over a master-detail report of a database: the relations' own names and columns, detail reports for ticked fields, no bands left from before.
+// Design in Report Wizard over a master-detail report of a database: the relations' own names and columns, detail reports for ticked fields, no bands left from before but the margin bands, as high as the report's margins.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -75,6 +75,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
                 pageHeader.Controls.Add(new XRLabel { Text = "Old" });
                 report.Bands.Add(pageHeader);
                 report.Bands.Add(new ReportFooterBand());
+                report.Margins = new System.Drawing.Printing.Margins(100, 100, 40, 60);
                 report.Extensions["WizardContextKey"] = WizardInitializationKeys.OpenedReport;
                 wizard = StartWizard(report);
                 ((Pages.ChooseReportTypePage)wizard.CurrentPage.PageContent).ReportType = ReportType.Master;
@@ -87,6 +88,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
                 Assert.NotSame(report, rebuilt);
                 Assert.DoesNotContain(rebuilt.Bands.Cast<Band>(), x => x is PageHeaderBand || x is ReportFooterBand);
                 Assert.DoesNotContain(Labels(rebuilt), x => x.Text == "Old");
+                Assert.Equal(new[] { 40f, 60f }, new[] { rebuilt.Bands[BandKind.TopMargin].HeightF, rebuilt.Bands[BandKind.BottomMargin].HeightF });
                 var detailReport = rebuilt.Bands.OfType<DetailReportBand>().Single();
                 Assert.Equal("Customers.CustomersShipments_1", detailReport.DataMember);
                 Field(detailReport.Bands.OfType<DetailBand>().Single(), "Weight");

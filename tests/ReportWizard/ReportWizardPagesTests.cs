@@ -56,13 +56,13 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
             XtraReport original = ReportWithLabel(data);
             XtraReport built = Build(original, ReportType.Tabular);
             Assert.Same(original, built);
-            Assert.Empty(built.Bands.Cast<Band>().Single().Controls);
+            Assert.Empty(built.Bands[BandKind.Detail].Controls);
             Assert.Same(data, built.DataSource);
             Assert.Equal("Orders", built.DataMember);
 
             XtraReport empty = ReportWithLabel(data);
             Assert.Same(empty, Build(empty, ReportType.Empty));
-            Assert.Single(empty.Bands.Cast<Band>().Single().Controls);
+            Assert.Single(empty.Bands[BandKind.Detail].Controls);
         }
 
         [Fact]
