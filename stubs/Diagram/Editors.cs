@@ -33,6 +33,8 @@ namespace DevExpress.Xpf.Diagram.Native {
             this.actions = actions ?? new AddRemoveActions();
             var owner = GetCollectionOwner() as IDiagramItem;
             executeHelper = owner != null && owner.Diagram != null ? ExecuteWithSelectionRestoreHelper.Create(owner.Diagram, false) : null;
+            var edited = model as IEditedCollectionModel;
+            if(edited != null) edited.EditorTransaction = GetEditorTransaction;
         }
         public DiagramItem GetCollectionOwner() { return model.OwnerObject as DiagramItem; }
         public ITransaction GetEditorTransaction() { return executeHelper != null ? executeHelper.Transaction : null; }

@@ -131,10 +131,22 @@ namespace DevExpress.Diagram.Core.Native {
         }
     }
     public static class EditCollectionHelper {
-        public class StandaloneCollectionModel<TOwner, TCollection, TItem> : CollectionModel<TOwner, TCollection, TItem> where TCollection : IList<TItem> {
+        // An insert or removal an editor makes on the model itself counts as its edit, as the editor controller's own do:
+        // it is recorded in the editor's transaction, so the editor's commit makes it a step and its rollback undoes it.
+        public class StandaloneCollectionModel<TOwner, TCollection, TItem> : CollectionModel<TOwner, TCollection, TItem>, IEditedCollectionModel where TCollection : IList<TItem> {
             public StandaloneCollectionModel(TOwner owner, TCollection collection, Func<TItem, IMultiModel> createModel) : base(owner, collection, createModel) { }
+            Func<DevExpress.Utils.ITransaction> editorTransaction;
+            Func<DevExpress.Utils.ITransaction> IEditedCollectionModel.EditorTransaction { set { editorTransaction = value; } }
+            public new void Insert(int index, TItem item) { Edit(transaction => ((ICollectionModel)this).InsertItem(transaction, new AddRemoveActions(), index, item)); }
+            public new TItem RemoveAt(int index) { var item = Collection[index]; Edit(transaction => ((ICollectionModel)this).RemoveItemAt(transaction, new AddRemoveActions(), index)); return item; }
+            void Edit(Action<DevExpress.Utils.ITransaction> edit) {
+                var transaction = editorTransaction != null ? editorTransaction() : null;
+                if(transaction != null) edit(transaction); else new UndoManager().Execute(edit);
+            }
         }
     }
+    // A collection editor's controller gives the model it edits its transaction.
+    interface IEditedCollectionModel { Func<DevExpress.Utils.ITransaction> EditorTransaction { set; } }
     public sealed class DiagramCollectionEditor<TCollection, TItem> where TCollection : IList<TItem> {
         readonly List<TItem> original;
         public DiagramCollectionEditor(CollectionModel<IDiagramItem, TCollection, TItem> model) { Model = model; original = model.Collection.ToList(); }
