@@ -48,8 +48,8 @@ namespace DevExpress.Xpf.PropertyGrid {
         void OnIsExpandedChanged() {
             Children.Clear();
             if(!IsExpanded || !IsExpandable) return;
-            foreach(PropertyDescriptor property in ((IMultiModel)Value).PropertiesProvider.Properties)
-                if(PropertyGridControl.IsShown(property)) Children.Add(grid.CreateRow(property, this));
+            foreach(var property in PropertyGridControl.GetRowProperties(((IMultiModel)Value).PropertiesProvider.Properties.Cast<PropertyDescriptor>()))
+                Children.Add(grid.CreateRow(property, this));
         }
         public static readonly DependencyProperty ErrorProperty = DependencyProperty.Register("Error", typeof(string), typeof(RowData), new PropertyMetadata(null));
         public string Error { get { return (string)GetValue(ErrorProperty); } private set { SetValue(ErrorProperty, value); } }
@@ -125,6 +125,17 @@ namespace DevExpress.Xpf.PropertyGrid {
             var display = property.Attributes.OfType<DisplayAttribute>().FirstOrDefault();
             return property.IsBrowsable && (display == null || display.GetAutoGenerateField() != false);
         }
+        // The shown properties; a property kept out of the generated rows that stands in for a shown one of the same name takes its
+        // row: a collection property that carries UseCollectionEditor (the SQL data source's EditableQueries; the chart's palettes,
+        // hidden as well) for its collection editor, and a browsable one that an item adds beside its report object's property (the
+        // editable symbology, shape, series and sparkline view, colorizer, annotation anchor point and shape position) for its editor
+        // and its writes, unless the row it would take expands into rows of its own (a parameter's LookUpSettings), which it would drop.
+        internal static IEnumerable<PropertyDescriptor> GetRowProperties(IEnumerable<PropertyDescriptor> properties) {
+            var all = properties.ToList();
+            var shown = all.Where(IsShown).ToList();
+            var standIns = all.Where(x => !IsShown(x) && (x.Attributes.OfType<UseCollectionEditorAttribute>().Any() || x.IsBrowsable && shown.Any(s => s.DisplayName == x.DisplayName && !s.Converter.GetPropertiesSupported()))).ToList();
+            return shown.Where(x => !standIns.Any(e => e.DisplayName == x.DisplayName)).Concat(standIns);
+        }
         static int GetOrder(PropertyDescriptor property) {
             var display = property.Attributes.OfType<DisplayAttribute>().FirstOrDefault();
             return display != null && display.GetOrder().HasValue ? display.GetOrder().Value : int.MaxValue;
@@ -138,11 +149,7 @@ namespace DevExpress.Xpf.PropertyGrid {
             var rows = new List<RowData>();
             if(SelectedObject != null) {
                 var model = SelectedObject as IMultiModel;
-                var all = (model != null ? model.PropertiesProvider.Properties : TypeDescriptor.GetProperties(SelectedObject)).Cast<PropertyDescriptor>().ToList();
-                // A collection property kept out of the generated rows or hidden ([Browsable(false)]), which an item adds for its collection
-                // editor (the chart's palettes), takes the row of the property it wraps.
-                var editable = all.Where(x => !IsShown(x) && x.Attributes.OfType<UseCollectionEditorAttribute>().Any()).ToList();
-                var properties = all.Where(x => IsShown(x) && !editable.Any(e => e.DisplayName == x.DisplayName)).Concat(editable);
+                var properties = GetRowProperties((model != null ? model.PropertiesProvider.Properties : TypeDescriptor.GetProperties(SelectedObject)).Cast<PropertyDescriptor>());
                 foreach(var category in properties.GroupBy(x => x.Category ?? string.Empty).OrderBy(x => x.Key)) {
                     var categoryRow = new RowData { IsCategory = true, Header = category.Key, Value = SelectedObject };
                     foreach(var property in category.OrderBy(GetOrder).ThenBy(x => x.DisplayName))
