@@ -11,12 +11,9 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 			Guard.ArgumentNotNull(objectWithName, "objectWithName");
 			Guard.ArgumentNotNull(designerHost, "designerHost");
 			PropertyInfo property = objectWithName.GetType().GetProperty("Name", BindingFlags.Public | BindingFlags.Instance);
-			string name = designerHost.With(x => x.CreateValidName(objectWithName));
 			if(property != null)
-				property.SetValue(objectWithName, name, null);
-			// The site carries the name too (a style's Name is its own), so the report explorer shows it and the host counts it.
-			if(objectWithName.Site != null)
-				objectWithName.Site.Name = name;
+				property.SetValue(objectWithName,
+					designerHost.With(x => x.CreateValidName(objectWithName)), null);
 			return objectWithName;
 		}
 	}

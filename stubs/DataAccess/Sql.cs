@@ -17,9 +17,8 @@ namespace DevExpress.DataAccess {
         public object Value { get; set; }
         public static IParameter FromIParameter(IParameter parameter) { return parameter == null ? null : new Sql.QueryParameter(parameter.Name, parameter.Type, parameter.Value); }
     }
-    public abstract class DataComponentBase : Component, IDataComponent, IServiceContainer {
+    public abstract class DataComponentBase : DevExpress.XtraReports.UI.NamedComponent, IDataComponent, IServiceContainer {
         readonly ServiceContainer services = new ServiceContainer();
-        public string Name { get; set; }
         public virtual string DataMember { get { return null; } }
         public T GetService<T>() where T : class { return (T)services.GetService(typeof(T)); }
         protected override object GetService(Type service) { return services.GetService(service) ?? base.GetService(service); }

@@ -87,7 +87,6 @@ namespace DevExpress.XtraReports.UI {
 		CalculatedFieldScripts scripts;
 		public CalculatedField() { }
 		public CalculatedField(object dataSource, string dataMember) { DataSource = dataSource; DataMember = dataMember; }
-		public string Name { get; set; }
 		public string DisplayName { get; set; }
 		public string Expression { get; set; }
 		public FieldType FieldType { get; set; }
@@ -123,12 +122,11 @@ namespace DevExpress.XtraReports.UI {
 		public bool UseTextAlignment { get; set; } = true;
 	}
 
-	public class XRControlStyle : Component {
+	public class XRControlStyle : NamedComponent {
 		public static Font DefaultFont { get { return new Font("Times New Roman", 9.75f); } }
 		Font font; Color foreColor, backColor, borderColor; float borderWidth; DevExpress.XtraPrinting.PaddingInfo padding;
 		DevExpress.XtraPrinting.TextAlignment textAlignment; DevExpress.XtraPrinting.BorderSide borders; DevExpress.XtraPrinting.BorderDashStyle borderDashStyle;
 		public XRControlStyle() { }
-		public string Name { get; set; }
 		public Font Font { get { return font; } set { font = value; IsSetFont = value != null; } }
 		public Color ForeColor { get { return foreColor; } set { foreColor = value; IsSetForeColor = !value.IsEmpty; } }
 		public Color BackColor { get { return backColor; } set { backColor = value; IsSetBackColor = !value.IsEmpty; } }
@@ -185,7 +183,6 @@ namespace DevExpress.XtraReports.UI {
 		public Font Font { get; set; }
 	}
 	public class FormattingRule : DataContainerComponent, DevExpress.XtraReports.Native.IDisplayNamePropertyContainer {
-		public string Name { get; set; }
 		public string Condition { get; set; }
 		public FormattingRuleSheet Owner { get; internal set; }
 		protected override XtraReportBase OwnerReport { get { return Owner?.Report; } }
@@ -248,9 +245,8 @@ namespace DevExpress.XtraReports.UI {
 }
 
 namespace DevExpress.XtraReports.Parameters {
-	public class Parameter : Component, DevExpress.Data.IParameter {
+	public class Parameter : DevExpress.XtraReports.UI.NamedComponent, DevExpress.Data.IParameter {
 		public Parameter() { Type = typeof(string); }
-		public string Name { get; set; }
 		public string Description { get; set; }
 		public Type Type { get; set; }
 		public object Value { get; set; }

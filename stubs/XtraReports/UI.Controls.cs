@@ -241,7 +241,7 @@ namespace DevExpress.XtraReports.UI {
 		protected override XRControlScripts CreateScripts() { return new XRChartScripts(this); }
 	}
 
-	public abstract class DataContainerComponent : Component, DevExpress.XtraReports.Native.IDataContainer {
+	public abstract class DataContainerComponent : NamedComponent, DevExpress.XtraReports.Native.IDataContainer {
 		public virtual object DataSource { get; set; }
 		public virtual string DataMember { get; set; }
 		public virtual object DataAdapter { get; set; }

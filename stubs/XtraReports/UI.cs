@@ -64,16 +64,19 @@ namespace DevExpress.XtraReports.UI {
 	}
 	public delegate void ChangeEventHandler(object sender, ChangeEventArgs e);
 
-	public class XRControl : Component, IScriptable, DevExpress.XtraReports.Native.IDisplayNamePropertyContainer {
+	// A report component's name is its site's once it is sited (a control, a style, a rule, a calculated field, a parameter, a
+	// data source): a rename through the site (the property grid's Name row) reaches the component and what is saved.
+	public abstract class NamedComponent : Component {
+		string name;
+		public virtual string Name { get { return Site != null ? Site.Name : name; } set { if(Site != null) Site.Name = value; else name = value; } }
+		public override ISite Site { get { return base.Site; } set { if(base.Site != null) name = base.Site.Name; base.Site = value; } }
+	}
+	public class XRControl : NamedComponent, IScriptable, DevExpress.XtraReports.Native.IDisplayNamePropertyContainer {
 		readonly XRControlCollection controls;
 		readonly XRControlStyle innerStyle = new XRControlStyle();
 		RectangleF bounds;
 		// A new control starts at its type's default size, so one made by code (a field dropped from the field list) can be seen.
 		public XRControl() { controls = new XRControlCollection(this); bounds = new RectangleF(0, 0, DefaultWidth, DefaultHeight); }
-		string name;
-		// A sited control's name is its site's: a rename through the site reaches the control and what is saved.
-		public virtual string Name { get { return Site != null ? Site.Name : name; } set { if(Site != null) Site.Name = value; else name = value; } }
-		public override ISite Site { get { return base.Site; } set { if(base.Site != null) name = base.Site.Name; base.Site = value; } }
 		public XRControl Parent { get; set; }
 		public XRControlCollection Controls { get { return controls; } }
 		public virtual Band Band { get { for(XRControl c = this; c != null; c = c.Parent) if(c is Band) return (Band)c; return null; } }

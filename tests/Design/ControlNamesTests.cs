@@ -23,8 +23,13 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Design {
             label.Name = "sumLabel";
             Assert.Equal("sumLabel", label.Site.Name);
             DesignSite.DoWithRuntimeProperties(new[] { label }, x => Assert.Equal("sumLabel", label.Name));
+            // A parameter renamed in its Name row (its site) is saved under its new name too.
+            var parameter = (DevExpress.XtraReports.Parameters.Parameter)host.CreateComponent(typeof(DevExpress.XtraReports.Parameters.Parameter));
+            report.Parameters.Add(parameter);
+            parameter.Site.Name = "year";
             var loaded = DefaultReportSerializer.Deserialize(DefaultReportSerializer.Serialize(report));
             Assert.Equal("sumLabel", loaded.Bands.OfType<DetailBand>().Single().Controls.Cast<XRControl>().Single().Name);
+            Assert.Equal("year", loaded.Parameters.Single().Name);
         }
         // The designer joins each item as it attaches (a band's controls before the next band's): an unnamed one is named then.
         static void Join(IComponent component, DesignSite.DesignerHost host) {
