@@ -96,10 +96,11 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram.Native {
 			public readonly string Rtf;
 		}
 	}
-	sealed class ChangeAnnotationAnchorPointAction : ChangeAnchorPointBase<Annotation> {
-		public ChangeAnnotationAnchorPointAction() : base(x => x.XRObject) { }
-		protected override AnnotationDiagramItem GetAnnotationDiagramItem(XRDiagramControl diagram, Annotation realComponent) {
-			return AnchorPointActionsHelper.GetAnnotationDiagramItem(diagram, realComponent);
+	// The AnchorPoint row is one of the annotation's item (its editable descriptor), so the item is its component, as the series' View row's is.
+	sealed class ChangeAnnotationAnchorPointAction : ChangeAnchorPointBase<AnnotationDiagramItem> {
+		public ChangeAnnotationAnchorPointAction() : base(x => x) { }
+		protected override AnnotationDiagramItem GetAnnotationDiagramItem(XRDiagramControl diagram, AnnotationDiagramItem realComponent) {
+			return realComponent;
 		}
 	}
 	sealed class ChangePaneOfAnchorPointAction : ChangeAnchorPointBase<PaneAnchorPoint> {
