@@ -73,7 +73,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram.Native {
 			});
 		}
 		static void Execute<TRoot, T>(ITransaction transaction, TRoot component, Func<TRoot, IItemFinder<TRoot>> getFinder, Func<TRoot, T> getComponent, Action<XRRichText> change) {
-			var finder = new CompositeFinder<TRoot, XRRichText>(getFinder(component), x => (XRRichText)(object)getComponent(x));
+			var finder = new CompositeFinder<TRoot, XRRichText>(getFinder(component), x => ((XRRichTextDiagramItem)(object)getComponent(x)).XRObject);
 			transaction.Execute(new RtfState(finder, change, null), Apply, Apply);
 		}
 		static RtfState Apply(RtfState state) {
