@@ -240,7 +240,7 @@ namespace DevExpress.Diagram.Core {
         }
         // Read and written as the properties provider shows the property (through its converter, if it has one).
         public object GetPropertyValueCore<TProperty>(Expression<Func<T, TProperty>> property) { var shown = ShownProperty(property); return shown != null ? shown.GetValue(null) : GetPropertyValueEx(property); }
-        PropertyDescriptor ShownProperty<TProperty>(Expression<Func<T, TProperty>> property) { return propertiesProvider == null ? null : propertiesProvider.Properties.Find(((MemberExpression)property.Body).Member.Name, false); }
+        PropertyDescriptor ShownProperty(LambdaExpression property) { return propertiesProvider == null ? null : propertiesProvider.Properties.Find(((MemberExpression)property.Body).Member.Name, false); }
         public object GetPropertyValueCore<TComponent, TProperty>(Expression<Func<TComponent, TProperty>> property) {
             var get = property.Compile();
             var values = getComponents().Select(RealComponent).OfType<TComponent>().Select(get).Distinct().Take(2).ToArray();
@@ -260,7 +260,11 @@ namespace DevExpress.Diagram.Core {
             shown.SetValue(null, value);
             RaisePropertyChanged(shown.Name);
         }
+        // A property of the selected items' own objects (all of that type) is written as the provider shows it, as above (the chart
+        // item's SeriesDataMember row takes a BindingData, a series item's Visible row updates the chart's items); else on the objects of that type.
         public void SetPropertyValueCore<TComponent, TProperty>(Expression<Func<TComponent, TProperty>> property, object value) {
+            var shown = getComponents().Any() && getComponents().All(x => RealComponent(x) is TComponent) ? ShownProperty(property) : null;
+            if(shown != null) { shown.SetValue(null, value); RaisePropertyChanged(shown.Name); return; }
             SetValues(PropertyDescriptorHelper.GetProperty(property), value, x => RealComponent(x) is TComponent ? RealComponent(x) : null);
         }
         // Through the diagram's properties provider the values are written in one undoable transaction.
