@@ -94,6 +94,7 @@ namespace DevExpress.Diagram.Core.Native {
         sealed class ModelPropertyDescriptor : PropertyDescriptorWrapper {
             readonly PropertiesProvider<TRoot, T> provider;
             public ModelPropertyDescriptor(PropertiesProvider<TRoot, T> provider, PropertyDescriptor property) : base(property) { this.provider = provider; }
+            public override string DisplayName { get { return BaseDescriptor.DisplayName; } }
             // A diagram item, an object the property's converter expands, or a collection a collection editor edits
             // comes as a model of it, over the same components, so its editor edits it undoably too; any other
             // value (a font, a data source, a chart element picked from a list) comes as it is.

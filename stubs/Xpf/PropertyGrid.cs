@@ -15,10 +15,11 @@ namespace DevExpress.Xpf.PropertyGrid {
     // Value reads and writes the selected object's property.
     public class RowData : DevExpress.Xpf.Editors.EditableDataObject {
         readonly PropertyGridControl grid;
+        readonly PropertyDescriptor expands;
         bool refreshing;
         public RowData() { Children = new ObservableCollection<RowData>(); }
-        internal RowData(PropertyGridControl grid, PropertyDescriptor descriptor, RowData parent) : this() {
-            this.grid = grid; Descriptor = descriptor; Parent = parent;
+        internal RowData(PropertyGridControl grid, PropertyDescriptor descriptor, PropertyDescriptor expands, RowData parent) : this() {
+            this.grid = grid; Descriptor = descriptor; this.expands = expands; Parent = parent;
             var display = descriptor.Attributes.OfType<DisplayAttribute>().FirstOrDefault();
             Header = display != null && display.GetName() != null ? display.GetName() : descriptor.DisplayName;
             Description = display != null && display.GetDescription() != null ? display.GetDescription() : descriptor.Description;
@@ -41,15 +42,17 @@ namespace DevExpress.Xpf.PropertyGrid {
         public IList<string> StandardValues { get; private set; }
         public DataTemplate EditorTemplate { get; internal set; }
         public ObservableCollection<RowData> Children { get; private set; }
-        // An object whose converter lists its properties expands into rows of them, made when it is first expanded.
-        public bool IsExpandable { get { return Value is IMultiModel && Descriptor.Converter.GetPropertiesSupported(); } }
+        // An object whose converter lists its properties expands into rows of them, made when it is expanded; a row taken
+        // from a property that expands keeps that property's rows.
+        object ExpandedValue { get { return expands == Descriptor ? Value : expands.GetValue(grid.SelectedObject); } }
+        public bool IsExpandable { get { return expands != null && ExpandedValue is IMultiModel && expands.Converter.GetPropertiesSupported(); } }
         public static readonly DependencyProperty IsExpandedProperty = DependencyProperty.Register("IsExpanded", typeof(bool), typeof(RowData), new PropertyMetadata(false, (d, e) => ((RowData)d).OnIsExpandedChanged()));
         public bool IsExpanded { get { return (bool)GetValue(IsExpandedProperty); } set { SetValue(IsExpandedProperty, value); } }
         void OnIsExpandedChanged() {
             Children.Clear();
             if(!IsExpanded || !IsExpandable) return;
-            foreach(var property in PropertyGridControl.GetRowProperties(((IMultiModel)Value).PropertiesProvider.Properties.Cast<PropertyDescriptor>()))
-                Children.Add(grid.CreateRow(property, this));
+            foreach(var property in PropertyGridControl.GetRowProperties(((IMultiModel)ExpandedValue).PropertiesProvider.Properties.Cast<PropertyDescriptor>()))
+                Children.Add(grid.CreateRow(property.Key, property.Value, this));
         }
         public static readonly DependencyProperty ErrorProperty = DependencyProperty.Register("Error", typeof(string), typeof(RowData), new PropertyMetadata(null));
         public string Error { get { return (string)GetValue(ErrorProperty); } private set { SetValue(ErrorProperty, value); } }
@@ -81,6 +84,7 @@ namespace DevExpress.Xpf.PropertyGrid {
             if(refresh != null && refresh.RefreshProperties == RefreshProperties.All) { grid.UpdateRows(); return; }
             grid.RefreshRows();
             Refresh();
+            if(IsExpanded) OnIsExpandedChanged();
         }
         void OnTextChanged(string text) {
             if(refreshing || Descriptor == null || IsReadOnly) return;
@@ -125,23 +129,27 @@ namespace DevExpress.Xpf.PropertyGrid {
             var display = property.Attributes.OfType<DisplayAttribute>().FirstOrDefault();
             return property.IsBrowsable && (display == null || display.GetAutoGenerateField() != false);
         }
-        // The shown properties; a property kept out of the generated rows that stands in for a shown one of the same name takes its
-        // row: a collection property that carries UseCollectionEditor (the SQL data source's EditableQueries; the chart's palettes,
-        // hidden as well) for its collection editor, and a browsable one that an item adds beside its report object's property (the
-        // editable symbology, shape, series and sparkline view, colorizer, annotation anchor point and shape position) for its editor
-        // and its writes, unless the row it would take expands into rows of its own (a parameter's LookUpSettings), which it would drop.
-        internal static IEnumerable<PropertyDescriptor> GetRowProperties(IEnumerable<PropertyDescriptor> properties) {
+        // The shown properties, each with the property whose rows it expands into; a property kept out of the generated rows
+        // that stands in for a shown one of the same name takes its row: a collection property that carries UseCollectionEditor
+        // (the SQL data source's EditableQueries; the chart's palettes, hidden as well) for its collection editor, and a browsable
+        // one that an item adds beside its report object's property (the editable symbology, shape, series and sparkline view,
+        // colorizer, annotation anchor point and shape position, a parameter's look-up settings) for its editor and its writes;
+        // where the shown one expands into rows of its own (a shape's, the look-up settings') the row keeps them.
+        internal static IEnumerable<KeyValuePair<PropertyDescriptor, PropertyDescriptor>> GetRowProperties(IEnumerable<PropertyDescriptor> properties) {
             var all = properties.ToList();
             var shown = all.Where(IsShown).ToList();
-            var standIns = all.Where(x => !IsShown(x) && (x.Attributes.OfType<UseCollectionEditorAttribute>().Any() || x.IsBrowsable && shown.Any(s => s.DisplayName == x.DisplayName && !s.Converter.GetPropertiesSupported()))).ToList();
-            return shown.Where(x => !standIns.Any(e => e.DisplayName == x.DisplayName)).Concat(standIns);
+            var standIns = all.Where(x => !IsShown(x) && (x.Attributes.OfType<UseCollectionEditorAttribute>().Any() || x.IsBrowsable && shown.Any(s => s.DisplayName == x.DisplayName))).ToList();
+            return shown.Select(x => {
+                var standIn = standIns.FirstOrDefault(e => e.DisplayName == x.DisplayName);
+                return new KeyValuePair<PropertyDescriptor, PropertyDescriptor>(standIn ?? x, standIn == null || standIn.Converter.GetPropertiesSupported() ? standIn ?? x : x);
+            }).Concat(standIns.Where(e => !shown.Any(x => x.DisplayName == e.DisplayName)).Select(e => new KeyValuePair<PropertyDescriptor, PropertyDescriptor>(e, e)));
         }
         static int GetOrder(PropertyDescriptor property) {
             var display = property.Attributes.OfType<DisplayAttribute>().FirstOrDefault();
             return display != null && display.GetOrder().HasValue ? display.GetOrder().Value : int.MaxValue;
         }
-        internal RowData CreateRow(PropertyDescriptor property, RowData parent) {
-            var row = new RowData(this, property, parent);
+        internal RowData CreateRow(PropertyDescriptor property, PropertyDescriptor expands, RowData parent) {
+            var row = new RowData(this, property, expands, parent);
             row.EditorTemplate = (row.EditorTemplateKey != null ? TryFindResource(row.EditorTemplateKey) as DataTemplate : null) ?? DefaultEditorTemplate;
             return row;
         }
@@ -150,10 +158,10 @@ namespace DevExpress.Xpf.PropertyGrid {
             if(SelectedObject != null) {
                 var model = SelectedObject as IMultiModel;
                 var properties = GetRowProperties((model != null ? model.PropertiesProvider.Properties : TypeDescriptor.GetProperties(SelectedObject)).Cast<PropertyDescriptor>());
-                foreach(var category in properties.GroupBy(x => x.Category ?? string.Empty).OrderBy(x => x.Key)) {
+                foreach(var category in properties.GroupBy(x => x.Key.Category ?? string.Empty).OrderBy(x => x.Key)) {
                     var categoryRow = new RowData { IsCategory = true, Header = category.Key, Value = SelectedObject };
-                    foreach(var property in category.OrderBy(GetOrder).ThenBy(x => x.DisplayName))
-                        categoryRow.Children.Add(CreateRow(property, categoryRow));
+                    foreach(var property in category.OrderBy(x => GetOrder(x.Key)).ThenBy(x => x.Key.DisplayName))
+                        categoryRow.Children.Add(CreateRow(property.Key, property.Value, categoryRow));
                     rows.Add(categoryRow);
                 }
             }
