@@ -72,7 +72,38 @@ namespace DevExpress.XtraReports.UI {
 	public enum ImageAlignment { Default, TopLeft, TopCenter, TopRight, MiddleLeft, MiddleCenter, MiddleRight, BottomLeft, BottomCenter, BottomRight }
 	public class XRPageInfo : XRLabel { public string Format { get; set; } public PageInfo PageInfo { get; set; } public int StartPageNumber { get; set; } = 1; public GroupBand RunningBand { get; set; } }
 	public enum PageInfo { None, PageNumber, PageNumberOfTotal, DateTime, UserName, RomanLowPageNumber, RomanHiPageNumber, NumberOfTotal, Total }
-	public class XRRichText : XRControl { public string Rtf { get; set; } public string SerializableRtfString { get; set; } public string[] Lines { get { return Text == null ? new string[0] : Text.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None); } set { Text = value == null ? null : string.Join(Environment.NewLine, value); } } }
+	// One document, as a rich text box keeps it: the text is the RTF's plain text, and text set is written as RTF; the RTF is what is saved.
+	public class XRRichText : XRControl {
+		string rtf;
+		public string Rtf { get { return rtf; } set { rtf = value; base.Text = value == null ? null : PlainText(value); } }
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public override string Text { get { return base.Text; } set { base.Text = value; rtf = value == null ? null : @"{\rtf1 " + value.Replace(@"\", @"\\").Replace("{", @"\{").Replace("}", @"\}").Replace("\r\n", "\n").Replace("\n", @"\par ") + "}"; } }
+		public string SerializableRtfString { get; set; }
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public string[] Lines { get { return Text == null ? new string[0] : Text.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None); } set { Text = value == null ? null : string.Join(Environment.NewLine, value); } }
+		// The text of the RTF's groups, without its control words (\par and \line break lines, \'hh is a character) and
+		// without the groups that hold no text (font and colour tables, style sheet, information, \* destinations).
+		static string PlainText(string rtf) {
+			var text = new System.Text.StringBuilder();
+			var skipped = new Stack<bool>();
+			bool skip = false;
+			for(int i = 0; i < rtf.Length; i++) {
+				char c = rtf[i];
+				if(c == '{') { skipped.Push(skip); skip |= System.Text.RegularExpressions.Regex.IsMatch(rtf.Substring(i + 1), @"^\\(\*|fonttbl|colortbl|stylesheet|info)"); }
+				else if(c == '}') skip = skipped.Count > 0 && skipped.Pop();
+				else if(c == '\\' && i + 1 < rtf.Length && !char.IsLetter(rtf[i + 1]) && rtf[i + 1] != '\'') { if(!skip && "\\{}".IndexOf(rtf[i + 1]) >= 0) text.Append(rtf[i + 1]); i++; }
+				else if(c == '\\') {
+					var word = System.Text.RegularExpressions.Regex.Match(rtf.Substring(i + 1), @"^('[0-9a-fA-F]{2}|[a-z]+-?\d* ?)").Value;
+					i += word.Length;
+					if(skip) continue;
+					if(word.StartsWith("'")) text.Append((char)Convert.ToInt32(word.Substring(1), 16));
+					else if(word.TrimEnd() == "par" || word.TrimEnd() == "line") text.Append(Environment.NewLine);
+				}
+				else if(!skip && c != '\r' && c != '\n') text.Append(c);
+			}
+			return text.ToString();
+		}
+	}
 	public class XRCharacterComb : XRLabel { public float CellWidth { get; set; } public float CellHeight { get; set; } public float CellHorizontalSpacing { get; set; } public float CellVerticalSpacing { get; set; } public SizeMode CellSizeMode { get; set; } }
 	public enum SizeMode { Custom, AutoWidth, AutoHeight, AutoSize }
 	public class XRZipCode : XRControl { public int SegmentWidth { get; set; } = 4; }

@@ -96,7 +96,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram.Native {
 			public readonly string Rtf;
 		}
 	}
-	// The AnchorPoint row is one of the annotation's item (its editable descriptor), so the item is its component, as the series' View row's is.
+	// The AnchorPoint row is the annotation item's editable descriptor's, which takes the annotation's own row, so the item is its component, as the series' View row's is.
 	sealed class ChangeAnnotationAnchorPointAction : ChangeAnchorPointBase<AnnotationDiagramItem> {
 		public ChangeAnnotationAnchorPointAction() : base(x => x) { }
 		protected override AnnotationDiagramItem GetAnnotationDiagramItem(XRDiagramControl diagram, AnnotationDiagramItem realComponent) {
