@@ -6,6 +6,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner.Native {
 	using System.Windows.Controls;
 	using System.Windows;
 	using DevExpress.Xpf.Reports.UserDesigner.XRDiagram;
+	using DevExpress.Xpf.Reports.UserDesigner.XRDiagram.Native;
 	using DevExpress.Xpf.Reports.UserDesigner.Localization;
 	using DevExpress.XtraCharts;
 	using DevExpress.XtraCharts.Native;
@@ -205,7 +206,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner.Native {
 			return GetControlText(ReportDesignerStringId.ChartDesigner_DataTab_SeriesDropTargetControlText, GetDataMember());
 		}
 		protected override void SetBindingData(BindingData bindingData) {
-			DesignerXRChartDiagramItem.GetDiagram().SelectionModel.SetPropertyValueCore<XRChart, string>(x => x.SeriesDataMember, bindingData);
+			SelectionActions.ExecuteWithSelectionRestore(DesignerXRChartDiagramItem.GetDiagram(), transaction => SetPropertyWithIndicesRestoreHelper.SetProperty(transaction, DesignerXRChartDiagramItem, XRDiagramItemProperties.SeriesDataMember, bindingData));
 		}
 		protected override ScaleType[] AllowedScaleTypes {
 			get { return new ScaleType[0]; }
