@@ -262,7 +262,7 @@ namespace DevExpress.Diagram.Core {
             RaisePropertyChanged(shown.Name);
         }
         // A property of the selected items' own objects (all of that type) is written as the provider shows it, as above (the chart
-        // item's SeriesDataMember row takes a BindingData, a series item's Visible row updates the chart's items); else on the objects of that type.
+        // item's DataSource row, a series item's Visible row, which updates the chart's items); else on the objects of that type.
         public void SetPropertyValueCore<TComponent, TProperty>(Expression<Func<TComponent, TProperty>> property, object value) {
             var shown = getComponents().Any() && getComponents().All(x => RealComponent(x) is TComponent) ? ShownProperty(property) : null;
             if(shown != null) { shown.SetValue(null, value); RaisePropertyChanged(shown.Name); return; }
