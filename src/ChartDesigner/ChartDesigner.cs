@@ -40,6 +40,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner {
 		LayoutItem designerLayoutItem;
 		ChartStructureControl chartStructureControl;
 		ChartDataBindingControl chartDataBindingControl;
+		DevExpress.Xpf.PropertyGrid.PropertyGridControl propertyGrid;
 		public static readonly DependencyProperty ReportModelProperty;
 		public static readonly DependencyProperty XRChartDiagramItemProperty;
 		public static readonly DependencyProperty ChartDesignerReportModelProperty;
@@ -241,6 +242,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner {
 			if(designerLayoutItem != null) { designerLayoutItem.SizeChanged += OnDesignerChartDiagramSizeChanged; }
 			chartStructureControl = GetTemplateChild("PART_ChartStructure") as ChartStructureControl;
 			chartDataBindingControl = GetTemplateChild("PART_ChartDataBindingControl") as ChartDataBindingControl;
+			propertyGrid = GetTemplateChild("PART_PropertyGrid") as DevExpress.Xpf.PropertyGrid.PropertyGridControl;
 			(DataContext as ChartDesignerWindowViewModel).Do(x => x.Apply = () => { if(saveCommand.CanExecute(null)) Save(); });
 			XtraReport report = CreateFakeReport();
 			chartDesignerDiagramControl.RootItem.Initialize(report, new ChartDesignerReportModelOwner());
@@ -267,6 +269,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner {
 			this.chartDesignerDiagramControl.UndoManager.StateChanged += (s, e) => {
 				foreach(ICommand command in new[] { saveCommand, undoCommand, redoCommand, changeChartTypeCommand })
 					((IDelegateCommand)command).RaiseCanExecuteChanged();
+				propertyGrid.Do(x => x.RefreshRows());
 			};
 			ChartDesignerDataSources = FieldListDataSource.GetDataSources(this.ReportModel.XRObject, chartDesignerDiagramControl, true);
 			SetDataSourcesFieldList();
