@@ -102,7 +102,7 @@ namespace DevExpress.Xpf.Diagram.Native {
         protected virtual bool ItemIsSelected(object item) { return ReferenceEquals(item, SelectedItem); }
         protected virtual void OnSelectedItemChanged() { }
         // A new collection ends the edit of the previous one and begins its own; Commit and Rollback
-        // (or their commands, which the editor's view binds) end it with or without its changes.
+        // (or their commands, which the editor's view binds) end it with or without its changes and begin the next.
         protected virtual void OnEditValueChanged() {
             EndEdit();
             EditableCollectionModel = EditValue;
@@ -123,16 +123,17 @@ namespace DevExpress.Xpf.Diagram.Native {
         public void Commit() {
             if(controller == null || !Validate()) return;
             BeforeCommitAction();
-            // The committed step refreshes the grid's rows, which may give the editor its collection anew and begin a new edit.
+            // The committed step refreshes the grid's rows, which may give the editor its collection anew and begin a new edit;
+            // else (no step, or no grid that refreshes) the next edit begins over the same collection.
             var committed = controller;
             ((CollectionEditorController)controller).Commit();
-            if(controller == committed) EndEdit();
+            if(controller == committed) OnEditValueChanged();
         }
         public void Rollback() {
             if(controller == null) return;
             BeforeRollBackAction();
             ((CollectionEditorController)controller).Rollback();
-            EndEdit();
+            OnEditValueChanged();
         }
         void EndEdit() {
             if(controller == null) return;
