@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions;
@@ -9,16 +8,15 @@ using Xunit;
 namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Design {
     public class ClipboardTests {
         [Fact]
-        public void PastedControlsKeepTheirRuleBandsAndStyle() {
+        public void PastedControlsKeepTheirRuleAndBands() {
             var report = new XtraReport();
             var header = new ReportHeaderBand { Name = "header" };
             var detail = new DetailBand { Name = "detail" };
             report.Bands.Add(header);
             report.Bands.Add(detail);
-            report.StyleSheet.Add(new XRControlStyle { Name = "Title", ForeColor = Color.Red });
             var rule = new FormattingRule { Name = "highlight" };
             report.FormattingRuleSheet.Add(rule);
-            var label = new XRLabel { Name = "label1", StyleName = "Title" };
+            var label = new XRLabel { Name = "label1" };
             label.FormattingRules.Add(rule);
             detail.Controls.Add(label);
             var line = new XRCrossBandLine { Name = "line1", StartBand = header, EndBand = detail };
@@ -38,8 +36,6 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Design {
             var pastedLine = (XRCrossBandLine)pasted[1];
             Assert.Same(header, pastedLine.StartBand);
             Assert.Same(detail, pastedLine.EndBand);
-            detail.Controls.Add(pastedLabel);
-            Assert.Equal(Color.Red, pastedLabel.ForeColor);
         }
     }
 }

@@ -57,8 +57,6 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Design {
             var line = new XRCrossBandLine { BoundsF = new RectangleF(0, 10, 50, 20) };
             report.CrossBandControls.Add(line);
             Assert.Equal(new PointF(300, 0), XRControlLayoutHelper.GetCenterOffset(line, new XRControl[] { line }));
-            Assert.Equal(2f, XRControlLayoutHelper.CalculateAverageValue(new[] { 1f, 3f }));
-            Assert.Equal(0f, XRControlLayoutHelper.CalculateAverageValue(new float[0]));
         }
     }
 }

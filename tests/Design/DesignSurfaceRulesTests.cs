@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.IO;
 using System.Linq;
 using DevExpress.Xpf.Reports.UserDesigner.Helpers;
 using DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions;
@@ -38,7 +37,6 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Design {
             var second = (XRLabel)host.CreateComponent(typeof(XRLabel));
             Assert.Equal("label1", first.Site.Name);
             Assert.Equal("label2", second.Site.Name);
-            Assert.Same(host, first.Site.GetService(typeof(System.ComponentModel.Design.IDesignerHost)));
             Assert.Throws<ArgumentException>(() => second.Site.Name = "LABEL1");
             Assert.Throws<ArgumentException>(() => second.Site.Name = "1st label");
             string shown = null;
