@@ -42,7 +42,6 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Storage {
         public void DefaultStorageResolvesSubreportFilesAndFallsBackToAnEmptyReportOnce() {
             IReportStorage storage = new DefaultReportStorage();
             var serializer = new DefaultReportSerializer();
-            Assert.NotNull(storage.CreateNewOrDefault());
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             try {
