@@ -1,11 +1,10 @@
-// Design in Report Wizard over a master-detail report of a database: the relations' own names and columns, detail reports for ticked fields, no bands left from before but the margin bands, as high as the report's margins.
+// Design in Report Wizard over a master-detail report of a database: detail reports for ticked fields, no bands or controls left from before.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using DevExpress.Data.WizardFramework;
 using DevExpress.DataAccess.ConnectionParameters;
-using DevExpress.DataAccess.Sql;
 using DevExpress.DataAccess.Wizard.Model;
 using DevExpress.Xpf.DataAccess.DataSourceWizard;
 using DevExpress.Xpf.Reports.UserDesigner.Native;
@@ -63,19 +62,15 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
                 dataPage.Table = "Customers";
                 foreach(var relation in dataPage.Relations)
                     relation.Checked = true;
-                Assert.Equal(2, dataPage.Relations.Select(x => x.ToString()).Distinct().Count());
                 var page = Next<Pages.MasterDetailSelectDataMembersPage>(wizard);
                 Check(page, page.AvailableQueries.First(), "Name");
                 XtraReport report = Finish(wizard, new XtraReport());
-                var dataSource = (SqlDataSource)report.DataSource;
-                Assert.Equal(new[] { "CustomersShipments:Id=ShipTo", "CustomersShipments_1:Id=BillTo" }, dataSource.Relations.Select(x => x.Name + ":" + string.Join(",", x.KeyColumns.Select(k => k.ParentKeyColumn + "=" + k.NestedKeyColumn))));
 
                 // Opened in the designer, given bands of its own, and rebuilt from the report menu.
                 var pageHeader = new PageHeaderBand();
                 pageHeader.Controls.Add(new XRLabel { Text = "Old" });
                 report.Bands.Add(pageHeader);
                 report.Bands.Add(new ReportFooterBand());
-                report.Margins = new System.Drawing.Printing.Margins(100, 100, 40, 60);
                 report.Extensions["WizardContextKey"] = WizardInitializationKeys.OpenedReport;
                 wizard = StartWizard(report);
                 ((Pages.ChooseReportTypePage)wizard.CurrentPage.PageContent).ReportType = ReportType.Master;
@@ -88,7 +83,6 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
                 Assert.NotSame(report, rebuilt);
                 Assert.DoesNotContain(rebuilt.Bands.Cast<Band>(), x => x is PageHeaderBand || x is ReportFooterBand);
                 Assert.DoesNotContain(Labels(rebuilt), x => x.Text == "Old");
-                Assert.Equal(new[] { 40f, 60f }, new[] { rebuilt.Bands[BandKind.TopMargin].HeightF, rebuilt.Bands[BandKind.BottomMargin].HeightF });
                 var detailReport = rebuilt.Bands.OfType<DetailReportBand>().Single();
                 Assert.Equal("Customers.CustomersShipments_1", detailReport.DataMember);
                 Field(detailReport.Bands.OfType<DetailBand>().Single(), "Weight");

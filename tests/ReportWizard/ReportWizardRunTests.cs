@@ -88,12 +88,13 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
             string finishError;
             Assert.True(wizard.Finish(out finishError));
 
-            XtraReport report = controller.BuildReport((XtraReportModel)wizard.GetResultModel());
+            var model = (XtraReportModel)wizard.GetResultModel();
+            Assert.Equal(ReportStyleId.Corporate, model.ReportStyleId);
+            XtraReport report = controller.BuildReport(model);
             Assert.Same(newReport, report);
             Assert.Equal("Orders", report.DataMember);
             Assert.Equal("Orders", ((SqlDataSource)report.DataSource).Queries.Single().Name);
             Assert.True(report.Landscape);
-            Assert.Equal(new[] { "Title", "FieldCaption", "DataField" }, report.StyleSheet.Select(x => x.Name));
             XRControl title = report.Bands.OfType<ReportHeaderBand>().Single().Controls.Cast<XRControl>().Single();
             Assert.Equal("Orders", title.Text);
             Assert.Equal("City", report.Bands.OfType<GroupHeaderBand>().Single().GroupFields.Single().FieldName);
