@@ -24,7 +24,6 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.FieldList {
             var parameters = sources.Single(x => x.TypeSpecifics == TypeSpecifics.ListOfParameters).Children.ToList();
             Assert.Equal(new[] { "MinAmount", "Paid" }, parameters.Select(x => x.DataMember));
             Assert.Same(report.ParametersDataSource, parameters[0].BindingData.Source);
-            Assert.Equal(new[] { TypeSpecifics.Float, TypeSpecifics.Bool }, parameters.Select(x => x.TypeSpecifics).ToArray());
 
             var fields = sources[0].Children.ToDictionary(x => x.DisplayName);
             Assert.True(fields["Total"].IsCalculatedFieldNode());

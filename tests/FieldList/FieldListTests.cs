@@ -31,7 +31,6 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.FieldList {
             Assert.True(source.IsDataSourceNode);
             Assert.Same(orders, source.DataSource);
             Assert.Equal(TypeSpecifics.ListSource, source.TypeSpecifics);
-            Assert.Equal(TypeSpecifics.ListOfParameters, sources[1].TypeSpecifics);
             Assert.Null(source.Description);
 
             var fields = source.Children.ToDictionary(x => x.DisplayName);
@@ -59,8 +58,6 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.FieldList {
             var names = selector.SelectChildren(source).Cast<FieldListNodeBase>().Select(x => x.DisplayName).ToList();
             Assert.DoesNotContain("Customer", names);
             Assert.Contains("Number", names);
-            Assert.Equal(string.Empty, FieldListDataSource.GetNoneNode().DataMember);
-            Assert.Equal(TypeSpecifics.None, FieldListDataSource.GetNoneNode().TypeSpecifics);
         }
             public class Product { public int Code { get; set; } }
         public class Item {

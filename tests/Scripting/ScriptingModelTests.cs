@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using DevExpress.Diagram.Core;
 using DevExpress.Xpf.Reports.UserDesigner.Native.ReportExtensions;
@@ -19,8 +20,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.Scripting {
             DesignSite.EnableDesignMode(report, false, host);
             host.Container.Add(label);
             var root = new TestDiagramItem();
-            // The factory captures a local: a cached static delegate over the WPF item type fails to load under Mono.
-            var model = new ScriptingModel(host, new UndoManager(), root, x => { Assert.NotNull(root); return null; }, new Observable<ScriptContent>(new ScriptContent(ScriptLanguage.CSharp, null)));
+            // The factory (not called here) captures a local: a cached static delegate over the WPF item type fails to load under Mono.
+            var model = new ScriptingModel(host, new UndoManager(), root, x => { GC.KeepAlive(root); return null; }, new Observable<ScriptContent>(new ScriptContent(ScriptLanguage.CSharp, null)));
 
             model.Refresh(report);
             Assert.Equal(new[] { "report1", "label1" }, model.ComponentModels.Select(x => x.Name));
