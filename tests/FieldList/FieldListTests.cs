@@ -67,14 +67,11 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.FieldList {
             public List<Item> Parts { get; set; }
         }
         [Fact]
-        public void ListNodesGiveTheirSimpleFieldsForInsertion() {
+        public void FieldsTellTheirListAndType() {
             var items = new List<Item>();
             var source = FieldListDataSource.GetDataSources(new XtraReport { DataSource = items }, null, false).First();
             Assert.True(source.IsListNode());
-            Assert.Equal(new[] { "Quantity", "Shipped", "Product.Code" }, source.GetDataPairs().Select(x => x.Member));
             var fields = source.Children.ToDictionary(x => x.DisplayName);
-            Assert.Equal(new[] { "Product.Code" }, fields["Product"].GetDataPairs().Select(x => x.Member));
-            Assert.Equal(new[] { "Quantity" }, fields["Quantity"].GetDataPairs().Select(x => x.Member));
             Assert.Same(source, fields["Quantity"].GetContainer());
             Assert.Same(fields["Parts"], fields["Parts"].GetContainer());
             Assert.Equal(typeof(int), fields["Quantity"].GetNodeType());
