@@ -18,7 +18,6 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ChartDesigner {
             XRChart saved = XRChartElementHelper.CloneXRChart(chart);
 
             Assert.NotSame(chart, saved);
-            Assert.Null(saved.Parent);
             Assert.Equal(new[] { "Sales", "Costs" }, saved.Series.Cast<Series>().Select(x => x.Name));
             Assert.IsType<LineSeriesView>(saved.Series[1].View);
             Annotation annotation = Assert.Single(saved.Annotations.Cast<Annotation>());

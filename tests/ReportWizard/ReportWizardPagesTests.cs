@@ -23,9 +23,6 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.ReportWizard {
             public string Save(string reportID, IReportProvider provider, bool saveAs, string title, IReportDesignerUI designer) { return null; }
             public string GetErrorMessage(Exception exception) { return null; }
         }
-        class LabelTypePage : SelectLabelTypePage {
-            public void ProductChanged() { OnSelectedProductChanged(); }
-        }
 
         [Fact]
         public void WizardStartsFromTheOriginalReportOrTheStoragesNewReport() {
