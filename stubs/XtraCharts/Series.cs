@@ -139,8 +139,14 @@ namespace DevExpress.XtraCharts {
 	public enum ConjunctionTypes { And, Or }
 	public class DataFilterCollection : ChartElementCollection<DataFilter> { public DataFilterCollection(ChartElement owner) : base(owner) { } public ConjunctionTypes ConjunctionMode { get; set; } }
 	public class TopNOptions : ChartElement { }
+	// A series' colorizer expands into its own settings (a palette colorizer's palette).
+	[System.ComponentModel.TypeConverter(typeof(System.ComponentModel.ExpandableObjectConverter))]
 	public abstract class ChartColorizerBase : ChartElement { }
 	public abstract class ChartPaletteColorizerBase : ChartColorizerBase { public string PaletteName { get; set; } = string.Empty; }
+	// The plainest concrete colorizers, which the designer's colorizer picker lists: one that colours by a palette of the
+	// chart, one by the colours the series' colour data member gives (the stand-in draws no chart, so neither colours).
+	public class PaletteColorizer : ChartPaletteColorizerBase { }
+	public class ColorDataMemberColorizer : ChartColorizerBase { }
 	public class SeriesLabelBase : ChartElement {
 		public bool Visible { get; set; } = true;
 		public Font Font { get; set; }

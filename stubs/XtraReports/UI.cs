@@ -76,7 +76,7 @@ namespace DevExpress.XtraReports.UI {
 		readonly XRControlStyle innerStyle = new XRControlStyle();
 		RectangleF bounds;
 		// A new control starts at its type's default size, so one made by code (a field dropped from the field list) can be seen.
-		public XRControl() { controls = new XRControlCollection(this); bounds = new RectangleF(0, 0, DefaultWidth, DefaultHeight); }
+		public XRControl() { controls = new XRControlCollection(this); Styles = new XRControlStyles(this); bounds = new RectangleF(0, 0, DefaultWidth, DefaultHeight); }
 		public XRControl Parent { get; set; }
 		public XRControlCollection Controls { get { return controls; } }
 		public virtual Band Band { get { for(XRControl c = this; c != null; c = c.Parent) if(c is Band) return (Band)c; return null; } }
@@ -121,7 +121,7 @@ namespace DevExpress.XtraReports.UI {
 		public virtual DevExpress.XtraPrinting.BorderDashStyle BorderDashStyle { get { return GetEffectiveBorderDashStyle(); } set { innerStyle.BorderDashStyle = value; } }
 		T GetEffective<T>(Func<XRControlStyle, bool> isSet, Func<XRControlStyle, T> get, Func<XRControl, T> parentValue, T defaultValue) {
 			if(isSet(innerStyle)) return get(innerStyle);
-			var style = Styles.Style ?? (string.IsNullOrEmpty(StyleName) || RootReport == null ? null : RootReport.StyleSheet[StyleName]);
+			var style = Styles.Style;
 			if(style != null && isSet(style)) return get(style);
 			return Parent != null ? parentValue(Parent) : defaultValue;
 		}
@@ -156,9 +156,9 @@ namespace DevExpress.XtraReports.UI {
 		public bool CanPublish { get; set; } = true;
 		public bool IsNavigateTarget { get; set; }
 		public DevExpress.XtraPrinting.PaddingInfo SnapLineMargin { get; set; }
-		public string StyleName { get; set; }
-		public string EvenStyleName { get; set; }
-		public string OddStyleName { get; set; }
+		public string StyleName { get { return Styles.GetName(0); } set { Styles.SetName(0, value); } }
+		public string EvenStyleName { get { return Styles.GetName(1); } set { Styles.SetName(1, value); } }
+		public string OddStyleName { get { return Styles.GetName(2); } set { Styles.SetName(2, value); } }
 		public bool KeepTogether { get; set; }
 		public virtual bool CanGrow { get; set; } = true;
 		public virtual bool CanShrink { get; set; }
@@ -172,7 +172,7 @@ namespace DevExpress.XtraReports.UI {
 		public virtual float DefaultWidth { get { return 100f; } }
 		public virtual float DefaultHeight { get { return 25f; } }
 		public virtual bool IsDisposed { get; private set; }
-		public XRControlStyles Styles { get; } = new XRControlStyles();
+		public XRControlStyles Styles { get; }
 		public StylePriority StylePriority { get; } = new StylePriority();
 		XRBindingCollection dataBindings;
 		public XRBindingCollection DataBindings { get { return dataBindings ?? (dataBindings = new XRBindingCollection(this)); } }
@@ -207,10 +207,28 @@ namespace DevExpress.XtraReports.UI {
 		public override string ToString() { return Name ?? GetType().Name; }
 		protected override void Dispose(bool disposing) { IsDisposed = true; base.Dispose(disposing); }
 
+		// A control's styles are style objects of its report, and their names are theirs, so a renamed style keeps its
+		// controls. A name that no style of the control's report has yet (a control not yet in a report, a layout read
+		// before its styles) is kept and takes the style once the report has it; a style the report no longer has
+		// counts as its name.
 		public class XRControlStyles {
-			public XRControlStyle Style { get; set; }
-			public XRControlStyle EvenStyle { get; set; }
-			public XRControlStyle OddStyle { get; set; }
+			readonly XRControl control;
+			readonly XRControlStyle[] styles = new XRControlStyle[3];
+			readonly string[] names = new string[3];
+			internal XRControlStyles(XRControl control) { this.control = control; }
+			public XRControlStyle Style { get { return Get(0); } set { Set(0, value, null); } }
+			public XRControlStyle EvenStyle { get { return Get(1); } set { Set(1, value, null); } }
+			public XRControlStyle OddStyle { get { return Get(2); } set { Set(2, value, null); } }
+			internal string GetName(int index) { var style = Get(index); return style != null ? style.Name : names[index]; }
+			internal void SetName(int index, string name) { Set(index, null, name); }
+			void Set(int index, XRControlStyle style, string name) { styles[index] = style; names[index] = name; }
+			XRControlStyle Get(int index) {
+				XtraReport report = control.RootReport;
+				if(report == null) return styles[index];
+				if(styles[index] != null && !report.StyleSheet.Contains(styles[index])) Set(index, null, styles[index].Name);
+				if(styles[index] == null && !string.IsNullOrEmpty(names[index]) && report.StyleSheet[names[index]] != null) Set(index, report.StyleSheet[names[index]], null);
+				return styles[index];
+			}
 		}
 	}
 }
