@@ -226,7 +226,8 @@ namespace DevExpress.XtraReports.UI {
 				XtraReport report = control.RootReport;
 				if(report == null) return styles[index];
 				if(styles[index] != null && !report.StyleSheet.Contains(styles[index])) Set(index, null, styles[index].Name);
-				if(styles[index] == null && !string.IsNullOrEmpty(names[index]) && report.StyleSheet[names[index]] != null) Set(index, report.StyleSheet[names[index]], null);
+				var named = styles[index] == null && !string.IsNullOrEmpty(names[index]) ? report.StyleSheet[names[index]] : null;
+				if(named != null) Set(index, named, null);
 				return styles[index];
 			}
 		}
