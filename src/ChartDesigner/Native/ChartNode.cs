@@ -30,7 +30,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner.Native {
                            foreach(XRObjectDiagramItem item in e.NewItems) {
                                ChartElementNodeBase ownerNode = FindOwnerNode((ChartElement)item.XRObject);
                                ChartElementNodeBase parentNode = ownerNode.FindNodeToAdd(item.XRObject);
-                               if(parentNode == null) return;
+                               if(parentNode == null) continue;
 
                                ChartElementNodeBase node = parentNode.CreateNode(item.XRObject);
                                parentNode.InsertChild(node, e.NewStartingIndex);
@@ -40,7 +40,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner.Native {
                        case NotifyCollectionChangedAction.Remove:
                            foreach(XRObjectDiagramItem item in e.OldItems) {
                                ChartElementNodeBase node = ChartStructureHelper.FindNodeByComponent(this.Yield(), item.XRObject);
-                               if(node == null) return;
+                               if(node == null) continue;
                                node.Parent.Children.Remove(node);
                            }
                            this.RaisePropertiesChanged();
