@@ -86,6 +86,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner.Native {
         }
 
         ChartElementNodeBase FindNodeByDiagramItem(XRDiagramItem diagramItem) {
+            if(diagramItem == null) return null;
             object component = (diagramItem as XRChartDiagramItem)
                 .With(x => x.XRObject) ?? diagramItem.XRObject;
             return ChartStructureHelper.FindNodeByComponent(Items, component);
