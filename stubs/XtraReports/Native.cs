@@ -63,8 +63,8 @@ namespace DevExpress.XtraReports.Native.Data {
 
 namespace DevExpress.XtraReports.Localization {
 	public enum ReportStringId {
-		CollectionClearItemsMessage, Design, DetailReport_DataSource, Msg_ErrorCaption, QuestionCaption, StatusBar_XRControl_Left, StatusBar_XRControl_Top, StatusBar_XtraReport_Format,
-		UD_DeleteWithContentsLabel, UD_EmptyXRPanelDesignerMessage, UD_ErrorCaption, UD_MessageThereAreChildControls, UD_NoRelation, UD_PropertyCategory_Scripts,
+		CatAppearance, CollectionClearItemsMessage, Design, DetailReport_DataSource, Msg_ErrorCaption, QuestionCaption, StatusBar_XRControl_Left, StatusBar_XRControl_Top, StatusBar_XtraReport_Format,
+		UD_DeleteWithContentsLabel, UD_EmptyXRPanelDesignerMessage, UD_ErrorCaption, UD_MessageThereAreChildControls, UD_NoRelation,
 		UD_SecurityMaliciousCodeMessage, UD_SecurityReportLoadingLimitationCaption, UD_SecurityReportLoadingLimitationMessage, UD_TOC_ActionFailed
 	}
 	public static partial class ReportLocalizer {

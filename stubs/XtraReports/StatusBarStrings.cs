@@ -7,6 +7,7 @@ namespace DevExpress.XtraReports.Localization {
 			SetString(ReportStringId.StatusBar_XtraReport_Format, "{0} {{ {1} }}");
 			SetString(ReportStringId.StatusBar_XRControl_Left, "Location");
 			SetString(ReportStringId.StatusBar_XRControl_Top, "Size");
+			SetString(ReportStringId.CatAppearance, "Appearance");
 			SetString(ReportStringId.CollectionClearItemsMessage, "Are you sure you want to remove all items?");
 			SetString(ReportStringId.Design, "Design");
 			SetString(ReportStringId.DetailReport_DataSource, "Data Source:");
@@ -17,7 +18,6 @@ namespace DevExpress.XtraReports.Localization {
 			SetString(ReportStringId.UD_ErrorCaption, "Error");
 			SetString(ReportStringId.UD_MessageThereAreChildControls, "The band contains controls. Do you want to delete them with the band?");
 			SetString(ReportStringId.UD_NoRelation, "(none)");
-			SetString(ReportStringId.UD_PropertyCategory_Scripts, "Scripts");
 			SetString(ReportStringId.UD_SecurityMaliciousCodeMessage, "The report contains scripts or expressions that may run harmful code. Do you want to load it?");
 			SetString(ReportStringId.UD_SecurityReportLoadingLimitationCaption, "Security Warning");
 			SetString(ReportStringId.UD_SecurityReportLoadingLimitationMessage, "The report contains scripts or expressions, and reports that may run code are not allowed to load.");

@@ -16,7 +16,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner.Native {
         protected override System.Collections.Generic.IEnumerable<PropertyDescriptor> GetEditableProperties() {
             return base.GetEditableProperties().Where(
                     x => !(x is NamePropertyDescriptor))
-                .Concat(GetChartProperty(x => x.Border, PropertyGridKey.HideInChartDesignerOptionsTab, new SRCategoryAttribute(ReportStringId.UD_PropertyCategory_Scripts)).Yield())
+                .Concat(GetChartProperty(x => x.Border, PropertyGridKey.HideInChartDesignerOptionsTab, new SRCategoryAttribute(ReportStringId.CatAppearance)).Yield())
                 .Concat(GetChartProperty(x => x.OptionsPrint, PropertyGridKey.HideInChartDesignerOptionsTab).Yield())
                 .Concat(GetChartElementProperty<DevExpress.XtraCharts.RectangularBorder>(x => x.Visibility, x => x.XRObject.Chart.Border, PropertyGridKey.HideInChartDesignerPropertiesTab, new CategoryAttribute("Border")).Yield())
                 .Concat(GetChartElementProperty<DevExpress.XtraCharts.RectangularBorder>(x => x.Color, x => x.XRObject.Chart.Border, PropertyGridKey.HideInChartDesignerPropertiesTab, new CategoryAttribute("Border")).Yield())
