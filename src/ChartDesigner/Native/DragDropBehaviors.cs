@@ -72,6 +72,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner.Native {
                     Mouse.SetCursor(applyCursor);
                     break;
                 case DragDropEffects.Link:
+                    e.UseDefaultCursors = false;
                     Mouse.SetCursor(Cursors.No);
                     break;
                 case DragDropEffects.Move | DragDropEffects.Copy:
