@@ -17,14 +17,15 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Editors {
         }
         bool ICustomDialogService.ShowDialog(string title, object viewModel) {
             var dialogValue = (UITypeEditorValue)viewModel;
-            var fontDialog = new FontDialog();
-            fontDialog.Font = (System.Drawing.Font)dialogValue.OriginalValue;
-            // The WPF window is wrapped so that Windows Forms can use its native handle as the
-            // dialog owner. When there is no actual window, the wrapper is null.
-            var result = fontDialog.ShowDialog(GetWin32Window(ActualWindow)) == DialogResult.OK;
-            if(result)
-                dialogValue.Value = fontDialog.Font;
-            return result;
+            using(var fontDialog = new FontDialog()) {
+                fontDialog.Font = (System.Drawing.Font)dialogValue.OriginalValue;
+                // The WPF window is wrapped so that Windows Forms can use its native handle as the
+                // dialog owner. When there is no actual window, the wrapper is null.
+                var result = fontDialog.ShowDialog(GetWin32Window(ActualWindow)) == DialogResult.OK;
+                if(result)
+                    dialogValue.Value = fontDialog.Font;
+                return result;
+            }
         }
         private IWin32Window GetWin32Window(Window window) {
             return
