@@ -57,8 +57,9 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Editors {
 			// Any failure while reading or converting the file is caught, and null becomes the new
 			// value.
 			try {
-				return DevExpress.Mvvm.Native.MayBe.With(Image.FromFile((string)base.GetImageValue(imagePath)),
-					x => DevExpress.Xpf.Reports.UserDesigner.Native.WinImageHelper.GetImageSource(x));
+				using(Image image = Image.FromFile((string)base.GetImageValue(imagePath)))
+					return DevExpress.Mvvm.Native.MayBe.With(image,
+						x => DevExpress.Xpf.Reports.UserDesigner.Native.WinImageHelper.GetImageSource(x));
 			} catch {
 				return null;
 			}
