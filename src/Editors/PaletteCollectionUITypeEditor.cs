@@ -148,6 +148,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Editors {
 				dialog.DefaultFileName = CurrentPalette.Name;
 				if(dialog.ShowDialog()) {
 					using(System.IO.Stream stream = dialog.File.OpenWrite()) {
+						stream.SetLength(0);
 						PaletteSerializer.SaveToStream(CurrentPalette, stream);
 					}
 				}
