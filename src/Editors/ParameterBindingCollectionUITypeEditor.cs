@@ -48,6 +48,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Editors {
 		}
 		void InitializeSubreportData() {
 			if(ReportModel != null && reportDesigner != null && EditValue != null) {
+				if(reportSource != null) {
+					reportSource.Dispose();
+					reportSource = null;
+				}
 				subreport = GetSubreport();
 				if(!string.IsNullOrEmpty(subreport.ReportSourceUrl)) {
 					reportSource = reportDesigner.ReportStorage.LoadOrFail(subreport.ReportSourceUrl, reportDesigner.ReportSerializer);
