@@ -40,7 +40,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Editors {
             object selectedItem = editor.ListOfInputTypes.SelectedItem;
             ExpressionEditorFieldListControl ctrlExpressionEditorFieldList = getExpressionEditorCoreControlsFunc.Invoke().With(x => x.OfType<ExpressionEditorFieldListControl>().FirstOrDefault());
             if (selectedItem != null && ctrlExpressionEditorFieldList != null) {
-                if (selectedItem.ToString() == EditorLocalizer.GetString(EditorStringId.Parameters)) {
+                if (selectedItem.ToString() == editor.GetResourceString("Fields.Text")) {
                     ctrlExpressionEditorFieldList.Visibility = Visibility.Visible;
                     this.getDescriptionEditFunc.Invoke().Do(x => x.Text = string.Empty);
                 } else {

@@ -86,8 +86,6 @@ namespace DevExpress.Xpf.Editors {
         public object Value { get { return GetValue(ValueProperty); } set { SetValue(ValueProperty, value); } }
         protected virtual void OnValueChanged(object oldValue, object newValue) { }
     }
-    public enum EditorStringId { Parameters }
-    public static class EditorLocalizer { public static string GetString(EditorStringId id) { return id.ToString(); } }
     // A list editor: its items (shown by DisplayMember or ItemTemplate) in ListBoxEditItem containers, those whose text
     // fits its FilterCriteria only; the picked item is its EditValue.
     public class ListBoxEdit : BaseEdit {
