@@ -270,7 +270,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Editors {
 
         void CommitChanges()
         {
-            FiltersView.ParameterCreated -= OnParameterCreated;
+            if (FiltersView != null)
+                FiltersView.ParameterCreated -= OnParameterCreated;
             // Only a result of exactly true saves; false or null rolls back every change recorded
             // in the transaction, including inserted parameters.
             if (currentWindowService.ActualWindow.DialogResult == true)
