@@ -118,6 +118,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Editors {
 
         public SortingSummaryUITypeEditor()
         {
+            PreviewData = new ObservableCollection<object>();
             SaveCommand = DelegateCommandFactory.Create(Save);
         }
 
