@@ -165,6 +165,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Editors {
 			sqlDataSource.SetResultSchemaPart(name, dataSourceModel.DataSchema);
 		}
 		void CommitChanges() {
+			if(executeHelper == null)
+				return;
 			if(currentWindowService.ActualWindow.DialogResult == true)
 				executeHelper.Commit();
 			else
