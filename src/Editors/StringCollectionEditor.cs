@@ -33,7 +33,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Editors {
         }
 
         void Save() {
-            this.SetCurrentValue(EditValueProperty, this.AllText.Split(new[] {Environment.NewLine}, StringSplitOptions.None));
+            this.SetCurrentValue(EditValueProperty, this.AllText.With(x => x.Split(new[] {Environment.NewLine}, StringSplitOptions.None)));
         }
 
         public IEnumerable<string> EditValue { get { return (IEnumerable<string>)this.GetValue(EditValueProperty); } set { this.SetValue(EditValueProperty, value); } }
