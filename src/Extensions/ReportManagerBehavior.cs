@@ -53,6 +53,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Extensions {
         protected abstract void UpdateTarget(IEnumerable<ReportCommand> commands);
         protected override void OnAttached() {
             base.OnAttached();
+            if(Service != null) {
+                Service.ReportsChanged -= OnReportsChanged;
+                Service.ReportsChanged += OnReportsChanged;
+            }
             // Update returns early before attachment, so a Service set in markup before attaching
             // only takes effect here.
             Update();
