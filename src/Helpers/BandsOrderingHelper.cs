@@ -32,7 +32,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Helpers {
 		static void CalcNewGroupFooterLevel(XtraReportBase report, GroupFooterBand band) {
 			var group = band.Level == 0
 			   ? report.Groups.FirstOrDefault(x => x.Header == null || x.Footer == null)
-			   : report.Groups.SingleOrDefault(x => x.Header.Level == band.Level);
+			   : report.Groups.SingleOrDefault(x => x.Header != null && x.Header.Level == band.Level);
 			band.Level = group.Return(x => report.Groups.IndexOf(group), () => report.Groups.Count);
 		}
 		static void CalcNewDetailReportLevel(XtraReportBase report, DetailReportBand band) {

@@ -23,6 +23,13 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Tests.GroupSort {
             var orphan = new GroupFooterBand { Level = 7 };
             report.GetOrderedBandIndex(orphan);
             Assert.Equal(3, orphan.Level);
+
+            // A group that has a footer and no header is passed over, not dereferenced.
+            var footerOnly = new XtraReport();
+            footerOnly.Bands.Add(new GroupFooterBand { Level = 0 });
+            var next = new GroupFooterBand { Level = 1 };
+            footerOnly.GetOrderedBandIndex(next);
+            Assert.Equal(1, next.Level);
         }
     }
 }
