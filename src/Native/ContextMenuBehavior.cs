@@ -85,7 +85,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 			var actions = designer.With(x => x.ContextMenuCustomizationActions.OfType<IBarManagerControllerAction>()) ?? Enumerable.Empty<IBarManagerControllerAction>();
 			foreach(IBarManagerControllerAction action in actions) {
 				var dOAction = action as DependencyObject;
-				string actionContainerName = CollectionAction.GetContainerName(dOAction);
+				string actionContainerName = dOAction == null ? null : CollectionAction.GetContainerName(dOAction);
 				if(dOAction == null)
 					yield return action;
 				else if(String.IsNullOrEmpty(actionContainerName))
