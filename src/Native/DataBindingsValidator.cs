@@ -56,7 +56,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
                 transaction.Execute(new { ControlFinder = new DiagramItemFinder(controlItem), RemovedComponentFinder = new DiagramItemFinder(removedComponentItem) }, redo => {
                     var xrControl = ((XRControlDiagramItem)redo.ControlFinder.FindItem()).XRObject;
                     var xrComponent = ((XRComponentDiagramItem)redo.RemovedComponentFinder.FindItem()).XRObject;
-                    var invalidDataBindings = control.GetInvalidDataBindings(xrComponent);
+                    var invalidDataBindings = xrControl.GetInvalidDataBindings(xrComponent);
                     invalidDataBindings.ForEach(x => x.DataSource = null);
                     return new {
                         redo.ControlFinder,
