@@ -33,7 +33,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 			public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture) {
 				if(values.Any(x => x == null || x == DependencyProperty.UnsetValue))
 					return null;
-				var element = values[0] as FrameworkElement;
+				var element = values[0];
 				var walker = values[1] as ThemeTreeWalker;
 				var themeName = walker.With(x => x.ThemeName);
 				themeKey.ThemeName = themeName;
