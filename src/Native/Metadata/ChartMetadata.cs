@@ -41,7 +41,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native.Metadata {
 	public class Funnel3DSeriesViewMetadata : IMetadataProvider<Funnel3DSeriesView> {
 		public void BuildMetadata(MetadataBuilder<Funnel3DSeriesView> builder) {
 			builder.Property(x => x.HoleRadiusPercent).
-				PropertyGridEditor(new PropertyGridEditorThemeKeyExtension("DevExpress_Xpf_Reports_UserDesigner_PropertyGrid_PropertyDefinitions_ChartDesignerBorderThickness_PropertyGridEditor"));
+				PropertyGridEditor(new PropertyGridEditorThemeKeyExtension("DevExpress_Xpf_Reports_UserDesigner_PropertyGrid_PropertyDefinitions_Percent_PropertyGridEditor"));
 		}
 	}
 	public class RadarSeriesViewBaseMetadata : IMetadataProvider<RadarSeriesViewBase> {
