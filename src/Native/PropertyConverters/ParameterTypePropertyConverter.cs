@@ -24,7 +24,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native.PropertyConverters {
 			if(value == null) return null;
 			var propertyType = (Type)value;
 			string name;
-			return typeToTypeNameMap.TryGetValue(propertyType, out name) ? name : propertyType.Name;
+			return typeToTypeNameMap.TryGetValue(propertyType, out name) ? name : propertyType.AssemblyQualifiedName;
 		}
 		public object ConvertBack(object value, object owner) {
 			if(value == null) return null;
