@@ -69,10 +69,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 			INotifyCollectionChanged notifyCollectionChanged = collection as INotifyCollectionChanged;
 			if(notifyCollectionChanged != null) {
 				notifyCollectionChanged.CollectionChanged -= storage[source].Handler;
-				storage.Remove(source);
 			}
+			storage.Remove(source);
 			foreach(TOwner item in collection)
-				Unsubscribe(storage, item, getCollection);
+				RemoveItem(storage, item, getCollection);
 		}
 		static void AddItem<TOwner>(IDictionary<TOwner, Info> storage, TOwner item, Func<TOwner, IEnumerable> getCollection, Action<NotifyCollectionChangedEventArgs> onChanged) {
 			if(!storage.ContainsKey(item)) {
