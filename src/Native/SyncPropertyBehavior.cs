@@ -89,7 +89,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
         }
         void SelectionModel_PropertyChanged(object sender, PropertyChangedEventArgs e) {
             // Reacts to any property name, so every selection change triggers a full re-read.
-            SyncEditorWithModel(Parameters);
+            if(AssociatedObject != null)
+                SyncEditorWithModel(Parameters);
         }
         void AssociatedObject_EditValueChanged(object sender, RoutedEventArgs e) {
             // Values that fail the editor's validation stay in the editor and never reach the
