@@ -28,6 +28,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 			byte[] bytes = ImageLoader2.ImageToByteArray(imageSource, null);
 			MemoryStream stream = new MemoryStream(bytes, 0, bytes.Length);
 			stream.Write(bytes, 0, bytes.Length);
+			stream.Position = 0;
 			try {
 				// Any decode failure yields null instead of an exception.
 				return GDIImage.FromStream(stream, true);
