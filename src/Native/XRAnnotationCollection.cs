@@ -54,6 +54,9 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
         }
 
         bool ICollection<Annotation>.Remove(Annotation item) {
+            UpdateAnnotations();
+            if(isLocked || !annotationCollection.Contains(item))
+                return false;
             RemoveCore(item);
             return true;
         }
