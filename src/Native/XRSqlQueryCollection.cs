@@ -33,7 +33,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
         }
 
         public void Clear() {
+            var queries = new List<SqlQuery>(queryCollection);
             queryCollection.Clear();
+            foreach(var query in queries)
+                sqlDataSource.RemoveResultSchemaPart(query.Name);
         }
 
         public bool Contains(SqlQuery item) {
