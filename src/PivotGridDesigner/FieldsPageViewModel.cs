@@ -70,7 +70,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.PivotGridDesigner {
             var index = SelectedItems.Select(x => Fields.IndexOf(x as XRPivotGridFieldDiagramItem)).Min();
             var field = new XRPivotGridField();
             AddFieldToCollection(field, index);
-            SetSelectedItems(Fields[index + 1].Yield());
+            SetSelectedItems(Fields[index].Yield());
         }
         protected bool CanInsert() {
             return SelectedItems != null && SelectedItems.Count > 0;
