@@ -119,6 +119,9 @@ namespace DevExpress.Xpf.Reports.UserDesigner.PivotGridDesigner {
                         serializer.SerializeObject(this.Grid, dialog.GetFullFileName(), gridData.AppName, layoutOptions);
                     } catch(Exception e) {
                         Console.Write(e.Message);
+                        doWithMessageBoxService(x => {
+                            x.ShowMessage(e.Message, "Error");
+                        });
                     }
                 }
             });
