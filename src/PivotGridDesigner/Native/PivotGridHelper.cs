@@ -128,10 +128,13 @@ namespace DevExpress.Xpf.Reports.UserDesigner.PivotGridDesigner.Native {
 			xrPivotGrid.OptionsBehavior.CopyToClipboardWithFieldValues = pivotGridControl.CopyToClipboardWithFieldValues;
 			if (pivotGridControl.SelectMode == Xpf.PivotGrid.SelectMode.None)
 				xrPivotGrid.GetData().OptionsSelection.CellSelection = false;
-			else if (pivotGridControl.SelectMode == Xpf.PivotGrid.SelectMode.Multiple)
-				xrPivotGrid.GetData().OptionsSelection.MultiSelect = true;
-			else
+			else if (pivotGridControl.SelectMode == Xpf.PivotGrid.SelectMode.Multiple) {
 				xrPivotGrid.GetData().OptionsSelection.CellSelection = true;
+				xrPivotGrid.GetData().OptionsSelection.MultiSelect = true;
+			} else {
+				xrPivotGrid.GetData().OptionsSelection.CellSelection = true;
+				xrPivotGrid.GetData().OptionsSelection.MultiSelect = false;
+			}
 		}
 		static void CopyFields(DevExpress.XtraReports.UI.XRPivotGrid source, DevExpress.Xpf.PivotGrid.PivotGridControl dest) {
 			Dictionary<DevExpress.XtraPivotGrid.PivotGridFieldBase, DevExpress.Xpf.PivotGrid.PivotGridField> pairs = new Dictionary<DevExpress.XtraPivotGrid.PivotGridFieldBase, DevExpress.Xpf.PivotGrid.PivotGridField>();
