@@ -705,7 +705,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
                     var newSizeWidth = selectedControl.ValidateRight(snappedControlSizeRightBottomF.X, selectedControl.RootReport.GridSizeF.Width) - topLeftF.X;
                     var newSizeHeight = selectedControl.ValidateBottom(snappedControlSizeRightBottomF.Y, selectedControl.RootReport.GridSizeF.Height);
                     var band = selectedControl.Parent as Band;
-                    if(!band.CanChangeBandHeight(newSizeHeight))
+                    if(band != null && !band.CanChangeBandHeight(newSizeHeight))
                         newSizeHeight = Math.Min(newSizeHeight, band.HeightF);
                     var newControlHeight = newSizeHeight - topLeftF.Y;
                     return new SizeF(newSizeWidth, newControlHeight);
@@ -951,7 +951,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
                         unsnappedLocation = selectedControl.LocationParent.SnapPointToGrid(unsnappedLocation);
                     var y = unsnappedLocation.Y;
                     var parentBand = selectedControl.Parent as Band;
-                    if(!parentBand.CanChangeBandHeight(unsnappedLocation.Y + selectedControl.HeightF))
+                    if(parentBand != null && !parentBand.CanChangeBandHeight(unsnappedLocation.Y + selectedControl.HeightF))
                         y = Math.Min(unsnappedLocation.Y, parentBand.HeightF - selectedControl.HeightF);
                     var x = selectedControl.LeftF;
                     return new PointFloat(x, y);
