@@ -9,6 +9,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ReportWizard.Native {
             base.OnAttached();
             AssociatedObject.NodeChanged += AssociatedObject_NodeChanged;
         }
+        protected override void OnDetaching() {
+            AssociatedObject.NodeChanged -= AssociatedObject_NodeChanged;
+            base.OnDetaching();
+        }
         void AssociatedObject_NodeChanged(object sender, TreeListNodeChangedEventArgs e) {
             var node = e.Node;
             if(e.ChangeType == DevExpress.Data.TreeList.NodeChangeType.Add && node.Content is MasterDetailFieldsCollectionModel) {
