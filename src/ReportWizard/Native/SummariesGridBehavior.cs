@@ -34,6 +34,12 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ReportWizard.Native {
             AssociatedObject.InvalidRowException += AssociatedObject_InvalidRowException;
             AssociatedObject.RowUpdated += AssociatedObject_RowUpdated;
         }
+        protected override void OnDetaching() {
+            AssociatedObject.ValidateRow -= ValidateRow;
+            AssociatedObject.InvalidRowException -= AssociatedObject_InvalidRowException;
+            AssociatedObject.RowUpdated -= AssociatedObject_RowUpdated;
+            base.OnDetaching();
+        }
         void AssociatedObject_InvalidRowException(object sender, InvalidRowExceptionEventArgs e) {
             e.Handled = true;
             e.ExceptionMode = ExceptionMode.NoAction;
