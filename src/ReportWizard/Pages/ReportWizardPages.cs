@@ -36,12 +36,12 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ReportWizard.Pages {
         bool canRemove;
         bool canRemoveAll;
         /// <summary>
-        /// Changing the highlighted available columns calls OnActiveColumnsChanged, which raises
-        /// activeColumnsChanged. ActiveSelectedColumns has no such handler, so changing it only
-        /// notifies bindings.
+        /// Changing the highlighted available or selected columns calls OnActiveColumnsChanged,
+        /// which raises activeColumnsChanged.
         /// </summary>
         [BindableProperty(OnPropertyChangedMethodName = "OnActiveColumnsChanged")]
         public virtual IEnumerable<ColumnInfo> ActiveAvailableColumns { get; set; }
+        [BindableProperty(OnPropertyChangedMethodName = "OnActiveColumnsChanged")]
         public virtual IEnumerable<ColumnInfo> ActiveSelectedColumns { get; set; }
         public virtual IEnumerable<ColumnInfo> AvailableColumns { get; protected set; }
         public override string Description {
