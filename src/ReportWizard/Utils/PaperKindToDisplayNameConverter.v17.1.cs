@@ -9,7 +9,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ReportWizard.Utils {
 			var isDifferent = (bool)values[1];
 			if(!isDifferent)
 				return values[0];
-			return String.Format("{0} ({1})", values[0], values[1]);
+			return String.Format("{0} ({1})", values[0], values[2]);
 		}
 		object[] IMultiValueConverter.ConvertBack(object value, Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture) {
 			throw new System.NotSupportedException();
