@@ -35,7 +35,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram.Layout {
 				var startBandItem = (BandDiagramItem)reportItem.Factory.GetModel(crossBand.XRObject.StartBand);
 				var startPointDiagram = startBandItem.TranslatePoint(crossBand.XRObject.StartPointF.ToPoint(dpi), reportItem);
 				var endBandItem = (BandDiagramItem)reportItem.Factory.GetModel(crossBand.XRObject.EndBand);
-				var widthDiagram = crossBand.XRObject.Width.ToDouble(dpi);
+				var widthDiagram = crossBand.XRObject.WidthF.ToDouble(dpi);
 				var heightDiagram = (endBandItem.TranslatePoint(crossBand.XRObject.EndPointF.ToPoint(dpi), reportItem).Y - startPointDiagram.Y);
 				crossBand.SetBounds(new Rect(startPointDiagram, new Size(widthDiagram, heightDiagram)));
 			}
