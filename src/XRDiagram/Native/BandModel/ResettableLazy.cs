@@ -41,6 +41,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram.Native.BandModel {
 		/// </summary>
 		public void Reset() {
 			onReset(resetContext);
+			initialized = true;
 			InitializeValue();
 		}
 		void InitializeValue() {
