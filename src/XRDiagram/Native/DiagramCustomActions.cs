@@ -159,8 +159,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram.Native
 				ValueMember = lookups.ValueMember
 			};
 			ReportExtensions.BindingData dataMember = GetMemberData(state.FieldListNodesFinder.FindItem(), state.DataSource, lookups.DataMember);
-			ReportExtensions.BindingData displayField = GetFieldData(state.FieldListNodesFinder.FindItem(), lookups.DataSource, dataMember.With(x => x.Member), lookups.DisplayMember);
-			ReportExtensions.BindingData valueField = GetFieldData(state.FieldListNodesFinder.FindItem(), lookups.DataSource, dataMember.With(x => x.Member), lookups.ValueMember);
+			ReportExtensions.BindingData displayField = GetFieldData(state.FieldListNodesFinder.FindItem(), state.DataSource, dataMember.With(x => x.Member), lookups.DisplayMember);
+			ReportExtensions.BindingData valueField = GetFieldData(state.FieldListNodesFinder.FindItem(), state.DataSource, dataMember.With(x => x.Member), lookups.ValueMember);
 			lookups.DataSource = state.DataSource;
 			lookups.DataMember = dataMember.With(x => lookups.DataMember);
 			lookups.DisplayMember = new DynamicListLookUpSettingsFieldPropertyConverter().ConvertBack(displayField, lookups) as string;
@@ -213,7 +213,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram.Native
 			if(propertyName == ExpressionHelper.GetPropertyName<System.Windows.Controls.Control, FontFamily>(x => x.FontFamily)) {
 				font.Name = ((FontFamily)value).FamilyNames.First().Value;
 			} else if(propertyName == ExpressionHelper.GetPropertyName<System.Windows.Controls.Control, double>(x => x.FontSize)) {
-				font.Size = (float)value;
+				font.Size = Convert.ToSingle(value);
 			} else
 				throw new ArgumentException("propertyName");
 		}
