@@ -69,6 +69,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram.Native {
 			this.collection.Insert(index, item);
 		}
 		bool ICollection<XRTableOfContentsLevel>.Remove(XRTableOfContentsLevel item) {
+			if(!this.collection.Contains(item))
+				return false;
 			RemoveCore(item);
 			return true;
 		}
