@@ -73,6 +73,9 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
 			// Reset rebuilds the whole list rather than patching it, so it needs no item lists in
 			// the event arguments.
 			if(e.Action == NotifyCollectionChangedAction.Reset) {
+				if(items != null)
+					foreach(var oldItem in items.OfType<XRControlDiagramItem>())
+						oldItem.XRObject.LocationChanged -= new ChangeEventHandler(OnChildLocationChanged);
 				items = InitializeReportExplorerItems();
 				return;
 			}
