@@ -74,6 +74,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 				this.chart.Series.Contains(item);
 		}
 		bool ICollection<Series>.Remove(Series item) {
+			if(!this.chart.Series.Contains(item))
+				return false;
 			RemoveCore(item);
 			return true;
 		}
