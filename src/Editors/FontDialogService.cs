@@ -28,10 +28,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Editors {
             }
         }
         private IWin32Window GetWin32Window(Window window) {
-            return
-                (IWin32Window)
-                    window.
-                        With(x => new Win32Window(x));
+            return window.With(x => new Win32Window(x));
         }
         private interface IWin32Window : System.Windows.Forms.IWin32Window, System.Windows.Interop.IWin32Window {
         }
