@@ -84,8 +84,8 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Editors {
 		}
 		XRSubreport GetSubreport() {
 			PropertiesProvider<IDiagramItem, ParameterBindingCollection> provider = (PropertiesProvider<IDiagramItem, ParameterBindingCollection>)EditValue.PropertiesProvider;
-			XRSubreportDiagramItem xrSubreportDIagramItem = (XRSubreportDiagramItem)provider.MainComponent;
-			return xrSubreportDIagramItem.XRObject;
+			XRSubreportDiagramItem xrSubreportDiagramItem = (XRSubreportDiagramItem)provider.MainComponent;
+			return xrSubreportDiagramItem.XRObject;
 		}
 	}
 }

@@ -49,9 +49,9 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Editors {
             }
         }
         protected override IList<FunctionEditorCategory> GetFunctionsTypeNames() {
-            IList<FunctionEditorCategory> base_GetFunctionsTypeNames = base.GetFunctionsTypeNames();
-            base_GetFunctionsTypeNames.Insert(1, FunctionEditorCategory.UserDefined);
-            return base_GetFunctionsTypeNames;
+            IList<FunctionEditorCategory> functionsTypeNames = base.GetFunctionsTypeNames();
+            functionsTypeNames.Insert(1, FunctionEditorCategory.UserDefined);
+            return functionsTypeNames;
         }
         protected override object[] GetListOfInputTypesObjects() { return new object[] { editor.GetResourceString("Functions.Text"), editor.GetResourceString("Operators.Text"), editor.GetResourceString("Fields.Text"), editor.GetResourceString("Constants.Text"), editor.GetResourceString("Variables.Text"), editor.GetResourceString("Parameters.Text"), }; }
         public override string ConvertToFields(string expression) {

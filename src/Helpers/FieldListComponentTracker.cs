@@ -22,20 +22,20 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Helpers
 			updateAction();
 
 			fieldListComponents.OfType<XRComponentDiagramItemBase>()
-				.ForEach(x => x.PropertyChanged += OnCalculatedFieldPropertyChagned);
-			this.fieldListComponents.CollectionChanged += OnCalculatedFieldsCollectionChanged;
+				.ForEach(x => x.PropertyChanged += OnComponentPropertyChanged);
+			this.fieldListComponents.CollectionChanged += OnComponentsCollectionChanged;
 		}
-		void OnCalculatedFieldsCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+		void OnComponentsCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
 		{
 			if (e.Action == NotifyCollectionChangedAction.Remove)
 				foreach (XRComponentDiagramItemBase oldItem in e.OldItems)
-					oldItem.PropertyChanged -= OnCalculatedFieldPropertyChagned;
+					oldItem.PropertyChanged -= OnComponentPropertyChanged;
 			else if (e.Action == NotifyCollectionChangedAction.Add)
 				foreach (XRComponentDiagramItemBase newItem in e.NewItems)
-					newItem.PropertyChanged += OnCalculatedFieldPropertyChagned;
+					newItem.PropertyChanged += OnComponentPropertyChanged;
 			updateAction();
 		}
-		void OnCalculatedFieldPropertyChagned(object sender, PropertyChangedEventArgs e)
+		void OnComponentPropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
 			updateAction();
 		}

@@ -11,10 +11,10 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
         public TextAlignment TextAlignment { get; set; }
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture) {
-            var validAlignments = value as ICollection<TextAlignment>;
-            if(validAlignments == null)
+            var hiddenAlignments = value as ICollection<TextAlignment>;
+            if(hiddenAlignments == null)
                 return Visibility.Collapsed;
-            return validAlignments.Contains(TextAlignment) ? Visibility.Collapsed : Visibility.Visible;
+            return hiddenAlignments.Contains(TextAlignment) ? Visibility.Collapsed : Visibility.Visible;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) {
