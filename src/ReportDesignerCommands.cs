@@ -742,8 +742,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner {
         protected virtual void SizeToControl() {
             ExecuteLayoutCommand(
                 calculateSize: (primaryControl, selectedControl, selectedControls, primaryControlIndex) => {
-                    var size = primaryControl.SizeF;
-                    return size;
+                    return primaryControl.SizeF;
                 }
             );
         }

@@ -18,8 +18,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Editors {
 				return null;
 			var model = (XtraReportDiagramItem)values[0];
 			var multiModel = (IMultiModel)values[1];
-			var result = new PropertyEditorData { ReportModel = model, SelectedComponent = multiModel.GetUnderlyingXRObject<object>()};
-			return result;
+			return new PropertyEditorData { ReportModel = model, SelectedComponent = multiModel.GetUnderlyingXRObject<object>()};
 		}
 		public object[] ConvertBack(object value, Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture) {
 			throw new NotSupportedException();

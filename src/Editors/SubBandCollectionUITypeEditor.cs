@@ -13,8 +13,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Editors {
 			DependencyPropertyRegistrator<SubBandCollectionUITypeEditor>.New().OverrideDefaultStyleKey();
 		}
 		public override object CreateItem() {
-			var svc = ReportModel.Diagram.ItemFactory(new SubBand());
-			return svc;
+			return ReportModel.Diagram.ItemFactory(new SubBand());
 		}
 		public override Predicate<IMultiModel> IsEditorItem { get { return item => !((SelectionModelHelper<IDiagramItem, DiagramItem>.GetUnderlyingItem(item) as SubBandDiagramItem) is BandControlsContainerDiagramItem); } }
 	}

@@ -10,8 +10,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 			get { return GetAttributes(); }
 		}
 		protected AttributeCollection GetAttributes() {
-			var attributes = AttributeCollection.FromExisting(base.Attributes, new UseCollectionEditorAttribute(), new DisplayAttribute() { AutoGenerateField = false });
-			return attributes;
+			return AttributeCollection.FromExisting(base.Attributes, new UseCollectionEditorAttribute(), new DisplayAttribute() { AutoGenerateField = false });
 		}
 	}
 }

@@ -17,8 +17,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 			get { return method; }
 		}
 		static string[] GetParamTypes(Method method) {
-			var result = method.Parameters.OfType<Param>().Select(x => x.ParamType).ToArray();
-			return result;
+			return method.Parameters.OfType<Param>().Select(x => x.ParamType).ToArray();
 		}
 		public bool EqualSignature(MethodEntry method) {
 			if(parameterTypes.Length != method.parameterTypes.Length) return false;

@@ -15,8 +15,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 				return null;
 			var reportModel = (XtraReportDiagramItem)values[0];
 			var multiModel = (IMultiModel)values[1];
-			var editorData = new PropertyEditorData { ReportModel = reportModel, SelectedComponent = multiModel.GetUnderlyingItem() };
-			return editorData;
+			return new PropertyEditorData { ReportModel = reportModel, SelectedComponent = multiModel.GetUnderlyingItem() };
 		}
 		public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture) {
 			throw new NotSupportedException();

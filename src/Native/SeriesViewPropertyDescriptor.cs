@@ -21,8 +21,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native {
 		}
 		public override AttributeCollection Attributes { get { return GetAttributes(); } }
 		protected AttributeCollection GetAttributes() {
-			var attributes = AttributeCollection.FromExisting(base.Attributes, new DisplayAttribute { AutoGenerateField = false  });
-			return attributes;
+			return AttributeCollection.FromExisting(base.Attributes, new DisplayAttribute { AutoGenerateField = false  });
 		}
 	}
 }

@@ -9,8 +9,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
             var axis = XRObject;
             var constantLines = ListAdapter<ConstantLine>.FromObjectList(axis.ConstantLines);
             var strips = ListAdapter<Strip>.FromObjectList(XRObject.Strips);
-            var result = ListAdapter<ChartElement>.FromTwoLists(constantLines, strips);
-            return result;
+            return ListAdapter<ChartElement>.FromTwoLists(constantLines, strips);
         }
     }
 }

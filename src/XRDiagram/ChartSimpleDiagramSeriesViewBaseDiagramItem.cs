@@ -6,8 +6,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
     public class ChartSimpleDiagramSeriesViewBaseDiagramItem : XRChartElementDiagramContainer {
         public SimpleDiagramSeriesViewBase/*!*/ XRObject { get { return (SimpleDiagramSeriesViewBase)base.XRObject; } }
         internal override IList<ChartElement> CreateElements() {
-            var elements = ListAdapter<ChartElement>.FromObjectList(XRObject.Titles);
-            return elements;
+            return ListAdapter<ChartElement>.FromObjectList(XRObject.Titles);
         }
     }
 }

@@ -11,8 +11,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
         internal override IList<ChartElement> CreateElements() {
             var panes = ListAdapter<XYDiagramPane>.FromObjectList(XRObject.Panes);
             var defPane = ListAdapter<XYDiagramDefaultPane>.FromObject(() => XRObject.DefaultPane, _ => { throw new NotSupportedException(); });
-            var elements = ListAdapter<ChartElement>.FromTwoLists(defPane, panes);
-            return elements;
+            return ListAdapter<ChartElement>.FromTwoLists(defPane, panes);
         }
     }
 }

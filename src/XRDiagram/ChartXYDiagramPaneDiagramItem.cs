@@ -12,8 +12,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
         ILockableCollection IAnnotatedComponent.LockableCollection { get { return AnnotationCollection; } }
         internal override IList<ChartElement> CreateElements() {
             AnnotationCollection = new XRAnnotationCollection<XYDiagramPaneBase, AnnotationCollection>(XRObject.Annotations, AnnotationUpdater.UpdateAnnotations);
-            var elements = ListAdapter<ChartElement>.FromTwoLists<Annotation, ChartElement>(AnnotationCollection, base.CreateElements());
-            return elements;
+            return ListAdapter<ChartElement>.FromTwoLists<Annotation, ChartElement>(AnnotationCollection, base.CreateElements());
         }
     }
 }

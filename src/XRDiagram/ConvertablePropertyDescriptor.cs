@@ -22,8 +22,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.XRDiagram {
         public override TypeConverter Converter { get { return converter as TypeConverter ?? base.Converter; } }
         public override object GetValue(object component) {
             var value = base.GetValue(component);
-            var result = converter.Convert(value, component);
-            return result;
+            return converter.Convert(value, component);
         }
 
         public override void SetValue(object component, object value) {

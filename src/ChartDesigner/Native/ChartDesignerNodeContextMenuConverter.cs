@@ -28,8 +28,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner.Native {
             var template = (DataTemplate)c.TryFindResource(new ChartDesignerThemeKeysExtension { ResourceKey = key });
             if(template == null)
                 return null;
-            var bar = TemplateHelper.LoadFromTemplate<BarPopupExpandable>(template);
-            return bar;
+            return TemplateHelper.LoadFromTemplate<BarPopupExpandable>(template);
         }
     }
     public class ChartDesignerNodeContextMenuConverterExtension : MarkupExtension {

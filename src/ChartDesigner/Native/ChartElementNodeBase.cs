@@ -83,8 +83,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.ChartDesigner.Native {
                 throw new InvalidOperationException();
 
             var designerHost = XRDiagramItemBase.GetDiagram(this.ChartDiagramItem);
-            var item = designerHost.RootItem.Factory.GetModel((IComponent)component);
-            return item;
+            return designerHost.RootItem.Factory.GetModel((IComponent)component);
         }
 
         internal void DoWithRestoreSelection(Action action) {

@@ -39,8 +39,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
                 ? FieldListDataSource.GetDataSources(reportModel.XRObject, reportModel.Diagram, considerPivotGridAsDataSource)
                 : reportModel.DataSources;
             var locator = new HierarchicalDataLocator(collectionSource, "BindingData", "Children", null, pathProvider);
-            var item = locator.FindItemByValue(bindingData) as FieldListNodeBase;
-            return item;
+            return locator.FindItemByValue(bindingData) as FieldListNodeBase;
         }
 
         /// <summary>

@@ -55,8 +55,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.Native.PropertyConverters {
 	}
 	public class ChartFieldNamePropertyConverter : FieldNamePropertyConverterBase {
 		protected override IDataContainer GetDataContainer(object owner) {
-			var container = (owner as XRChartDiagramItem).With(x => x.XRObject);
-			return container;
+			return (owner as XRChartDiagramItem).With(x => x.XRObject);
 		}
 	}
 	class SeriesDataContainerProxy : IDataContainer {
