@@ -473,7 +473,7 @@ namespace DevExpress.Xpf.Reports.UserDesigner.GroupSort.Native {
             return canRemove;
         }
         internal static string GetValidFieldName(string dataSourceMember, string bindingMember) {
-            if(!String.IsNullOrEmpty(dataSourceMember) && bindingMember.StartsWith(dataSourceMember))
+            if(!String.IsNullOrEmpty(dataSourceMember) && bindingMember.StartsWith(dataSourceMember + "."))
                 return bindingMember.Substring(dataSourceMember.Length + 1);
             else if(dataSourceMember == bindingMember)
                 return null;
